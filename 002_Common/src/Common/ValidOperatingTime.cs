@@ -1,0 +1,17 @@
+/*
+ * Declares an empty class with only a parameterless constructor and no state.
+ */
+namespace Common
+{
+	using SyrovioUtils;
+
+	/// <summary>
+	/// Summary-Beschreibung für ValidOperatingTime.
+	/// </summary>
+	public class ValidOperatingTime
+	{
+		public ValidOperatingTime()
+		{
+		}
+	}
+}

@@ -1,0 +1,16 @@
+/*
+ * Exposes one static Element shared by the whole program; the constructor does nothing.
+ */
+using Common;
+
+namespace DaliCommunication
+{
+	public class DaliItemDescriptionCenter
+	{
+		public DaliItemDescriptionCenter()
+		{
+		}
+
+		public static Element daliItemDescriptionContainer = new Element();
+	}
+}

@@ -1,0 +1,156 @@
+/*
+ * Hosts the simulator window on its own thread and passes calls from other threads to it. The
+ * constructor starts a thread that applies the dark skin, builds the form and runs its message
+ * loop. The data methods move their work onto that thread with Invoke. Every method does nothing
+ * until the form exists.
+ */
+using System.Windows.Forms;
+
+using System.Threading;
+
+
+using DevExpress.Utils;
+using DevExpress.Skins;
+
+
+using RalleLio.Devices;
+
+
+namespace RalleLio
+{
+    interface IGuiUpdater
+    {
+        void ReloadList();
+        void ClearGuiList();
+
+        void RefreshGrids();
+
+        void SetOwner();
+    }
+
+    /// <summary>
+    /// A form for displaying in a separate thread from the main application
+    /// </summary>
+    /// 
+    class GuiFormThread
+    {
+        private Thread _thread;
+        private SimulatorGUI _gui;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public GuiFormThread()
+        {
+            _gui = null;
+            CreateThreadedForm();
+        }
+
+        private void CreateThreadedForm()
+        {
+
+            _gui = null;
+            Form.CheckForIllegalCrossThreadCalls = false;
+
+            // The form is built on this thread rather than the caller's, so it belongs to this
+            // thread's message loop, and Application.Run blocks here until the form closes.
+            _thread = new Thread(() =>
+            {
+                SkinManager.EnableFormSkins();
+                DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName = "Black";
+
+                        _gui = new SimulatorGUI();
+                        // Called right after construction on the form's own thread, which is why
+                        // SetOwner needs no Invoke.
+                        SetOwner();
+                        Application.Run(_gui);
+                    });
+
+            // Must be set before Start, because Windows Forms expects a single-threaded apartment
+            // for its UI thread.
+            _thread.SetApartmentState(ApartmentState.STA);
+            _thread.Start();
+            // The pause only lets the thread begin, so _gui can still be null on return and early
+            // calls are then skipped by the null checks.
+            Thread.Sleep(10); // let thread start
+            
+
+
+        }
+
+        public void Close()
+        {
+            if (_gui != null)
+            {
+                _gui.CloseForm();
+            }
+        }
+
+        public void Show()
+        {
+            if(_gui != null)
+            {
+                CreateThreadedForm();
+            }
+        }
+
+        public bool IsVisible
+        {
+            get
+            {
+                return _gui != null && _gui.Visible;
+            }
+        }
+
+        #region Gui Task
+
+        delegate void SetDataSourceDelegate(GridViewDeviceList data);
+        public void SetDataSource(GridViewDeviceList data)
+        {
+            if (_gui != null)
+            {
+                // From another thread this calls the same method again through Invoke, which
+                // blocks until it runs on the form's thread, where InvokeRequired is false and the
+                // call reaches the form.
+                if (_gui.InvokeRequired)
+                    _gui.Invoke(new SetDataSourceDelegate(SetDataSource), data);
+                else
+                    _gui.SetDataSource(data);
+            }
+        }
+
+        delegate void ClearGuiListDelegate();
+        public void ClearGuiList()
+        {
+            if (_gui != null)
+            {
+                // The null argument array matches the parameterless delegate.
+                if (_gui.InvokeRequired)
+                    _gui.Invoke(new ClearGuiListDelegate(ClearGuiList), null);
+                else
+                    _gui.ClearGuiList();
+            }
+        }
+
+        delegate void RefreshDelegate();
+        public void RefreshGrids()
+        {
+            if (_gui != null)
+            {
+                if (_gui.InvokeRequired)
+                    _gui.Invoke(new RefreshDelegate(RefreshGrids), null);
+                else
+                    _gui.RefreshGrids();
+            }
+        }
+
+        public void SetOwner()
+        {
+            if (_gui != null)
+            {
+                _gui.SetOwner();
+            }
+        }
+        #endregion
+    }
+}

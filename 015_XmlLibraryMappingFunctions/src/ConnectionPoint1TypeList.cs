@@ -1,0 +1,55 @@
+/*
+ * Typed list of ConnectionPoint1Type elements: the constructor registers one element description,
+ * and the accessors and factory methods cast what the base list stores or creates back to
+ * ConnectionPoint1Type.
+ */
+using System;
+using System.Xml.Serialization;
+using XmlLib;
+
+namespace XmlLibraryMappingFunctions
+{
+	public class ConnectionPoint1TypeList: CustomListBase
+	{
+		private readonly CustomListElementInfos _listElementInfo;
+		public ConnectionPoint1TypeList (string sPrefix, string sElementName, string sNamespaceURI,
+						string sDefaultValue, XmlElementUsage elementUsage, ElementBase parent,
+						int minOccurs, int maxOccurs):
+			base (parent, minOccurs, maxOccurs)
+		{
+			// The element description always carries bounds 0 and Int32.MaxValue; the minOccurs
+			// and maxOccurs arguments go only to the base constructor.
+			_listElementInfo = new CustomListElementInfos (ClassNameEnumeration.ConnectionPoint1Type, sPrefix, sElementName, sNamespaceURI,
+				typeof (ConnectionPoint1Type), sDefaultValue,
+				elementUsage, 0, Int32.MaxValue);
+			AddElementInfo (_listElementInfo);
+		}
+
+		#region Properties
+
+		/// <summary>
+		/// Reads slot 0 without a count check here, so callers need a non-empty list.
+		/// </summary>
+		public ConnectionPoint1Type First {
+			get {	return (ConnectionPoint1Type) _list [0];		}
+		}
+
+		public ConnectionPoint1Type this [int i] {
+			get {	return (ConnectionPoint1Type) _list [i];		}
+		}
+		#endregion
+
+		#region Methods
+		public ConnectionPoint1Type AddNewConnectionPoint ()
+		{
+			ConnectionPoint1Type v = (ConnectionPoint1Type) AddNewObject (_listElementInfo.ElementName);
+			return v;
+		}
+
+		public ConnectionPoint1Type NewConnectionPoint ()
+		{
+			return (ConnectionPoint1Type) NewObject (_listElementInfo.ElementName);
+		}
+		#endregion
+	}
+}

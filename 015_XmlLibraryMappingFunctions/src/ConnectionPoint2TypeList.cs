@@ -1,0 +1,55 @@
+/*
+ * Typed list of ConnectionPoint2Type elements: the constructor registers one element description,
+ * and the accessors and factory methods cast what the base list stores or creates back to
+ * ConnectionPoint2Type.
+ */
+using System;
+using System.Xml.Serialization;
+using XmlLib;
+
+namespace XmlLibraryMappingFunctions
+{
+	public class ConnectionPoint2TypeList: CustomListBase
+	{
+		private readonly CustomListElementInfos _listElementInfo;
+		public ConnectionPoint2TypeList (string sPrefix, string sElementName, string sNamespaceURI,
+						string sDefaultValue, XmlElementUsage elementUsage, ElementBase parent,
+						int minOccurs, int maxOccurs):
+			base (parent, minOccurs, maxOccurs)
+		{
+			// The element description always carries bounds 0 and Int32.MaxValue; the minOccurs
+			// and maxOccurs arguments go only to the base constructor.
+			_listElementInfo = new CustomListElementInfos (ClassNameEnumeration.ConnectionPoint2Type, sPrefix, sElementName, sNamespaceURI,
+				typeof (ConnectionPoint2Type), sDefaultValue,
+				elementUsage, 0, Int32.MaxValue);
+			AddElementInfo (_listElementInfo);
+		}
+
+		#region Properties
+
+		/// <summary>
+		/// Reads slot 0 without a count check here, so callers need a non-empty list.
+		/// </summary>
+		public ConnectionPoint2Type First {
+			get {	return (ConnectionPoint2Type) _list [0];		}
+		}
+
+		public ConnectionPoint2Type this [int i] {
+			get {	return (ConnectionPoint2Type) _list [i];		}
+		}
+		#endregion
+
+		#region Methods
+		public ConnectionPoint2Type AddNewConnectionPoint ()
+		{
+			ConnectionPoint2Type v = (ConnectionPoint2Type) AddNewObject (_listElementInfo.ElementName);
+			return v;
+		}
+
+		public ConnectionPoint2Type NewConnectionPoint ()
+		{
+			return (ConnectionPoint2Type) NewObject (_listElementInfo.ElementName);
+		}
+		#endregion
+	}
+}

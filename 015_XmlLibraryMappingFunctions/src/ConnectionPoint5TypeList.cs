@@ -1,0 +1,55 @@
+/*
+ * Typed list of ConnectionPoint5Type elements: the constructor registers one element description,
+ * and the accessors and factory methods cast what the base list stores or creates back to
+ * ConnectionPoint5Type.
+ */
+using System;
+using System.Xml.Serialization;
+using XmlLib;
+
+namespace XmlLibraryMappingFunctions
+{
+	public class ConnectionPoint5TypeList: CustomListBase
+	{
+		private readonly CustomListElementInfos _listElementInfo;
+		public ConnectionPoint5TypeList (string sPrefix, string sElementName, string sNamespaceURI,
+						string sDefaultValue, XmlElementUsage elementUsage, ElementBase parent,
+						int minOccurs, int maxOccurs):
+			base (parent, minOccurs, maxOccurs)
+		{
+			// The element description always carries bounds 0 and Int32.MaxValue; the minOccurs
+			// and maxOccurs arguments go only to the base constructor.
+			_listElementInfo = new CustomListElementInfos (ClassNameEnumeration.ConnectionPoint5Type, sPrefix, sElementName, sNamespaceURI,
+				typeof (ConnectionPoint5Type), sDefaultValue,
+				elementUsage, 0, Int32.MaxValue);
+			AddElementInfo (_listElementInfo);
+		}
+
+		#region Properties
+
+		/// <summary>
+		/// Reads slot 0 without a count check here, so callers need a non-empty list.
+		/// </summary>
+		public ConnectionPoint5Type First {
+			get {	return (ConnectionPoint5Type) _list [0];		}
+		}
+
+		public ConnectionPoint5Type this [int i] {
+			get {	return (ConnectionPoint5Type) _list [i];		}
+		}
+		#endregion
+
+		#region Methods
+		public ConnectionPoint5Type AddNewConnectionPoint ()
+		{
+			ConnectionPoint5Type v = (ConnectionPoint5Type) AddNewObject (_listElementInfo.ElementName);
+			return v;
+		}
+
+		public ConnectionPoint5Type NewConnectionPoint ()
+		{
+			return (ConnectionPoint5Type) NewObject (_listElementInfo.ElementName);
+		}
+		#endregion
+	}
+}
