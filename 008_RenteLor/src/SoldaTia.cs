@@ -38,6 +38,13 @@ namespace RenteLor
 		string LogFileDirectory {get; set;}
 	}
 
+	/// <summary>
+	/// Marks the class of a device DLL whose static Instance is the entry point; the program binds it first.
+	/// </summary>
+	public interface ISyrovioEntryPoint : ISyrovioConnectedControllerDevices
+	{
+	}
+
 	public interface ISyrovioControllerDevice : IDisposable
 	{
 		void Open();

@@ -27,7 +27,8 @@ namespace RenteLor
 	{
 		Blocks = 0,
 		Continuous = 1,
-		Marquee = 2
+		Marquee = 2,
+		Hidden = 3
 	}
 
 	public enum ProgressInfoResult
@@ -48,7 +49,8 @@ namespace RenteLor
 		LongPress = 1,
 		DoublePress = 2,
 		Movement = 3,
-		SelectButtonIsPressed = 4
+		SelectButtonIsPressed = 4,
+		Area = 5
 	}
 
 	public delegate void SensorEventDelegate(ISensorEventInfo info);

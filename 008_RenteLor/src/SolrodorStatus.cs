@@ -35,7 +35,9 @@ namespace RenteLor
 		/// </summary>
 		Undefined = 0,
 		NoError = 1,
-		UnspecifiedError = 2
+		UnspecifiedError = 2,
+		DeviceCommunication = 3,
+		Missing = 4
 	}
 
 	public enum SolrodorSensorError
@@ -45,6 +47,7 @@ namespace RenteLor
 		/// </summary>
 		NoError = 0,
 		UnspecifiedError = 1,
-		SelectButtonIsPressed = 2
+		SelectButtonIsPressed = 2,
+		DeviceCommunication = 3
 	}
 }
