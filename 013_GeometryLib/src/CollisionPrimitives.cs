@@ -775,8 +775,8 @@ namespace GeometryLib
         }
 
         /// <summary>
-        /// Outputs the centre's distance to the infinite line through a and b. It returns true when
-        /// that distance is positive and cc, reached by stepping that distance along Normal2D(b,
+        /// Outputs the centre's distance to the infinite line through a and b, on either side of
+        /// it. It returns true when cc, reached by stepping the signed distance along Normal2D(b,
         /// a), projects onto the segment. segmentCoord is 0 at a and 1 at b; for a = (0,0), b =
         /// (4,0) and cc at x = 1 it is 0.25.
         /// </summary>
@@ -794,7 +794,8 @@ namespace GeometryLib
             var segN = vAB / segDistAB;
             var segmentCoord = Vec2.Dot(vAD, segN) / segDistAB;
 
-            return distanceToLine > 0 && segmentCoord >= 0 && segmentCoord <= 1;
+            distanceToLine = Math.Abs(distanceToLine);
+            return segmentCoord >= 0 && segmentCoord <= 1;
         }
 
         /// <summary>
