@@ -31,12 +31,12 @@ namespace XmlLibraryProject
     {
       // No flag gets default text, and all six are marked required with schema type xs:boolean, so
       // a state carries every flag.
-      _attrProjected = new XmlAttribBoolean(parent, "Projected", "", XmlElementUsage.required, "xs:boolean");
-      _attrDownloaded = new XmlAttribBoolean(parent, "Downloaded", "", XmlElementUsage.required, "xs:boolean");
-      _attrIdentified = new XmlAttribBoolean(parent, "Identified", "", XmlElementUsage.required, "xs:boolean");
-      _attrDisabled = new XmlAttribBoolean(parent, "Disabled", "", XmlElementUsage.required, "xs:boolean");
-      _attrError_General = new XmlAttribBoolean(parent, "Error_General", "", XmlElementUsage.required, "xs:boolean");
-      _attrError_NotPresent = new XmlAttribBoolean(parent, "Error_NotPresent", "", XmlElementUsage.required, "xs:boolean");
+      _attrProjected = new XmlAttribBoolean(parent, "Projected", "", XmlElementUsage.xuRequired, "xs:boolean");
+      _attrDownloaded = new XmlAttribBoolean(parent, "Downloaded", "", XmlElementUsage.xuRequired, "xs:boolean");
+      _attrIdentified = new XmlAttribBoolean(parent, "Identified", "", XmlElementUsage.xuRequired, "xs:boolean");
+      _attrDisabled = new XmlAttribBoolean(parent, "Disabled", "", XmlElementUsage.xuRequired, "xs:boolean");
+      _attrError_General = new XmlAttribBoolean(parent, "Error_General", "", XmlElementUsage.xuRequired, "xs:boolean");
+      _attrError_NotPresent = new XmlAttribBoolean(parent, "Error_NotPresent", "", XmlElementUsage.xuRequired, "xs:boolean");
       ListOfAttributes = new List<XmlAttribBase>(6);
       ListOfAttributes.Add(_attrProjected);
       ListOfAttributes.Add(_attrDownloaded);
@@ -170,7 +170,7 @@ namespace XmlLibraryProject
     {
       get 
       { 
-        return _value;
+        return (XmlAttribString)_value;
       }
     }
 
@@ -280,8 +280,8 @@ namespace XmlLibraryProject
     {
       // Both attributes have empty default text, so their values come only from parsed input or
       // from callers.
-      _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID");
-      _attrStubTypeTemplateId = new XmlAttribString(parent, "StubTypeTemplateId", "", XmlElementUsage.required, "xs:string");
+      _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+      _attrStubTypeTemplateId = new XmlAttribString(parent, "StubTypeTemplateId", "", XmlElementUsage.xuRequired, "xs:string");
       ListOfAttributes = new List<XmlAttribBase>(2);
       ListOfAttributes.Add(_attrId);
       ListOfAttributes.Add(_attrStubTypeTemplateId);
@@ -347,7 +347,7 @@ namespace XmlLibraryProject
     {
       get 
       { 
-        return _value;
+        return (XmlAttribString)_value;
       }
     }
 
@@ -458,20 +458,20 @@ namespace XmlLibraryProject
     public DeviceTypeAttributeList(ElementBase parent)
      :base(parent)
     {
-      _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID");
-      _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.optional, "xs:string");
+      _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+      _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuOptional, "xs:string");
       // DisplayId is the only integer attribute of a device, with schema type xs:int and no
       // default text.
-      _attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.required, "xs:int");
-      _attrIndividualAddress = new XmlAttribString(parent, "IndividualAddress", "", XmlElementUsage.optional, "xs:string");
-      _attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.optional, "xs:string");
-      _attrVirtualDeviceTemplateId = new XmlAttribString(parent, "VirtualDeviceTemplateId", "", XmlElementUsage.required, "xs:string");
-      _attrVirtualDeviceId = new XmlAttribString(parent, "VirtualDeviceId", "", XmlElementUsage.optional, "xs:string");
-      _attrDeviceTemplateId = new XmlAttribString(parent, "DeviceTemplateId", "", XmlElementUsage.required, "xs:string");
-      _attrDevParent = new XmlAttribRefId(parent, "DevParent", "", XmlElementUsage.optional, "IDREF");
+      _attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.xuRequired, "xs:int");
+      _attrIndividualAddress = new XmlAttribString(parent, "IndividualAddress", "", XmlElementUsage.xuOptional, "xs:string");
+      _attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.xuOptional, "xs:string");
+      _attrVirtualDeviceTemplateId = new XmlAttribString(parent, "VirtualDeviceTemplateId", "", XmlElementUsage.xuRequired, "xs:string");
+      _attrVirtualDeviceId = new XmlAttribString(parent, "VirtualDeviceId", "", XmlElementUsage.xuOptional, "xs:string");
+      _attrDeviceTemplateId = new XmlAttribString(parent, "DeviceTemplateId", "", XmlElementUsage.xuRequired, "xs:string");
+      _attrDevParent = new XmlAttribRefId(parent, "DevParent", "", XmlElementUsage.xuOptional, "IDREF");
       // An empty default is passed, so the enum attribute's constructor skips parsing, and its
       // default stays at the enum's zero member, DaliDevice.
-      _attrDeviceType = new XmlAttribDeviceType_tEnum(parent, "DeviceType", "", XmlElementUsage.required, "DeviceType_t");
+      _attrDeviceType = new XmlAttribDeviceType_tEnum(parent, "DeviceType", "", XmlElementUsage.xuRequired, "DeviceType_t");
       ListOfAttributes = new List<XmlAttribBase>(10);
       ListOfAttributes.Add(_attrId);
       ListOfAttributes.Add(_attrName);
@@ -665,13 +665,13 @@ namespace XmlLibraryProject
       // DaliDevice and parameter-value lists are marked optional; only the state list is marked
       // required.
       _listDeviceStubType = new DeviceStubTypeList("", "DeviceStub", "", 
-        "", XmlElementUsage.optional, this, 1, 1);
+        "", XmlElementUsage.xuOptional, this, 1, 1);
       _listDaliDeviceType = new DaliDeviceTypeList("", "DaliDevice", "", 
-        "", XmlElementUsage.optional, this, 1, 1);
+        "", XmlElementUsage.xuOptional, this, 1, 1);
       _listParameterValue1Type = new ParameterValue1TypeList("", "ParameterValue", "", 
-        "", XmlElementUsage.optional, this, 1, 1);
+        "", XmlElementUsage.xuOptional, this, 1, 1);
       _listDeviceStateType = new DeviceStateTypeList("", "DeviceState", "", 
-        "", XmlElementUsage.required, this, 1, 1);
+        "", XmlElementUsage.xuRequired, this, 1, 1);
       // _alElementList holds the four wrappers in this order, so code that walks it sees stubs,
       // DaliDevice items, parameter values and then states. Both constructors repeat this block,
       // so a change to the child lists must be made in both of them.
@@ -690,13 +690,13 @@ namespace XmlLibraryProject
       _value = new XmlAttribString(this, "value", 
             elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");        	     
       _listDeviceStubType = new DeviceStubTypeList("", "DeviceStub", "", 
-        "", XmlElementUsage.optional, this, 1, 1);
+        "", XmlElementUsage.xuOptional, this, 1, 1);
       _listDaliDeviceType = new DaliDeviceTypeList("", "DaliDevice", "", 
-        "", XmlElementUsage.optional, this, 1, 1);
+        "", XmlElementUsage.xuOptional, this, 1, 1);
       _listParameterValue1Type = new ParameterValue1TypeList("", "ParameterValue", "", 
-        "", XmlElementUsage.optional, this, 1, 1);
+        "", XmlElementUsage.xuOptional, this, 1, 1);
       _listDeviceStateType = new DeviceStateTypeList("", "DeviceState", "", 
-        "", XmlElementUsage.required, this, 1, 1);
+        "", XmlElementUsage.xuRequired, this, 1, 1);
       _alElementList = new List<ListBase>(4);
       _alElementList.Add(_listDeviceStubType);
       _alElementList.Add(_listDaliDeviceType);
@@ -789,7 +789,7 @@ namespace XmlLibraryProject
     {
       get 
       { 
-        return _value;
+        return (XmlAttribString)_value;
       }
     }
 
@@ -880,7 +880,7 @@ namespace XmlLibraryProject
     public XmlAttribDeviceType_tEnum(ElementBase parent, 
       string sName, string sDefaultValue,
       XmlElementUsage tUsage, string sSchemaTypeString)
-        :base(parent, sName, sDefaultValue, XmlType.simple_type, 
+        :base(parent, sName, sDefaultValue, XmlType.xtEnumeration, 
        tUsage, sSchemaTypeString)
     {
       // Empty default text skips parsing. A null default is not equal to "" and goes through
@@ -1012,10 +1012,10 @@ namespace XmlLibraryProject
     public EllipseTypeAttributeList(ElementBase parent)
      :base(parent)
     {
-      _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.required, "xs:double");
-      _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.required, "xs:double");
-      _attrRadiusA = new XmlAttribDouble(parent, "RadiusA", "", XmlElementUsage.required, "xs:double");
-      _attrRadiusB = new XmlAttribDouble(parent, "RadiusB", "", XmlElementUsage.required, "xs:double");
+      _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.xuRequired, "xs:double");
+      _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.xuRequired, "xs:double");
+      _attrRadiusA = new XmlAttribDouble(parent, "RadiusA", "", XmlElementUsage.xuRequired, "xs:double");
+      _attrRadiusB = new XmlAttribDouble(parent, "RadiusB", "", XmlElementUsage.xuRequired, "xs:double");
       ListOfAttributes = new List<XmlAttribBase>(4);
       ListOfAttributes.Add(_attrX);
       ListOfAttributes.Add(_attrY);
@@ -1114,7 +1114,7 @@ namespace XmlLibraryProject
     {
       get 
       { 
-        return _value;
+        return (XmlAttribString)_value;
       }
     }
 
@@ -1212,16 +1212,16 @@ namespace XmlLibraryProject
     public FloorTypeAttributeList(ElementBase parent)
      :base(parent)
     {
-      _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID");
-      _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.required, "xs:string");
+      _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+      _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
       // An IDREF attribute, so its text names the xs:ID of another element rather than holding
       // data itself.
-      _attrBuildingIdRef = new XmlAttribRefId(parent, "BuildingIdRef", "", XmlElementUsage.required, "IDREF");
-      _attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.required, "xs:int");
-      _attrBackgroundImageFilename = new XmlAttribString(parent, "BackgroundImageFilename", "", XmlElementUsage.optional, "xs:string");
+      _attrBuildingIdRef = new XmlAttribRefId(parent, "BuildingIdRef", "", XmlElementUsage.xuRequired, "IDREF");
+      _attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.xuRequired, "xs:int");
+      _attrBackgroundImageFilename = new XmlAttribString(parent, "BackgroundImageFilename", "", XmlElementUsage.xuOptional, "xs:string");
       // Default text "false" with usage defaulted, so a floor without this attribute still carries
       // a defined value.
-      _attrBackgroundImageVisible = new XmlAttribBoolean(parent, "BackgroundImageVisible", "false", XmlElementUsage.defaulted, "xs:boolean");
+      _attrBackgroundImageVisible = new XmlAttribBoolean(parent, "BackgroundImageVisible", "false", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
       ListOfAttributes = new List<XmlAttribBase>(6);
       ListOfAttributes.Add(_attrId);
       ListOfAttributes.Add(_attrName);
@@ -1338,7 +1338,7 @@ namespace XmlLibraryProject
       // The attribute list is created before the child list that takes this element as parent.
       _attributeList = new FloorTypeAttributeList(this);
       _listRectangle1Type = new Rectangle1TypeList("", "Rectangle", "", 
-        "", XmlElementUsage.required, this, 1, 1);
+        "", XmlElementUsage.xuRequired, this, 1, 1);
       // _alElementList holds only the rectangle list. Both constructors repeat this setup, so a
       // change to the child lists must be made in both.
       _alElementList = new List<ListBase>(1);
@@ -1353,7 +1353,7 @@ namespace XmlLibraryProject
       _value = new XmlAttribString(this, "value", 
             elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");        	     
       _listRectangle1Type = new Rectangle1TypeList("", "Rectangle", "", 
-        "", XmlElementUsage.required, this, 1, 1);
+        "", XmlElementUsage.xuRequired, this, 1, 1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listRectangle1Type);
     }
@@ -1384,7 +1384,7 @@ namespace XmlLibraryProject
     {
       get 
       { 
-        return _value;
+        return (XmlAttribString)_value;
       }
     }
 

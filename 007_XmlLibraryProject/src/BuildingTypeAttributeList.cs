@@ -16,9 +16,9 @@ namespace XmlLibraryProject
         
         public BuildingTypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.Required, "xs:string");
-            _attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.Required, "xs:int");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+            _attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.xuRequired, "xs:int");
         
             // Capacity 3 matches the three entries, which are added in declaration order.
             ListOfAttributes = new List<XmlAttribBase>(3);

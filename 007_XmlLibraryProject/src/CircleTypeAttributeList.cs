@@ -16,9 +16,9 @@ namespace XmlLibraryProject
         
         public CircleTypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.Required, "xs:double");
-            _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.Required, "xs:double");
-            _attrRadius = new XmlAttribDouble(parent, "Radius", "", XmlElementUsage.Required, "xs:double");
+            _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.xuRequired, "xs:double");
+            _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.xuRequired, "xs:double");
+            _attrRadius = new XmlAttribDouble(parent, "Radius", "", XmlElementUsage.xuRequired, "xs:double");
         
             // The list is built after the fields so it holds these exact instances, in X, Y,
             // Radius order.

@@ -17,11 +17,11 @@ namespace XmlLibraryProject
         
         public ColorTypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrR = new XmlAttribUnsignedByte(parent, "R", "", XmlElementUsage.Required, "xs:unsignedByte");
-            _attrG = new XmlAttribUnsignedByte(parent, "G", "", XmlElementUsage.Required, "xs:unsignedByte");
-            _attrB = new XmlAttribUnsignedByte(parent, "B", "", XmlElementUsage.Required, "xs:unsignedByte");
-            // All four use XmlElementUsage.Required, A included, so none of them is optional.
-            _attrA = new XmlAttribUnsignedByte(parent, "A", "", XmlElementUsage.Required, "xs:unsignedByte");
+            _attrR = new XmlAttribUnsignedByte(parent, "R", "", XmlElementUsage.xuRequired, "xs:unsignedByte");
+            _attrG = new XmlAttribUnsignedByte(parent, "G", "", XmlElementUsage.xuRequired, "xs:unsignedByte");
+            _attrB = new XmlAttribUnsignedByte(parent, "B", "", XmlElementUsage.xuRequired, "xs:unsignedByte");
+            // All four use XmlElementUsage.xuRequired, A included, so none of them is optional.
+            _attrA = new XmlAttribUnsignedByte(parent, "A", "", XmlElementUsage.xuRequired, "xs:unsignedByte");
         
             // Capacity 4 matches the four entries, which are added in R, G, B, A order.
             ListOfAttributes = new List<XmlAttribBase>(4);

@@ -17,7 +17,7 @@ namespace XmlLibraryProject
             _attributeList = new DaliDeviceTypeAttributeList(this);
             // The child list is created with usage NotUsed and list bounds 1 and 1.
             _listSolrodorConfigValuesType = new SolrodorConfigValuesTypeList("","SolrodorConfigValues","","", 
-            XmlLib.XmlElementUsage.NotUsed, this, 1, 1);
+            XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
             // Capacity 1 fits the single child list, and any further child list has to be added
             // here in both constructors.
             _alElementList = new List<XmlLib.ListBase>(1);
@@ -30,7 +30,7 @@ namespace XmlLibraryProject
             _value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue,
             elementInfos.XmlElementUsage, "");
             _listSolrodorConfigValuesType = new SolrodorConfigValuesTypeList("","SolrodorConfigValues","","", 
-            XmlLib.XmlElementUsage.NotUsed, this, 1, 1);
+            XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
             _alElementList = new List<XmlLib.ListBase>(1);
             _alElementList.Add(_listSolrodorConfigValuesType);
         }

@@ -16,11 +16,11 @@ namespace XmlLibraryProject
         
         public DaliDeviceTypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrSolrodorId = new XmlAttribString(parent, "SolrodorId", "", XmlElementUsage.Required, "xs:string");
+            _attrSolrodorId = new XmlAttribString(parent, "SolrodorId", "", XmlElementUsage.xuRequired, "xs:string");
             // SolrodorPort and SolrodorAddress use XmlAttribInteger, matching the xs:int schema type passed
             // alongside.
-            _attrSolrodorPort = new XmlAttribInteger(parent, "SolrodorPort", "", XmlElementUsage.Required, "xs:int");
-            _attrSolrodorAddress = new XmlAttribInteger(parent, "SolrodorAddress", "", XmlElementUsage.Required, "xs:int");
+            _attrSolrodorPort = new XmlAttribInteger(parent, "SolrodorPort", "", XmlElementUsage.xuRequired, "xs:int");
+            _attrSolrodorAddress = new XmlAttribInteger(parent, "SolrodorAddress", "", XmlElementUsage.xuRequired, "xs:int");
         
             // Built after the fields so the list holds exactly these three instances.
             ListOfAttributes = new List<XmlAttribBase>(3);

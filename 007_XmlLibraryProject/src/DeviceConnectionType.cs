@@ -18,7 +18,7 @@ namespace XmlLibraryProject
             // Unlike the DaliDevice child list, this one is created with usage Required, with list
             // bounds 1 and 1.
             _listFunctionConnectionType = new FunctionConnectionTypeList("","FunctionConnection","","", 
-            XmlLib.XmlElementUsage.Required, this, 1, 1);
+            XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new List<XmlLib.ListBase>(1);
             _alElementList.Add(_listFunctionConnectionType);
         }
@@ -33,7 +33,7 @@ namespace XmlLibraryProject
             _value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue,
             elementInfos.XmlElementUsage, "");
             _listFunctionConnectionType = new FunctionConnectionTypeList("","FunctionConnection","","", 
-            XmlLib.XmlElementUsage.Required, this, 1, 1);
+            XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new List<XmlLib.ListBase>(1);
             _alElementList.Add(_listFunctionConnectionType);
         }

@@ -16,11 +16,11 @@ namespace XmlLibraryProject
         
         public DeviceConnectionTypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
             // GroupAddress is declared IDREF, so its value is the ID of another element rather
             // than free text.
-            _attrGroupAddress = new XmlAttribRefId(parent, "GroupAddress", "", XmlElementUsage.Required, "IDREF");
-            _attrTemplateId = new XmlAttribRefId(parent, "TemplateId", "", XmlElementUsage.Required, "IDREF");
+            _attrGroupAddress = new XmlAttribRefId(parent, "GroupAddress", "", XmlElementUsage.xuRequired, "IDREF");
+            _attrTemplateId = new XmlAttribRefId(parent, "TemplateId", "", XmlElementUsage.xuRequired, "IDREF");
         
             // Capacity 3, filled in Id, GroupAddress, TemplateId order.
             ListOfAttributes = new List<XmlAttribBase>(3);

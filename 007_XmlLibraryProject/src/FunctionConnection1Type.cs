@@ -25,7 +25,7 @@ namespace XmlLibraryProject
 		public FunctionConnection1Type() : base("", "FunctionConnection", "", ClassNameEnumeration.FunctionConnection1Type)
 		{
 			_attributeList = new FunctionConnection1TypeAttributeList(this);
-			_listVirtualDeviceConnectionType = new VirtualDeviceConnectionTypeList("", "VirtualDeviceConnection", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listVirtualDeviceConnectionType = new VirtualDeviceConnectionTypeList("", "VirtualDeviceConnection", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listVirtualDeviceConnectionType);
 		}
@@ -36,7 +36,7 @@ namespace XmlLibraryProject
 			// The text value takes its default text and its required or optional usage from
 			// elementInfos.
 			_value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listVirtualDeviceConnectionType = new VirtualDeviceConnectionTypeList("", "VirtualDeviceConnection", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listVirtualDeviceConnectionType = new VirtualDeviceConnectionTypeList("", "VirtualDeviceConnection", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listVirtualDeviceConnectionType);
 		}

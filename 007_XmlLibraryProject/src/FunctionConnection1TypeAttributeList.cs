@@ -17,7 +17,7 @@ namespace XmlLibraryProject
 			: base(parent)
 		{
 			// Passes parent, the owning element, as the owner, not this attribute list.
-			_attrTemplateId = new XmlAttribRefId(parent, "TemplateId", "", XmlElementUsage.required, "IDREF");
+			_attrTemplateId = new XmlAttribRefId(parent, "TemplateId", "", XmlElementUsage.xuRequired, "IDREF");
 			base.ListOfAttributes = new List<XmlAttribBase>(1);
 			base.ListOfAttributes.Add(_attrTemplateId);
 		}

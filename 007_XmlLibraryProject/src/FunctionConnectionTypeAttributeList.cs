@@ -16,7 +16,7 @@ namespace XmlLibraryProject
 		public FunctionConnectionTypeAttributeList(XmlLib.ElementBase parent)
 			: base(parent)
 		{
-			_attrIdRef = new XmlAttribRefId(parent, "IdRef", "", XmlElementUsage.required, "IDREF");
+			_attrIdRef = new XmlAttribRefId(parent, "IdRef", "", XmlElementUsage.xuRequired, "IDREF");
 			base.ListOfAttributes = new List<XmlAttribBase>(1);
 			base.ListOfAttributes.Add(_attrIdRef);
 		}

@@ -23,8 +23,8 @@ namespace XmlLibraryProject
 		public FunctionStubType() : base("", "FunctionStub", "", ClassNameEnumeration.FunctionStubType)
 		{
 			_attributeList = new FunctionStubTypeAttributeList(this);
-			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
-			_listVirtualDevice2Type = new VirtualDevice2TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listVirtualDevice2Type = new VirtualDevice2TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			// Each child list is marked optional but is built with minOccurs 1 and maxOccurs 1.
 			// Both lists are kept in _alElementList in the order Group, then VirtualDevice.
 			_alElementList = new List<XmlLib.ListBase>(2);
@@ -38,8 +38,8 @@ namespace XmlLibraryProject
 			// Only here does the element get a text value; the parameterless constructor leaves
 			// _value unassigned.
 			_value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
-			_listVirtualDevice2Type = new VirtualDevice2TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listVirtualDevice2Type = new VirtualDevice2TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(2);
 			_alElementList.Add(_listGroup1Type);
 			_alElementList.Add(_listVirtualDevice2Type);

@@ -19,8 +19,8 @@ namespace XmlLibraryProject
 		{
 			// Both attributes start with an empty default, and parent, not this list, is passed as
 			// the owner.
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID");
-			_attrStubTemplateId = new XmlAttribString(parent, "StubTemplateId", "", XmlElementUsage.required, "xs:string");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrStubTemplateId = new XmlAttribString(parent, "StubTemplateId", "", XmlElementUsage.xuRequired, "xs:string");
 			base.ListOfAttributes = new List<XmlAttribBase>(2);
 			base.ListOfAttributes.Add(_attrId);
 			base.ListOfAttributes.Add(_attrStubTemplateId);

@@ -28,12 +28,12 @@ namespace XmlLibraryProject
 			// FunctionStub is the only child marked required. All three lists get minOccurs 1 and
 			// maxOccurs 1 for the base, while FunctionStubTypeList's own description still allows
 			// up to int.MaxValue entries.
-			_listFunctionStubType = new FunctionStubTypeList("", "FunctionStub", "", "", XmlLib.XmlElementUsage.required, this, 1, 1);
+			_listFunctionStubType = new FunctionStubTypeList("", "FunctionStub", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 			// The FunctionConnection child uses FunctionConnection1Type, the variant with a
 			// TemplateId reference and VirtualDeviceConnection children, not
 			// FunctionConnectionType.
-			_listFunctionConnection1Type = new FunctionConnection1TypeList("", "FunctionConnection", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
-			_listParameterValue2Type = new ParameterValue2TypeList("", "ParameterValue", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listFunctionConnection1Type = new FunctionConnection1TypeList("", "FunctionConnection", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterValue2Type = new ParameterValue2TypeList("", "ParameterValue", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(3);
 			_alElementList.Add(_listFunctionStubType);
 			_alElementList.Add(_listFunctionConnection1Type);
@@ -46,9 +46,9 @@ namespace XmlLibraryProject
 			// The default and usage of the text value come from elementInfos; the parameterless
 			// constructor leaves _value unassigned.
 			_value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listFunctionStubType = new FunctionStubTypeList("", "FunctionStub", "", "", XmlLib.XmlElementUsage.required, this, 1, 1);
-			_listFunctionConnection1Type = new FunctionConnection1TypeList("", "FunctionConnection", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
-			_listParameterValue2Type = new ParameterValue2TypeList("", "ParameterValue", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listFunctionStubType = new FunctionStubTypeList("", "FunctionStub", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
+			_listFunctionConnection1Type = new FunctionConnection1TypeList("", "FunctionConnection", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterValue2Type = new ParameterValue2TypeList("", "ParameterValue", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(3);
 			_alElementList.Add(_listFunctionStubType);
 			_alElementList.Add(_listFunctionConnection1Type);

@@ -19,11 +19,11 @@ namespace XmlLibraryProject
 		public FunctionTypeAttributeList(XmlLib.ElementBase parent)
 			: base(parent)
 		{
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.required, "xs:string");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
 			// TemplateId here is a plain string, whereas FunctionConnection1Type declares its
 			// TemplateId as an IDREF.
-			_attrTemplateId = new XmlAttribString(parent, "TemplateId", "", XmlElementUsage.required, "xs:string");
+			_attrTemplateId = new XmlAttribString(parent, "TemplateId", "", XmlElementUsage.xuRequired, "xs:string");
 			// The capacity of 3 matches the three attributes added below.
 			base.ListOfAttributes = new List<XmlAttribBase>(3);
 			base.ListOfAttributes.Add(_attrId);

@@ -17,7 +17,7 @@ namespace XmlLibraryProject
 		public Group1TypeAttributeList(XmlLib.ElementBase parent)
 			: base(parent)
 		{
-			_attrGroupCommonIdRef = new XmlAttribRefId(parent, "GroupCommonIdRef", "", XmlElementUsage.required, "IDREF");
+			_attrGroupCommonIdRef = new XmlAttribRefId(parent, "GroupCommonIdRef", "", XmlElementUsage.xuRequired, "IDREF");
 			base.ListOfAttributes = new List<XmlAttribBase>(1);
 			base.ListOfAttributes.Add(_attrGroupCommonIdRef);
 		}

@@ -23,7 +23,7 @@ namespace XmlLibraryProject
 			_attributeList = new GroupTypeAttributeList(this);
 			// The list is marked optional but is built with minOccurs 1 and maxOccurs 1 for the
 			// base.
-			_listVirtualDevice1Type = new VirtualDevice1TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listVirtualDevice1Type = new VirtualDevice1TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listVirtualDevice1Type);
 		}
@@ -34,7 +34,7 @@ namespace XmlLibraryProject
 			// The parameterless constructor does not assign _value, so there Value relies on
 			// whatever the base holds.
 			_value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listVirtualDevice1Type = new VirtualDevice1TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.optional, this, 1, 1);
+			_listVirtualDevice1Type = new VirtualDevice1TypeList("", "VirtualDevice", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listVirtualDevice1Type);
 		}

@@ -25,21 +25,21 @@ namespace XmlLibraryProject
 		public GroupTypeAttributeList(XmlLib.ElementBase parent)
 			: base(parent)
 		{
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.required, "xs:string");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
 			// An empty default leaves the enum attribute at its first member, Group. Its schema
 			// type string is empty, unlike those of the other attributes.
-			_attrGroupType = new XmlAttribGroupTypeEnum(parent, "GroupType", "", XmlElementUsage.required, "");
-			_attrGroupTemplateId = new XmlAttribString(parent, "GroupTemplateId", "", XmlElementUsage.required, "xs:string");
+			_attrGroupType = new XmlAttribGroupTypeEnum(parent, "GroupType", "", XmlElementUsage.xuRequired, "");
+			_attrGroupTemplateId = new XmlAttribString(parent, "GroupTemplateId", "", XmlElementUsage.xuRequired, "xs:string");
 			// BuildingIdRef and ParentGroup are IDREF attributes that refer to Id values of other
 			// elements, and only ParentGroup may be left out.
-			_attrBuildingIdRef = new XmlAttribRefId(parent, "BuildingIdRef", "", XmlElementUsage.required, "IDREF");
-			_attrParentGroup = new XmlAttribRefId(parent, "ParentGroup", "", XmlElementUsage.optional, "IDREF");
+			_attrBuildingIdRef = new XmlAttribRefId(parent, "BuildingIdRef", "", XmlElementUsage.xuRequired, "IDREF");
+			_attrParentGroup = new XmlAttribRefId(parent, "ParentGroup", "", XmlElementUsage.xuOptional, "IDREF");
 			// DisplayId is typed xs:int through XmlAttribInteger, not a string.
-			_attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.required, "xs:int");
+			_attrDisplayId = new XmlAttribInteger(parent, "DisplayId", "", XmlElementUsage.xuRequired, "xs:int");
 			// CurrentRoleIdRef is an XmlAttribString with schema type xs:string, not an
 			// XmlAttribRefId.
-			_attrCurrentRoleIdRef = new XmlAttribString(parent, "CurrentRoleIdRef", "", XmlElementUsage.optional, "xs:string");
+			_attrCurrentRoleIdRef = new XmlAttribString(parent, "CurrentRoleIdRef", "", XmlElementUsage.xuOptional, "xs:string");
 			// The capacity of 8 matches the attributes added below, in the same order as the
 			// properties.
 			base.ListOfAttributes = new List<XmlAttribBase>(8);

@@ -21,7 +21,7 @@ namespace XmlLibraryProject
 		{
 			// Unlike the optional children of the other element types here, this child list is
 			// marked required, and it gets minOccurs 1 and maxOccurs 1.
-			_listPlanElement2Type = new PlanElement2TypeList("", "PlanElement", "", "", XmlLib.XmlElementUsage.required, this, 1, 1);
+			_listPlanElement2Type = new PlanElement2TypeList("", "PlanElement", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listPlanElement2Type);
 		}
@@ -29,7 +29,7 @@ namespace XmlLibraryProject
 		public HelperLineType(XmlLib.ListElementInfos elementInfos) : base(elementInfos, ClassNameEnumeration.HelperLineType)
 		{
 			_value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listPlanElement2Type = new PlanElement2TypeList("", "PlanElement", "", "", XmlLib.XmlElementUsage.required, this, 1, 1);
+			_listPlanElement2Type = new PlanElement2TypeList("", "PlanElement", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listPlanElement2Type);
 		}

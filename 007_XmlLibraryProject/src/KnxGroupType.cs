@@ -84,9 +84,9 @@ namespace XmlLibraryProject
 			// Each attribute is bound to the owning element (parent), not to this list; the last
 			// argument is the schema type name, and the empty third argument sits where _value
 			// receives the element info's default value.
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.OPTIONAL, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.OPTIONAL, "xs:string");
-			_attrAddress = new XmlAttribUnsignedShort(parent, "Address", "", XmlElementUsage.OPTIONAL, "xs:unsignedShort");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuOptional, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrAddress = new XmlAttribUnsignedShort(parent, "Address", "", XmlElementUsage.xuOptional, "xs:unsignedShort");
 
 			// Capacity 3 matches the three attributes, and the order of the Add calls fixes their
 			// order in ListOfAttributes.
@@ -161,7 +161,7 @@ namespace XmlLibraryProject
 		///</summary>
 		public XmlAttribString Value{
 			get{
-				return _value;
+				return (XmlAttribString)_value;
 			}
 		}
 

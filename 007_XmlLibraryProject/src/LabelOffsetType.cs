@@ -78,8 +78,8 @@ namespace XmlLibraryProject
 		{
 			// Both coordinates are optional doubles bound to the owning element, so a LabelOffset
 			// may carry X, Y, both or neither.
-			_attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.OPTIONAL, "xs:double");
-			_attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.OPTIONAL, "xs:double");
+			_attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.xuOptional, "xs:double");
+			_attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.xuOptional, "xs:double");
 
 			ListOfAttributes = new List<XmlAttribBase>(2);
 			ListOfAttributes.Add(_attrX);
@@ -140,7 +140,7 @@ namespace XmlLibraryProject
 		///</summary>
 		public XmlAttribString Value{
 			get{
-				return _value;
+				return (XmlAttribString)_value;
 			}
 		}
 

@@ -76,8 +76,8 @@ namespace XmlLibraryProject
 		{
 			// IsRGB is an xs:boolean and LightPointCount an xs:int; both are optional and bound to
 			// the owning fixture rather than to this list.
-			_attrIsRGB = new XmlAttribBoolean(parent, "IsRGB", "", XmlElementUsage.OPTIONAL, "xs:boolean");
-			_attrLightPointCount = new XmlAttribInteger(parent, "LightPointCount", "", XmlElementUsage.OPTIONAL, "xs:int");
+			_attrIsRGB = new XmlAttribBoolean(parent, "IsRGB", "", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrLightPointCount = new XmlAttribInteger(parent, "LightPointCount", "", XmlElementUsage.xuOptional, "xs:int");
 
 			ListOfAttributes = new List<XmlAttribBase>(2);
 			ListOfAttributes.Add(_attrIsRGB);
@@ -127,7 +127,7 @@ namespace XmlLibraryProject
 
 			// The child list is created with element name PlanElement, usage OPTIONAL, occurrence
 			// bounds 1 and 1, and this fixture as its parent.
-			_listPlanElement1Type = new PlanElement1TypeList("", "PlanElement", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+			_listPlanElement1Type = new PlanElement1TypeList("", "PlanElement", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
 			// _alElementList holds this element's child lists, with capacity 1 because PlanElement
 			// is the only one.
@@ -143,7 +143,7 @@ namespace XmlLibraryProject
 
 			// Same child list as in the parameterless constructor, so a change to one construction
 			// path must be mirrored in the other.
-			_listPlanElement1Type = new PlanElement1TypeList("", "PlanElement", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+			_listPlanElement1Type = new PlanElement1TypeList("", "PlanElement", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listPlanElement1Type);
@@ -155,7 +155,7 @@ namespace XmlLibraryProject
 		///</summary>
 		public XmlAttribString Value{
 			get{
-				return _value;
+				return (XmlAttribString)_value;
 			}
 		}
 

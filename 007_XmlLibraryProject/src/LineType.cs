@@ -76,10 +76,10 @@ namespace XmlLibraryProject
 		{
 			// Attributes are constructed in the order X1, Y1, Y2, X2, and the Add calls below keep
 			// that order, so ListOfAttributes holds Y2 before X2.
-			_attrX1 = new XmlAttribDouble(parent, "X1", "", XmlElementUsage.OPTIONAL, "xs:double");
-			_attrY1 = new XmlAttribDouble(parent, "Y1", "", XmlElementUsage.OPTIONAL, "xs:double");
-			_attrY2 = new XmlAttribDouble(parent, "Y2", "", XmlElementUsage.OPTIONAL, "xs:double");
-			_attrX2 = new XmlAttribDouble(parent, "X2", "", XmlElementUsage.OPTIONAL, "xs:double");
+			_attrX1 = new XmlAttribDouble(parent, "X1", "", XmlElementUsage.xuOptional, "xs:double");
+			_attrY1 = new XmlAttribDouble(parent, "Y1", "", XmlElementUsage.xuOptional, "xs:double");
+			_attrY2 = new XmlAttribDouble(parent, "Y2", "", XmlElementUsage.xuOptional, "xs:double");
+			_attrX2 = new XmlAttribDouble(parent, "X2", "", XmlElementUsage.xuOptional, "xs:double");
 
 			// Capacity 4 matches the four coordinates, each of which is bound to the owning
 			// LineType through parent.
@@ -166,7 +166,7 @@ namespace XmlLibraryProject
 		///</summary>
 		public XmlAttribString Value{
 			get{
-				return _value;
+				return (XmlAttribString)_value;
 			}
 		}
 

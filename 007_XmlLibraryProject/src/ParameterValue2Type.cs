@@ -77,8 +77,8 @@ namespace XmlLibraryProject
 		{
 			// Both attributes are optional xs:string values bound to the owning element;
 			// TemplateId is stored as text, with no lookup or validation here.
-			_attrTemplateId = new XmlAttribString(parent, "TemplateId", "", XmlElementUsage.OPTIONAL, "xs:string");
-			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.OPTIONAL, "xs:string");
+			_attrTemplateId = new XmlAttribString(parent, "TemplateId", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.xuOptional, "xs:string");
 
 			ListOfAttributes = new List<XmlAttribBase>(2);
 			ListOfAttributes.Add(_attrTemplateId);
@@ -139,7 +139,7 @@ namespace XmlLibraryProject
 		///</summary>
 		public XmlAttribString Value{
 			get{
-				return _value;
+				return (XmlAttribString)_value;
 			}
 		}
 

@@ -77,8 +77,8 @@ namespace XmlLibraryProject
 		{
 			// TemplateId and Value are optional xs:string attributes bound to the owning element,
 			// and TemplateId is kept as plain text.
-			_attrTemplateId = new XmlAttribString(parent, "TemplateId", "", XmlElementUsage.OPTIONAL, "xs:string");
-			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.OPTIONAL, "xs:string");
+			_attrTemplateId = new XmlAttribString(parent, "TemplateId", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.xuOptional, "xs:string");
 
 			ListOfAttributes = new List<XmlAttribBase>(2);
 			ListOfAttributes.Add(_attrTemplateId);
@@ -139,7 +139,7 @@ namespace XmlLibraryProject
 		///</summary>
 		public XmlAttribString Value{
 			get{
-				return _value;
+				return (XmlAttribString)_value;
 			}
 		}
 

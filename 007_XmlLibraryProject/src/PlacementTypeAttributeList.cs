@@ -47,43 +47,43 @@ namespace XmlLibraryProject
         {
             _attrBuildingIdRef = new XmlLib.XmlAttribRefId(parent,"BuildingIdRef"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"IDREF" );
             _attrFloorIdRef = new XmlLib.XmlAttribRefId(parent,"FloorIdRef"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"IDREF" );
             _attrRoomIdRef = new XmlLib.XmlAttribRefId(parent,"RoomIdRef"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"IDREF" );
             _attrLightFixtureIdRef = new XmlLib.XmlAttribRefId(parent,"LightFixtureIdRef"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"IDREF" );
             // This is the only attribute here with Default usage and a non-empty default
             // ("false"). Every other attribute is Optional with an empty default.
             _attrRoomDoorPlacemennt = new XmlLib.XmlAttribBoolean(parent,"RoomDoorPlacemennt"
                                         ,"false"
-                                        ,XmlLib.XmlElementUsage.Default
+                                        ,XmlLib.XmlElementUsage.xuOptionalWithDefaultValue
                                         ,"xs:boolean" );
             // The orientation attribute is given an empty schema type string, unlike the others,
             // which name an xs: type or IDREF.
             _attrRoomDoorOrientation = new XmlAttribRoomDoorOrientationEnum(parent,"RoomDoorOrientation"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"" );
             _attrRoomDoorLineIndex = new XmlLib.XmlAttribInteger(parent,"RoomDoorLineIndex"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"xs:int" );
             _attrRoomDoorStart = new XmlLib.XmlAttribDouble(parent,"RoomDoorStart"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"xs:double" );
             _attrRoomDoorEnd = new XmlLib.XmlAttribDouble(parent,"RoomDoorEnd"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Optional
+                                        ,XmlLib.XmlElementUsage.xuOptional
                                         ,"xs:double" );
             // The capacity of 9 equals the number of attributes. A new attribute needs its own
             // field, its construction above and an Add call here, or it never appears in

@@ -92,7 +92,7 @@ namespace XmlLibraryProject
 		{
 
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			// The capacity is 1 because the common-data list is the only child list this element
 			// registers.
@@ -112,7 +112,7 @@ namespace XmlLibraryProject
 									,elementInfos.XmlElementUsage
 									, "");
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			_alElementList = new System.Collections.Generic.List<XmlLib.ListBase>(1 );
             _alElementList.Add( _listPlanElemntCommonType);

@@ -91,7 +91,7 @@ namespace XmlLibraryProject
 		{
 
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			// Sized for one entry, since the common-data list is the only child list registered.
 			_alElementList = new System.Collections.Generic.List<XmlLib.ListBase>(1 );
@@ -110,7 +110,7 @@ namespace XmlLibraryProject
 									,elementInfos.XmlElementUsage
 									, "");
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			_alElementList = new System.Collections.Generic.List<XmlLib.ListBase>(1 );
             _alElementList.Add( _listPlanElemntCommonType);

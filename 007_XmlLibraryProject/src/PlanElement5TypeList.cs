@@ -90,7 +90,7 @@ namespace XmlLibraryProject
 		{
 
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			// One slot, matching the single child list added next.
 			_alElementList = new System.Collections.Generic.List<XmlLib.ListBase>(1 );
@@ -109,7 +109,7 @@ namespace XmlLibraryProject
 									,elementInfos.XmlElementUsage
 									, "");
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			_alElementList = new System.Collections.Generic.List<XmlLib.ListBase>(1 );
             _alElementList.Add( _listPlanElemntCommonType);

@@ -91,7 +91,7 @@ namespace XmlLibraryProject
 		{
 
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			// Capacity 1 for the single child list registered below.
 			_alElementList = new System.Collections.Generic.List<XmlLib.ListBase>(1 );
@@ -108,7 +108,7 @@ namespace XmlLibraryProject
 									,elementInfos.XmlElementUsage
 									, "PlanElement_t");
             _listPlanElemntCommonType = new PlanElemntCommonTypeList("","PlanElemntCommon","",""
-										,XmlLib.XmlElementUsage.Required
+										,XmlLib.XmlElementUsage.xuRequired
 										,this,1,1);
 			_alElementList = new System.Collections.Generic.List<XmlLib.ListBase>(1 );
             _alElementList.Add( _listPlanElemntCommonType);

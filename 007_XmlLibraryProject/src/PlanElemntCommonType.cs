@@ -35,10 +35,10 @@ namespace XmlLibraryProject
 
             // Color is the only optional child; Shape, LabelOffset and Placement are required, and
             // every list is given bounds of 1..1.
-            _listColorType = new ColorTypeList("", "Color", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listShapeType = new ShapeTypeList("", "Shape", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listLabelOffsetType = new LabelOffsetTypeList("", "LabelOffset", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listPlacementType = new PlacementTypeList("", "Placement", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listColorType = new ColorTypeList("", "Color", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listShapeType = new ShapeTypeList("", "Shape", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listLabelOffsetType = new LabelOffsetTypeList("", "LabelOffset", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listPlacementType = new PlacementTypeList("", "Placement", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             // Capacity 4 matches the four lists added below; a list created but not added here
             // would not be part of _alElementList.
             _alElementList = new List<ListBase>(4);
@@ -56,10 +56,10 @@ namespace XmlLibraryProject
             // carried by elementInfos; the parameterless constructor does not assign it.
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
-            _listColorType = new ColorTypeList("", "Color", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listShapeType = new ShapeTypeList("", "Shape", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listLabelOffsetType = new LabelOffsetTypeList("", "LabelOffset", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listPlacementType = new PlacementTypeList("", "Placement", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listColorType = new ColorTypeList("", "Color", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listShapeType = new ShapeTypeList("", "Shape", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listLabelOffsetType = new LabelOffsetTypeList("", "LabelOffset", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listPlacementType = new PlacementTypeList("", "Placement", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new List<ListBase>(4);
             _alElementList.Add(_listColorType);
             _alElementList.Add(_listShapeType);

@@ -28,28 +28,28 @@ namespace XmlLibraryProject
             // attributes in PlacementTypeAttributeList point to values of this kind.
             _attrId = new XmlLib.XmlAttribId(parent,"Id"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Required
+                                        ,XmlLib.XmlElementUsage.xuRequired
                                         ,"xs:ID" );
             _attrName = new XmlLib.XmlAttribString(parent,"Name"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Required
+                                        ,XmlLib.XmlElementUsage.xuRequired
                                         ,"xs:string" );
             // The line width is an xs:float, unlike the xs:double door positions in
             // PlacementTypeAttributeList.
             _attrLineWidth = new XmlLib.XmlAttribFloat(parent,"LineWidth"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Required
+                                        ,XmlLib.XmlElementUsage.xuRequired
                                         ,"xs:float" );
             // Because the default passed here is empty, the enum attribute's constructor leaves
             // both its value and its default at Point until a value is read or set.
             _attrPlanElementType = new XmlAttribPlanElementType_tEnum(parent,"PlanElementType"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Required
+                                        ,XmlLib.XmlElementUsage.xuRequired
                                         ,"PlanElementType_t" );
             // The display number is a required xs:int with no default.
             _attrDisplayId = new XmlLib.XmlAttribInteger(parent,"DisplayId"
                                         ,""
-                                        ,XmlLib.XmlElementUsage.Required
+                                        ,XmlLib.XmlElementUsage.xuRequired
                                         ,"xs:int" );
             // The capacity of 5 matches the five attributes. Any new attribute must also be added
             // here to appear in ListOfAttributes.

@@ -20,8 +20,8 @@ namespace XmlLibraryProject
             : base(parent)
         {
             #region Init Attributes
-            _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.Required, "xs:double");
-            _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.Required, "xs:double");
+            _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.xuRequired, "xs:double");
+            _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.xuRequired, "xs:double");
 
             #endregion Init Attributes
 

@@ -21,8 +21,8 @@ namespace XmlLibraryProject
         {
             #region Init Attributes
             // Both attributes are bound to parent, the owning PointType, not to this list.
-            _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.Required, "xs:double");
-            _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.Required, "xs:double");
+            _attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.xuRequired, "xs:double");
+            _attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.xuRequired, "xs:double");
 
             #endregion Init Attributes
 

@@ -23,7 +23,7 @@ namespace XmlLibraryProject
         {
             // The vertex list's own bounds are 1..1 as passed here, while Point1TypeList's element
             // description allows up to int.MaxValue items.
-            _listPoint1Type = new Point1TypeList("", "Point", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listPoint1Type = new Point1TypeList("", "Point", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new List<ListBase>(1);
             _alElementList.Add(_listPoint1Type);
         }
@@ -36,7 +36,7 @@ namespace XmlLibraryProject
             // _value exists only for polygons built from element infos.
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
-            _listPoint1Type = new Point1TypeList("", "Point", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listPoint1Type = new Point1TypeList("", "Point", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new List<ListBase>(1);
             _alElementList.Add(_listPoint1Type);
         }

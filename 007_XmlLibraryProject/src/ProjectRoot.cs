@@ -45,22 +45,22 @@ namespace XmlLibraryProject
 
             // Building and Floor are the only required lists; the ten others are optional, and
             // every list is given bounds of 1..1.
-            _listBuildingType = new BuildingTypeList("", "Building", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listFloorType = new FloorTypeList("", "Floor", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listRoomType = new RoomTypeList("", "Room", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listLightFixtureType = new LightFixtureTypeList("", "LightFixture", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listHelperLineType = new HelperLineTypeList("", "HelperLine", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listRoomDoorType = new RoomDoorTypeList("", "RoomDoor", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listRoomWindowType = new RoomWindowTypeList("", "RoomWindow", "", "", XmlElementUsage.Optional, this, 1, 1);
+            _listBuildingType = new BuildingTypeList("", "Building", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listFloorType = new FloorTypeList("", "Floor", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listRoomType = new RoomTypeList("", "Room", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listLightFixtureType = new LightFixtureTypeList("", "LightFixture", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listHelperLineType = new HelperLineTypeList("", "HelperLine", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listRoomDoorType = new RoomDoorTypeList("", "RoomDoor", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listRoomWindowType = new RoomWindowTypeList("", "RoomWindow", "", "", XmlElementUsage.xuOptional, this, 1, 1);
             // VirtualDevice and Device are separate lists with separate element names, so the two
             // kinds never share an AddNew method.
-            _listVirtualDeviceType = new VirtualDeviceTypeList("", "VirtualDevice", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.Optional, this, 1, 1);
+            _listVirtualDeviceType = new VirtualDeviceTypeList("", "VirtualDevice", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.xuOptional, this, 1, 1);
             // KnxGroup is created in every project, whatever ProjectType says; nothing here ties
             // its presence to the Knx setting.
-            _listKnxGroupType = new KnxGroupTypeList("", "KnxGroup", "", "", XmlElementUsage.Optional, this, 1, 1);
+            _listKnxGroupType = new KnxGroupTypeList("", "KnxGroup", "", "", XmlElementUsage.xuOptional, this, 1, 1);
             // Capacity 12 matches the lists added below; both constructors register them in the
             // same order, Building, Floor, Room and onward to KnxGroup.
             _alElementList = new List<ListBase>(12);
@@ -91,18 +91,18 @@ namespace XmlLibraryProject
             // The child lists here repeat the parameterless constructor exactly; a change to one
             // list's usage or bounds has to be made in both places to keep the two construction
             // paths alike.
-            _listBuildingType = new BuildingTypeList("", "Building", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listFloorType = new FloorTypeList("", "Floor", "", "", XmlElementUsage.Required, this, 1, 1);
-            _listRoomType = new RoomTypeList("", "Room", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listLightFixtureType = new LightFixtureTypeList("", "LightFixture", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listHelperLineType = new HelperLineTypeList("", "HelperLine", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listRoomDoorType = new RoomDoorTypeList("", "RoomDoor", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listRoomWindowType = new RoomWindowTypeList("", "RoomWindow", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listVirtualDeviceType = new VirtualDeviceTypeList("", "VirtualDevice", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listKnxGroupType = new KnxGroupTypeList("", "KnxGroup", "", "", XmlElementUsage.Optional, this, 1, 1);
+            _listBuildingType = new BuildingTypeList("", "Building", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listFloorType = new FloorTypeList("", "Floor", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listRoomType = new RoomTypeList("", "Room", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listLightFixtureType = new LightFixtureTypeList("", "LightFixture", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listHelperLineType = new HelperLineTypeList("", "HelperLine", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listRoomDoorType = new RoomDoorTypeList("", "RoomDoor", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listRoomWindowType = new RoomWindowTypeList("", "RoomWindow", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listVirtualDeviceType = new VirtualDeviceTypeList("", "VirtualDevice", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listKnxGroupType = new KnxGroupTypeList("", "KnxGroup", "", "", XmlElementUsage.xuOptional, this, 1, 1);
             _alElementList = new List<ListBase>(12);
             _alElementList.Add(_listBuildingType);
             _alElementList.Add(_listFloorType);

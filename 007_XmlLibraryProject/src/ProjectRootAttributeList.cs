@@ -43,23 +43,23 @@ namespace XmlLibraryProject
         {
             #region Init Attributes
             // Every attribute is bound to parent, the owning ProjectRoot, not to this list.
-            _attrxsi = new XmlAttribNamespaceString(parent,"xmlns", "http://www.w3.org/2000/xmlns/", "xsi", "", XmlElementUsage.Optional, "xs:string");
-            _attrnoNamespaceSchemaLocation = new XmlAttribNamespaceString(parent,"xsi", "http://www.w3.org/2001/XMLSchema-instance", "noNamespaceSchemaLocation", "", XmlElementUsage.Optional, "xs:string");
+            _attrxsi = new XmlAttribNamespaceString(parent,"xmlns", "http://www.w3.org/2000/xmlns/", "xsi", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrnoNamespaceSchemaLocation = new XmlAttribNamespaceString(parent,"xsi", "http://www.w3.org/2001/XMLSchema-instance", "noNamespaceSchemaLocation", "", XmlElementUsage.xuOptional, "xs:string");
             // Optional attributes get empty defaults, while the three Defaulted ones carry their
             // own: Version 0, AllowMultipleGroupsPerEvg false and ProjectType IxteTia.
-            _attrVersion = new XmlAttribInteger(parent,"Version", "0", XmlElementUsage.Defaulted, "xs:int");
-            _attrCreated = new XmlAttribString(parent,"Created", "", XmlElementUsage.Optional, "xs:string");
-            _attrDescription = new XmlAttribString(parent,"Description", "", XmlElementUsage.Optional, "xs:string");
-            _attrPwdAdmin = new XmlAttribString(parent,"PwdAdmin", "", XmlElementUsage.Optional, "xs:string");
-            _attrPwdDeveloper = new XmlAttribString(parent,"PwdDeveloper", "", XmlElementUsage.Optional, "xs:string");
-            _attrPwdService = new XmlAttribString(parent,"PwdService", "", XmlElementUsage.Optional, "xs:string");
-            _attrAllowMultipleGroupsPerEvg = new XmlAttribBoolean(parent,"AllowMultipleGroupsPerEvg", "false", XmlElementUsage.Defaulted, "xs:boolean");
-            _attrIdDaliController = new XmlAttribString(parent,"IdDaliController", "", XmlElementUsage.Optional, "xs:string");
-            _attrManufacturerName = new XmlAttribString(parent,"ManufacturerName", "", XmlElementUsage.Optional, "xs:string");
+            _attrVersion = new XmlAttribInteger(parent,"Version", "0", XmlElementUsage.xuOptionalWithDefaultValue, "xs:int");
+            _attrCreated = new XmlAttribString(parent,"Created", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrDescription = new XmlAttribString(parent,"Description", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrPwdAdmin = new XmlAttribString(parent,"PwdAdmin", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrPwdDeveloper = new XmlAttribString(parent,"PwdDeveloper", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrPwdService = new XmlAttribString(parent,"PwdService", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrAllowMultipleGroupsPerEvg = new XmlAttribBoolean(parent,"AllowMultipleGroupsPerEvg", "false", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
+            _attrIdDaliController = new XmlAttribString(parent,"IdDaliController", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrManufacturerName = new XmlAttribString(parent,"ManufacturerName", "", XmlElementUsage.xuOptional, "xs:string");
             // XmlAttribProjectTypeEnum's constructor turns the default string IxteTia into the
             // enum value; a default that matches no entry of its string table would also end up as
             // IxteTia.
-            _attrProjectType = new XmlAttribProjectTypeEnum(parent,"ProjectType", "IxteTia", XmlElementUsage.Defaulted, "");
+            _attrProjectType = new XmlAttribProjectTypeEnum(parent,"ProjectType", "IxteTia", XmlElementUsage.xuOptionalWithDefaultValue, "");
 
             #endregion Init Attributes
 

@@ -97,10 +97,10 @@ namespace XmlLibraryProject
 		/// </summary>
 		public Rectangle1TypeAttributeList(ElementBase parent): base(parent)
 		{
-			_attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.Required, "xs:double");
-			_attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.Required, "xs:double");
-			_attrWidth = new XmlAttribDouble(parent, "Width", "", XmlElementUsage.Required, "xs:double");
-			_attrHeight = new XmlAttribDouble(parent, "Height", "", XmlElementUsage.Required, "xs:double");
+			_attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.xuRequired, "xs:double");
+			_attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.xuRequired, "xs:double");
+			_attrWidth = new XmlAttribDouble(parent, "Width", "", XmlElementUsage.xuRequired, "xs:double");
+			_attrHeight = new XmlAttribDouble(parent, "Height", "", XmlElementUsage.xuRequired, "xs:double");
 
 			// The capacity of 4 matches the four attributes, which are stored in the order X, Y,
 			// Width, Height.

@@ -95,10 +95,10 @@ namespace XmlLibraryProject
 		/// </summary>
 		public RectangleTypeAttributeList(ElementBase parent): base(parent)
 		{
-			_attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.Required, "xs:double");
-			_attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.Required, "xs:double");
-			_attrWidth = new XmlAttribDouble(parent, "Width", "", XmlElementUsage.Required, "xs:double");
-			_attrHeight = new XmlAttribDouble(parent, "Height", "", XmlElementUsage.Required, "xs:double");
+			_attrX = new XmlAttribDouble(parent, "X", "", XmlElementUsage.xuRequired, "xs:double");
+			_attrY = new XmlAttribDouble(parent, "Y", "", XmlElementUsage.xuRequired, "xs:double");
+			_attrWidth = new XmlAttribDouble(parent, "Width", "", XmlElementUsage.xuRequired, "xs:double");
+			_attrHeight = new XmlAttribDouble(parent, "Height", "", XmlElementUsage.xuRequired, "xs:double");
 
 			// Sized for exactly four entries, added as X, Y, Width, Height. All four are required
 			// and have no default.

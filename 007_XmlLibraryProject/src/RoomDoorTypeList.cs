@@ -90,7 +90,7 @@ namespace XmlLibraryProject
 		{
 			// Initialize the list list PlanElement
 			_listPlanElement3Type = new PlanElement3TypeList("", "PlanElement", "", "",
-				XmlElementUsage.Required, this, 1, 1);
+				XmlElementUsage.xuRequired, this, 1, 1);
 
 			// Besides keeping the typed field, the child list is placed in the element's list of
 			// child lists, which is sized for its one entry.
@@ -111,7 +111,7 @@ namespace XmlLibraryProject
 
 			// Initialize the list list PlanElement
 			_listPlanElement3Type = new PlanElement3TypeList("", "PlanElement", "", "",
-				XmlElementUsage.Required, this, 1, 1);
+				XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listPlanElement3Type);

@@ -90,7 +90,7 @@ namespace XmlLibraryProject
 		{
 			// Initialize the list list PlanElement
 			_listPlanElementType = new PlanElementTypeList("", "PlanElement", "", "",
-				XmlElementUsage.Required, this, 1, 1);
+				XmlElementUsage.xuRequired, this, 1, 1);
 
 			// The child list is kept both in the typed field and as the single entry of
 			// _alElementList.
@@ -111,7 +111,7 @@ namespace XmlLibraryProject
 
 			// Initialize the list list PlanElement
 			_listPlanElementType = new PlanElementTypeList("", "PlanElement", "", "",
-				XmlElementUsage.Required, this, 1, 1);
+				XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listPlanElementType);

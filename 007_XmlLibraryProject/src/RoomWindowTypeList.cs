@@ -92,7 +92,7 @@ namespace XmlLibraryProject
 		{
 			// Initialize the list list PlanElement
 			_listPlanElement4Type = new PlanElement4TypeList("", "PlanElement", "", "",
-				XmlElementUsage.Required, this, 1, 1);
+				XmlElementUsage.xuRequired, this, 1, 1);
 
 			// Puts the child list into _alElementList, sized for its one entry, alongside the
 			// typed field.
@@ -113,7 +113,7 @@ namespace XmlLibraryProject
 
 			// Initialize the list list PlanElement
 			_listPlanElement4Type = new PlanElement4TypeList("", "PlanElement", "", "",
-				XmlElementUsage.Required, this, 1, 1);
+				XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listPlanElement4Type);

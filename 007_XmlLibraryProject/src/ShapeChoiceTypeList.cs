@@ -33,18 +33,18 @@ namespace XmlLibraryProject
 			// Unlike the custom lists, each info takes the minOccurs and maxOccurs given to this
 			// constructor. ShapeType passes 0 and 1, so each of the six infos gets 0 and 1.
 			_listPointTypeInfo = new ListElementInfos(sPrefix, @"Point", sNamespaceURI,
-				typeof(PointType), "", XmlElementUsage.Required, minOccurs, maxOccurs);
+				typeof(PointType), "", XmlElementUsage.xuRequired, minOccurs, maxOccurs);
 			// The Rectangle option maps to RectangleType, not Rectangle1Type.
 			_listRectangleTypeInfo = new ListElementInfos(sPrefix, @"Rectangle", sNamespaceURI,
-				typeof(RectangleType), "", XmlElementUsage.Required, minOccurs, maxOccurs);
+				typeof(RectangleType), "", XmlElementUsage.xuRequired, minOccurs, maxOccurs);
 			_listPolygonTypeInfo = new ListElementInfos(sPrefix, @"Polygon", sNamespaceURI,
-				typeof(PolygonType), "", XmlElementUsage.Required, minOccurs, maxOccurs);
+				typeof(PolygonType), "", XmlElementUsage.xuRequired, minOccurs, maxOccurs);
 			_listCircleTypeInfo = new ListElementInfos(sPrefix, @"Circle", sNamespaceURI,
-				typeof(CircleType), "", XmlElementUsage.Required, minOccurs, maxOccurs);
+				typeof(CircleType), "", XmlElementUsage.xuRequired, minOccurs, maxOccurs);
 			_listEllipseTypeInfo = new ListElementInfos(sPrefix, @"Ellipse", sNamespaceURI,
-				typeof(EllipseType), "", XmlElementUsage.Required, minOccurs, maxOccurs);
+				typeof(EllipseType), "", XmlElementUsage.xuRequired, minOccurs, maxOccurs);
 			_listLineTypeInfo = new ListElementInfos(sPrefix, @"Line", sNamespaceURI,
-				typeof(LineType), "", XmlElementUsage.Required, minOccurs, maxOccurs);
+				typeof(LineType), "", XmlElementUsage.xuRequired, minOccurs, maxOccurs);
 
 			// The infos are registered in the order Point, Rectangle, Polygon, Circle, Ellipse,
 			// Line.

@@ -87,7 +87,7 @@ namespace XmlLibraryProject
 		{
 			// The attribute is named ShapeType, is required, has no default, and is typed by the
 			// ShapeType_t schema enumeration.
-			_attrShapeType = new XmlAttribShapeType_tEnum(parent, "ShapeType", "", XmlElementUsage.Required, @"ShapeType_t");
+			_attrShapeType = new XmlAttribShapeType_tEnum(parent, "ShapeType", "", XmlElementUsage.xuRequired, @"ShapeType_t");
 
 			// Holds the single attribute, in a list sized for one.
 			ListOfAttributes = new List<XmlAttribBase>(1);

@@ -76,10 +76,10 @@ namespace XmlLibraryProject
 		{
 			// Key and Value are plain optional xs:string attributes, and nothing here enforces
 			// that a Key is unique across sibling elements.
-			_attrKey = new XmlAttribString(parent, "Key", "", XmlElementUsage.OPTIONAL, "xs:string");
+			_attrKey = new XmlAttribString(parent, "Key", "", XmlElementUsage.xuOptional, "xs:string");
 			// This attribute is named Value with a capital V and is a separate object from the
 			// element text value named value created in SolrodorConfigValuesType.
-			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.OPTIONAL, "xs:string");
+			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.xuOptional, "xs:string");
 
 			ListOfAttributes = new List<XmlAttribBase>(2);
 			ListOfAttributes.Add(_attrKey);
@@ -138,7 +138,7 @@ namespace XmlLibraryProject
 		///</summary>
 		public XmlAttribString Value{
 			get{
-				return _value;
+				return (XmlAttribString)_value;
 			}
 		}
 

@@ -2,7 +2,7 @@
  * Stores the GroupType attribute as a typed enum and converts it to and from its text form.
  * GroupTypeString and GroupTypeEnumeration are paired by position, so an enum value cast to int
  * indexes its text. For example, SubGroup is 1, and GroupTypeString[1] is "SubGroup". The base is
- * built with XmlType.xsEnumeration, and GetEnumeration hands out the text array.
+ * built with XmlType.xtEnumeration, and GetEnumeration hands out the text array.
  */
 using System;
 using XmlLib;
@@ -33,7 +33,7 @@ namespace XmlLibraryProject
 		#region Constructors
 
 		public XmlAttribGroupTypeEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-			: base(parent, sName, sDefaultValue, XmlType.xsEnumeration, tUsage, sSchemaTypeString)
+			: base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
 		{
 			// With an empty default, neither field is assigned, so both keep the enum default,
 			// Group.

@@ -67,7 +67,7 @@ namespace XmlLibraryProject
 		}
 
 		public XmlAttribPlanElementType_tEnum(XmlLib.ElementBase parent, string sName, string sDefaultValue
-												,XmlLib.XmlElementUsage tUsage, string sSchemaTypeString):base(parent, sName, sDefaultValue, XmlType.Enum, tUsage, sSchemaTypeString)
+												,XmlLib.XmlElementUsage tUsage, string sSchemaTypeString):base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
 		{
 			// With an empty default, both fields keep their zero value, which is Point. The
 			// readonly default can only be assigned here in the constructor.

@@ -57,7 +57,7 @@ namespace XmlLibraryProject
         }
 
         public XmlAttribProjectTypeEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-            : base(parent, sName, sDefaultValue, XmlType.ATTR_ENUM, tUsage, sSchemaTypeString)
+            : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
         {
             // With an empty default both fields stay at the enum's zero value, IxteTia, so the
             // outcome equals passing "IxteTia".

@@ -77,7 +77,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlAttribRoomDoorOrientationEnum(ElementBase parent, string sName, 
 			string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString):
-			base(parent, sName, sDefaultValue, XmlType.Enumeration, tUsage, sSchemaTypeString)
+			base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
 		{
 			if (sDefaultValue != "")
 			{

@@ -76,7 +76,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlAttribShapeMovementConstraint_tEnum(ElementBase parent, string sName, 
 			string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString):
-			base(parent, sName, sDefaultValue, XmlType.Enumeration, tUsage, sSchemaTypeString)
+			base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
 		{
 			if (sDefaultValue != "")
 			{

@@ -58,7 +58,7 @@ namespace XmlLibraryProject {
             "Null"};
 
         public XmlAttribShapeType_tEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, String sSchemaTypeString)
-            : base(parent, sName, sDefaultValue, XmlType.typeEnum, tUsage, sSchemaTypeString)
+            : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
         {
             // With an empty default, both fields keep the enum's zero value, which is Point.
             if (sDefaultValue != "")

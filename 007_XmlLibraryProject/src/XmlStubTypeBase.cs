@@ -15,8 +15,8 @@ namespace XmlLibraryProject
 
         public StubTypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrId = new XmlAttribId(parent,"Id","",XmlElementUsage.onRequired,"xs:ID");
-            _attrStubTypeTemplateId = new XmlAttribString(parent,"StubTypeTemplateId","",XmlElementUsage.onRequired,"xs:string");
+            _attrId = new XmlAttribId(parent,"Id","",XmlElementUsage.xuRequired,"xs:ID");
+            _attrStubTypeTemplateId = new XmlAttribString(parent,"StubTypeTemplateId","",XmlElementUsage.xuRequired,"xs:string");
             ListOfAttributes = new List<XmlAttribBase>(2); ;
             ListOfAttributes.Add(_attrId);
             ListOfAttributes.Add(_attrStubTypeTemplateId);

@@ -14,7 +14,7 @@ namespace XmlLibraryProject
 
         public VirtualDevice1TypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrIdRef = new XmlAttribRefId(parent,"IdRef","",XmlElementUsage.onRequired,"IDREF");
+            _attrIdRef = new XmlAttribRefId(parent,"IdRef","",XmlElementUsage.xuRequired,"IDREF");
             ListOfAttributes = new List<XmlAttribBase>(1); ;
             ListOfAttributes.Add(_attrIdRef);
         }

@@ -19,11 +19,11 @@ namespace XmlLibraryProject
 
         public VirtualDeviceTypeAttributeList(ElementBase parent) : base(parent)
         {
-            _attrVirtualDeviceTemplateId = new XmlAttribString(parent,"VirtualDeviceTemplateId","",XmlElementUsage.onRequired,"xs:string");
+            _attrVirtualDeviceTemplateId = new XmlAttribString(parent,"VirtualDeviceTemplateId","",XmlElementUsage.xuRequired,"xs:string");
             // Only the template id is required. The parent link is typed as an IDREF reference,
             // while the role id is stored as plain text rather than as a reference.
-            _attrVirtDevParent = new XmlAttribRefId(parent,"VirtDevParent","",XmlElementUsage.onOption,"IDREF");
-            _attrCurrentRoleIdRef = new XmlAttribString(parent,"CurrentRoleIdRef","",XmlElementUsage.onOption,"xs:string");
+            _attrVirtDevParent = new XmlAttribRefId(parent,"VirtDevParent","",XmlElementUsage.xuOptional,"IDREF");
+            _attrCurrentRoleIdRef = new XmlAttribString(parent,"CurrentRoleIdRef","",XmlElementUsage.xuOptional,"xs:string");
             ListOfAttributes = new List<XmlAttribBase>(3); ;
             ListOfAttributes.Add(_attrVirtualDeviceTemplateId);
             ListOfAttributes.Add(_attrVirtDevParent);
@@ -63,10 +63,10 @@ namespace XmlLibraryProject
             _attributeList = new VirtualDeviceTypeAttributeList(this);
             // PlanElement is marked required and the other three optional, and every list is given
             // bounds 1 and 1. StubTypeList still registers 0 to int.MaxValue for its own entries.
-            _listPlanElement5Type = new PlanElement5TypeList("", "PlanElement", "", "", XmlElementUsage.onRequired, this, 1,1) ;
-            _listStubType = new StubTypeList("", "Stub", "", "", XmlElementUsage.onOption, this, 1,1) ;
-            _listDeviceConnectionType = new DeviceConnectionTypeList("", "DeviceConnection", "", "", XmlElementUsage.onOption, this, 1,1) ;
-            _listParameterValueType = new ParameterValueTypeList("", "ParameterValue", "", "", XmlElementUsage.onOption, this, 1,1) ;
+            _listPlanElement5Type = new PlanElement5TypeList("", "PlanElement", "", "", XmlElementUsage.xuRequired, this, 1,1) ;
+            _listStubType = new StubTypeList("", "Stub", "", "", XmlElementUsage.xuOptional, this, 1,1) ;
+            _listDeviceConnectionType = new DeviceConnectionTypeList("", "DeviceConnection", "", "", XmlElementUsage.xuOptional, this, 1,1) ;
+            _listParameterValueType = new ParameterValueTypeList("", "ParameterValue", "", "", XmlElementUsage.xuOptional, this, 1,1) ;
             // _alElementList hands the four lists to the base class in this order. A new child
             // list must be added both as a field and here.
             _alElementList = new List<ListBase>(4) { _listPlanElement5Type, _listStubType, _listDeviceConnectionType, _listParameterValueType };
@@ -79,10 +79,10 @@ namespace XmlLibraryProject
             // Unlike the parameterless constructor, this one also creates the value attribute from
             // the list's default and usage.
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-            _listPlanElement5Type = new PlanElement5TypeList("", "PlanElement", "", "", XmlElementUsage.onRequired, this, 1,1) ;
-            _listStubType = new StubTypeList("", "Stub", "", "", XmlElementUsage.onOption, this, 1,1) ;
-            _listDeviceConnectionType = new DeviceConnectionTypeList("", "DeviceConnection", "", "", XmlElementUsage.onOption, this, 1,1) ;
-            _listParameterValueType = new ParameterValueTypeList("", "ParameterValue", "", "", XmlElementUsage.onOption, this, 1,1) ;
+            _listPlanElement5Type = new PlanElement5TypeList("", "PlanElement", "", "", XmlElementUsage.xuRequired, this, 1,1) ;
+            _listStubType = new StubTypeList("", "Stub", "", "", XmlElementUsage.xuOptional, this, 1,1) ;
+            _listDeviceConnectionType = new DeviceConnectionTypeList("", "DeviceConnection", "", "", XmlElementUsage.xuOptional, this, 1,1) ;
+            _listParameterValueType = new ParameterValueTypeList("", "ParameterValue", "", "", XmlElementUsage.xuOptional, this, 1,1) ;
             _alElementList = new List<ListBase>(4) { _listPlanElement5Type, _listStubType, _listDeviceConnectionType, _listParameterValueType };
         }
 

@@ -32,11 +32,11 @@ namespace XMLSolrodorConfig
             _attributeList = new BallastTypeAttributeList(this);
             // Every section list gets minOccurs 1 and maxOccurs 1 for its base, with usage
             // RECOMMENDED.
-            _listDeviceTypeGenericType = new DeviceTypeGenericTypeList("", "DeviceTypeGeneric", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listDeviceType0Type = new DeviceType0TypeList("", "DeviceType0", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listDeviceType7Type = new DeviceType7TypeList("", "DeviceType7", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listTestDeviceType1000Type = new TestDeviceType1000TypeList("", "TestDeviceType1000", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listTestDeviceType1001Type = new TestDeviceType1001TypeList("", "TestDeviceType1001", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
+            _listDeviceTypeGenericType = new DeviceTypeGenericTypeList("", "DeviceTypeGeneric", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listDeviceType0Type = new DeviceType0TypeList("", "DeviceType0", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listDeviceType7Type = new DeviceType7TypeList("", "DeviceType7", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listTestDeviceType1000Type = new TestDeviceType1000TypeList("", "TestDeviceType1000", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listTestDeviceType1001Type = new TestDeviceType1001TypeList("", "TestDeviceType1001", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             // Capacity 5, one slot per section list; the Add order below fixes the order of child
             // lists.
@@ -57,11 +57,11 @@ namespace XMLSolrodorConfig
         {
             _attributeList = new BallastTypeAttributeList(this);
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-            _listDeviceTypeGenericType = new DeviceTypeGenericTypeList("", "DeviceTypeGeneric", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listDeviceType0Type = new DeviceType0TypeList("", "DeviceType0", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listDeviceType7Type = new DeviceType7TypeList("", "DeviceType7", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listTestDeviceType1000Type = new TestDeviceType1000TypeList("", "TestDeviceType1000", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
-            _listTestDeviceType1001Type = new TestDeviceType1001TypeList("", "TestDeviceType1001", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
+            _listDeviceTypeGenericType = new DeviceTypeGenericTypeList("", "DeviceTypeGeneric", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listDeviceType0Type = new DeviceType0TypeList("", "DeviceType0", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listDeviceType7Type = new DeviceType7TypeList("", "DeviceType7", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listTestDeviceType1000Type = new TestDeviceType1000TypeList("", "TestDeviceType1000", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listTestDeviceType1001Type = new TestDeviceType1001TypeList("", "TestDeviceType1001", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             _alElementList = new List<ListBase>(5);
             _alElementList.Add(_listDeviceTypeGenericType);

@@ -57,43 +57,43 @@ namespace XMLSolrodorConfig
 		{
 			
 			_attrId = new XmlAttribId( parent, "Id", "", 
-				XmlElementUsage.MANDATORY, "xs:ID");
+				XmlElementUsage.xuRequired, "xs:ID");
 			_attrName = new XmlAttribString( parent, "Name", "", 
-				XmlElementUsage.MANDATORY, "xs:string");
+				XmlElementUsage.xuRequired, "xs:string");
 			_attrDaliVersion = new XmlAttribInteger( parent, "DaliVersion", "", 
-				XmlElementUsage.RECOMMENDED, "xs:int");
+				XmlElementUsage.xuOptional, "xs:int");
 			_attrVersionMajor = new XmlAttribInteger( parent, "VersionMajor", "", 
-				XmlElementUsage.MANDATORY, "xs:int");
+				XmlElementUsage.xuRequired, "xs:int");
 			_attrVersionMinor = new XmlAttribInteger( parent, "VersionMinor", "", 
-				XmlElementUsage.MANDATORY, "xs:int");
+				XmlElementUsage.xuRequired, "xs:int");
 			_attrAddress = new XmlAttribInteger( parent, "Address", "", 
-				XmlElementUsage.MANDATORY, "");
+				XmlElementUsage.xuRequired, "");
 			_attrRandomAddress = new XmlAttribString( parent, "RandomAddress", "", 
-				XmlElementUsage.MANDATORY, "xs:string");
+				XmlElementUsage.xuRequired, "xs:string");
 			_attrCurrent = new XmlAttribFloat( parent, "Current", "", 
-				XmlElementUsage.MANDATORY, "xs:float");
+				XmlElementUsage.xuRequired, "xs:float");
 			_attrSerialNumber = new XmlAttribString( parent, "SerialNumber", "", 
-				XmlElementUsage.RECOMMENDED, "xs:string");
+				XmlElementUsage.xuOptional, "xs:string");
 			_attrDeviceTypeInfo = new XmlAttribString( parent, "DeviceTypeInfo", "", 
-				XmlElementUsage.RECOMMENDED, "xs:string");
+				XmlElementUsage.xuOptional, "xs:string");
 			_attrGTIN = new XmlAttribString( parent, "GTIN", "", 
-				XmlElementUsage.RECOMMENDED, "xs:string");
+				XmlElementUsage.xuOptional, "xs:string");
 			_attrEnabled = new XmlAttribBoolean( parent, "Enabled", "true", 
-				XmlElementUsage.OPTIONAL, "xs:boolean");
+				XmlElementUsage.xuOptional, "xs:boolean");
 			_attrFound = new XmlAttribBoolean( parent, "Found", "true", 
-				XmlElementUsage.OPTIONAL, "xs:boolean");
+				XmlElementUsage.xuOptional, "xs:boolean");
 			_attrRelaisNumber = new XmlAttribInteger( parent, "RelaisNumber", "", 
-				XmlElementUsage.RECOMMENDED, "xs:int");
+				XmlElementUsage.xuOptional, "xs:int");
 			_attrLevelMin = new XmlAttribInteger( parent, "LevelMin", "", 
-				XmlElementUsage.MANDATORY, "");
+				XmlElementUsage.xuRequired, "");
 			_attrLevelMax = new XmlAttribInteger( parent, "LevelMax", "", 
-				XmlElementUsage.MANDATORY, "");
+				XmlElementUsage.xuRequired, "");
 			_attrSystemFailureLevel = new XmlAttribInteger( parent, "SystemFailureLevel", "", 
-				XmlElementUsage.MANDATORY, "");
+				XmlElementUsage.xuRequired, "");
 			_attrLevelPowerOn = new XmlAttribInteger( parent, "LevelPowerOn", "", 
-				XmlElementUsage.MANDATORY, "");
+				XmlElementUsage.xuRequired, "");
 			_attrLevelPhysMin = new XmlAttribInteger( parent, "LevelPhysMin", "", 
-				XmlElementUsage.MANDATORY, "");
+				XmlElementUsage.xuRequired, "");
 			
 			// The capacity of 19 equals the number of Add calls below; the order of those calls is
 			// the order the list keeps.

@@ -16,7 +16,7 @@ namespace XMLSolrodorConfig
 		{
 			
 			_attrIdRef = new XmlAttribRefId( parent, "IdRef", "", 
-				XmlElementUsage.MANDATORY, "xs:IDREF");
+				XmlElementUsage.xuRequired, "xs:IDREF");
 			
 			ListOfAttributes = new List<XmlAttribBase>(1);
 			ListOfAttributes.Add(_attrIdRef);

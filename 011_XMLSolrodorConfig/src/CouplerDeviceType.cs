@@ -23,7 +23,7 @@ namespace XMLSolrodorConfig
             _attributeList = new CouplerDeviceTypeAttributeList(this);
             // The coupler list gets minOccurs 1 and maxOccurs 1 for its base; its own element info
             // allows 0 to 127 entries.
-            _listCouplerType = new CouplerTypeList("", "Coupler", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
+            _listCouplerType = new CouplerTypeList("", "Coupler", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             _alElementList = new List<ListBase>(1);
             _alElementList.Add(_listCouplerType);
@@ -34,7 +34,7 @@ namespace XMLSolrodorConfig
         {
             _attributeList = new CouplerDeviceTypeAttributeList(this);
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-            _listCouplerType = new CouplerTypeList("", "Coupler", "", "", XmlElementUsage.RECOMMENDED, this, 1, 1);
+            _listCouplerType = new CouplerTypeList("", "Coupler", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             _alElementList = new List<ListBase>(1);
             _alElementList.Add(_listCouplerType);

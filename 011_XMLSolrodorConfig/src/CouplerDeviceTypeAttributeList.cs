@@ -21,18 +21,18 @@ namespace XMLSolrodorConfig
 		{
 			
 			_attrId = new XmlAttribId( parent, "Id", "", 
-				XmlElementUsage.MANDATORY, "xs:ID");
+				XmlElementUsage.xuRequired, "xs:ID");
 			_attrName = new XmlAttribString( parent, "Name", "", 
-				XmlElementUsage.MANDATORY, "xs:string");
+				XmlElementUsage.xuRequired, "xs:string");
 			_attrEnabled = new XmlAttribBoolean( parent, "Enabled", "true", 
-				XmlElementUsage.OPTIONAL, "xs:boolean");
+				XmlElementUsage.xuOptional, "xs:boolean");
 			// Unlike on a ballast, SerialNumber is mandatory here, not recommended.
 			_attrSerialNumber = new XmlAttribString( parent, "SerialNumber", "", 
-				XmlElementUsage.MANDATORY, "xs:string");
+				XmlElementUsage.xuRequired, "xs:string");
 			// GTIN is mandatory here with an empty schema type string, whereas the ballast
 			// attribute list makes it recommended with xs:string.
 			_attrGTIN = new XmlAttribString( parent, "GTIN", "", 
-				XmlElementUsage.MANDATORY, "");
+				XmlElementUsage.xuRequired, "");
 			
 			ListOfAttributes = new List<XmlAttribBase>(5);
 			ListOfAttributes.Add(_attrId);

@@ -47,27 +47,27 @@ namespace XMLSolrodorConfig {
 			// Every attribute receives the parent element, not this list, so each is tied to the
 			// Coupler element that owns the list. The last argument is the schema type string,
 			// here "xs:ID" for the identifier.
-			_attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.optional, "xs:ID");
-			_attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.optional, "xs:string");
+			_attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.xuOptional, "xs:ID");
+			_attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
 			// DaliVersion and FeatureId are the only two attributes created with the required
 			// usage. All the others are optional, except Enabled and Found.
-			_attrDaliVersion = new XmlLib.XmlAttribInteger(parent, "DaliVersion", "", XmlLib.XmlElementUsage.required, "xs:int");
-			_attrVersionMajor = new XmlLib.XmlAttribInteger(parent, "VersionMajor", "", XmlLib.XmlElementUsage.optional, "xs:int");
-			_attrVersionMinor = new XmlLib.XmlAttribInteger(parent, "VersionMinor", "", XmlLib.XmlElementUsage.optional, "xs:int");
-			_attrAddress = new XmlLib.XmlAttribInteger(parent, "Address", "", XmlLib.XmlElementUsage.optional, "");
-			_attrRandomAddress = new XmlLib.XmlAttribString(parent, "RandomAddress", "", XmlLib.XmlElementUsage.optional, "xs:string");
-			_attrCurrent = new XmlLib.XmlAttribFloat(parent, "Current", "", XmlLib.XmlElementUsage.optional, "xs:float");
+			_attrDaliVersion = new XmlLib.XmlAttribInteger(parent, "DaliVersion", "", XmlLib.XmlElementUsage.xuRequired, "xs:int");
+			_attrVersionMajor = new XmlLib.XmlAttribInteger(parent, "VersionMajor", "", XmlLib.XmlElementUsage.xuOptional, "xs:int");
+			_attrVersionMinor = new XmlLib.XmlAttribInteger(parent, "VersionMinor", "", XmlLib.XmlElementUsage.xuOptional, "xs:int");
+			_attrAddress = new XmlLib.XmlAttribInteger(parent, "Address", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrRandomAddress = new XmlLib.XmlAttribString(parent, "RandomAddress", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
+			_attrCurrent = new XmlLib.XmlAttribFloat(parent, "Current", "", XmlLib.XmlElementUsage.xuOptional, "xs:float");
 			// Enabled and Found are the only attributes with the default_ usage and a default
 			// string of "true". Every other attribute starts from an empty default.
-			_attrEnabled = new XmlLib.XmlAttribBoolean(parent, "Enabled", "true", XmlLib.XmlElementUsage.default_, "xs:boolean");
-			_attrType = new XmlAttribTypeEnum(parent, "Type", "", XmlLib.XmlElementUsage.optional, "");
-			_attrLockTime = new XmlLib.XmlAttribInteger(parent, "LockTime", "", XmlLib.XmlElementUsage.optional, "xs:int");
-			_attrDeviceIndex = new XmlLib.XmlAttribInteger(parent, "DeviceIndex", "", XmlLib.XmlElementUsage.optional, "xs:int");
-			_attrResolution = new XmlLib.XmlAttribInteger(parent, "Resolution", "", XmlLib.XmlElementUsage.optional, "xs:int");
-			_attrConfigurationId = new XmlLib.XmlAttribInteger(parent, "ConfigurationId", "", XmlLib.XmlElementUsage.optional, "xs:int");
-			_attrChannelIndex = new XmlLib.XmlAttribInteger(parent, "ChannelIndex", "", XmlLib.XmlElementUsage.optional, "");
-			_attrFound = new XmlLib.XmlAttribBoolean(parent, "Found", "true", XmlLib.XmlElementUsage.default_, "xs:boolean");
-			_attrFeatureId = new XmlLib.XmlAttribInteger(parent, "FeatureId", "", XmlLib.XmlElementUsage.required, "xs:int");
+			_attrEnabled = new XmlLib.XmlAttribBoolean(parent, "Enabled", "true", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
+			_attrType = new XmlAttribTypeEnum(parent, "Type", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrLockTime = new XmlLib.XmlAttribInteger(parent, "LockTime", "", XmlLib.XmlElementUsage.xuOptional, "xs:int");
+			_attrDeviceIndex = new XmlLib.XmlAttribInteger(parent, "DeviceIndex", "", XmlLib.XmlElementUsage.xuOptional, "xs:int");
+			_attrResolution = new XmlLib.XmlAttribInteger(parent, "Resolution", "", XmlLib.XmlElementUsage.xuOptional, "xs:int");
+			_attrConfigurationId = new XmlLib.XmlAttribInteger(parent, "ConfigurationId", "", XmlLib.XmlElementUsage.xuOptional, "xs:int");
+			_attrChannelIndex = new XmlLib.XmlAttribInteger(parent, "ChannelIndex", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrFound = new XmlLib.XmlAttribBoolean(parent, "Found", "true", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
+			_attrFeatureId = new XmlLib.XmlAttribInteger(parent, "FeatureId", "", XmlLib.XmlElementUsage.xuRequired, "xs:int");
 			// The capacity of 17 equals the number of Add calls below, so the list fills without
 			// growing. Keep the two in step when adding an attribute, although a higher count
 			// would only make the list grow.

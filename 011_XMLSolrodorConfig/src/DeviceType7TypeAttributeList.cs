@@ -31,14 +31,14 @@ namespace XMLSolrodorConfig {
 			// Every attribute is bound to the parent element rather than to this list, uses the
 			// optional usage flag and leaves the schema type string empty, so none carries an xs
 			// type hint.
-			_attrUpSwitchOnThreshold = new XmlLib.XmlAttribInteger(parent, "UpSwitchOnThreshold", "", XmlLib.XmlElementUsage.optional, "");
-			_attrUpSwitchOffThreshold = new XmlLib.XmlAttribInteger(parent, "UpSwitchOffThreshold", "", XmlLib.XmlElementUsage.optional, "");
-			_attrDownSwitchOffThreshold = new XmlLib.XmlAttribInteger(parent, "DownSwitchOffThreshold", "", XmlLib.XmlElementUsage.optional, "");
-			_attrDownSwitchOnThreshold = new XmlLib.XmlAttribInteger(parent, "DownSwitchOnThreshold", "", XmlLib.XmlElementUsage.optional, "");
-			_attrErrorHoldOffTime = new XmlLib.XmlAttribInteger(parent, "ErrorHoldOffTime", "", XmlLib.XmlElementUsage.optional, "");
-			_attrFeatures = new XmlLib.XmlAttribInteger(parent, "Features", "", XmlLib.XmlElementUsage.optional, "");
-			_attrGearType = new XmlLib.XmlAttribInteger(parent, "GearType", "", XmlLib.XmlElementUsage.optional, "");
-			_attrSwitchStatus = new XmlLib.XmlAttribInteger(parent, "SwitchStatus", "", XmlLib.XmlElementUsage.optional, "");
+			_attrUpSwitchOnThreshold = new XmlLib.XmlAttribInteger(parent, "UpSwitchOnThreshold", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrUpSwitchOffThreshold = new XmlLib.XmlAttribInteger(parent, "UpSwitchOffThreshold", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrDownSwitchOffThreshold = new XmlLib.XmlAttribInteger(parent, "DownSwitchOffThreshold", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrDownSwitchOnThreshold = new XmlLib.XmlAttribInteger(parent, "DownSwitchOnThreshold", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrErrorHoldOffTime = new XmlLib.XmlAttribInteger(parent, "ErrorHoldOffTime", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrFeatures = new XmlLib.XmlAttribInteger(parent, "Features", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrGearType = new XmlLib.XmlAttribInteger(parent, "GearType", "", XmlLib.XmlElementUsage.xuOptional, "");
+			_attrSwitchStatus = new XmlLib.XmlAttribInteger(parent, "SwitchStatus", "", XmlLib.XmlElementUsage.xuOptional, "");
 			// The capacity of 8 equals the number of Add calls that follow.
 			ListOfAttributes = new System.Collections.Generic.List<XmlLib.XmlAttribBase>(8);
 			// Appending in field order makes UpSwitchOnThreshold index 0 and SwitchStatus index 7

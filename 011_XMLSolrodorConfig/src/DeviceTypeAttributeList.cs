@@ -19,7 +19,7 @@ namespace XMLSolrodorConfig {
 		/// <param name="parent">Parent element</param>
 		public DeviceTypeAttributeList(XmlLib.ElementBase parent) : base(parent) {
 			#region Constructor ListOfAttributes
-			_attrIdRef = new XmlLib.XmlAttribRefId(parent, "IdRef", "", XmlLib.XmlElementUsage.optional, "xs:IDREF");
+			_attrIdRef = new XmlLib.XmlAttribRefId(parent, "IdRef", "", XmlLib.XmlElementUsage.xuOptional, "xs:IDREF");
 			// The capacity of one matches the single attribute.
 			ListOfAttributes = new List<XmlLib.XmlAttribBase>(1);
 			ListOfAttributes.Add(_attrIdRef);

@@ -24,7 +24,7 @@ namespace XMLSolrodorConfig {
 		public DevicesType() : base("", "Devices", "", ClassNameEnumeration.DevicesType) {
 			// _alElementList holds every child list of this element, and here that is only the
 			// Port list.
-			_listPortType = new PortTypeList("", "Port", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
+			_listPortType = new PortTypeList("", "Port", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listPortType);
 		}
@@ -35,7 +35,7 @@ namespace XMLSolrodorConfig {
 		public DevicesType(XmlLib.ListElementInfos elementInfos) : base(elementInfos, ClassNameEnumeration.DevicesType) {
 			_value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
-			_listPortType = new PortTypeList("", "Port", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
+			_listPortType = new PortTypeList("", "Port", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(1);
 			_alElementList.Add(_listPortType);
 		}

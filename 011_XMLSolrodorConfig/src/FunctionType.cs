@@ -28,9 +28,9 @@ namespace XMLSolrodorConfig {
 		/// <summary>Constructor</summary>
 		public FunctionType() : base("", "Function", "", ClassNameEnumeration.FunctionType) {
 			_attributeList = new FunctionTypeAttributeList(this);
-			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
-			_listCoupler1Type = new Coupler1TypeList("", "Coupler", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
-			_listActionType = new ActionTypeList("", "Action", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
+			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listCoupler1Type = new Coupler1TypeList("", "Coupler", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listActionType = new ActionTypeList("", "Action", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			// _alElementList receives the lists in the order Group, Coupler, Action, and its
 			// capacity of 3 matches them. Code that walks the child lists of a Function sees them
 			// in this order.
@@ -49,9 +49,9 @@ namespace XMLSolrodorConfig {
 			_attributeList = new FunctionTypeAttributeList(this);
 			_value = new XmlLib.XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
-			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
-			_listCoupler1Type = new Coupler1TypeList("", "Coupler", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
-			_listActionType = new ActionTypeList("", "Action", "", "", XmlLib.XmlElementUsage.sequence, this, 1, 1);
+			_listGroup1Type = new Group1TypeList("", "Group", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listCoupler1Type = new Coupler1TypeList("", "Coupler", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listActionType = new ActionTypeList("", "Action", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<XmlLib.ListBase>(3);
 			_alElementList.Add(_listGroup1Type);
 			_alElementList.Add(_listCoupler1Type);

@@ -21,10 +21,10 @@ namespace XMLSolrodorConfig {
 		/// <param name="parent">Parent element</param>
 		public FunctionTypeAttributeList(XmlLib.ElementBase parent) : base(parent) {
 			#region Constructor ListOfAttributes
-			_attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.optional, "xs:ID");
+			_attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.xuOptional, "xs:ID");
 			// Name is required here, whereas the coupler's Name attribute is optional. A
 			// Function's only required attribute is its Name.
-			_attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.required, "xs:string");
+			_attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.xuRequired, "xs:string");
 			// The capacity of 2 matches the two attributes added next.
 			ListOfAttributes = new List<XmlLib.XmlAttribBase>(2);
 			ListOfAttributes.Add(_attrId);

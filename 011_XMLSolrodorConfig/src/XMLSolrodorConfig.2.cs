@@ -89,7 +89,7 @@ namespace XMLSolrodorConfig
     private readonly TypeEnumeration _eTypeDefault;
 
     public XmlAttribType1Enum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-      : base(parent, sName, sDefaultValue, XmlType.XmlAttribEnum, tUsage, sSchemaTypeString)
+      : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
     {
       // With an empty default both fields keep their zero value, the first member, and no lookup
       // is done.
@@ -163,7 +163,7 @@ namespace XMLSolrodorConfig
     private readonly TypeEnumeration _eTypeDefault;
 
     public XmlAttribType2Enum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-      : base(parent, sName, sDefaultValue, XmlType.XmlAttribEnum, tUsage, sSchemaTypeString)
+      : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
     {
       if (sDefaultValue != "") { this._eTypeDefault = ConvertToEnum(sDefaultValue); this._eType = this._eTypeDefault; }	  
 	    this.SetIsEnum();		
@@ -233,7 +233,7 @@ namespace XMLSolrodorConfig
     private readonly TypeEnumeration _eTypeDefault;
 
     public XmlAttribTypeEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-      : base(parent, sName, sDefaultValue, XmlType.XmlAttribEnum, tUsage, sSchemaTypeString)
+      : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
     {
       if (sDefaultValue != "") { this._eTypeDefault = ConvertToEnum(sDefaultValue); this._eType = this._eTypeDefault; }	  
 	    this.SetIsEnum();		

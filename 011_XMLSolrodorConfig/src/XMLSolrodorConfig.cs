@@ -81,7 +81,7 @@ namespace XMLSolrodorConfig {
         /// from the default text, so an attribute that is never assigned still reports its default.
         /// </summary>
         public XmlAttribActionEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString) : 
-                base(parent, sName, sDefaultValue, XmlType.XStringEnum, tUsage, sSchemaTypeString) {
+                base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString) {
             // Empty default text skips parsing and leaves both fields at None; non-empty text that
             // matches no entry also gives None, through ConvertToEnum.
             if ((sDefaultValue != "")) {
@@ -349,29 +349,29 @@ namespace XMLSolrodorConfig {
         /// </summary>
         public ActionItemTypeAttributeList(ElementBase parent) : 
                 base(parent) {
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.ForTag, "xs:ID");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
             // Empty default text leaves Action at None until it is parsed or set; only the texts
             // in ActionString are recognised.
-            _attrAction = new XmlAttribActionEnum(parent, "Action", "", XmlElementUsage.ForTag, "");
-            _attrType = new XmlAttribString(parent, "Type", "", XmlElementUsage.ForTextOnly, "");
-            _attrReferenceBallast = new XmlAttribRefId(parent, "ReferenceBallast", "", XmlElementUsage.ForTextOnly, "xs:IDREF");
-            _attrScene = new XmlAttribRefId(parent, "Scene", "", XmlElementUsage.ForTextOnly, "xs:IDREF");
-            _attrOel = new XmlAttribString(parent, "Oel", "", XmlElementUsage.ForTextOnly, "xs:string");
-            _attrRegulation = new XmlAttribRegulationEnum(parent, "Regulation", "", XmlElementUsage.ForTextOnly, "");
-            _attrSensor = new XmlAttribRefId(parent, "Sensor", "", XmlElementUsage.ForTextOnly, "xs:IDREF");
-            _attrWaitTime = new XmlAttribInteger(parent, "WaitTime", "", XmlElementUsage.ForTextOnly, "xs:int");
-            _attrFadeInTime = new XmlAttribInteger(parent, "FadeInTime", "", XmlElementUsage.ForTextOnly, "");
-            _attrFadeOutTime = new XmlAttribInteger(parent, "FadeOutTime", "", XmlElementUsage.ForTextOnly, "");
+            _attrAction = new XmlAttribActionEnum(parent, "Action", "", XmlElementUsage.xuRequired, "");
+            _attrType = new XmlAttribString(parent, "Type", "", XmlElementUsage.xuOptional, "");
+            _attrReferenceBallast = new XmlAttribRefId(parent, "ReferenceBallast", "", XmlElementUsage.xuOptional, "xs:IDREF");
+            _attrScene = new XmlAttribRefId(parent, "Scene", "", XmlElementUsage.xuOptional, "xs:IDREF");
+            _attrOel = new XmlAttribString(parent, "Oel", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrRegulation = new XmlAttribRegulationEnum(parent, "Regulation", "", XmlElementUsage.xuOptional, "");
+            _attrSensor = new XmlAttribRefId(parent, "Sensor", "", XmlElementUsage.xuOptional, "xs:IDREF");
+            _attrWaitTime = new XmlAttribInteger(parent, "WaitTime", "", XmlElementUsage.xuOptional, "xs:int");
+            _attrFadeInTime = new XmlAttribInteger(parent, "FadeInTime", "", XmlElementUsage.xuOptional, "");
+            _attrFadeOutTime = new XmlAttribInteger(parent, "FadeOutTime", "", XmlElementUsage.xuOptional, "");
             // The numeric defaults are passed as text and converted by XmlAttribFloat, or by
             // XmlAttribInteger for the -1 values that follow.
-            _attrRegulationStart = new XmlAttribFloat(parent, "RegulationStart", "50", XmlElementUsage.Optional, "");
-            _attrRegulationTolerance = new XmlAttribInteger(parent, "RegulationTolerance", "-1", XmlElementUsage.Optional, "xs:int");
-            _attrRegulationToleranceCount = new XmlAttribInteger(parent, "RegulationToleranceCount", "-1", XmlElementUsage.Optional, "xs:int");
-            _attrRegulationDaylightCorrection = new XmlAttribInteger(parent, "RegulationDaylightCorrection", "-1", XmlElementUsage.Optional, "xs:int");
-            _attrRegulationParam1 = new XmlAttribInteger(parent, "RegulationParam1", "-1", XmlElementUsage.Optional, "xs:int");
-            _attrRegulationParam2 = new XmlAttribInteger(parent, "RegulationParam2", "-1", XmlElementUsage.Optional, "xs:int");
-            _attrRegulationSetPoint = new XmlAttribFloat(parent, "RegulationSetPoint", "30", XmlElementUsage.Optional, "");
-            _attrLightLevel = new XmlAttribFloat(parent, "LightLevel", "", XmlElementUsage.ForTextOnly, "");
+            _attrRegulationStart = new XmlAttribFloat(parent, "RegulationStart", "50", XmlElementUsage.xuOptional, "");
+            _attrRegulationTolerance = new XmlAttribInteger(parent, "RegulationTolerance", "-1", XmlElementUsage.xuOptional, "xs:int");
+            _attrRegulationToleranceCount = new XmlAttribInteger(parent, "RegulationToleranceCount", "-1", XmlElementUsage.xuOptional, "xs:int");
+            _attrRegulationDaylightCorrection = new XmlAttribInteger(parent, "RegulationDaylightCorrection", "-1", XmlElementUsage.xuOptional, "xs:int");
+            _attrRegulationParam1 = new XmlAttribInteger(parent, "RegulationParam1", "-1", XmlElementUsage.xuOptional, "xs:int");
+            _attrRegulationParam2 = new XmlAttribInteger(parent, "RegulationParam2", "-1", XmlElementUsage.xuOptional, "xs:int");
+            _attrRegulationSetPoint = new XmlAttribFloat(parent, "RegulationSetPoint", "30", XmlElementUsage.xuOptional, "");
+            _attrLightLevel = new XmlAttribFloat(parent, "LightLevel", "", XmlElementUsage.xuOptional, "");
             // The capacity of 19 matches the number of attributes added below, and the Add order
             // sets their order in ListOfAttributes.
             this.ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(19);
@@ -713,9 +713,9 @@ namespace XMLSolrodorConfig {
         /// </summary>
         public ActionTypeAttributeList(ElementBase parent) : 
                 base(parent) {
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.ForTag, "xs:ID");
-            _attrType = new XmlAttribString(parent, "Type", "", XmlElementUsage.ForTag, "");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.ForTextOnly, "xs:string");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrType = new XmlAttribString(parent, "Type", "", XmlElementUsage.xuRequired, "");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuOptional, "xs:string");
             this.ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);
             this.ListOfAttributes.Add(_attrId);
             this.ListOfAttributes.Add(_attrType);
@@ -766,7 +766,7 @@ namespace XMLSolrodorConfig {
             _attributeList = new ActionTypeAttributeList(this);
             // Created with this element as parent, ForTag usage, and list bounds of 1 and 1 passed
             // to the base list.
-            _listActionItemType = new ActionItemTypeList("", "ActionItem", "", "", XmlElementUsage.ForTag, this, 1, 1);
+            _listActionItemType = new ActionItemTypeList("", "ActionItem", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             // _alElementList holds every child list of this element; its capacity is 1 because
             // ActionItem is the only child list.
             _alElementList = new System.Collections.Generic.List<ListBase>(1);
@@ -777,7 +777,7 @@ namespace XMLSolrodorConfig {
                 base(elementInfos, ClassNameEnumeration.ActionType) {
             _attributeList = new ActionTypeAttributeList(this);
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-            _listActionItemType = new ActionItemTypeList("", "ActionItem", "", "", XmlElementUsage.ForTag, this, 1, 1);
+            _listActionItemType = new ActionItemTypeList("", "ActionItem", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new System.Collections.Generic.List<ListBase>(1);
             _alElementList.Add(_listActionItemType);
         }
@@ -864,8 +864,8 @@ namespace XMLSolrodorConfig {
         
         public Ballast1TypeAttributeList(ElementBase parent) : 
                 base(parent) {
-            _attrIdRef = new XmlAttribRefId(parent, "IdRef", "", XmlElementUsage.ForTag, "xs:IDREF");
-            _attrLevel = new XmlAttribInteger(parent, "Level", "", XmlElementUsage.ForTag, "xs:int");
+            _attrIdRef = new XmlAttribRefId(parent, "IdRef", "", XmlElementUsage.xuRequired, "xs:IDREF");
+            _attrLevel = new XmlAttribInteger(parent, "Level", "", XmlElementUsage.xuRequired, "xs:int");
             this.ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(2);
             this.ListOfAttributes.Add(_attrIdRef);
             this.ListOfAttributes.Add(_attrLevel);

@@ -124,7 +124,7 @@ namespace XMLSolrodorConfig
 			// Required and typed xs:IDREF, so in a schema-valid document its value must equal an
 			// xs:ID value elsewhere in the same document. GroupType and SceneType below declare
 			// such Id attributes.
-			_attrIdRef				= new XmlAttribRefId(parent, "IdRef", "", XmlElementUsage.Required, "xs:IDREF");
+			_attrIdRef				= new XmlAttribRefId(parent, "IdRef", "", XmlElementUsage.xuRequired, "xs:IDREF");
 
 			// Capacity 1 matches the single attribute. The list holds the same object as
 			// _attrIdRef, so values set through IdRef show up in the list.
@@ -290,8 +290,8 @@ namespace XMLSolrodorConfig
 			// Required and typed xs:ID, so in a valid document its value must be unique among all
 			// xs:ID attributes, Scene Ids included. It is the kind of value an xs:IDREF attribute
 			// such as Group1Type.IdRef points to.
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.Optional, "xs:string");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuOptional, "xs:string");
 
 			// Id is added before Name, and ListOfAttributes keeps that order.
 			base.ListOfAttributes = new List<XmlAttribBase>(2);
@@ -336,7 +336,7 @@ namespace XMLSolrodorConfig
 			_attributeList = new GroupTypeAttributeList(this); // add class of AttributeList
 
 			//  List Child elements
-			_listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.Required, this, 1, 1);
+			_listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			// _alElementList gathers the element's child lists in one place. Only the Device list
 			// is entered, with Required usage and bounds 1 and 1 for the base list.
 			_alElementList = new List<ListBase>(1);
@@ -358,7 +358,7 @@ namespace XMLSolrodorConfig
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
 			//  List Child elements
-			_listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.Required, this, 1, 1);
+			_listDeviceType = new DeviceTypeList("", "Device", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listDeviceType);
 		}
@@ -502,22 +502,22 @@ namespace XMLSolrodorConfig
 		{
 			// Builds the xmlns:xsi declaration, binding the xsi prefix to the XML Schema instance
 			// namespace so that the prefix used on the next line is declared in the document.
-			_attrxsi = new XmlAttribNamespaceString(parent, "xmlns", "http://www.w3.org/2000/xmlns/", "xsi", "", XmlElementUsage.Optional, "xs:string");
+			_attrxsi = new XmlAttribNamespaceString(parent, "xmlns", "http://www.w3.org/2000/xmlns/", "xsi", "", XmlElementUsage.xuOptional, "xs:string");
 			// xsi:noNamespaceSchemaLocation in the XML Schema instance namespace. It relies on the
 			// xsi prefix declared above, and both are optional with an empty default.
-			_attrnoNamespaceSchemaLocation = new XmlAttribNamespaceString(parent, "xsi", "http://www.w3.org/2001/XMLSchema-instance", "noNamespaceSchemaLocation", "", XmlElementUsage.Optional, "xs:string");
-			_attrCreatorName			= new XmlAttribString(parent, "CreatorName", "", XmlElementUsage.Required, "xs:string");
-			_attrProjectName			= new XmlAttribString(parent, "ProjectName", "", XmlElementUsage.Required, "xs:string");
+			_attrnoNamespaceSchemaLocation = new XmlAttribNamespaceString(parent, "xsi", "http://www.w3.org/2001/XMLSchema-instance", "noNamespaceSchemaLocation", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrCreatorName			= new XmlAttribString(parent, "CreatorName", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrProjectName			= new XmlAttribString(parent, "ProjectName", "", XmlElementUsage.xuRequired, "xs:string");
 			// Date gets its own dateTime attribute class and the xs:dateTime schema type, unlike
 			// the string header fields around it.
-			_attrDate					= new XmlAttribDateTime(parent, "Date", "", XmlElementUsage.Required, "xs:dateTime");
-			_attrBuildCT				= new XmlAttribString(parent, "BuildCT", "", XmlElementUsage.Optional, "xs:string");
-			_attrBuildDP				= new XmlAttribString(parent, "BuildDP", "", XmlElementUsage.Optional, "xs:string");
-			_attrFadeRate				= new XmlAttribInteger(parent, "FadeRate", "", XmlElementUsage.Optional, "");
-			_attrFadeInTime				= new XmlAttribInteger(parent, "FadeInTime", "", XmlElementUsage.Optional, "");
-			_attrFadeOutTime			= new XmlAttribInteger(parent, "FadeOutTime", "", XmlElementUsage.Optional, "");
-			_attrFadeOutTimePir			= new XmlAttribInteger(parent, "FadeOutTimePir", "", XmlElementUsage.Optional, "");
-			_attrGTIN					= new XmlAttribString(parent, "GTIN", "", XmlElementUsage.Optional, "xs:string");
+			_attrDate					= new XmlAttribDateTime(parent, "Date", "", XmlElementUsage.xuRequired, "xs:dateTime");
+			_attrBuildCT				= new XmlAttribString(parent, "BuildCT", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrBuildDP				= new XmlAttribString(parent, "BuildDP", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrFadeRate				= new XmlAttribInteger(parent, "FadeRate", "", XmlElementUsage.xuOptional, "");
+			_attrFadeInTime				= new XmlAttribInteger(parent, "FadeInTime", "", XmlElementUsage.xuOptional, "");
+			_attrFadeOutTime			= new XmlAttribInteger(parent, "FadeOutTime", "", XmlElementUsage.xuOptional, "");
+			_attrFadeOutTimePir			= new XmlAttribInteger(parent, "FadeOutTimePir", "", XmlElementUsage.xuOptional, "");
+			_attrGTIN					= new XmlAttribString(parent, "GTIN", "", XmlElementUsage.xuOptional, "xs:string");
 
 			// Capacity 12 equals the number of attributes added below. The order differs from the
 			// field order: the ten header attributes come first and the two namespace attributes
@@ -627,13 +627,13 @@ namespace XMLSolrodorConfig
 			_attributeList = new SolrodorConfigAttributeList(this); // add class of AttributeList
 
 			//  List Child elements
-			_listDevicesType = new DevicesTypeList("", "Devices", "", "", XmlElementUsage.Required, this, 1, 1);
+			_listDevicesType = new DevicesTypeList("", "Devices", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			// Devices is Required, while Group, Scene and Function are Optional. All four pass 1
 			// and 1 to their base list, and the bounds inside each list class are set there
 			// separately, for example 0 to int.MaxValue for Group and Scene.
-			_listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.Optional ,this, 1, 1);
-			_listSceneType = new SceneTypeList("", "Scene", "", "", XmlElementUsage.Optional, this, 1, 1);
-			_listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.Optional, this, 1, 1);
+			_listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.xuOptional ,this, 1, 1);
+			_listSceneType = new SceneTypeList("", "Scene", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			// The order of _alElementList is Devices, Group, Scene, Function, the same in both
 			// constructors; both must be changed together when a child list is added.
 			_alElementList = new List<ListBase>(4); 
@@ -657,10 +657,10 @@ namespace XMLSolrodorConfig
 			_value							= new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
 			//  List Child elements
-			_listDevicesType = new DevicesTypeList("", "Devices", "", "", XmlElementUsage.Required, this, 1, 1);
-			_listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.Optional, this, 1, 1);
-			_listSceneType = new SceneTypeList("", "Scene", "", "", XmlElementUsage.Optional, this, 1, 1);
-			_listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.Optional, this, 1, 1);
+			_listDevicesType = new DevicesTypeList("", "Devices", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+			_listGroupType = new GroupTypeList("", "Group", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listSceneType = new SceneTypeList("", "Scene", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listFunctionType = new FunctionTypeList("", "Function", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(4); 
 			_alElementList.Add(_listDevicesType);
 			_alElementList.Add(_listGroupType);
@@ -815,7 +815,7 @@ namespace XMLSolrodorConfig
 		: base(parent)
 		{
 			// Required and typed xs:int.
-			_attrPortNumber = new XmlAttribInteger(parent, "PortNumber", "", XmlElementUsage.Required, "xs:int");
+			_attrPortNumber = new XmlAttribInteger(parent, "PortNumber", "", XmlElementUsage.xuRequired, "xs:int");
 
 			base.ListOfAttributes = new List<XmlAttribBase>(1);
 			base.ListOfAttributes.Add(_attrPortNumber);
@@ -854,8 +854,8 @@ namespace XMLSolrodorConfig
 			_attributeList = new PortTypeAttributeList(this); // add class of AttributeList
 
 			//  List Child elements
-			_listBallastType = new BallastTypeList("", "Ballast", "", "", XmlElementUsage.Optional, this, 1, 1);
-			_listCouplerDeviceType = new CouplerDeviceTypeList("", "CouplerDevice", "", "", XmlElementUsage.Optional, this, 1, 1);
+			_listBallastType = new BallastTypeList("", "Ballast", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listCouplerDeviceType = new CouplerDeviceTypeList("", "CouplerDevice", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(2);
 			_alElementList.Add(_listBallastType);
 			_alElementList.Add(_listCouplerDeviceType);
@@ -874,8 +874,8 @@ namespace XMLSolrodorConfig
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
 			//  List Child elements
-			_listBallastType = new BallastTypeList("", "Ballast", "", "", XmlElementUsage.Optional, this, 1, 1);
-			_listCouplerDeviceType = new CouplerDeviceTypeList("", "CouplerDevice", "", "", XmlElementUsage.Optional, this, 1, 1);
+			_listBallastType = new BallastTypeList("", "Ballast", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listCouplerDeviceType = new CouplerDeviceTypeList("", "CouplerDevice", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(2);
 			_alElementList.Add(_listBallastType);
 			_alElementList.Add(_listCouplerDeviceType);
@@ -981,7 +981,7 @@ namespace XMLSolrodorConfig
 		/// <param name="tUsage">Usage (mandatory...)</param>
 		/// <param name="sSchemaTypeString">schematype </param>
 		public XmlAttribRegulationEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-		: base(parent, sName, sDefaultValue, XmlType.RegulationEnumeration, tUsage, sSchemaTypeString)
+		: base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
 		{
 			// Parses the default only when it is not the empty string. A null default also passes
 			// this test and is parsed, falling through to RegulationByReferenceBallast in
@@ -1147,8 +1147,8 @@ namespace XMLSolrodorConfig
 		public SceneTypeAttributeList(ElementBase parent)
 		: base (parent)
 		{
-			_attrId				= new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-			_attrName			= new XmlAttribString(parent, "Name", "", XmlElementUsage.Optional, "xs:string");
+			_attrId				= new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName			= new XmlAttribString(parent, "Name", "", XmlElementUsage.xuOptional, "xs:string");
 
 			base.ListOfAttributes = new List<XmlAttribBase>(2);
 			base.ListOfAttributes.Add(_attrId);
@@ -1190,7 +1190,7 @@ namespace XMLSolrodorConfig
 			_attributeList = new SceneTypeAttributeList(this); // add class of AttributeList
 
 			//  List Child elements
-			_listBallast1Type			= new Ballast1TypeList("", "Ballast", "", "", XmlElementUsage.Required, this, 1, 1);
+			_listBallast1Type			= new Ballast1TypeList("", "Ballast", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			// The scene's Ballast list is Required, unlike the Optional Ballast list of a port,
 			// and is the only entry in _alElementList.
 			_alElementList				= new List<ListBase>(1); 
@@ -1210,7 +1210,7 @@ namespace XMLSolrodorConfig
 			_value							= new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
 			//  List Child elements
-			_listBallast1Type			= new Ballast1TypeList("", "Ballast", "", "", XmlElementUsage.Required, this, 1, 1);
+			_listBallast1Type			= new Ballast1TypeList("", "Ballast", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList				= new List<ListBase>(1); 
 			_alElementList.Add(_listBallast1Type);}
 		#endregion Class Factory
