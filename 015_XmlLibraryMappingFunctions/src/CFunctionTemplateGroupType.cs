@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using Log;
 using XmlLib;
-using XmlLibraryMapping;
 
 namespace XmlLibraryMappingFunctions
 {
@@ -118,7 +117,7 @@ namespace XmlLibraryMappingFunctions
         {
             /* Initializing variables of this element */
 
-            _listFunctionTemplateGroupType = new FunctionTemplateGroupTypeList("", "FunctionTemplateGroup", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listFunctionTemplateGroupType = new FunctionTemplateGroupTypeList("", "FunctionTemplateGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 
             /* Add variables to list */
             _alElementList = new List<ListBase>(1);
@@ -139,7 +138,7 @@ namespace XmlLibraryMappingFunctions
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
             /* Initializing variables of this element */
-            _listFunctionTemplateGroupType = new FunctionTemplateGroupTypeList("", "FunctionTemplateGroup", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listFunctionTemplateGroupType = new FunctionTemplateGroupTypeList("", "FunctionTemplateGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 
             /* Add variables to list */
             _alElementList = new List<ListBase>(1);
@@ -322,17 +321,17 @@ namespace XmlLibraryMappingFunctions
         {
             // Id is the only attribute built as XmlAttribId and is typed xs:ID. Name, SortText and
             // SymbolId are also required and have empty defaults.
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.Required, "LanguageDependentString_t");
-            _attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.Required, "LanguageDependentString_t");
-            _attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.Required, "LanguageDependentString_t");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+            _attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+            _attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
             // Description is optional, has an empty default and uses the plain xs:string type,
             // unlike the language-dependent strings around it.
-            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.Optional, "xs:string");
+            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
             // The two tooltip attributes are the only ones with non-empty defaults and are
             // declared OptionalWithDefault; their default strings are passed through verbatim.
-            _attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle {1}", XmlElementUsage.OptionalWithDefault, "LanguageDependentString_t");
-            _attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0}", XmlElementUsage.OptionalWithDefault, "LanguageDependentString_t");
+            _attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle {1}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+            _attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
 
             // Capacity 7 equals the number of attributes, and the add order below fixes their
             // order in ListOfAttributes.

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 
 using Log;
 using XmlLib;
-using XmlLibraryMapping;
 
 namespace XmlLibraryMappingFunctions
 {
@@ -112,7 +111,7 @@ namespace XmlLibraryMappingFunctions
         {
             /* Initializing variables of this element */
 
-            _listFunctionTemplateType = new FunctionTemplateTypeList("", "FunctionTemplate", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listFunctionTemplateType = new FunctionTemplateTypeList("", "FunctionTemplate", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 
             /* Add variables to list */
             _alElementList = new List<ListBase>(1);
@@ -132,7 +131,7 @@ namespace XmlLibraryMappingFunctions
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 
             /* Initializing variables of this element */
-            _listFunctionTemplateType = new FunctionTemplateTypeList("", "FunctionTemplate", "", "", XmlElementUsage.Required, this, 1, 1);
+            _listFunctionTemplateType = new FunctionTemplateTypeList("", "FunctionTemplate", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 
             /* Add variables to list */
             _alElementList = new List<ListBase>(1);
@@ -312,24 +311,24 @@ namespace XmlLibraryMappingFunctions
         {
             // Id (xs:ID), Name, SymbolId and SortText are required with empty defaults; here
             // SymbolId precedes SortText, the reverse of the group attribute order.
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.Required, "LanguageDependentString_t");
-            _attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.Required, "LanguageDependentString_t");
-            _attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.Required, "LanguageDependentString_t");
-            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.Optional, "xs:string");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+            _attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+            _attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
             // A required IDREF_t reference held as a plain string attribute; nothing in this class
             // checks that its value matches an existing Id.
-            _attrFunctionTemplateGroupIdRef = new XmlAttribString(parent, "FunctionTemplateGroupIdRef", "", XmlElementUsage.Required, "IDREF_t");
+            _attrFunctionTemplateGroupIdRef = new XmlAttribString(parent, "FunctionTemplateGroupIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
             // The two help ids are optional xs:string attributes with empty defaults.
-            _attrParameterHelpId = new XmlAttribString(parent, "ParameterHelpId", "", XmlElementUsage.Optional, "xs:string");
-            _attrFunctionHelpId = new XmlAttribString(parent, "FunctionHelpId", "", XmlElementUsage.Optional, "xs:string");
+            _attrParameterHelpId = new XmlAttribString(parent, "ParameterHelpId", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrFunctionHelpId = new XmlAttribString(parent, "FunctionHelpId", "", XmlElementUsage.xuOptional, "xs:string");
             // The tooltip attributes use the same non-empty defaults and OptionalWithDefault usage
             // as on template groups.
-            _attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle {1}", XmlElementUsage.OptionalWithDefault, "LanguageDependentString_t");
-            _attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0}", XmlElementUsage.OptionalWithDefault, "LanguageDependentString_t");
+            _attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle {1}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+            _attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
             // The only boolean attribute; its default is the string "true" and it is declared
             // OptionalWithDefault.
-            _attrVisibleInAddMenu = new XmlAttribBoolean(parent, "VisibleInAddMenu", "true", XmlElementUsage.OptionalWithDefault, "xs:boolean");
+            _attrVisibleInAddMenu = new XmlAttribBoolean(parent, "VisibleInAddMenu", "true", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
 
             // Capacity 11 equals the attribute count, and the add order below fixes the attribute
             // order in ListOfAttributes.

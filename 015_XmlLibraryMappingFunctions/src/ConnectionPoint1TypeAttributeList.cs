@@ -22,13 +22,13 @@ namespace XmlLibraryMappingFunctions
 		public ConnectionPoint1TypeAttributeList (ElementBase parent):
 			base (parent)
 		{
-			_attrId = new XmlAttribId (parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-			_attrName = new XmlAttribString (parent, "Name", "", XmlElementUsage.Required, "xs:string");
-			_attrDescription = new XmlAttribString (parent, "Description", "", XmlElementUsage.Optional, "xs:string");
-			_attrComObjectIdRef = new XmlAttribString (parent, "ComObjectIdRef", "", XmlElementUsage.Required, "");
+			_attrId = new XmlAttribId (parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString (parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrDescription = new XmlAttribString (parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrComObjectIdRef = new XmlAttribString (parent, "ComObjectIdRef", "", XmlElementUsage.xuRequired, "");
 			// Holds an identifier reference as plain text; nothing in this class or in
 			// ConnectionPoint1Type resolves it.
-			_attrConnectionPointSetCPIdRef = new XmlAttribString (parent, "ConnectionPointSetCPIdRef", "", XmlElementUsage.Required, "IDREF_t");
+			_attrConnectionPointSetCPIdRef = new XmlAttribString (parent, "ConnectionPointSetCPIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 
 			// Capacity 5 matches the five adds below. The list and the fields share the same
 			// objects, so setting a property later replaces only the field, and ListOfAttributes

@@ -22,13 +22,13 @@ namespace XmlLibraryMappingFunctions
 		public ConnectionPoint2TypeAttributeList (ElementBase parent):
 			base (parent)
 		{
-			_attrId = new XmlAttribId (parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-			_attrName = new XmlAttribString (parent, "Name", "", XmlElementUsage.Required, "xs:string");
-			_attrSize = new XmlAttribInteger (parent, "Size", "", XmlElementUsage.Required, "xs:int");
-			_attrDescription = new XmlAttribString (parent, "Description", "", XmlElementUsage.Optional, "xs:string");
+			_attrId = new XmlAttribId (parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString (parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrSize = new XmlAttribInteger (parent, "Size", "", XmlElementUsage.xuRequired, "xs:int");
+			_attrDescription = new XmlAttribString (parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
 			// This is the only attribute here with non-empty default text: it uses usage Default
 			// with text false, while the others use empty text.
-			_attrOverallCP = new XmlAttribBoolean (parent, "OverallCP", "false", XmlElementUsage.Default, "xs:boolean");
+			_attrOverallCP = new XmlAttribBoolean (parent, "OverallCP", "false", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
 
 			// Capacity 5 matches the adds below; a property setter later swaps the field only, and
 			// ListOfAttributes keeps the object added here.

@@ -19,9 +19,9 @@ namespace XmlLibraryMappingFunctions
 		public ConnectionPoint3TypeAttributeList (ElementBase parent):
 			base (parent)
 		{
-			_attrId = new XmlAttribId (parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-			_attrName = new XmlAttribString (parent, "Name", "", XmlElementUsage.Required, "xs:string");
-			_attrDescription = new XmlAttribString (parent, "Description", "", XmlElementUsage.Optional, "xs:string");
+			_attrId = new XmlAttribId (parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString (parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrDescription = new XmlAttribString (parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
 
 			// Capacity 3 matches the adds below; a property setter later replaces the field only,
 			// not the list entry.

@@ -28,21 +28,21 @@ namespace XmlLibraryMappingFunctions
 			// RoleCPIdRef and ConnectionPointSetCPIdRef are stored as plain text with schema type
 			// IDREF_t. ConnectionPoint4Type.RoleCP and ConnectionPointSetCP use these texts as
 			// keys into IdDictionary, so each must match the Id of an element held there.
-			_attrRoleCPIdRef = new XmlAttribString (parent, "RoleCPIdRef", "", XmlElementUsage.Required, "IDREF_t");
-			_attrConnectionPointSetCPIdRef = new XmlAttribString (parent, "ConnectionPointSetCPIdRef", "", XmlElementUsage.Required, "IDREF_t");
+			_attrRoleCPIdRef = new XmlAttribString (parent, "RoleCPIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+			_attrConnectionPointSetCPIdRef = new XmlAttribString (parent, "ConnectionPointSetCPIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 			// All six flags share one pattern: schema type Enable_t, usage Default and default
 			// text Disabled. ConnectionPoint4Type.Convert accepts only the Enabled and Disabled
 			// enumeration values when it turns a flag into a CommunicationFlag.
-			_attrReadFlag = new XmlAttribEnable_tEnum (parent, "ReadFlag", "Disabled", XmlElementUsage.Default, "Enable_t");
-			_attrWriteFlag = new XmlAttribEnable_tEnum (parent, "WriteFlag", "Disabled", XmlElementUsage.Default, "Enable_t");
-			_attrCommunicationFlag = new XmlAttribEnable_tEnum (parent, "CommunicationFlag", "Disabled", XmlElementUsage.Default, "Enable_t");
-			_attrTransmitFlag = new XmlAttribEnable_tEnum (parent, "TransmitFlag", "Disabled", XmlElementUsage.Default, "Enable_t");
-			_attrUpdateFlag = new XmlAttribEnable_tEnum (parent, "UpdateFlag", "Disabled", XmlElementUsage.Default, "Enable_t");
-			_attrReadOnInitFlag = new XmlAttribEnable_tEnum (parent, "ReadOnInitFlag", "Disabled", XmlElementUsage.Default, "Enable_t");
+			_attrReadFlag = new XmlAttribEnable_tEnum (parent, "ReadFlag", "Disabled", XmlElementUsage.xuOptionalWithDefaultValue, "Enable_t");
+			_attrWriteFlag = new XmlAttribEnable_tEnum (parent, "WriteFlag", "Disabled", XmlElementUsage.xuOptionalWithDefaultValue, "Enable_t");
+			_attrCommunicationFlag = new XmlAttribEnable_tEnum (parent, "CommunicationFlag", "Disabled", XmlElementUsage.xuOptionalWithDefaultValue, "Enable_t");
+			_attrTransmitFlag = new XmlAttribEnable_tEnum (parent, "TransmitFlag", "Disabled", XmlElementUsage.xuOptionalWithDefaultValue, "Enable_t");
+			_attrUpdateFlag = new XmlAttribEnable_tEnum (parent, "UpdateFlag", "Disabled", XmlElementUsage.xuOptionalWithDefaultValue, "Enable_t");
+			_attrReadOnInitFlag = new XmlAttribEnable_tEnum (parent, "ReadOnInitFlag", "Disabled", XmlElementUsage.xuOptionalWithDefaultValue, "Enable_t");
 			// Unlike the flags, this attribute is Optional with empty default text.
 			// ConnectionPoint4Type exposes no converted property for it, so callers reach it only
 			// through this list.
-			_attrCommunicationDirection = new XmlAttribCommunicationDirection_tEnum (parent, "CommunicationDirection", "", XmlElementUsage.Optional, "CommunicationDirection_t");
+			_attrCommunicationDirection = new XmlAttribCommunicationDirection_tEnum (parent, "CommunicationDirection", "", XmlElementUsage.xuOptional, "CommunicationDirection_t");
 
 			// Capacity 9 matches the nine adds below. The list holds the same objects as the
 			// fields, so replacing an attribute through a property setter updates the field only,

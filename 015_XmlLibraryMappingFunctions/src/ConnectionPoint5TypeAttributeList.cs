@@ -17,8 +17,8 @@ namespace XmlLibraryMappingFunctions
 		public ConnectionPoint5TypeAttributeList (ElementBase parent):
 			base (parent)
 		{
-			_attrRoleConnectionIdRef = new XmlAttribString (parent, "RoleConnectionIdRef", "", XmlElementUsage.Required, "IDREF_t");
-			_attrConnectionLinkIdRef = new XmlAttribString (parent, "ConnectionLinkIdRef", "", XmlElementUsage.Required, "IDREF_t");
+			_attrRoleConnectionIdRef = new XmlAttribString (parent, "RoleConnectionIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+			_attrConnectionLinkIdRef = new XmlAttribString (parent, "ConnectionLinkIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 
 			// ConnectionPoint5Type uses both texts as keys into IdDictionary; a property setter
 			// later replaces the field only, not the list entry.

@@ -15,7 +15,7 @@ namespace XmlLibraryMappingFunctions
 		public ConnectionPointSet1TypeAttributeList (ElementBase parent):
 			base (parent)
 		{
-			_attrIdRef = new XmlAttribString (parent, "IdRef", "", XmlElementUsage.Required, "IDREF_t");
+			_attrIdRef = new XmlAttribString (parent, "IdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 
 			// A property setter later replaces the field only; ListOfAttributes keeps the object
 			// added here.

@@ -38,9 +38,9 @@ namespace XmlLibraryMappingFunctions
     public ConnectionPointSetType() : base("", "ConnectionPointSet", "", ClassNameEnumeration.ConnectionPointSetType)
     {   // list with embedded elements
       _attributeList = new ConnectionPointSetTypeAttributeList(this);
-      _listConnectionPoint2Type = new ConnectionPoint2TypeList("", "ConnectionPoint", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-      _listParameter2Type = new Parameter2TypeList("", "Parameter", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-      _listParameterDefinesType = new ParameterDefinesTypeList("", "ParameterDefines", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
+      _listConnectionPoint2Type = new ConnectionPoint2TypeList("", "ConnectionPoint", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+      _listParameter2Type = new Parameter2TypeList("", "Parameter", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+      _listParameterDefinesType = new ParameterDefinesTypeList("", "ParameterDefines", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
       _alElementList = new List<XmlLib.ListBase>(3);
       _alElementList.Add(_listConnectionPoint2Type);
       _alElementList.Add(_listParameter2Type);
@@ -57,9 +57,9 @@ namespace XmlLibraryMappingFunctions
 
 
       // list with embedded elements
-      _listConnectionPoint2Type = new ConnectionPoint2TypeList("", "ConnectionPoint", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-      _listParameter2Type = new Parameter2TypeList("", "Parameter", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-      _listParameterDefinesType = new ParameterDefinesTypeList("", "ParameterDefines", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
+      _listConnectionPoint2Type = new ConnectionPoint2TypeList("", "ConnectionPoint", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+      _listParameter2Type = new Parameter2TypeList("", "Parameter", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+      _listParameterDefinesType = new ParameterDefinesTypeList("", "ParameterDefines", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
       _alElementList = new List<XmlLib.ListBase>(3);
       _alElementList.Add(_listConnectionPoint2Type);
       _alElementList.Add(_listParameter2Type);

@@ -20,9 +20,9 @@ namespace XmlLibraryMappingFunctions
     public ConnectionPointSetTypeAttributeList(XmlLib.ElementBase parent) 
       : base(parent)
     {
-      _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.Required, "xs:ID");
-      _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.Required, "xs:string");
-      _attrDescription = new XmlLib.XmlAttribString(parent, "Description", "", XmlLib.XmlElementUsage.Optional, "xs:string");
+      _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.xuRequired, "xs:ID");
+      _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.xuRequired, "xs:string");
+      _attrDescription = new XmlLib.XmlAttribString(parent, "Description", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
 
       ListOfAttributes = new List<XmlLib.XmlAttribBase>(3);
       ListOfAttributes.Add(_attrId);

@@ -26,7 +26,7 @@ namespace XmlLibraryMappingFunctions
     /// <summary> Create a new element </summary>
     public ConnectionPointSetsType() : base("", "ConnectionPointSets", "", ClassNameEnumeration.ConnectionPointSetsType)
     {   // list with embedded elements
-      _listConnectionPointSetType = new ConnectionPointSetTypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+      _listConnectionPointSetType = new ConnectionPointSetTypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
       _alElementList = new List<XmlLib.ListBase>(1);
       _alElementList.Add(_listConnectionPointSetType);
     }
@@ -40,7 +40,7 @@ namespace XmlLibraryMappingFunctions
 
 
       // list with embedded elements
-      _listConnectionPointSetType = new ConnectionPointSetTypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+      _listConnectionPointSetType = new ConnectionPointSetTypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
       _alElementList = new List<XmlLib.ListBase>(1);
       _alElementList.Add(_listConnectionPointSetType);
 

@@ -24,13 +24,13 @@ namespace XmlLibraryMappingFunctions
     public ConnectionPointTypeAttributeList(XmlLib.ElementBase parent) 
       : base(parent)
     {
-      _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.Required, "xs:ID");
-      _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.Required, "xs:string");
-      _attrDescription = new XmlLib.XmlAttribString(parent, "Description", "", XmlLib.XmlElementUsage.Optional, "xs:string");
+      _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.xuRequired, "xs:ID");
+      _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.xuRequired, "xs:string");
+      _attrDescription = new XmlLib.XmlAttribString(parent, "Description", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
       // ComObjectIdRef is the only attribute here created with an empty type string.
-      _attrComObjectIdRef = new XmlLib.XmlAttribString(parent, "ComObjectIdRef", "", XmlLib.XmlElementUsage.Required, "");
+      _attrComObjectIdRef = new XmlLib.XmlAttribString(parent, "ComObjectIdRef", "", XmlLib.XmlElementUsage.xuRequired, "");
       // Uses the type name IDREF_t rather than an xs: type.
-      _attrConnectionPointSetCPIdRef = new XmlLib.XmlAttribString(parent, "ConnectionPointSetCPIdRef", "", XmlLib.XmlElementUsage.Required, "IDREF_t");
+      _attrConnectionPointSetCPIdRef = new XmlLib.XmlAttribString(parent, "ConnectionPointSetCPIdRef", "", XmlLib.XmlElementUsage.xuRequired, "IDREF_t");
 
       // Capacity 5 matches the five attributes added below.
       ListOfAttributes = new List<XmlLib.XmlAttribBase>(5);

@@ -361,9 +361,9 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Arguments are the owning element, the XML attribute name, an empty default, the
 			// usage and a schema type string. Only Parameter gets a schema type, xs:string.
-			_attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.REQUIRED, "");
-			_attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.REQUIRED, "");
-			_attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.OPTIONAL, "xs:string");
+			_attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.xuRequired, "");
+			_attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.xuRequired, "");
+			_attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.xuOptional, "xs:string");
 			// Replaces ListOfAttributes with a new list holding exactly these three entries, in
 			// this order.
 			ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);
@@ -681,9 +681,9 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Both id-reference attributes are plain strings with no schema type string, so
 			// nothing in this class checks that they name an existing id.
-			_attrMappingParameterIdRef = new XmlAttribString(parent, "MappingParameterIdRef", "", XmlElementUsage.REQUIRED, "");
-			_attrFuncName = new XmlAttribString(parent, "FuncName", "", XmlElementUsage.REQUIRED, "xs:string");
-			_attrParameterIdRef = new XmlAttribString(parent, "ParameterIdRef", "", XmlElementUsage.OPTIONAL, "");
+			_attrMappingParameterIdRef = new XmlAttribString(parent, "MappingParameterIdRef", "", XmlElementUsage.xuRequired, "");
+			_attrFuncName = new XmlAttribString(parent, "FuncName", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrParameterIdRef = new XmlAttribString(parent, "ParameterIdRef", "", XmlElementUsage.xuOptional, "");
 			ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);
 			ListOfAttributes.Add(_attrMappingParameterIdRef);
 			ListOfAttributes.Add(_attrFuncName);
@@ -861,7 +861,7 @@ namespace XmlLibraryMappingFunctions
 		/// Passes TYPE_ENUM to the base and calls SetIsEnum after the defaults are in place.
 		/// </summary>
 		public XmlAttribBusDeviceTypeEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-			:base(parent, sName, sDefaultValue, XmlType.TYPE_ENUM, tUsage, sSchemaTypeString)
+			:base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
 		{
 			// A non-empty default sets both the default and the current value to its converted
 			// enum. Otherwise both stay at KNXDevice, so DefaultValue cannot distinguish a missing
@@ -1009,7 +1009,7 @@ namespace XmlLibraryMappingFunctions
 		#region Constructors
 
 		public XmlAttribCommunicationDirection_tEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-			:base(parent, sName, sDefaultValue, XmlType.TYPE_ENUM, tUsage, sSchemaTypeString)
+			:base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
 		{
 			// An empty default leaves both the default and the current value at Input, the enum's
 			// zero value.
@@ -1146,13 +1146,13 @@ namespace XmlLibraryMappingFunctions
 		public ConnectionLinkTypeAttributeList(ElementBase parent)
 			:base(parent)
 		{
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.REQUIRED, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.REQUIRED, "xs:string");
-			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.OPTIONAL, "xs:string");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
 			// Holds the id of another element. ConnectionLinkType.Connection uses this text as the
 			// key into IdDictionary.
-			_attrConnectionIdRef = new XmlAttribString(parent, "ConnectionIdRef", "", XmlElementUsage.REQUIRED, "IDREF_t");
-			_attrMaxConnections = new XmlAttribInteger(parent, "MaxConnections", "", XmlElementUsage.REQUIRED, "xs:int");
+			_attrConnectionIdRef = new XmlAttribString(parent, "ConnectionIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+			_attrMaxConnections = new XmlAttribInteger(parent, "MaxConnections", "", XmlElementUsage.xuRequired, "xs:int");
 			ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(5);
 			ListOfAttributes.Add(_attrId);
 			ListOfAttributes.Add(_attrName);

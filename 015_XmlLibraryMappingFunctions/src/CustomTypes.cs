@@ -21,9 +21,9 @@ namespace XmlLibraryMappingFunctions
             // ClassName and AssemblyPath are required, with no default and an empty schema type
             // string. Parameter is optional and typed xs:string. Each attribute is bound to the
             // owning element passed as parent, not to this list.
-            _attrClassName = new XmlLib.XmlAttribString(parent, "ClassName", "", XmlLib.XmlElementUsage.required, "");
-            _attrAssemblyPath = new XmlLib.XmlAttribString(parent, "AssemblyPath", "", XmlLib.XmlElementUsage.required, "");
-            _attrParameter = new XmlLib.XmlAttribString(parent, "Parameter", "", XmlLib.XmlElementUsage.optional, "xs:string");
+            _attrClassName = new XmlLib.XmlAttribString(parent, "ClassName", "", XmlLib.XmlElementUsage.xuRequired, "");
+            _attrAssemblyPath = new XmlLib.XmlAttribString(parent, "AssemblyPath", "", XmlLib.XmlElementUsage.xuRequired, "");
+            _attrParameter = new XmlLib.XmlAttribString(parent, "Parameter", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
             // Capacity 3 matches the attributes added next, and the add order fixes their order
             // within ListOfAttributes.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);
@@ -154,7 +154,7 @@ namespace XmlLibraryMappingFunctions
     }
 
     /// <summary>
-    /// Wraps the Enable_t enumeration as an XML attribute stored as XmlType.varchar, converting
+    /// Wraps the Enable_t enumeration as an XML attribute stored as XmlType.xtEnumeration, converting
     /// between enum and text through the Enable_tString table.
     /// </summary>
     public class XmlAttribEnable_tEnum : XmlAttribBase
@@ -166,7 +166,7 @@ namespace XmlLibraryMappingFunctions
         }
 
         public XmlAttribEnable_tEnum(XmlLib.ElementBase parent, string sName, string sDefaultValue, 
-            XmlLib.XmlElementUsage tUsage, string sSchemaTypeString) : base(parent, sName, sDefaultValue, XmlType.varchar, tUsage, sSchemaTypeString)
+            XmlLib.XmlElementUsage tUsage, string sSchemaTypeString) : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
         {
             // With an empty default, both fields keep the enum's zero value, Enabled. Otherwise
             // the default text is parsed once and also becomes the starting value.
@@ -264,9 +264,9 @@ namespace XmlLibraryMappingFunctions
         {
             // Same three attributes, usages and schema types as the DynamicParameterItemType
             // attribute list.
-            _attrClassName = new XmlLib.XmlAttribString(parent, "ClassName", "", XmlLib.XmlElementUsage.required, "");
-            _attrAssemblyPath = new XmlLib.XmlAttribString(parent, "AssemblyPath", "", XmlLib.XmlElementUsage.required, "");
-            _attrParameter = new XmlLib.XmlAttribString(parent, "Parameter", "", XmlLib.XmlElementUsage.optional, "xs:string");
+            _attrClassName = new XmlLib.XmlAttribString(parent, "ClassName", "", XmlLib.XmlElementUsage.xuRequired, "");
+            _attrAssemblyPath = new XmlLib.XmlAttribString(parent, "AssemblyPath", "", XmlLib.XmlElementUsage.xuRequired, "");
+            _attrParameter = new XmlLib.XmlAttribString(parent, "Parameter", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
             // Capacity and add order match the three attributes created above.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);
             ListOfAttributes.Add(_attrClassName);
@@ -392,13 +392,13 @@ namespace XmlLibraryMappingFunctions
         {
             // Id is an XmlAttribId with schema xs:ID, Name uses LanguageDependentString_t, and
             // Value is an integer attribute typed xs:int.
-            _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.required, "xs:ID");
-            _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.required, "LanguageDependentString_t");
-            _attrValue = new XmlLib.XmlAttribInteger(parent, "Value", "", XmlLib.XmlElementUsage.required, "xs:int");
+            _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.xuRequired, "LanguageDependentString_t");
+            _attrValue = new XmlLib.XmlAttribInteger(parent, "Value", "", XmlLib.XmlElementUsage.xuRequired, "xs:int");
             // IsDefaultValue and IsValidValue are marked prohibited yet carry defaults, "false"
             // and "true" respectively.
-            _attrIsDefaultValue = new XmlLib.XmlAttribBoolean(parent, "IsDefaultValue", "false", XmlLib.XmlElementUsage.prohibited, "xs:boolean");
-            _attrIsValidValue = new XmlLib.XmlAttribBoolean(parent, "IsValidValue", "true", XmlLib.XmlElementUsage.prohibited, "xs:boolean");
+            _attrIsDefaultValue = new XmlLib.XmlAttribBoolean(parent, "IsDefaultValue", "false", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
+            _attrIsValidValue = new XmlLib.XmlAttribBoolean(parent, "IsValidValue", "true", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
             // Capacity 5 matches the five attributes, added in declaration order.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(5);
             ListOfAttributes.Add(_attrId);
@@ -518,9 +518,9 @@ namespace XmlLibraryMappingFunctions
         {
             // Same attribute layout as the other class-reference attribute lists: two required
             // strings and an optional xs:string.
-            _attrClassName = new XmlLib.XmlAttribString(parent, "ClassName", "", XmlLib.XmlElementUsage.required, "");
-            _attrAssemblyPath = new XmlLib.XmlAttribString(parent, "AssemblyPath", "", XmlLib.XmlElementUsage.required, "");
-            _attrParameter = new XmlLib.XmlAttribString(parent, "Parameter", "", XmlLib.XmlElementUsage.optional, "xs:string");
+            _attrClassName = new XmlLib.XmlAttribString(parent, "ClassName", "", XmlLib.XmlElementUsage.xuRequired, "");
+            _attrAssemblyPath = new XmlLib.XmlAttribString(parent, "AssemblyPath", "", XmlLib.XmlElementUsage.xuRequired, "");
+            _attrParameter = new XmlLib.XmlAttribString(parent, "Parameter", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
             // Capacity 3, and add order fixes ListOfAttributes order.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);
             ListOfAttributes.Add(_attrClassName);
@@ -647,7 +647,7 @@ namespace XmlLibraryMappingFunctions
         }
 
         public XmlAttribFunctionElementTypeEnum(XmlLib.ElementBase parent, string sName, string sDefaultValue, 
-            XmlLib.XmlElementUsage tUsage, string sSchemaTypeString) : base(parent, sName, sDefaultValue, XmlType.varchar, tUsage, sSchemaTypeString)
+            XmlLib.XmlElementUsage tUsage, string sSchemaTypeString) : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
         {
             // An empty default leaves both fields at the enum's zero value, Other. Otherwise the
             // default text is parsed and also becomes the current value.
@@ -740,15 +740,15 @@ namespace XmlLibraryMappingFunctions
         public FunctionParameterTypeAttributeList(XmlLib.ElementBase parent) : base(parent)
         {
             // Id and Name are set up as in EnumValueType.
-            _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.required, "xs:ID");
-            _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.required, "LanguageDependentString_t");
+            _attrId = new XmlLib.XmlAttribId(parent, "Id", "", XmlLib.XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlLib.XmlAttribString(parent, "Name", "", XmlLib.XmlElementUsage.xuRequired, "LanguageDependentString_t");
             // ParameterTypeIdRef is required, while MaxParameterIdRef and MinParameterIdRef are
             // optional. All three are plain string attributes tagged IDREF_t.
-            _attrParameterTypeIdRef = new XmlLib.XmlAttribString(parent, "ParameterTypeIdRef", "", XmlLib.XmlElementUsage.required, "IDREF_t");
-            _attrMaxParameterIdRef = new XmlLib.XmlAttribString(parent, "MaxParameterIdRef", "", XmlLib.XmlElementUsage.optional, "IDREF_t");
-            _attrMinParameterIdRef = new XmlLib.XmlAttribString(parent, "MinParameterIdRef", "", XmlLib.XmlElementUsage.optional, "IDREF_t");
+            _attrParameterTypeIdRef = new XmlLib.XmlAttribString(parent, "ParameterTypeIdRef", "", XmlLib.XmlElementUsage.xuRequired, "IDREF_t");
+            _attrMaxParameterIdRef = new XmlLib.XmlAttribString(parent, "MaxParameterIdRef", "", XmlLib.XmlElementUsage.xuOptional, "IDREF_t");
+            _attrMinParameterIdRef = new XmlLib.XmlAttribString(parent, "MinParameterIdRef", "", XmlLib.XmlElementUsage.xuOptional, "IDREF_t");
             // Prohibited attribute that carries the default "false".
-            _attrDeviceValueOverwrites = new XmlLib.XmlAttribBoolean(parent, "DeviceValueOverwrites", "false", XmlLib.XmlElementUsage.prohibited, "xs:boolean");
+            _attrDeviceValueOverwrites = new XmlLib.XmlAttribBoolean(parent, "DeviceValueOverwrites", "false", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
             // Capacity 6 matches the six attributes, added in the same order they were created.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(6);
             ListOfAttributes.Add(_attrId);

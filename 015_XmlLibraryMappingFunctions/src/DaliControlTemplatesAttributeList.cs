@@ -19,10 +19,10 @@ namespace XmlLibraryMappingFunctions
     public DaliControlTemplatesAttributeList(XmlLib.ElementBase parent) 
       : base(parent)
     {
-      _attrxsi = new XmlLib.XmlAttribNamespaceString(parent, "xmlns", "http://www.w3.org/2000/xmlns/", "xsi", "", XmlLib.XmlElementUsage.Optional, "xs:string");
+      _attrxsi = new XmlLib.XmlAttribNamespaceString(parent, "xmlns", "http://www.w3.org/2000/xmlns/", "xsi", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
       // In XML Schema, noNamespaceSchemaLocation points a reader at the schema for elements that
       // have no namespace.
-      _attrnoNamespaceSchemaLocation = new XmlLib.XmlAttribNamespaceString(parent, "xsi", "http://www.w3.org/2001/XMLSchema-instance", "noNamespaceSchemaLocation", "", XmlLib.XmlElementUsage.Optional, "xs:string");
+      _attrnoNamespaceSchemaLocation = new XmlLib.XmlAttribNamespaceString(parent, "xsi", "http://www.w3.org/2001/XMLSchema-instance", "noNamespaceSchemaLocation", "", XmlLib.XmlElementUsage.xuOptional, "xs:string");
 
       ListOfAttributes = new List<XmlLib.XmlAttribBase>(2);
       ListOfAttributes.Add(_attrxsi);

@@ -16,9 +16,9 @@ namespace XmlLibraryMappingFunctions
      //mandatory parameters : parent (handle to parent element), name of Attribute, default value
      public DataTypeAttributeList(ElementBase parent) : base(parent)
      {
-          _attrRefId = new XmlAttribString(parent, "RefId", "", XmlElementUsage.Required, 
+          _attrRefId = new XmlAttribString(parent, "RefId", "", XmlElementUsage.xuRequired, 
                     "xs:string");
-          _attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.Optional, 
+          _attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.xuOptional, 
                     "xs:string");
           ListOfAttributes= new List<XmlAttribBase>(2);
           ListOfAttributes.Add(_attrRefId);

@@ -24,17 +24,17 @@ namespace XmlLibraryMappingFunctions
      {
           // Id uses XmlAttribId with schema type xs:ID, so its value is the key that IDREF
           // attributes elsewhere can point to.
-          _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, 
+          _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, 
                     "xs:ID");
-          _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.Required, 
+          _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, 
                     "xs:string");
-          _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.Optional, 
+          _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, 
                     "xs:string");
           // Both references are XmlAttribRefId with schema type xs:IDREF; their Value is the Id
           // that the mapping element looks up in IdDictionary.
-          _attrVirtualDeviceTemplateRef = new XmlAttribRefId(parent, "VirtualDeviceTemplateRef", "", XmlElementUsage.Required, 
+          _attrVirtualDeviceTemplateRef = new XmlAttribRefId(parent, "VirtualDeviceTemplateRef", "", XmlElementUsage.xuRequired, 
                     "xs:IDREF");
-          _attrDeviceTemplateRef = new XmlAttribRefId(parent, "DeviceTemplateRef", "", XmlElementUsage.Required, 
+          _attrDeviceTemplateRef = new XmlAttribRefId(parent, "DeviceTemplateRef", "", XmlElementUsage.xuRequired, 
                     "xs:IDREF");
           ListOfAttributes= new List<XmlAttribBase>(5);
           ListOfAttributes.Add(_attrId);

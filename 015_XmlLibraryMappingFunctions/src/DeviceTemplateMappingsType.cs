@@ -18,7 +18,7 @@ namespace XmlLibraryMappingFunctions
      { 
         // The mapping list is created with usage Required and bounds 1 and 1, and it is the only
         // child list.
-        this._listDeviceTemplateMappingType = new DeviceTemplateMappingTypeList("","DeviceTemplateMapping","","",XmlElementUsage.Required,this,1,1);
+        this._listDeviceTemplateMappingType = new DeviceTemplateMappingTypeList("","DeviceTemplateMapping","","",XmlElementUsage.xuRequired,this,1,1);
         _alElementList = new System.Collections.Generic.List<ListBase>(1);
         _alElementList.Add(this._listDeviceTemplateMappingType);
      }
@@ -27,7 +27,7 @@ namespace XmlLibraryMappingFunctions
       base(elementInfos, (ClassNameEnumeration) ClassNameEnumeration.DeviceTemplateMappingsType)
       {       
         this._value = new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"");        
-        this._listDeviceTemplateMappingType = new DeviceTemplateMappingTypeList("","DeviceTemplateMapping","","",XmlElementUsage.Required,this,1,1);
+        this._listDeviceTemplateMappingType = new DeviceTemplateMappingTypeList("","DeviceTemplateMapping","","",XmlElementUsage.xuRequired,this,1,1);
         _alElementList = new System.Collections.Generic.List<ListBase>(1);
         _alElementList.Add(this._listDeviceTemplateMappingType);      
       }

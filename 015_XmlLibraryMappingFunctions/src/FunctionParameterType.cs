@@ -13,7 +13,6 @@ using System.Collections.Generic;
 
 using Log;
 using XmlLib;
-using XmlLibraryMapping;
 
 namespace XmlLibraryMappingFunctions
 {
@@ -40,8 +39,8 @@ namespace XmlLibraryMappingFunctions
             _attributeList = new FunctionParameterTypeAttributeList(this);
 
             /* Initializing variables of this element */
-            _listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.Optional, this, 1, 1);
+            _listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             /* Add variables to list */
             _alElementList = new List<ListBase>(2);
@@ -62,8 +61,8 @@ namespace XmlLibraryMappingFunctions
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "Parameter_t");
 
             /* Initializing variables of this element */
-            _listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.Optional, this, 1, 1);
-            _listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.Optional, this, 1, 1);
+            _listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             /* Add variables to list */
             _alElementList = new List<ListBase>(2);

@@ -36,11 +36,11 @@ namespace XmlLibraryMappingFunctions
 			_attributeList = new FunctionTemplateTypeAttributeList(this);
 			// Every child list passes 1 and 1 as its bounds. Only FunctionCheck is marked
 			// Required; the other four are Optional.
-			_listConnectionType = new ConnectionTypeList("", "Connection", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listStub1Type = new Stub1TypeList("", "Stub", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listFunctionParameterType = new FunctionParameterTypeList("", "FunctionParameter", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listParameterPresentationDef1Type = new ParameterPresentationDef1TypeList("", "ParameterPresentationDef", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listFunctionCheckType = new FunctionCheckTypeList("", "FunctionCheck", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listConnectionType = new ConnectionTypeList("", "Connection", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listStub1Type = new Stub1TypeList("", "Stub", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listFunctionParameterType = new FunctionParameterTypeList("", "FunctionParameter", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterPresentationDef1Type = new ParameterPresentationDef1TypeList("", "ParameterPresentationDef", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listFunctionCheckType = new FunctionCheckTypeList("", "FunctionCheck", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(5);
 			_alElementList.Add(_listConnectionType);
@@ -60,11 +60,11 @@ namespace XmlLibraryMappingFunctions
 			// default value and usage.
 			_attributeList = new FunctionTemplateTypeAttributeList(this);
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listConnectionType = new ConnectionTypeList("", "Connection", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listStub1Type = new Stub1TypeList("", "Stub", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listFunctionParameterType = new FunctionParameterTypeList("", "FunctionParameter", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listParameterPresentationDef1Type = new ParameterPresentationDef1TypeList("", "ParameterPresentationDef", "", "", XmlLib.XmlElementUsage.Optional, this, 1, 1);
-			_listFunctionCheckType = new FunctionCheckTypeList("", "FunctionCheck", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listConnectionType = new ConnectionTypeList("", "Connection", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listStub1Type = new Stub1TypeList("", "Stub", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listFunctionParameterType = new FunctionParameterTypeList("", "FunctionParameter", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterPresentationDef1Type = new ParameterPresentationDef1TypeList("", "ParameterPresentationDef", "", "", XmlLib.XmlElementUsage.xuOptional, this, 1, 1);
+			_listFunctionCheckType = new FunctionCheckTypeList("", "FunctionCheck", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(5);
 			_alElementList.Add(_listConnectionType);

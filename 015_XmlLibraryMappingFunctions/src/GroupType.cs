@@ -17,7 +17,7 @@ namespace XmlLibraryMappingFunctions
       // Both constructors build the same attribute and child lists; only the element-description
       // constructor also creates _value.
       _attributeList = new GroupTypeAttributeList(this);
-      _listSubGroupType = new SubGroupTypeList("","SubGroup","","",XmlElementUsage.OPTIONAL,this,1,1);
+      _listSubGroupType = new SubGroupTypeList("","SubGroup","","",XmlElementUsage.xuOptional,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listSubGroupType);
     }
@@ -26,7 +26,7 @@ namespace XmlLibraryMappingFunctions
     {
       _attributeList = new GroupTypeAttributeList(this);
       _value = new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"");
-      _listSubGroupType = new SubGroupTypeList("","SubGroup","","",XmlElementUsage.OPTIONAL,this,1,1);
+      _listSubGroupType = new SubGroupTypeList("","SubGroup","","",XmlElementUsage.xuOptional,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listSubGroupType);
     }
@@ -37,7 +37,7 @@ namespace XmlLibraryMappingFunctions
     }
 
     public SubGroupTypeList SubGroup { get { return _listSubGroupType; } }
-    public XmlAttribString Value { get { return _value; } }
+    public XmlAttribString Value { get { return (XmlAttribString)_value; } }
     /// <summary>
     /// The getter casts _attributeList, so assigning a different AttributeList subtype makes every
     /// typed getter below throw InvalidCastException.

@@ -30,23 +30,23 @@ namespace XmlLibraryMappingFunctions
     {
       // The required attributes are Id, Name, SortText, GroupableIdRef, GroupGroupIdRef and
       // SymbolId; Description and the two help ids are optional, and the last three use INHERIT.
-      _attrId = new XmlAttribId(parent,"Id","",XmlElementUsage.REQUIRED,"xs:ID");
-      _attrName = new XmlAttribString(parent,"Name","",XmlElementUsage.REQUIRED,"LanguageDependentString_t");
-      _attrDescription = new XmlAttribString(parent,"Description","",XmlElementUsage.OPTIONAL,"xs:string");
-      _attrSortText = new XmlAttribString(parent,"SortText","",XmlElementUsage.REQUIRED,"LanguageDependentString_t");
-      _attrGroupableIdRef = new XmlAttribString(parent,"GroupableIdRef","",XmlElementUsage.REQUIRED,"IDREF_t");
-      _attrGroupGroupIdRef = new XmlAttribString(parent,"GroupGroupIdRef","",XmlElementUsage.REQUIRED,"IDREF_t");
+      _attrId = new XmlAttribId(parent,"Id","",XmlElementUsage.xuRequired,"xs:ID");
+      _attrName = new XmlAttribString(parent,"Name","",XmlElementUsage.xuRequired,"LanguageDependentString_t");
+      _attrDescription = new XmlAttribString(parent,"Description","",XmlElementUsage.xuOptional,"xs:string");
+      _attrSortText = new XmlAttribString(parent,"SortText","",XmlElementUsage.xuRequired,"LanguageDependentString_t");
+      _attrGroupableIdRef = new XmlAttribString(parent,"GroupableIdRef","",XmlElementUsage.xuRequired,"IDREF_t");
+      _attrGroupGroupIdRef = new XmlAttribString(parent,"GroupGroupIdRef","",XmlElementUsage.xuRequired,"IDREF_t");
       // SymbolId is typed as a language-dependent string, like Name and SortText, not as an id
       // reference.
-      _attrSymbolId = new XmlAttribString(parent,"SymbolId","",XmlElementUsage.REQUIRED,"LanguageDependentString_t");
-      _attrParameterHelpId = new XmlAttribString(parent,"ParameterHelpId","",XmlElementUsage.OPTIONAL,"xs:string");
-      _attrGroupHelpId = new XmlAttribString(parent,"GroupHelpId","",XmlElementUsage.OPTIONAL,"xs:string");
+      _attrSymbolId = new XmlAttribString(parent,"SymbolId","",XmlElementUsage.xuRequired,"LanguageDependentString_t");
+      _attrParameterHelpId = new XmlAttribString(parent,"ParameterHelpId","",XmlElementUsage.xuOptional,"xs:string");
+      _attrGroupHelpId = new XmlAttribString(parent,"GroupHelpId","",XmlElementUsage.xuOptional,"xs:string");
       // Only these last three attributes carry default text; the two tooltip defaults are kept
       // exactly as given.
-      _attrTooltipTitle = new XmlAttribString(parent,"TooltipTitle","TooltipTitle  {1}",XmlElementUsage.INHERIT,"LanguageDependentString_t");
-      _attrTooltip = new XmlAttribString(parent,"Tooltip","Tooltip {0}",XmlElementUsage.INHERIT,"LanguageDependentString_t");
+      _attrTooltipTitle = new XmlAttribString(parent,"TooltipTitle","TooltipTitle  {1}",XmlElementUsage.xuOptionalWithDefaultValue,"LanguageDependentString_t");
+      _attrTooltip = new XmlAttribString(parent,"Tooltip","Tooltip {0}",XmlElementUsage.xuOptionalWithDefaultValue,"LanguageDependentString_t");
       // VisibleInAddMenu defaults to true, and GroupType exposes it as VisibleInMenue.
-      _attrVisibleInAddMenu = new XmlAttribBoolean(parent,"VisibleInAddMenu","true",XmlElementUsage.INHERIT,"xs:boolean");
+      _attrVisibleInAddMenu = new XmlAttribBoolean(parent,"VisibleInAddMenu","true",XmlElementUsage.xuOptionalWithDefaultValue,"xs:boolean");
 
       // The capacity matches the twelve attributes added below; a new attribute needs a field, a
       // constructor line, an Add here and a property.

@@ -13,7 +13,7 @@ namespace XmlLibraryMappingFunctions
     private IGroupTemplate[] _listIGroupTemplate; 
     public GroupsType() : base ("","Groups","",ClassNameEnumeration.GroupsType)
     {
-      _listGroupType = new GroupTypeList("","Group","","",XmlElementUsage.REQUIRED,this,1,1);
+      _listGroupType = new GroupTypeList("","Group","","",XmlElementUsage.xuRequired,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listGroupType);
     }
@@ -23,7 +23,7 @@ namespace XmlLibraryMappingFunctions
       // Only this constructor creates _value, taking its default and usage from the element
       // description the list supplied.
       _value = new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"");
-      _listGroupType = new GroupTypeList("","Group","","",XmlElementUsage.REQUIRED,this,1,1);
+      _listGroupType = new GroupTypeList("","Group","","",XmlElementUsage.xuRequired,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listGroupType);
     }
@@ -34,7 +34,7 @@ namespace XmlLibraryMappingFunctions
     }
 
     public GroupTypeList Group { get { return _listGroupType; } }
-    public XmlAttribString Value { get { return _value; } }
+    public XmlAttribString Value { get { return (XmlAttribString)_value; } }
     /// <summary>
     /// Built once on first read and then returned as is; groups added later through AddNewGroup do
     /// not appear, so read it only after the group list is complete.

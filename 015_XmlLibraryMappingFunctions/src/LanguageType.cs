@@ -16,8 +16,8 @@ namespace XmlLibraryMappingFunctions
       _attributeList = new LanguageTypeAttributeList(this);
       // Each child list is built with this element as parent and then added to _alElementList; a
       // new child list needs both steps, as here.
-      _listDataType = new DataTypeList("","Data","","",XmlElementUsage.OPTIONAL,this,1,1);
-      _listUiDataType = new UiDataTypeList("","UiData","","",XmlElementUsage.OPTIONAL,this,1,1);
+      _listDataType = new DataTypeList("","Data","","",XmlElementUsage.xuOptional,this,1,1);
+      _listUiDataType = new UiDataTypeList("","UiData","","",XmlElementUsage.xuOptional,this,1,1);
       // Capacity 2 matches the two child lists, and Data is registered before UiData.
       _alElementList = new List<ListBase>(2);
       _alElementList.Add(_listDataType);
@@ -29,8 +29,8 @@ namespace XmlLibraryMappingFunctions
       _attributeList = new LanguageTypeAttributeList(this);
       // Only this constructor assigns _value here.
       _value = new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"");
-      _listDataType = new DataTypeList("","Data","","",XmlElementUsage.OPTIONAL,this,1,1);
-      _listUiDataType = new UiDataTypeList("","UiData","","",XmlElementUsage.OPTIONAL,this,1,1);
+      _listDataType = new DataTypeList("","Data","","",XmlElementUsage.xuOptional,this,1,1);
+      _listUiDataType = new UiDataTypeList("","UiData","","",XmlElementUsage.xuOptional,this,1,1);
       _alElementList = new List<ListBase>(2);
       _alElementList.Add(_listDataType);
       _alElementList.Add(_listUiDataType);
@@ -52,7 +52,7 @@ namespace XmlLibraryMappingFunctions
 
     public DataTypeList Data { get { return _listDataType; } }
     public UiDataTypeList UiData { get { return _listUiDataType; } }
-    public XmlAttribString Value { get { return _value; } }
+    public XmlAttribString Value { get { return (XmlAttribString)_value; } }
     public LanguageTypeAttributeList Attributes {
       get{ return (LanguageTypeAttributeList)_attributeList; }
       set{ _attributeList = value; }

@@ -14,9 +14,9 @@ namespace XmlLibraryMappingFunctions
 
     public LanguageTypeAttributeList(ElementBase parent) : base (parent)
     {
-      _attrLanguageId = new XmlAttribString(parent,"LanguageId","",XmlElementUsage.REQUIRED,"xs:string");
+      _attrLanguageId = new XmlAttribString(parent,"LanguageId","",XmlElementUsage.xuRequired,"xs:string");
       // LastModified is optional and uses the date-time attribute class rather than a string.
-      _attrLastModified = new XmlAttribDateTime(parent,"LastModified","",XmlElementUsage.OPTIONAL,"xs:dateTime");
+      _attrLastModified = new XmlAttribDateTime(parent,"LastModified","",XmlElementUsage.xuOptional,"xs:dateTime");
 
       // The list order is LanguageId then LastModified, matching the field order.
       ListOfAttributes = new List<XmlAttribBase>(2);

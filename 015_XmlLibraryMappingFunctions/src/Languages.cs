@@ -13,7 +13,7 @@ namespace XmlLibraryMappingFunctions
     public Languages() : base ("","Languages","",ClassNameEnumeration.Languages)
     {
       _attributeList = new LanguagesAttributeList(this);
-      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.REQUIRED,this,1,1);
+      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.xuRequired,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listLanguageType);
     }
@@ -24,7 +24,7 @@ namespace XmlLibraryMappingFunctions
       // Only this constructor creates _value, with schema type Languages_t and with the default
       // and usage taken from the element description.
       _value = new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"Languages_t");
-      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.REQUIRED,this,1,1);
+      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.xuRequired,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listLanguageType);
     }
@@ -39,7 +39,7 @@ namespace XmlLibraryMappingFunctions
     }
 
     public LanguageTypeList Language { get { return _listLanguageType; } }
-    public XmlAttribString Value { get { return _value; } }
+    public XmlAttribString Value { get { return (XmlAttribString)_value; } }
     public LanguagesAttributeList Attributes {
       get{ return (LanguagesAttributeList)_attributeList; }
       // The setter accepts any AttributeList; a value that is not a LanguagesAttributeList makes

@@ -19,9 +19,9 @@ namespace XmlLibraryMappingFunctions
       // The first object is the xmlns:xsi declaration itself, built in the XML
       // namespace-declaration namespace; the second is noNamespaceSchemaLocation in the XML Schema
       // instance namespace.
-      _attrxsi = new XmlAttribNamespaceString(parent,"xmlns","http://www.w3.org/2000/xmlns/","xsi","",XmlElementUsage.OPTIONAL,"xs:string");
-      _attrnoNamespaceSchemaLocation = new XmlAttribNamespaceString(parent,"xsi","http://www.w3.org/2001/XMLSchema-instance","noNamespaceSchemaLocation","",XmlElementUsage.OPTIONAL,"xs:string");
-      _attrId = new XmlAttribString(parent,"Id","",XmlElementUsage.OPTIONAL,"ID_t");
+      _attrxsi = new XmlAttribNamespaceString(parent,"xmlns","http://www.w3.org/2000/xmlns/","xsi","",XmlElementUsage.xuOptional,"xs:string");
+      _attrnoNamespaceSchemaLocation = new XmlAttribNamespaceString(parent,"xsi","http://www.w3.org/2001/XMLSchema-instance","noNamespaceSchemaLocation","",XmlElementUsage.xuOptional,"xs:string");
+      _attrId = new XmlAttribString(parent,"Id","",XmlElementUsage.xuOptional,"ID_t");
 
       // Id is added first although it is declared last, so the list order differs from the field
       // order.

@@ -13,7 +13,7 @@ namespace XmlLibraryMappingFunctions
     public LanguagesType() : base ("","Languages","",ClassNameEnumeration.LanguagesType)
     {
       _attributeList = new LanguagesTypeAttributeList(this);
-      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.REQUIRED,this,1,1);
+      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.xuRequired,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listLanguageType);
     }
@@ -26,7 +26,7 @@ namespace XmlLibraryMappingFunctions
       _value = new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"Languages_t");
       // The child list is required, and its own element description allows 1 to int.MaxValue
       // Language entries.
-      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.REQUIRED,this,1,1);
+      _listLanguageType = new LanguageTypeList("","Language","","",XmlElementUsage.xuRequired,this,1,1);
       _alElementList = new List<ListBase>(1);
       _alElementList.Add(_listLanguageType);
     }
@@ -37,7 +37,7 @@ namespace XmlLibraryMappingFunctions
     }
 
     public LanguageTypeList Language { get { return _listLanguageType; } }
-    public XmlAttribString Value { get { return _value; } }
+    public XmlAttribString Value { get { return (XmlAttribString)_value; } }
     /// <summary>
     /// The getter casts to LanguagesTypeAttributeList, so assign only that type.
     /// </summary>

@@ -14,7 +14,7 @@ namespace XmlLibraryMappingFunctions
 
     public LanguagesTypeAttributeList(ElementBase parent) : base (parent)
     {
-      _attrId = new XmlAttribString(parent,"Id","",XmlElementUsage.OPTIONAL,"ID_t");
+      _attrId = new XmlAttribString(parent,"Id","",XmlElementUsage.xuOptional,"ID_t");
 
       ListOfAttributes = new List<XmlAttribBase>(1);
       ListOfAttributes.Add(_attrId);

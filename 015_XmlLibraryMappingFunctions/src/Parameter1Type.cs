@@ -74,9 +74,9 @@ namespace XmlLibraryMappingFunctions {
             : base(parent) {
             // Id uses XmlAttribId with schema type xs:ID. Name is required and Description is
             // optional, and all three start empty.
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.required, "xs:string");
-            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.optional, "xs:string");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
 
             // Make a list of all valid attribute of this element.
             ListOfAttributes = new List<XmlAttribBase>(3);
@@ -120,8 +120,8 @@ namespace XmlLibraryMappingFunctions {
             // exactly one occurrence, and add them to _alElementList in the order
             // FunctionToConvert, then AppParameter. A change to the child set must be made in both
             // constructors.
-            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.required, this, 1, 1);
-            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.required, this, 1, 1);
+            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 
             _alElementList = new List<ListBase>(2);
             _alElementList.Add(_listFunctionToConvertType);
@@ -135,8 +135,8 @@ namespace XmlLibraryMappingFunctions {
             // the schema type ApplicationParameter_t.
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "ApplicationParameter_t");
 
-            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.required, this, 1, 1);
-            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.required, this, 1, 1);
+            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 
             _alElementList = new List<ListBase>(2);
             _alElementList.Add(_listFunctionToConvertType);

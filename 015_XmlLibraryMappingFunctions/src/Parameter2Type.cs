@@ -66,12 +66,12 @@ namespace XmlLibraryMappingFunctions {
 
         public Parameter2TypeAttributeList(ElementBase parent)
             : base(parent) {
-            _attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.required,"xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.required, "xs:string");
+            _attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.xuRequired,"xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.xuRequired, "xs:string");
             // ParameterTypeIdRef is a plain XmlAttribString carrying schema type IDREF_t, unlike
             // Id, which uses XmlAttribId with xs:ID.
-            _attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "", XmlElementUsage.required, "IDREF_t");
-            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.optional, "xs:string");
+            _attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
 
             // Make a list of all valid attribute of this element.
             ListOfAttributes = new List<XmlAttribBase>(4);

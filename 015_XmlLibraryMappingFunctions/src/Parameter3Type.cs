@@ -66,11 +66,11 @@ namespace XmlLibraryMappingFunctions {
 
         public Parameter3TypeAttributeList(ElementBase parent)
             : base(parent) {
-            _attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.required,"xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.required, "xs:string");
+            _attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.xuRequired,"xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.xuRequired, "xs:string");
             // ParameterTypeIdRef is the key that ParamterType later uses in IdDictionary; it is a
             // plain string attribute with schema type IDREF_t.
-            _attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "", XmlElementUsage.required, "IDREF_t");
+            _attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 
             // Make a list of all valid attribute of this element.
             ListOfAttributes = new List<XmlAttribBase>(3);

@@ -63,10 +63,10 @@ namespace XmlLibraryMappingFunctions {
 
         public Parameter4TypeAttributeList(ElementBase parent)
             : base(parent) {
-            _attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.required,"xs:ID");
+            _attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.xuRequired,"xs:ID");
             // Both attributes are required. The reference is a plain XmlAttribString with schema
             // type IDREF_t, while Id uses XmlAttribId with xs:ID.
-            _attrConnectionPointSetParameterIdRef = new XmlAttribString(parent, "ConnectionPointSetParameterIdRef", "", XmlElementUsage.required, "IDREF_t");
+            _attrConnectionPointSetParameterIdRef = new XmlAttribString(parent, "ConnectionPointSetParameterIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 
             // Make a list of all valid attribute of this element.
             ListOfAttributes = new List<XmlAttribBase>(2);

@@ -66,8 +66,8 @@ namespace XmlLibraryMappingFunctions {
             : base(parent) {
             // Both references are plain string attributes with schema type IDREF_t, starting
             // empty, and are registered in the order role, then function.
-            _attrRoleParameterIdRef = new XmlAttribString(parent, "RoleParameterIdRef", "", XmlElementUsage.required, "IDREF_t");
-            _attrFunctionParameterIdRef = new XmlAttribString(parent, "FunctionParameterIdRef", "", XmlElementUsage.required, "IDREF_t");
+            _attrRoleParameterIdRef = new XmlAttribString(parent, "RoleParameterIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+            _attrFunctionParameterIdRef = new XmlAttribString(parent, "FunctionParameterIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 
             // Make a list of all valid attribute of this element.
             ListOfAttributes = new List<XmlAttribBase>(2);

@@ -69,9 +69,9 @@ namespace XmlLibraryMappingFunctions {
         public ParameterConditionTypeAttributeList(ElementBase parent) : base(parent) {
             // ClassName and AssemblyPath are required and pass an empty schema type string, while
             // Parameter is optional and typed xs:string; all three start empty.
-            _attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.required, "");
-            _attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.required, "");
-            _attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.optional, "xs:string");
+            _attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.xuRequired, "");
+            _attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.xuRequired, "");
+            _attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.xuOptional, "xs:string");
 
             // Make a list of all valid attribute of this element.
             ListOfAttributes = new List<XmlAttribBase>(3);

@@ -44,13 +44,13 @@ namespace XmlLibraryMappingFunctions
             // the last two optional. The last argument gives its schema type name, which is empty
             // for ParameterTypeIdRef.
             _attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "",
-                XmlElementUsage.required, "");
+                XmlElementUsage.xuRequired, "");
             _attrConnectionPointSetParameterIdRef = new XmlAttribString(parent, "ConnectionPointSetParameterIdRef", "",
-                XmlElementUsage.required, "IDREF_t");
+                XmlElementUsage.xuRequired, "IDREF_t");
             _attrValue = new XmlAttribString(parent, "Value", "",
-                XmlElementUsage.optional, "xs:string");
+                XmlElementUsage.xuOptional, "xs:string");
             _attrParameterEnumValueId = new XmlAttribString(parent, "ParameterEnumValueId", "",
-                XmlElementUsage.optional, "IDREF_t");
+                XmlElementUsage.xuOptional, "IDREF_t");
 
             // Adding attributes to list.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(4);

@@ -39,11 +39,11 @@ namespace XmlLibraryMappingFunctions
             // ParameterTypeIdRef carries no schema type name, while ParameterEnumValueId is typed
             // IDREF_t. All three start with an empty default.
             _attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "",
-                XmlElementUsage.required, "");
+                XmlElementUsage.xuRequired, "");
             _attrValue = new XmlAttribString(parent, "Value", "",
-                XmlElementUsage.optional, "xs:string");
+                XmlElementUsage.xuOptional, "xs:string");
             _attrParameterEnumValueId = new XmlAttribString(parent, "ParameterEnumValueId", "",
-                XmlElementUsage.optional, "IDREF_t");
+                XmlElementUsage.xuOptional, "IDREF_t");
 
             // Adding attributes to list.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);

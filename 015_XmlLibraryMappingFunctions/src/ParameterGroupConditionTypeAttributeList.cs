@@ -38,12 +38,12 @@ namespace XmlLibraryMappingFunctions
         {
             // ClassName and AssemblyPath start empty and carry no schema type name.
             _attrClassName = new XmlAttribString(parent, "ClassName", "",
-                XmlElementUsage.required, "");
+                XmlElementUsage.xuRequired, "");
             _attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "",
-                XmlElementUsage.required, "");
+                XmlElementUsage.xuRequired, "");
             // Parameter is optional and typed xs:string.
             _attrParameter = new XmlAttribString(parent, "Parameter", "",
-                XmlElementUsage.optional, "xs:string");
+                XmlElementUsage.xuOptional, "xs:string");
 
             // Adding attributes to list.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(3);

@@ -46,11 +46,11 @@ namespace XmlLibraryMappingFunctions
             // These child element names must match the XML: ParameterItem, ParameterGroupCondition
             // and DynamicParameterItem.
             _listParameterItemType = new ParameterItemTypeList("", "ParameterItem", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
             _listParameterGroupConditionType = new ParameterGroupConditionTypeList("", "ParameterGroupCondition", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
             _listDynamicParameterItemType = new DynamicParameterItemTypeList("", "DynamicParameterItem", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
 
             // Adding lists to list.
             _alElementList = new System.Collections.Generic.List<ListBase>(3);
@@ -77,11 +77,11 @@ namespace XmlLibraryMappingFunctions
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue,
                 elementInfos.XmlElementUsage, "ParameterGroup_t");
             _listParameterItemType = new ParameterItemTypeList("", "ParameterItem", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
             _listParameterGroupConditionType = new ParameterGroupConditionTypeList("", "ParameterGroupCondition", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
             _listDynamicParameterItemType = new DynamicParameterItemTypeList("", "DynamicParameterItem", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
 
             // Adding lists to list.
             _alElementList = new System.Collections.Generic.List<ListBase>(3);

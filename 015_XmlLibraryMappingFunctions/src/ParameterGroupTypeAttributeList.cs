@@ -39,17 +39,17 @@ namespace XmlLibraryMappingFunctions
             // Id uses XmlAttribId and RelativeTo uses XmlAttribRefId, typed xs:ID and xs:IDREF, so
             // RelativeTo names the Id of another element.
             _attrId = new XmlAttribId(parent, "Id", "",
-                XmlElementUsage.required, "xs:ID");
+                XmlElementUsage.xuRequired, "xs:ID");
             _attrRelativeTo = new XmlAttribRefId(parent, "RelativeTo", "",
-                XmlElementUsage.optional, "xs:IDREF");
+                XmlElementUsage.xuOptional, "xs:IDREF");
             // Direction defaults to "bottom", which XmlAttribParameterDirection_tEnum converts to
             // bottom for both its starting value and its default. Its usage is recommended rather
             // than required.
             _attrDirection = new XmlAttribParameterDirection_tEnum(parent, "Direction", "bottom",
-                XmlElementUsage.recommended, "ParameterDirection_t");
+                XmlElementUsage.xuOptionalWithDefaultValue, "ParameterDirection_t");
             // Name carries the schema type LanguageDependentString_t.
             _attrName = new XmlAttribString(parent, "Name", "",
-                XmlElementUsage.required, "LanguageDependentString_t");
+                XmlElementUsage.xuRequired, "LanguageDependentString_t");
 
             // Adding attributes to list.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(4);

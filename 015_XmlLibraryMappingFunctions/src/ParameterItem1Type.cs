@@ -44,7 +44,7 @@ namespace XmlLibraryMappingFunctions
             _attributeList = new ParameterItem1TypeAttributeList(this);
             // The child element name "Property" must match the XML child elements.
             _listPropertyType = new PropertyTypeList("", "Property", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
 
             // Adding lists to list.
             _alElementList = new System.Collections.Generic.List<ListBase>(1);
@@ -67,7 +67,7 @@ namespace XmlLibraryMappingFunctions
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue,
                 elementInfos.XmlElementUsage, "ParameterItem_t");
             _listPropertyType = new PropertyTypeList("", "Property", "", "",
-                XmlElementUsage.optional, this, 1, 1);
+                XmlElementUsage.xuOptional, this, 1, 1);
 
             // Adding lists to list.
             _alElementList = new System.Collections.Generic.List<ListBase>(1);

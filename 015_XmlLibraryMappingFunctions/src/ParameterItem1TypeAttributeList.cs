@@ -43,24 +43,24 @@ namespace XmlLibraryMappingFunctions
             // Id is an XmlAttribId typed xs:ID, so other items and groups can point to it through
             // RelativeTo.
             _attrId = new XmlAttribId(parent, "Id", "",
-                XmlElementUsage.required, "xs:ID");
+                XmlElementUsage.xuRequired, "xs:ID");
             // Stored as a plain string typed IDREF_t. ParameterItem1Type resolves it through
             // IdDictionary, not through an XmlAttribRefId.
             _attrFunctionParameterIdRef = new XmlAttribString(parent, "FunctionParameterIdRef", "",
-                XmlElementUsage.required, "IDREF_t");
+                XmlElementUsage.xuRequired, "IDREF_t");
             _attrName = new XmlAttribString(parent, "Name", "",
-                XmlElementUsage.required, "xs:string");
+                XmlElementUsage.xuRequired, "xs:string");
             // Editor is optional and starts empty.
             _attrEditor = new XmlAttribString(parent, "Editor", "",
-                XmlElementUsage.optional, "xs:string");
+                XmlElementUsage.xuOptional, "xs:string");
             // RelativeTo refers to another element's Id, like the attribute of the same name on
             // ParameterGroup.
             _attrRelativeTo = new XmlAttribRefId(parent, "RelativeTo", "",
-                XmlElementUsage.optional, "xs:IDREF");
+                XmlElementUsage.xuOptional, "xs:IDREF");
             // "bottom" is converted once in the enum attribute's constructor and becomes both its
             // default and its starting value.
             _attrDirection = new XmlAttribParameterDirection_tEnum(parent, "Direction", "bottom",
-                XmlElementUsage.recommended, "ParameterDirection_t");
+                XmlElementUsage.xuOptionalWithDefaultValue, "ParameterDirection_t");
 
             // Adding attributes to list.
             ListOfAttributes = new System.Collections.Generic.List<XmlAttribBase>(6);

@@ -12,8 +12,8 @@ namespace XmlLibraryMappingFunctions
 
 		public PropertyTypeAttributeList(ElementBase parent) : base(parent)
 		{
-			_attrKey = new XmlAttribString(parent, "Key", "", XmlElementUsage.OPTIONAL, "xs:string");
-			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.OPTIONAL, "xs:string");
+			_attrKey = new XmlAttribString(parent, "Key", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrValue = new XmlAttribString(parent, "Value", "", XmlElementUsage.xuOptional, "xs:string");
 			ListOfAttributes = new List<XmlAttribBase>(2);
 			ListOfAttributes.Add(_attrKey);
 			ListOfAttributes.Add(_attrValue);

@@ -13,9 +13,9 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList= new Role1TypeAttributeList(this);
 
-			_listSharableRolesType = new SharableRolesTypeList("", "SharableRoles", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listConnectionPoint5Type = new ConnectionPoint5TypeList("", "ConnectionPoint", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listParameter5Type = new Parameter5TypeList("", "Parameter", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+			_listSharableRolesType = new SharableRolesTypeList("", "SharableRoles", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listConnectionPoint5Type = new ConnectionPoint5TypeList("", "ConnectionPoint", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameter5Type = new Parameter5TypeList("", "Parameter", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(3);
 			_alElementList.Add(_listSharableRolesType);
 			_alElementList.Add(_listConnectionPoint5Type);
@@ -25,9 +25,9 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList= new Role1TypeAttributeList(this);
 			_value= new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"");
-			_listSharableRolesType = new SharableRolesTypeList("", "SharableRoles", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listConnectionPoint5Type = new ConnectionPoint5TypeList("", "ConnectionPoint", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listParameter5Type = new Parameter5TypeList("", "Parameter", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+			_listSharableRolesType = new SharableRolesTypeList("", "SharableRoles", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listConnectionPoint5Type = new ConnectionPoint5TypeList("", "ConnectionPoint", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameter5Type = new Parameter5TypeList("", "Parameter", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(3);
 			_alElementList.Add(_listSharableRolesType);
 			_alElementList.Add(_listConnectionPoint5Type);

@@ -14,10 +14,10 @@ namespace XmlLibraryMappingFunctions
 
 		public Role1TypeAttributeList(ElementBase parent) : base(parent)
 		{
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.OBLIGATORY, "xs:ID");
-			_attrMultipleStubUse = new XmlAttribBoolean(parent, "MultipleStubUse", "", XmlElementUsage.OBLIGATORY, "xs:boolean");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.OBLIGATORY, "xs:string");
-			_attrRoleIdRef = new XmlAttribString(parent, "RoleIdRef", "", XmlElementUsage.OBLIGATORY, "IDREF_t");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrMultipleStubUse = new XmlAttribBoolean(parent, "MultipleStubUse", "", XmlElementUsage.xuRequired, "xs:boolean");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrRoleIdRef = new XmlAttribString(parent, "RoleIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 			ListOfAttributes = new List<XmlAttribBase>(4);
 			ListOfAttributes.Add(_attrId);
 			ListOfAttributes.Add(_attrMultipleStubUse);

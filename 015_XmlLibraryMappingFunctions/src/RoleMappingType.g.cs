@@ -13,9 +13,9 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList= new RoleMappingTypeAttributeList(this);
 
-			_listConnectionPoint4Type = new ConnectionPoint4TypeList("", "ConnectionPoint", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listParameter4Type = new Parameter4TypeList("", "Parameter", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listParameterDefines1Type = new ParameterDefines1TypeList("", "ParameterDefines", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+			_listConnectionPoint4Type = new ConnectionPoint4TypeList("", "ConnectionPoint", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameter4Type = new Parameter4TypeList("", "Parameter", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterDefines1Type = new ParameterDefines1TypeList("", "ParameterDefines", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(3);
 			_alElementList.Add(_listConnectionPoint4Type);
 			_alElementList.Add(_listParameter4Type);
@@ -25,9 +25,9 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList= new RoleMappingTypeAttributeList(this);
 			_value= new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"");
-			_listConnectionPoint4Type = new ConnectionPoint4TypeList("", "ConnectionPoint", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listParameter4Type = new Parameter4TypeList("", "Parameter", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-			_listParameterDefines1Type = new ParameterDefines1TypeList("", "ParameterDefines", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+			_listConnectionPoint4Type = new ConnectionPoint4TypeList("", "ConnectionPoint", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameter4Type = new Parameter4TypeList("", "Parameter", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterDefines1Type = new ParameterDefines1TypeList("", "ParameterDefines", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(3);
 			_alElementList.Add(_listConnectionPoint4Type);
 			_alElementList.Add(_listParameter4Type);

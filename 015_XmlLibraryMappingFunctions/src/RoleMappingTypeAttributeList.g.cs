@@ -15,11 +15,11 @@ namespace XmlLibraryMappingFunctions
 
 		public RoleMappingTypeAttributeList(ElementBase parent) : base(parent)
 		{
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.OBLIGATORY, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.OBLIGATORY, "xs:string");
-			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.OPTIONAL, "xs:string");
-			_attrConnectionPointSetIdRef = new XmlAttribString(parent, "ConnectionPointSetIdRef", "", XmlElementUsage.OBLIGATORY, "IDREF_t");
-			_attrRoleIdRef = new XmlAttribString(parent, "RoleIdRef", "", XmlElementUsage.OBLIGATORY, "IDREF_t");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrConnectionPointSetIdRef = new XmlAttribString(parent, "ConnectionPointSetIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+			_attrRoleIdRef = new XmlAttribString(parent, "RoleIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 			ListOfAttributes = new List<XmlAttribBase>(5);
 			ListOfAttributes.Add(_attrId);
 			ListOfAttributes.Add(_attrName);

@@ -9,14 +9,14 @@ namespace XmlLibraryMappingFunctions
 		protected RoleMappingTypeList _listRoleMappingType;
 		public RoleMappingsType():base("","RoleMappings","",ClassNameEnumeration.RoleMappingsType)
 		{
-			_listRoleMappingType = new RoleMappingTypeList("", "RoleMapping", "", "", XmlElementUsage.OBLIGATORY, this, 1, 1);
+			_listRoleMappingType = new RoleMappingTypeList("", "RoleMapping", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listRoleMappingType);
 		}
 		public RoleMappingsType(ListElementInfos elementInfos):base(elementInfos, ClassNameEnumeration.RoleMappingsType)
 		{
 			_value= new XmlAttribString(this,"value",elementInfos.DefaultValue,elementInfos.XmlElementUsage,"");
-			_listRoleMappingType = new RoleMappingTypeList("", "RoleMapping", "", "", XmlElementUsage.OBLIGATORY, this, 1, 1);
+			_listRoleMappingType = new RoleMappingTypeList("", "RoleMapping", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listRoleMappingType);
 		}

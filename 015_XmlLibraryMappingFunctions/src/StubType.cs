@@ -34,8 +34,8 @@ namespace XmlLibraryMappingFunctions
 			// The attribute list gets this element as its parent, so each attribute it creates is
 			// tied to this Stub.
 			_attributeList = new StubTypeAttributeList(this as ElementBase);
-			_listConnectionPoint1Type = new ConnectionPoint1TypeList("", "ConnectionPoint", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
-			_listParameter1Type = new Parameter1TypeList("", "Parameter", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
+			_listConnectionPoint1Type = new ConnectionPoint1TypeList("", "ConnectionPoint", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
+			_listParameter1Type = new Parameter1TypeList("", "Parameter", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
 			// Capacity 2 matches the two lists added next; their order here is the order in which
 			// the base class sees the child lists.
 			_alElementList = new List<ListBase>(2);
@@ -50,8 +50,8 @@ namespace XmlLibraryMappingFunctions
 			// The element's text value takes its default and usage from the list element info that
 			// created this instance, with an empty type name.
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listConnectionPoint1Type = new ConnectionPoint1TypeList("", "ConnectionPoint", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
-			_listParameter1Type = new Parameter1TypeList("", "Parameter", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
+			_listConnectionPoint1Type = new ConnectionPoint1TypeList("", "ConnectionPoint", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
+			_listParameter1Type = new Parameter1TypeList("", "Parameter", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
 			_alElementList = new List<ListBase>(2);
 			_alElementList.Add(_listConnectionPoint1Type as ListBase);
 			_alElementList.Add(_listParameter1Type as ListBase);

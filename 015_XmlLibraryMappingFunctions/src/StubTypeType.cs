@@ -39,9 +39,9 @@ namespace XmlLibraryMappingFunctions
 			_attributeList = new StubTypeTypeAttributeList(this as ElementBase);
 			// All three lists get the constructor bounds 1 and 1 and this element as parent; the
 			// occurrence bounds each list actually uses come from that list's own element info.
-			_listVirtualSubDeviceTemplateType = new VirtualSubDeviceTemplateTypeList("", "VirtualSubDeviceTemplate", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
-			_listAddVirtualDevicePossibleType = new AddVirtualDevicePossibleTypeList("", "AddVirtualDevicePossible", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
-			_listStubVisibilityType = new StubVisibilityTypeList("", "StubVisibility", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
+			_listVirtualSubDeviceTemplateType = new VirtualSubDeviceTemplateTypeList("", "VirtualSubDeviceTemplate", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
+			_listAddVirtualDevicePossibleType = new AddVirtualDevicePossibleTypeList("", "AddVirtualDevicePossible", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
+			_listStubVisibilityType = new StubVisibilityTypeList("", "StubVisibility", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
 			// Capacity 3 matches the three lists added next, in the order
 			// VirtualSubDeviceTemplate, AddVirtualDevicePossible, StubVisibility.
 			_alElementList = new List<ListBase>(3);
@@ -57,9 +57,9 @@ namespace XmlLibraryMappingFunctions
 			// Only this constructor sets the text value, taking its default and usage from the
 			// element info that created the instance.
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listVirtualSubDeviceTemplateType = new VirtualSubDeviceTemplateTypeList("", "VirtualSubDeviceTemplate", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
-			_listAddVirtualDevicePossibleType = new AddVirtualDevicePossibleTypeList("", "AddVirtualDevicePossible", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
-			_listStubVisibilityType = new StubVisibilityTypeList("", "StubVisibility", "", "", XmlElementUsage.NOT_SET, this as ElementBase, 1, 1);
+			_listVirtualSubDeviceTemplateType = new VirtualSubDeviceTemplateTypeList("", "VirtualSubDeviceTemplate", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
+			_listAddVirtualDevicePossibleType = new AddVirtualDevicePossibleTypeList("", "AddVirtualDevicePossible", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
+			_listStubVisibilityType = new StubVisibilityTypeList("", "StubVisibility", "", "", XmlElementUsage.xuOptional, this as ElementBase, 1, 1);
 			_alElementList = new List<ListBase>(3);
 			_alElementList.Add(_listVirtualSubDeviceTemplateType as ListBase);
 			_alElementList.Add(_listAddVirtualDevicePossibleType as ListBase);

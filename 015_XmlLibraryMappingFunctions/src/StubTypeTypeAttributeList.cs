@@ -40,21 +40,21 @@ namespace XmlLibraryMappingFunctions
 		public StubTypeTypeAttributeList(ElementBase parent) : base(parent)
 		{
 			// Attribute initialisation
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.REQUIRED, "xs:ID");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
 			// StubClassIdRef is a required reference typed IDREF_t; StubTypeType.StubClass uses
 			// its value as a key in the id dictionary.
-			_attrStubClassIdRef = new XmlAttribString(parent, "StubClassIdRef", "", XmlElementUsage.REQUIRED, "IDREF_t");
+			_attrStubClassIdRef = new XmlAttribString(parent, "StubClassIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
 			// Name, SymbolId and SortText are required and typed LanguageDependentString_t;
 			// Description is the only attribute left NOT_SET, and it is typed xs:string.
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.REQUIRED, "LanguageDependentString_t");
-			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.NOT_SET, "xs:string");
-			_attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.REQUIRED, "LanguageDependentString_t");
-			_attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.REQUIRED, "LanguageDependentString_t");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
 			// VisibleInTree, TooltipTitle and Tooltip are PREDEFINED_FIXED, each with a fixed
 			// default text given here.
-			_attrVisibleInTree = new XmlAttribBoolean(parent, "VisibleInTree", "true", XmlElementUsage.PREDEFINED_FIXED, "xs:boolean");
-			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "{1}", XmlElementUsage.PREDEFINED_FIXED, "LanguageDependentString_t");
-			_attrTooltip = new XmlAttribString(parent, "Tooltip", "{0}", XmlElementUsage.PREDEFINED_FIXED, "LanguageDependentString_t");
+			_attrVisibleInTree = new XmlAttribBoolean(parent, "VisibleInTree", "true", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
+			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "{1}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+			_attrTooltip = new XmlAttribString(parent, "Tooltip", "{0}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
 
 			// Add attributes to list
 			base.ListOfAttributes = new List<XmlAttribBase>(9);

@@ -30,11 +30,11 @@ namespace XmlLibraryMappingFunctions
 		public StubVisibility1TypeAttributeList(ElementBase parent) : base(parent)
 		{
 			// Attribute initialisation
-			_attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.REQUIRED, "");
+			_attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.xuRequired, "");
 			// ClassName and AssemblyPath are REQUIRED and have an empty schema type name, while
 			// Parameter is NOT_SET and typed xs:string.
-			_attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.REQUIRED, "");
-			_attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.NOT_SET, "xs:string");
+			_attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.xuRequired, "");
+			_attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.xuOptional, "xs:string");
 
 			// Add attributes to list
 			base.ListOfAttributes = new List<XmlAttribBase>(3);

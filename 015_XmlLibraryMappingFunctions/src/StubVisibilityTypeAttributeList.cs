@@ -30,11 +30,11 @@ namespace XmlLibraryMappingFunctions
 		public StubVisibilityTypeAttributeList(ElementBase parent) : base(parent)
 		{
 			// Attribute initialisation
-			_attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.REQUIRED, "");
+			_attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.xuRequired, "");
 			// AssemblyPath, like ClassName, is REQUIRED with an empty default and an empty type
 			// name; Parameter is NOT_SET and typed xs:string.
-			_attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.REQUIRED, "");
-			_attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.NOT_SET, "xs:string");
+			_attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.xuRequired, "");
+			_attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.xuOptional, "xs:string");
 
 			// Add attributes to list
 			base.ListOfAttributes = new List<XmlAttribBase>(3);

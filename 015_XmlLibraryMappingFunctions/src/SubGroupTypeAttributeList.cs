@@ -38,17 +38,17 @@ namespace XmlLibraryMappingFunctions
 		public SubGroupTypeAttributeList(ElementBase parent) : base(parent)
 		{
 			// Attribute initialisation
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.REQUIRED, "xs:ID");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
 			// Name, SortText and SymbolId are REQUIRED and typed LanguageDependentString_t, while
 			// Description is NOT_SET and typed xs:string.
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.REQUIRED, "LanguageDependentString_t");
-			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.NOT_SET, "xs:string");
-			_attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.REQUIRED, "LanguageDependentString_t");
-			_attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.REQUIRED, "LanguageDependentString_t");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
 			// TooltipTitle and Tooltip are PREDEFINED_FIXED, and their fixed default texts differ
 			// from the ones StubTypeTypeAttributeList sets.
-			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle  {1}", XmlElementUsage.PREDEFINED_FIXED, "LanguageDependentString_t");
-			_attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0}", XmlElementUsage.PREDEFINED_FIXED, "LanguageDependentString_t");
+			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle  {1}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+			_attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
 
 			// Add attributes to list
 			base.ListOfAttributes = new List<XmlAttribBase>(7);

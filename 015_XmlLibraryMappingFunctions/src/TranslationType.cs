@@ -17,7 +17,7 @@ namespace XmlLibraryMappingFunctions
 		public TranslationType(ListElementInfos elementInfos) : base(elementInfos, ClassNameEnumeration.TranslationType)
 		{
 			_attributeList = new TranslationTypeAttributeList(this);
-			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage);
+			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 		}
 		
 		public XmlAttribString Value { get { return (XmlAttribString)_value; } }

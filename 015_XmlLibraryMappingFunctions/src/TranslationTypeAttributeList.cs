@@ -15,8 +15,8 @@ namespace XmlLibraryMappingFunctions
 		
 		public TranslationTypeAttributeList(ElementBase parent) : base(parent)
         {
-			_attrAttributeName = new XmlAttribString(parent, "AttributeName", "", XmlElementUsage.Required, "xs:string");
-			_attrText = new XmlAttribString(parent, "Text", "", XmlElementUsage.Required, "xs:string");
+			_attrAttributeName = new XmlAttribString(parent, "AttributeName", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrText = new XmlAttribString(parent, "Text", "", XmlElementUsage.xuRequired, "xs:string");
 
 			// The list and the fields refer to the same attribute objects, both created against
 			// the owning element. A property setter replaces only the field, so the list entry

@@ -26,7 +26,7 @@ namespace XmlLibraryMappingFunctions
 		public UiDataType(ListElementInfos elementInfos) : base(elementInfos, ClassNameEnumeration.UiDataType)
 		{
 			_attributeList = new UiDataTypeAttributeList(this);
-			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage);
+			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 		}
 		
 		/// <summary>

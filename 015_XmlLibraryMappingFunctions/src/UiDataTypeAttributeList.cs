@@ -15,8 +15,8 @@ namespace XmlLibraryMappingFunctions
 		
 		public UiDataTypeAttributeList(ElementBase parent) : base(parent)
         {
-			_attrDefaultText = new XmlAttribString(parent, "DefaultText", "", XmlElementUsage.Required, "xs:string");
-			_attrText = new XmlAttribString(parent, "Text", "", XmlElementUsage.Required, "xs:string");
+			_attrDefaultText = new XmlAttribString(parent, "DefaultText", "", XmlElementUsage.xuRequired, "xs:string");
+			_attrText = new XmlAttribString(parent, "Text", "", XmlElementUsage.xuRequired, "xs:string");
 
 			// The list and the fields share the same objects; a property setter swaps only the
 			// field.

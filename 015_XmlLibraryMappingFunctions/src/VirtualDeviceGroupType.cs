@@ -25,7 +25,7 @@ namespace XmlLibraryMappingFunctions
 		public VirtualDeviceGroupType(ListElementInfos elementInfos) : base(elementInfos, ClassNameEnumeration.VirtualDeviceGroupType)
 		{
 			_attributeList = new VirtualDeviceGroupTypeAttributeList(this);
-			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage);
+			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
 		}
 		
 		public XmlAttribString Value { get { return (XmlAttribString)_value; } }

@@ -26,18 +26,18 @@ namespace XmlLibraryMappingFunctions
         {
 			// Id is the only XmlAttribId here, with schema type xs:ID. Name, SortText and SymbolId
 			// use LanguageDependentString_t, and Description is the only optional attribute.
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.Required, "LanguageDependentString_t");
-			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.Optional, "xs:string");
-			_attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.Required, "LanguageDependentString_t");
-			_attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.Required, "LanguageDependentString_t");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrSortText = new XmlAttribString(parent, "SortText", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrSymbolId = new XmlAttribString(parent, "SymbolId", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
 			// MaxDevices is required and has no default text.
-			_attrMaxDevices = new XmlAttribInteger(parent, "MaxDevices", "", XmlElementUsage.Required, "xs:int");
+			_attrMaxDevices = new XmlAttribInteger(parent, "MaxDevices", "", XmlElementUsage.xuRequired, "xs:int");
 			// The tooltip defaults keep a literal {0} placeholder; nothing in this class fills it
 			// in.
-			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", @"TooltipTitle {0}", XmlElementUsage.Default, "LanguageDependentString_t");
-			_attrTooltip = new XmlAttribString(parent, "Tooltip", @"Tooltip {0}", XmlElementUsage.Default, "LanguageDependentString_t");
-			_attrVisible = new XmlAttribBoolean(parent, "Visible", "true", XmlElementUsage.Default, "xs:boolean");
+			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", @"TooltipTitle {0}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+			_attrTooltip = new XmlAttribString(parent, "Tooltip", @"Tooltip {0}", XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+			_attrVisible = new XmlAttribBoolean(parent, "Visible", "true", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
 
 			// Capacity 9 matches the nine Add calls. The list holds the same objects as the
 			// fields, and a property setter replaces only the field, leaving the list entry

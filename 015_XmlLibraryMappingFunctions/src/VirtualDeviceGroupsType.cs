@@ -15,7 +15,7 @@ namespace XmlLibraryMappingFunctions
 		private IVirtualDeviceGroup[] _listIVirtualDeviceGroup;
 		public VirtualDeviceGroupsType() : base("", "VirtualDeviceGroups", "", ClassNameEnumeration.VirtualDeviceGroupsType)
         {
-			_listVirtualDeviceGroupType = new VirtualDeviceGroupTypeList("", "VirtualDeviceGroup", "", "", XmlElementUsage.Required, this, 1, 1);
+			_listVirtualDeviceGroupType = new VirtualDeviceGroupTypeList("", "VirtualDeviceGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listVirtualDeviceGroupType);
 		}
@@ -25,8 +25,8 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public VirtualDeviceGroupsType(ListElementInfos elementInfos) : base(elementInfos, ClassNameEnumeration.VirtualDeviceGroupsType)
 		{
-			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage);
-			_listVirtualDeviceGroupType = new VirtualDeviceGroupTypeList("", "VirtualDeviceGroup", "", "", XmlElementUsage.Required, this, 1, 1);
+			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
+			_listVirtualDeviceGroupType = new VirtualDeviceGroupTypeList("", "VirtualDeviceGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listVirtualDeviceGroupType);
 		}

@@ -19,8 +19,8 @@ namespace XmlLibraryMappingFunctions
         {
 			_attributeList = new VirtualDeviceParameterTypeAttributeList(this);
 			// Both child lists get Optional usage and occurrence bounds 1 and 1.
-			_listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.Optional, this, 1, 1);
-			_listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.Optional, this, 1, 1);
+			_listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(2);
 			_alElementList.Add(_listParameterConditionType);
 			_alElementList.Add(_listMinMaxCalculationType);
@@ -33,8 +33,8 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList = new VirtualDeviceParameterTypeAttributeList(this);
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "Parameter_t");
-			_listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.Optional, this, 1, 1);
-			_listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.Optional, this, 1, 1);
+			_listParameterConditionType = new ParameterConditionTypeList("", "ParameterCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listMinMaxCalculationType = new MinMaxCalculationTypeList("", "MinMaxCalculation", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(2);
 			_alElementList.Add(_listParameterConditionType);
 			_alElementList.Add(_listMinMaxCalculationType);

@@ -21,16 +21,16 @@ namespace XmlLibraryMappingFunctions
 		
 		public VirtualDeviceParameterTypeAttributeList(ElementBase parent) : base(parent)
         {
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.Required, "xs:ID");
-			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.Required, "LanguageDependentString_t");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+			_attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
 			// The three IdRef attributes hold the Id text of another element, with schema type
 			// IDREF_t. An empty value in the optional Min and Max references makes their lookup
 			// return null.
-			_attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "", XmlElementUsage.Required, "IDREF_t");
-			_attrMaxParameterIdRef = new XmlAttribString(parent, "MaxParameterIdRef", "", XmlElementUsage.Optional, "IDREF_t");
-			_attrMinParameterIdRef = new XmlAttribString(parent, "MinParameterIdRef", "", XmlElementUsage.Optional, "IDREF_t");
+			_attrParameterTypeIdRef = new XmlAttribString(parent, "ParameterTypeIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+			_attrMaxParameterIdRef = new XmlAttribString(parent, "MaxParameterIdRef", "", XmlElementUsage.xuOptional, "IDREF_t");
+			_attrMinParameterIdRef = new XmlAttribString(parent, "MinParameterIdRef", "", XmlElementUsage.xuOptional, "IDREF_t");
 			// DeviceValueOverwrites has the default text "false" with Default usage.
-			_attrDeviceValueOverwrites = new XmlAttribBoolean(parent, "DeviceValueOverwrites", "false", XmlElementUsage.Default, "xs:boolean");
+			_attrDeviceValueOverwrites = new XmlAttribBoolean(parent, "DeviceValueOverwrites", "false", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
 
 			// Capacity 6 matches the six Add calls; property setters replace only the field, not
 			// the list entry.

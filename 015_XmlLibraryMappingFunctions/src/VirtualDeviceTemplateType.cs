@@ -34,10 +34,10 @@ namespace XmlLibraryMappingFunctions
         public VirtualDeviceTemplateType() : base("", "VirtualDeviceTemplate", "", ClassNameEnumeration.VirtualDeviceTemplateType)
         {
             _attributeList = new VirtualDeviceTemplateTypeAttributeList(this);
-            _listVirtualDeviceParameterType = new VirtualDeviceParameterTypeList("", "VirtualDeviceParameter", "", "", XmlElementUsage.Implied, this, 1, 1);
-            _listParameterPresentationDefType = new ParameterPresentationDefTypeList("", "ParameterPresentationDef", "", "", XmlElementUsage.Implied, this, 1, 1);
-            _listStubClassType = new StubClassTypeList("", "StubClass", "", "", XmlElementUsage.Implied, this, 1, 1);
-            _listStubTypeType = new StubTypeTypeList("", "StubType", "", "", XmlElementUsage.Implied, this, 1, 1);
+            _listVirtualDeviceParameterType = new VirtualDeviceParameterTypeList("", "VirtualDeviceParameter", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listParameterPresentationDefType = new ParameterPresentationDefTypeList("", "ParameterPresentationDef", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listStubClassType = new StubClassTypeList("", "StubClass", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listStubTypeType = new StubTypeTypeList("", "StubType", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             // The capacity of 4 matches the four lists added below. The order of the Add calls
             // fixes their order in _alElementList, and both constructors add them in the same
@@ -57,10 +57,10 @@ namespace XmlLibraryMappingFunctions
             _attributeList = new VirtualDeviceTemplateTypeAttributeList(this);
 
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-            _listVirtualDeviceParameterType = new VirtualDeviceParameterTypeList("", "VirtualDeviceParameter", "", "", XmlElementUsage.Implied, this, 1, 1);
-            _listParameterPresentationDefType = new ParameterPresentationDefTypeList("", "ParameterPresentationDef", "", "", XmlElementUsage.Implied, this, 1, 1);
-            _listStubClassType = new StubClassTypeList("", "StubClass", "", "", XmlElementUsage.Implied, this, 1, 1);
-            _listStubTypeType = new StubTypeTypeList("", "StubType", "", "", XmlElementUsage.Implied, this, 1, 1);
+            _listVirtualDeviceParameterType = new VirtualDeviceParameterTypeList("", "VirtualDeviceParameter", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listParameterPresentationDefType = new ParameterPresentationDefTypeList("", "ParameterPresentationDef", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listStubClassType = new StubClassTypeList("", "StubClass", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listStubTypeType = new StubTypeTypeList("", "StubType", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 
             _alElementList = new List<ListBase>(4);
             _alElementList.Add(_listVirtualDeviceParameterType);

@@ -67,64 +67,64 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Id has schema type xs:ID, required usage and an empty default, so its value can come
 			// only from the XML or from a caller.
-			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.required, "xs:ID"); 
-			_attrName = new XmlAttribString(parent,"Name", "", XmlElementUsage.required, "LanguageDependentString_t");
-			_attrAddParentName = new XmlAttribBoolean(parent, "AddParentName", "false", XmlElementUsage.optional, "xs:boolean");
-			_attrNameIsChangeble = new XmlAttribBoolean(parent, "NameIsChangeble", "false", XmlElementUsage.optional, "xs:boolean");
+			_attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID"); 
+			_attrName = new XmlAttribString(parent,"Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrAddParentName = new XmlAttribBoolean(parent, "AddParentName", "false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrNameIsChangeble = new XmlAttribBoolean(parent, "NameIsChangeble", "false", XmlElementUsage.xuOptional, "xs:boolean");
 			// Ten attributes, including this one, are marked notUsed with empty defaults. They
 			// still get a field, a property and a list entry, so they remain part of the set.
-			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.notUsed, "xs:string");
-			_attrVirtualDeviceGroup = new XmlAttribString(parent, "VirtualDeviceGroup", "", XmlElementUsage.notUsed, "IDREF_t");
-			_attrSymbolId = new XmlAttribString(parent,"SymbolId", "", XmlElementUsage.required, "LanguageDependentString_t"); 
+			_attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrVirtualDeviceGroup = new XmlAttribString(parent, "VirtualDeviceGroup", "", XmlElementUsage.xuOptional, "IDREF_t");
+			_attrSymbolId = new XmlAttribString(parent,"SymbolId", "", XmlElementUsage.xuRequired, "LanguageDependentString_t"); 
 			// VisibleInPlan is the only required boolean and the only boolean whose default is
 			// neither "true" nor "false".
-			_attrVisibleInPlan = new XmlAttribBoolean(parent, "VisibleInPlan", "", XmlElementUsage.required, "xs:boolean"); 
-			_attrSortText = new XmlAttribString(parent,"SortText", "", XmlElementUsage.required, "LanguageDependentString_t");
-			_attrDefaultDeviceName = new XmlAttribString(parent, "DefaultDeviceName", "DefaultName", XmlElementUsage.optional, "LanguageDependentString_t");
+			_attrVisibleInPlan = new XmlAttribBoolean(parent, "VisibleInPlan", "", XmlElementUsage.xuRequired, "xs:boolean"); 
+			_attrSortText = new XmlAttribString(parent,"SortText", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrDefaultDeviceName = new XmlAttribString(parent, "DefaultDeviceName", "DefaultName", XmlElementUsage.xuOptional, "LanguageDependentString_t");
 			// MaxDevices defaults to "1" and DaliDeviceCount defaults to "0". Both are xs:int, and
 			// this class applies no range check to either.
-			_attrMaxDevices = new XmlAttribInteger(parent, "MaxDevices", "1", XmlElementUsage.optional, "xs:int");
-			_attrGroupable = new XmlAttribBoolean(parent, "Groupable", "false", XmlElementUsage.optional, "xs:boolean");
+			_attrMaxDevices = new XmlAttribInteger(parent, "MaxDevices", "1", XmlElementUsage.xuOptional, "xs:int");
+			_attrGroupable = new XmlAttribBoolean(parent, "Groupable", "false", XmlElementUsage.xuOptional, "xs:boolean");
 			// This attribute and the other three enum attributes default to "Other" and pass an
 			// empty schema type name where the rest carry a type name such as xs:boolean.
-			_attrLightFixtureType = new XmlAttribLightFixtureTypeEnum(parent, "LightFixtureType", "Other", XmlElementUsage.optional, ""); 
-			_attrFunctionElementType = new XmlAttribFunctionElementTypeEnum(parent,"FunctionElementType", "Other", XmlElementUsage.optional, ""); 
-			_attrDeviceClass = new XmlAttribDeviceClassEnum(parent, "DeviceClass", "Other", XmlElementUsage.optional, ""); 
-			_attrCheckChildrenForPotentionallyConnect = new XmlAttribBoolean(parent,"CheckChildrenForPotentionallyConnect", "false", XmlElementUsage.optional, "xs:boolean");
-			_attrConnectionPointSetIdRef = new XmlAttribString(parent,"ConnectionPointSetIdRef", "", XmlElementUsage.notUsed, "IDREF_t");
-			_attrPowerConsumption = new XmlAttribInteger(parent, "PowerConsumption", "", XmlElementUsage.notUsed, "xs:int");
-			_attrPowerSource = new XmlAttribInteger(parent,"PowerSource", "", XmlElementUsage.notUsed, "xs:int");
-			_attrExpandInTopologyTree = new XmlAttribBoolean(parent, "ExpandInTopologyTree", "true", XmlElementUsage.optional, "xs:boolean");
-			_attrExpandInDeviceTree = new XmlAttribBoolean(parent,"ExpandInDeviceTree", "true", XmlElementUsage.optional, "xs:boolean");
-			_attrBusDeviceType = new XmlAttribBusDeviceTypeEnum(parent, "BusDeviceType", "Other", XmlElementUsage.optional, "");
-			_attrPartListExport = new XmlAttribBoolean(parent, "PartListExport", "false", XmlElementUsage.optional, "xs:boolean");
-			_attrPartListOrderNumber = new XmlAttribString(parent, "PartListOrderNumber", "", XmlElementUsage.notUsed, "LanguageDependentString_t");
-			_attrPartListDescription = new XmlAttribString(parent, "PartListDescription", "", XmlElementUsage.notUsed, "LanguageDependentString_t");
-			_attrSelectChildren = new XmlAttribBoolean(parent, "SelectChildren", "false", XmlElementUsage.optional, "xs:boolean");
-			_attrSolrodorConfigDeviceType = new XmlAttribString(parent, "SolrodorConfigDeviceType", "", XmlElementUsage.notUsed, "xs:string");
-			_attrAutoIdentMyChildren = new XmlAttribBoolean(parent, "AutoIdentMyChildren", "false", XmlElementUsage.optional, "xs:boolean");
-			_attrVirtualDeviceIsIdentifiable = new XmlAttribBoolean(parent, "VirtualDeviceIsIdentifiable", "false", XmlElementUsage.optional, "xs:boolean");
-			_attrParameterHelpId = new XmlAttribString(parent, "ParameterHelpId", "", XmlElementUsage.notUsed, "xs:string");
-			_attrVirtualDeviceHelpId = new XmlAttribString(parent, "VirtualDeviceHelpId", "", XmlElementUsage.notUsed, "xs:string");
-			_attrVisibleInAddMenu = new XmlAttribBoolean(parent, "VisibleInAddMenu", "true", XmlElementUsage.optional, "xs:boolean");
+			_attrLightFixtureType = new XmlAttribLightFixtureTypeEnum(parent, "LightFixtureType", "Other", XmlElementUsage.xuOptional, ""); 
+			_attrFunctionElementType = new XmlAttribFunctionElementTypeEnum(parent,"FunctionElementType", "Other", XmlElementUsage.xuOptional, ""); 
+			_attrDeviceClass = new XmlAttribDeviceClassEnum(parent, "DeviceClass", "Other", XmlElementUsage.xuOptional, ""); 
+			_attrCheckChildrenForPotentionallyConnect = new XmlAttribBoolean(parent,"CheckChildrenForPotentionallyConnect", "false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrConnectionPointSetIdRef = new XmlAttribString(parent,"ConnectionPointSetIdRef", "", XmlElementUsage.xuOptional, "IDREF_t");
+			_attrPowerConsumption = new XmlAttribInteger(parent, "PowerConsumption", "", XmlElementUsage.xuOptional, "xs:int");
+			_attrPowerSource = new XmlAttribInteger(parent,"PowerSource", "", XmlElementUsage.xuOptional, "xs:int");
+			_attrExpandInTopologyTree = new XmlAttribBoolean(parent, "ExpandInTopologyTree", "true", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrExpandInDeviceTree = new XmlAttribBoolean(parent,"ExpandInDeviceTree", "true", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrBusDeviceType = new XmlAttribBusDeviceTypeEnum(parent, "BusDeviceType", "Other", XmlElementUsage.xuOptional, "");
+			_attrPartListExport = new XmlAttribBoolean(parent, "PartListExport", "false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrPartListOrderNumber = new XmlAttribString(parent, "PartListOrderNumber", "", XmlElementUsage.xuOptional, "LanguageDependentString_t");
+			_attrPartListDescription = new XmlAttribString(parent, "PartListDescription", "", XmlElementUsage.xuOptional, "LanguageDependentString_t");
+			_attrSelectChildren = new XmlAttribBoolean(parent, "SelectChildren", "false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrSolrodorConfigDeviceType = new XmlAttribString(parent, "SolrodorConfigDeviceType", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrAutoIdentMyChildren = new XmlAttribBoolean(parent, "AutoIdentMyChildren", "false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrVirtualDeviceIsIdentifiable = new XmlAttribBoolean(parent, "VirtualDeviceIsIdentifiable", "false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrParameterHelpId = new XmlAttribString(parent, "ParameterHelpId", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrVirtualDeviceHelpId = new XmlAttribString(parent, "VirtualDeviceHelpId", "", XmlElementUsage.xuOptional, "xs:string");
+			_attrVisibleInAddMenu = new XmlAttribBoolean(parent, "VisibleInAddMenu", "true", XmlElementUsage.xuOptional, "xs:boolean");
 			// The two tooltip defaults contain composite-format placeholders such as {1} and {0}.
 			// Nothing in this class fills them in, so they remain as literal text in the stored
 			// default.
-			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle {1}", XmlElementUsage.optional, "LanguageDependentString_t");
-			_attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0} - {2} - CPS({3})", XmlElementUsage.optional, "LanguageDependentString_t");
+			_attrTooltipTitle = new XmlAttribString(parent, "TooltipTitle", "TooltipTitle {1}", XmlElementUsage.xuOptional, "LanguageDependentString_t");
+			_attrTooltip = new XmlAttribString(parent, "Tooltip", "Tooltip {0} - {2} - CPS({3})", XmlElementUsage.xuOptional, "LanguageDependentString_t");
 			// GroupId is the only unsigned attribute. It is required and has an empty default,
 			// like Id, Name, SymbolId and SortText.
-			_attrGroupId = new XmlAttribUnsignedInt(parent,"GroupId","", XmlElementUsage.required,"xs:unsignedInt");
+			_attrGroupId = new XmlAttribUnsignedInt(parent,"GroupId","", XmlElementUsage.xuRequired,"xs:unsignedInt");
 			// The seven IdentMethod flags are independent optional booleans, each defaulting to
 			// "false". Nothing here prevents several of them from being true at once.
-			_attrIdentMethodBlinkingChain = new XmlAttribBoolean(parent,"IdentMethodBlinkingChain","false", XmlElementUsage.optional, "xs:boolean");
-			_attrIdentMethodActuatorBinarySearch = new XmlAttribBoolean(parent,"IdentMethodActuatorBinarySearch","false", XmlElementUsage.optional, "xs:boolean");
-			_attrIdentMethodActuatorOnOff = new XmlAttribBoolean(parent,"IdentMethodActuatorOnOff","false", XmlElementUsage.optional, "xs:boolean");
-			_attrIdentMethodReceivePushButton = new XmlAttribBoolean(parent,"IdentMethodReceivePushButton","false", XmlElementUsage.optional, "xs:boolean");
-			_attrIdentMethodReceiveSensor = new XmlAttribBoolean(parent,"IdentMethodReceiveSensor","false", XmlElementUsage.optional, "xs:boolean");
-			_attrIdentMethodSensorsBinarySearch = new XmlAttribBoolean(parent,"IdentMethodSensorsBinarySearch","false", XmlElementUsage.optional, "xs:boolean");
-			_attrIdentMethodSensorsOnOff = new XmlAttribBoolean(parent,"IdentMethodSensorsOnOff","false", XmlElementUsage.optional, "xs:boolean");
-			_attrDaliDeviceCount = new XmlAttribInteger(parent, "DaliDeviceCount", "0",XmlElementUsage.optional, "xs:int");
+			_attrIdentMethodBlinkingChain = new XmlAttribBoolean(parent,"IdentMethodBlinkingChain","false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrIdentMethodActuatorBinarySearch = new XmlAttribBoolean(parent,"IdentMethodActuatorBinarySearch","false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrIdentMethodActuatorOnOff = new XmlAttribBoolean(parent,"IdentMethodActuatorOnOff","false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrIdentMethodReceivePushButton = new XmlAttribBoolean(parent,"IdentMethodReceivePushButton","false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrIdentMethodReceiveSensor = new XmlAttribBoolean(parent,"IdentMethodReceiveSensor","false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrIdentMethodSensorsBinarySearch = new XmlAttribBoolean(parent,"IdentMethodSensorsBinarySearch","false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrIdentMethodSensorsOnOff = new XmlAttribBoolean(parent,"IdentMethodSensorsOnOff","false", XmlElementUsage.xuOptional, "xs:boolean");
+			_attrDaliDeviceCount = new XmlAttribInteger(parent, "DaliDeviceCount", "0",XmlElementUsage.xuOptional, "xs:int");
 			// The capacity of 43 matches the number of Add calls below and only sizes the list in
 			// advance. Adding an attribute takes a field, a construction line, an Add call and
 			// ideally an updated count.

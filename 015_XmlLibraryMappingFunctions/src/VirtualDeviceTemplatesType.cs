@@ -21,7 +21,7 @@ namespace XmlLibraryMappingFunctions
 
 		public VirtualDeviceTemplatesType () : base ("", "VirtualDeviceTemplates", "", ClassNameEnumeration.VirtualDeviceTemplatesType)
 		{
-			_listVirtualDeviceTemplateType = new VirtualDeviceTemplateTypeList("", "VirtualDeviceTemplate", "", "", XmlElementUsage.required, this, 1, 1);
+			_listVirtualDeviceTemplateType = new VirtualDeviceTemplateTypeList("", "VirtualDeviceTemplate", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new System.Collections.Generic.List<ListBase>(1);
 				_alElementList.Add(_listVirtualDeviceTemplateType);
 		}
@@ -33,7 +33,7 @@ namespace XmlLibraryMappingFunctions
 		public VirtualDeviceTemplatesType(ListElementInfos elementInfos) : base(elementInfos, ClassNameEnumeration.VirtualDeviceTemplatesType)
 		{
 			this._value = new XmlAttribString(this,"value",elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listVirtualDeviceTemplateType = new VirtualDeviceTemplateTypeList("", "VirtualDeviceTemplate", "", "", XmlElementUsage.required, this, 1, 1); 
+			_listVirtualDeviceTemplateType = new VirtualDeviceTemplateTypeList("", "VirtualDeviceTemplate", "", "", XmlElementUsage.xuRequired, this, 1, 1); 
 			_alElementList = new System.Collections.Generic.List<ListBase>(1);
 				_alElementList.Add(_listVirtualDeviceTemplateType);
 		}

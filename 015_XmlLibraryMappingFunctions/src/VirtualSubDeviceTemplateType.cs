@@ -20,8 +20,8 @@ namespace XmlLibraryMappingFunctions
         {
             // VirtualDeviceTemplateIdRef is Required and typed IDREF_t, while Description is
             // Implied and typed xs:string. Both are added to ListOfAttributes in that order.
-            _attrVirtualDeviceTemplateIdRef = new XmlAttribString(parent, "VirtualDeviceTemplateIdRef", "", XmlElementUsage.Required, "IDREF_t");
-            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.Implied, "xs:string");
+            _attrVirtualDeviceTemplateIdRef = new XmlAttribString(parent, "VirtualDeviceTemplateIdRef", "", XmlElementUsage.xuRequired, "IDREF_t");
+            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
 
             ListOfAttributes = new List<XmlAttribBase>(2);
             ListOfAttributes.Add(_attrVirtualDeviceTemplateIdRef);

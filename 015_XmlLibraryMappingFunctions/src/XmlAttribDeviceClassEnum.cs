@@ -86,7 +86,7 @@ namespace XmlLibraryMappingFunctions
 
       public XmlAttribDeviceClassEnum(ElementBase parent, string  sName, string sDefaultValue, 
                             XmlElementUsage tUsage, string sSchemaTypeString) : 
-                                      base(parent, sName,  sDefaultValue , XmlType.XmlType_AttribDeviceClassEnum, tUsage, sSchemaTypeString)
+                                      base(parent, sName,  sDefaultValue , XmlType.xtEnumeration, tUsage, sSchemaTypeString)
       {
          // With an empty default, both the default and the current value keep their zero value,
          // Other; otherwise both start from the converted default.

@@ -37,7 +37,7 @@ namespace XmlLibraryMappingFunctions
       return (LightFixtureTypeEnumeration)0;
     }
 
-    public XmlAttribLightFixtureTypeEnum(ElementBase parent,string sName,string sDefaultValue,XmlElementUsage tUsage,string sSchemaTypeString) : base(parent,sName,sDefaultValue,XmlType.ENUMERATION,tUsage,sSchemaTypeString)
+    public XmlAttribLightFixtureTypeEnum(ElementBase parent,string sName,string sDefaultValue,XmlElementUsage tUsage,string sSchemaTypeString) : base(parent,sName,sDefaultValue,XmlType.xtEnumeration,tUsage,sSchemaTypeString)
     {
       // With an empty default, both fields keep the enum's zero value, Other.
       if(sDefaultValue != ""){

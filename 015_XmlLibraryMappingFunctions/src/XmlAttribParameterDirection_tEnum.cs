@@ -82,7 +82,7 @@ namespace XmlLibraryMappingFunctions {
         /// Initializes a new instance of the XmlAttribParameterDirection_tEnum class.
         /// </summary>
         public XmlAttribParameterDirection_tEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-            : base(parent, sName, sDefaultValue, XmlType.Enum, tUsage, sSchemaTypeString) {
+            : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString) {
             // With an empty default, both fields keep the enum's zero value, top. Otherwise the
             // default string is converted and also becomes the starting value, so "bottom" gives
             // bottom for both fields.

@@ -51,7 +51,7 @@ namespace XmlLibraryMappingFunctions
         private readonly TypeEnumeration _eTypeDefault;
 
         public XmlAttribTypeEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-            : base(parent, sName, sDefaultValue, XmlType.Enumeration, tUsage, sSchemaTypeString)
+            : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
         {
 
             // With an empty default both fields keep zero, which is TypeEnumeration.Enum, so the

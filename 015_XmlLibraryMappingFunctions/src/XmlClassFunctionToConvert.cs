@@ -84,9 +84,9 @@ namespace XmlLibraryMappingFunctions
 
 			// ClassName and AssemblyPath are Required with empty defaults and no schema type.
 			// Parameter is Optional and typed xs:string.
-			_attrClassName	= new XmlAttribString(parent, "ClassName",	"", XmlLib.XmlElementUsage.Required, "");
-			_attrAssemblyPath	= new XmlAttribString(parent, "AssemblyPath",	"", XmlLib.XmlElementUsage.Required, "");
-			_attrParameter	= new XmlAttribString(parent, "Parameter",	"", XmlLib.XmlElementUsage.Optional, "xs:string");
+			_attrClassName	= new XmlAttribString(parent, "ClassName",	"", XmlLib.XmlElementUsage.xuRequired, "");
+			_attrAssemblyPath	= new XmlAttribString(parent, "AssemblyPath",	"", XmlLib.XmlElementUsage.xuRequired, "");
+			_attrParameter	= new XmlAttribString(parent, "Parameter",	"", XmlLib.XmlElementUsage.xuOptional, "xs:string");
 
 			base.ListOfAttributes = new List<XmlAttribBase>(3);
 			base.ListOfAttributes.Add(_attrClassName);

@@ -82,7 +82,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// GroupGroupsType has only this Required child list, and its constructors set no
 			// attribute list.
-			_listGroupGroupType = new GroupGroupTypeList("", "GroupGroup", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listGroupGroupType = new GroupGroupTypeList("", "GroupGroup", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listGroupGroupType);
@@ -95,7 +95,7 @@ namespace XmlLibraryMappingFunctions
 			// Only this constructor creates the text value, from the element info's default value
 			// and usage.
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listGroupGroupType = new GroupGroupTypeList("", "GroupGroup", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listGroupGroupType = new GroupGroupTypeList("", "GroupGroup", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listGroupGroupType);
@@ -200,20 +200,20 @@ namespace XmlLibraryMappingFunctions
 
 			// Id is the xs:ID value that references point at. Name, SymbolId and SortText are
 			// Required, typed LanguageDependentString_t, and default to empty.
-			_attrId	= new XmlAttribId(parent, "Id",	"", XmlLib.XmlElementUsage.Required, "xs:ID");
-			_attrName	= new XmlAttribString(parent, "Name",	"", XmlLib.XmlElementUsage.Required, "LanguageDependentString_t");
-			_attrSymbolId	= new XmlAttribString(parent, "SymbolId",	"", XmlLib.XmlElementUsage.Required, "LanguageDependentString_t");
-			_attrSortText	= new XmlAttribString(parent, "SortText",	"", XmlLib.XmlElementUsage.Required, "LanguageDependentString_t");
-			_attrDescription	= new XmlAttribString(parent, "Description",	"", XmlLib.XmlElementUsage.Optional, "xs:string");
+			_attrId	= new XmlAttribId(parent, "Id",	"", XmlLib.XmlElementUsage.xuRequired, "xs:ID");
+			_attrName	= new XmlAttribString(parent, "Name",	"", XmlLib.XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrSymbolId	= new XmlAttribString(parent, "SymbolId",	"", XmlLib.XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrSortText	= new XmlAttribString(parent, "SortText",	"", XmlLib.XmlElementUsage.xuRequired, "LanguageDependentString_t");
+			_attrDescription	= new XmlAttribString(parent, "Description",	"", XmlLib.XmlElementUsage.xuOptional, "xs:string");
 			// TooltipTitle and Tooltip use usage Default with non-empty default text containing
 			// {1} and {0}. ToolTipTitle and ToolTip return whatever value the attribute holds,
 			// without further processing.
-			_attrTooltipTitle	= new XmlAttribString(parent, "TooltipTitle",	"TooltipTitle {1}", XmlLib.XmlElementUsage.Default, "LanguageDependentString_t");
-			_attrTooltip	= new XmlAttribString(parent, "Tooltip",	"Tooltip {0}", XmlLib.XmlElementUsage.Default, "LanguageDependentString_t");
-			_attrGroupGroupHelpId	= new XmlAttribString(parent, "GroupGroupHelpId",	"", XmlLib.XmlElementUsage.Optional, "xs:string");
+			_attrTooltipTitle	= new XmlAttribString(parent, "TooltipTitle",	"TooltipTitle {1}", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+			_attrTooltip	= new XmlAttribString(parent, "Tooltip",	"Tooltip {0}", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
+			_attrGroupGroupHelpId	= new XmlAttribString(parent, "GroupGroupHelpId",	"", XmlLib.XmlElementUsage.xuOptional, "xs:string");
 			// VisibleInAddMenu is the only boolean attribute, with default text true.
 			// VisibleInMenue returns its bool value.
-			_attrVisibleInAddMenu	= new XmlAttribBoolean(parent, "VisibleInAddMenu",	"true", XmlLib.XmlElementUsage.Default, "xs:boolean");
+			_attrVisibleInAddMenu	= new XmlAttribBoolean(parent, "VisibleInAddMenu",	"true", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
 
 			base.ListOfAttributes = new List<XmlAttribBase>(9);
 			base.ListOfAttributes.Add(_attrId);

@@ -84,7 +84,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// The Groupable child list is marked Required with bounds 1 and 1, and it is the only
 			// list registered in _alElementList.
-			_listGroupableType = new GroupableTypeList("", "Groupable", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listGroupableType = new GroupableTypeList("", "Groupable", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listGroupableType);
@@ -97,7 +97,7 @@ namespace XmlLibraryMappingFunctions
 			// Only this constructor creates the text value, from the element info's default value
 			// and usage.
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listGroupableType = new GroupableTypeList("", "Groupable", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listGroupableType = new GroupableTypeList("", "Groupable", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listGroupableType);
@@ -220,13 +220,13 @@ namespace XmlLibraryMappingFunctions
 			// Id is typed xs:ID, and CommonConnectionPointSet is typed IDREF_t. The latter holds
 			// the Id of another element, which GroupableType.CommonConnectionPointSet resolves
 			// through IdDictionary.
-			_attrId	= new XmlAttribId(parent, "Id",	"", XmlLib.XmlElementUsage.Required, "xs:ID");
-			_attrName	= new XmlAttribString(parent, "Name",	"", XmlLib.XmlElementUsage.Required, "xs:string");
-			_attrDescription	= new XmlAttribString(parent, "Description",	"", XmlLib.XmlElementUsage.Optional, "xs:string");
-			_attrCommonConnectionPointSet	= new XmlAttribString(parent, "CommonConnectionPointSet",	"", XmlLib.XmlElementUsage.Required, "IDREF_t");
+			_attrId	= new XmlAttribId(parent, "Id",	"", XmlLib.XmlElementUsage.xuRequired, "xs:ID");
+			_attrName	= new XmlAttribString(parent, "Name",	"", XmlLib.XmlElementUsage.xuRequired, "xs:string");
+			_attrDescription	= new XmlAttribString(parent, "Description",	"", XmlLib.XmlElementUsage.xuOptional, "xs:string");
+			_attrCommonConnectionPointSet	= new XmlAttribString(parent, "CommonConnectionPointSet",	"", XmlLib.XmlElementUsage.xuRequired, "IDREF_t");
 			// Tooltip is the only attribute with usage Default and a non-empty default text, {0}.
 			// The other attributes default to empty.
-			_attrTooltip	= new XmlAttribString(parent, "Tooltip",	"{0}", XmlLib.XmlElementUsage.Default, "LanguageDependentString_t");
+			_attrTooltip	= new XmlAttribString(parent, "Tooltip",	"{0}", XmlLib.XmlElementUsage.xuOptionalWithDefaultValue, "LanguageDependentString_t");
 
 			base.ListOfAttributes = new List<XmlAttribBase>(5);
 			base.ListOfAttributes.Add(_attrId);
@@ -317,7 +317,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList = new GroupableTypeAttributeList(this);
 			// The ConnectionPointSet child list is Required with bounds 1 and 1, as passed here.
-			_listConnectionPointSet1Type = new ConnectionPointSet1TypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listConnectionPointSet1Type = new ConnectionPointSet1TypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listConnectionPointSet1Type);
@@ -329,7 +329,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList = new GroupableTypeAttributeList(this);
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listConnectionPointSet1Type = new ConnectionPointSet1TypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.Required, this, 1, 1);
+			_listConnectionPointSet1Type = new ConnectionPointSet1TypeList("", "ConnectionPointSet", "", "", XmlLib.XmlElementUsage.xuRequired, this, 1, 1);
 
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listConnectionPointSet1Type);

@@ -110,11 +110,11 @@ namespace XmlLibraryMappingFunctions
         public ParameterTabPageConditionTypeAttributeList(ElementBase parent) : 
                 base(parent)
         {
-            _attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.REQUIRED, "");
-            _attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.REQUIRED, "");
+            _attrClassName = new XmlAttribString(parent, "ClassName", "", XmlElementUsage.xuRequired, "");
+            _attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "", XmlElementUsage.xuRequired, "");
             // Only Parameter carries the schema type xs:string; the two required attributes are
             // created with an empty type name.
-            _attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.OPTIONAL, "xs:string");
+            _attrParameter = new XmlAttribString(parent, "Parameter", "", XmlElementUsage.xuOptional, "xs:string");
             // ListOfAttributes holds the same objects as the fields, in the order ClassName,
             // AssemblyPath, Parameter. The property setters below replace only the field, so an
             // attribute assigned through them afterwards is not in this list.
@@ -385,8 +385,8 @@ namespace XmlLibraryMappingFunctions
         {
             // Id uses XmlAttribId rather than XmlAttribString, the attribute class used here for
             // every xs:ID value.
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.REQUIRED, "xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.REQUIRED, "LanguageDependentString_t");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "LanguageDependentString_t");
             // The list order, Id then Name, mirrors the fields. Replacing a field through its
             // setter leaves this list holding the earlier object.
             this.ListOfAttributes = new List<XmlAttribBase>(2);
@@ -465,9 +465,9 @@ namespace XmlLibraryMappingFunctions
             _attributeList = new ParameterTabPageTypeAttributeList(this);
             // All three child lists get OPTIONAL usage, and 1 and 1 are passed to their base
             // lists. The condition list's own element info still limits it to 0..1 children.
-            _listParameterGroupType = new ParameterGroupTypeList("", "ParameterGroup", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-            _listParameterItem1Type = new ParameterItem1TypeList("", "ParameterItem", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-            _listParameterTabPageConditionType = new ParameterTabPageConditionTypeList("", "ParameterTabPageCondition", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+            _listParameterGroupType = new ParameterGroupTypeList("", "ParameterGroup", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listParameterItem1Type = new ParameterItem1TypeList("", "ParameterItem", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listParameterTabPageConditionType = new ParameterTabPageConditionTypeList("", "ParameterTabPageCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
             // Both constructors add the same three lists in the same order (groups, items,
             // condition), so an element built either way carries identical child lists.
             this._alElementList = new List<ListBase>(3);
@@ -486,9 +486,9 @@ namespace XmlLibraryMappingFunctions
         {
             _attributeList = new ParameterTabPageTypeAttributeList(this);
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "ParameterTabPage_t");
-            _listParameterGroupType = new ParameterGroupTypeList("", "ParameterGroup", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-            _listParameterItem1Type = new ParameterItem1TypeList("", "ParameterItem", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
-            _listParameterTabPageConditionType = new ParameterTabPageConditionTypeList("", "ParameterTabPageCondition", "", "", XmlElementUsage.OPTIONAL, this, 1, 1);
+            _listParameterGroupType = new ParameterGroupTypeList("", "ParameterGroup", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listParameterItem1Type = new ParameterItem1TypeList("", "ParameterItem", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+            _listParameterTabPageConditionType = new ParameterTabPageConditionTypeList("", "ParameterTabPageCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
             _alElementList = new List<ListBase>(3);
             _alElementList.Add(_listParameterGroupType);
             _alElementList.Add(_listParameterItem1Type);
@@ -720,9 +720,9 @@ namespace XmlLibraryMappingFunctions
         public ParameterTypeAttributeList(ElementBase parent) : 
                 base(parent)
         {
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.REQUIRED, "xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.REQUIRED, "xs:string");
-            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.OPTIONAL, "xs:string");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
             // The list order is Id, Name, Description. The property setters replace the fields
             // only, not the entries in this list.
             this.ListOfAttributes = new List<XmlAttribBase>(3);
@@ -836,8 +836,8 @@ namespace XmlLibraryMappingFunctions
                 base("", "Parameter", "", ClassNameEnumeration.ParameterType)
         {
             _attributeList = new ParameterTypeAttributeList(this);
-            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.REQUIRED, this, 1, 1);
-            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.REQUIRED, this, 1, 1);
+            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             this._alElementList = new List<ListBase>(2);
             _alElementList.Add(_listFunctionToConvertType);
             _alElementList.Add(_listAppParameterType);
@@ -853,8 +853,8 @@ namespace XmlLibraryMappingFunctions
         {
             _attributeList = new ParameterTypeAttributeList(this);
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "ApplicationParameter_t");
-            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.REQUIRED, this, 1, 1);
-            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.REQUIRED, this, 1, 1);
+            _listFunctionToConvertType = new FunctionToConvertTypeList("", "FunctionToConvert", "", "", XmlElementUsage.xuRequired, this, 1, 1);
+            _listAppParameterType = new AppParameterTypeList("", "AppParameter", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new List<ListBase>(2);
             _alElementList.Add(_listFunctionToConvertType);
             _alElementList.Add(_listAppParameterType);
@@ -929,8 +929,8 @@ namespace XmlLibraryMappingFunctions
         {
             // Both infos receive the caller's minOccurs and maxOccurs, the same bounds given to
             // the base list, together with an empty default and OPTIONAL usage.
-            _listEnumValueTypeInfo = new ListElementInfos(sPrefix, "EnumValue", sNamespaceURI, typeof(EnumValueType), "", XmlElementUsage.OPTIONAL, minOccurs, maxOccurs);
-            _listEnumValueDynamicTypeInfo = new ListElementInfos(sPrefix, "EnumValueDynamic", sNamespaceURI, typeof(EnumValueDynamicType), "", XmlElementUsage.OPTIONAL, minOccurs, maxOccurs);
+            _listEnumValueTypeInfo = new ListElementInfos(sPrefix, "EnumValue", sNamespaceURI, typeof(EnumValueType), "", XmlElementUsage.xuOptional, minOccurs, maxOccurs);
+            _listEnumValueDynamicTypeInfo = new ListElementInfos(sPrefix, "EnumValueDynamic", sNamespaceURI, typeof(EnumValueDynamicType), "", XmlElementUsage.xuOptional, minOccurs, maxOccurs);
             this.AddElementInfo(_listEnumValueTypeInfo);
             this.AddElementInfo(_listEnumValueDynamicTypeInfo);
         }
@@ -1026,7 +1026,7 @@ namespace XmlLibraryMappingFunctions
         {
             // The child list is marked REQUIRED, and its element info demands at least one
             // definition (1..int.MaxValue).
-            _listParameterTypeDefinitionType = new ParameterTypeDefinitionTypeList("", "ParameterTypeDefinition", "", "", XmlElementUsage.REQUIRED, this, 1, 1);
+            _listParameterTypeDefinitionType = new ParameterTypeDefinitionTypeList("", "ParameterTypeDefinition", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             this._alElementList = new List<ListBase>(1);
             _alElementList.Add(_listParameterTypeDefinitionType);
         }
@@ -1039,7 +1039,7 @@ namespace XmlLibraryMappingFunctions
                 base(elementInfos, ClassNameEnumeration.ParameterTypeDefinitionsType)
         {
             _value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-            _listParameterTypeDefinitionType = new ParameterTypeDefinitionTypeList("", "ParameterTypeDefinition", "", "", XmlElementUsage.REQUIRED, this, 1, 1);
+            _listParameterTypeDefinitionType = new ParameterTypeDefinitionTypeList("", "ParameterTypeDefinition", "", "", XmlElementUsage.xuRequired, this, 1, 1);
             _alElementList = new List<ListBase>(1);
             _alElementList.Add(_listParameterTypeDefinitionType);
         }
@@ -1157,19 +1157,19 @@ namespace XmlLibraryMappingFunctions
         {
             // Id and Name are REQUIRED. Every other attribute except IsReadOnly is OPTIONAL and
             // starts with an empty value.
-            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.REQUIRED, "xs:ID");
-            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.REQUIRED, "xs:string");
-            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.OPTIONAL, "xs:string");
-            _attrSolrodorConfigName = new XmlAttribString(parent, "SolrodorConfigName", "", XmlElementUsage.OPTIONAL, "xs:string");
+            _attrId = new XmlAttribId(parent, "Id", "", XmlElementUsage.xuRequired, "xs:ID");
+            _attrName = new XmlAttribString(parent, "Name", "", XmlElementUsage.xuRequired, "xs:string");
+            _attrDescription = new XmlAttribString(parent, "Description", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrSolrodorConfigName = new XmlAttribString(parent, "SolrodorConfigName", "", XmlElementUsage.xuOptional, "xs:string");
             // Type is created with an empty initial value and an empty schema type name.
-            _attrType = new XmlAttribTypeEnum(parent, "Type", "", XmlElementUsage.REQUIRED, "");
-            _attrMinValue = new XmlAttribString(parent, "MinValue", "", XmlElementUsage.OPTIONAL, "xs:string");
-            _attrMaxValue = new XmlAttribString(parent, "MaxValue", "", XmlElementUsage.OPTIONAL, "xs:string");
-            _attrDefaultValue = new XmlAttribString(parent, "DefaultValue", "", XmlElementUsage.OPTIONAL, "xs:string");
-            _attrInvalidValue = new XmlAttribString(parent, "InvalidValue", "", XmlElementUsage.OPTIONAL, "xs:string");
+            _attrType = new XmlAttribTypeEnum(parent, "Type", "", XmlElementUsage.xuRequired, "");
+            _attrMinValue = new XmlAttribString(parent, "MinValue", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrMaxValue = new XmlAttribString(parent, "MaxValue", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrDefaultValue = new XmlAttribString(parent, "DefaultValue", "", XmlElementUsage.xuOptional, "xs:string");
+            _attrInvalidValue = new XmlAttribString(parent, "InvalidValue", "", XmlElementUsage.xuOptional, "xs:string");
             // IsReadOnly is the only attribute here with a non-empty default, "false", and the
             // only one with DEFAULT usage.
-            _attrIsReadOnly = new XmlAttribBoolean(parent, "IsReadOnly", "false", XmlElementUsage.DEFAULT, "xs:boolean");
+            _attrIsReadOnly = new XmlAttribBoolean(parent, "IsReadOnly", "false", XmlElementUsage.xuOptionalWithDefaultValue, "xs:boolean");
             // Capacity 10 matches the ten attributes added. The order here is the order held in
             // ListOfAttributes, and the setters below replace only the field.
             this.ListOfAttributes = new List<XmlAttribBase>(10);

@@ -109,14 +109,14 @@ namespace XmlLibraryMappingFunctions
         /// </summary>
         public ParameterItemTypeAttributeList(ElementBase parent)  : base (parent)
         {
-            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.NeverZero, "xs:ID");
+            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.xuRequired, "xs:ID");
             // FunctionParameterIdRef is stored as a plain string, not an XmlAttribRefId.
             // ParameterItemType.FunctionParameter uses its value as a key into IdDictionary.
-            this._attrFunctionParameterIdRef = new XmlAttribString(parent, "FunctionParameterIdRef", "",  XmlElementUsage.NeverZero, "IDREF_t");
-            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.NeverZero, "xs:string");
-		    this._attrEditor = new XmlAttribString(parent, "Editor", "",  XmlElementUsage.OptionalAlwaysZero, "xs:string");
-            this._attrRelativeTo = new XmlAttribRefId(parent, "RelativeTo", "",  XmlElementUsage.OptionalAlwaysZero, "xs:IDREF");
-			this._attrDirection = new XmlAttribParameterDirection_tEnum(parent, "Direction", "bottom",  XmlElementUsage.WithDefault, "ParameterDirection_t");
+            this._attrFunctionParameterIdRef = new XmlAttribString(parent, "FunctionParameterIdRef", "",  XmlElementUsage.xuRequired, "IDREF_t");
+            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.xuRequired, "xs:string");
+		    this._attrEditor = new XmlAttribString(parent, "Editor", "",  XmlElementUsage.xuOptional, "xs:string");
+            this._attrRelativeTo = new XmlAttribRefId(parent, "RelativeTo", "",  XmlElementUsage.xuOptional, "xs:IDREF");
+			this._attrDirection = new XmlAttribParameterDirection_tEnum(parent, "Direction", "bottom",  XmlElementUsage.xuOptionalWithDefaultValue, "ParameterDirection_t");
 		
 			// The capacity of 6 matches the six attributes. The order of the Add calls fixes the
 			// order of the entries in ListOfAttributes, so add a new attribute both here and as a
@@ -225,7 +225,7 @@ namespace XmlLibraryMappingFunctions
 			_attributeList = new ParameterItemTypeAttributeList(this);
 			// The property list is created with 1 and 1 as its list bounds and OptionalAlwaysZero
 			// as its usage. It is the only entry in _alElementList.
-			_listPropertyType = new PropertyTypeList("", "Property", "", "", XmlElementUsage.OptionalAlwaysZero, this, 1, 1);
+			_listPropertyType = new PropertyTypeList("", "Property", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listPropertyType);
 		}
@@ -236,7 +236,7 @@ namespace XmlLibraryMappingFunctions
 			// Only this constructor creates the value holder. Its default and usage come from the
 			// element info of the owning list, and its schema type is "ParameterItem_t".
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "ParameterItem_t");
-			_listPropertyType = new PropertyTypeList("", "Property", "", "", XmlElementUsage.OptionalAlwaysZero, this, 1, 1);
+			_listPropertyType = new PropertyTypeList("", "Property", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listPropertyType);
 		}
@@ -397,8 +397,8 @@ namespace XmlLibraryMappingFunctions
 		#region Constructor
         public ParameterPresentationDef1TypeAttributeList(ElementBase parent)  : base (parent)
         {
-            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.NeverZero, "xs:ID");
-            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.NeverZero, "LanguageDependentString_t");
+            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.xuRequired, "xs:ID");
+            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.xuRequired, "LanguageDependentString_t");
 		
 			// The capacity of 2 matches the two attributes, added in the order Id, then Name.
 			this.ListOfAttributes = new List<XmlAttribBase>(2);
@@ -453,7 +453,7 @@ namespace XmlLibraryMappingFunctions
 			_attributeList = new ParameterPresentationDef1TypeAttributeList(this);
 			// The tab group list is NeverZero with list bounds 1 and 1, and its element info in
 			// ParameterTabGroupTypeList also demands exactly one tab group.
-			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.NeverZero, this, 1, 1);
+			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listParameterTabGroupType);
 		}
@@ -464,7 +464,7 @@ namespace XmlLibraryMappingFunctions
 			// The value holder takes its default and usage from the owning list's element info,
 			// with the schema type ParameterPresentationDef_t.
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "ParameterPresentationDef_t");
-			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.NeverZero, this, 1, 1);
+			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listParameterTabGroupType);
 		}
@@ -605,8 +605,8 @@ namespace XmlLibraryMappingFunctions
 		#region Constructor
         public ParameterPresentationDefTypeAttributeList(ElementBase parent)  : base (parent)
         {
-            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.NeverZero, "xs:ID");
-            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.NeverZero, "LanguageDependentString_t");
+            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.xuRequired, "xs:ID");
+            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.xuRequired, "LanguageDependentString_t");
 		
 			this.ListOfAttributes = new List<XmlAttribBase>(2);
             this.ListOfAttributes.Add(this._attrId);
@@ -653,7 +653,7 @@ namespace XmlLibraryMappingFunctions
 		public ParameterPresentationDefType() : base ("", "ParameterPresentationDef", "", ClassNameEnumeration.ParameterPresentationDefType) 
 		{
 			_attributeList = new ParameterPresentationDefTypeAttributeList(this);
-			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.NeverZero, this, 1, 1);
+			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listParameterTabGroupType);
 		}
@@ -664,7 +664,7 @@ namespace XmlLibraryMappingFunctions
 			// The value holder exists only when the element is built from a ListElementInfos. The
 			// parameterless constructor leaves _value to the base class.
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "ParameterPresentationDef_t");
-			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.NeverZero, this, 1, 1);
+			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
 			_alElementList.Add(_listParameterTabGroupType);
 		}
@@ -799,9 +799,9 @@ namespace XmlLibraryMappingFunctions
 		#region Constructor
         public ParameterTabGroupConditionTypeAttributeList(ElementBase parent)  : base (parent)
         {
-            this._attrClassName = new XmlAttribString(parent, "ClassName", "",  XmlElementUsage.NeverZero, "");
-            this._attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "",  XmlElementUsage.NeverZero, "");
-            this._attrParameter = new XmlAttribString(parent, "Parameter", "",  XmlElementUsage.OptionalAlwaysZero, "xs:string");
+            this._attrClassName = new XmlAttribString(parent, "ClassName", "",  XmlElementUsage.xuRequired, "");
+            this._attrAssemblyPath = new XmlAttribString(parent, "AssemblyPath", "",  XmlElementUsage.xuRequired, "");
+            this._attrParameter = new XmlAttribString(parent, "Parameter", "",  XmlElementUsage.xuOptional, "xs:string");
 		
 			// The order ClassName, AssemblyPath, Parameter is the order of ListOfAttributes.
 			// CompareTo uses a different order: AssemblyPath first.
@@ -1029,11 +1029,11 @@ namespace XmlLibraryMappingFunctions
 		#region Constructor
         public ParameterTabGroupTypeAttributeList(ElementBase parent)  : base (parent)
         {
-            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.NeverZero, "xs:ID");
-            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.NeverZero, "LanguageDependentString_t");
-            this._attrRelativeTo = new XmlAttribRefId(parent, "RelativeTo", "",  XmlElementUsage.OptionalAlwaysZero, "xs:IDREF");
-			this._attrDirection = new XmlAttribParameterDirection_tEnum(parent, "Direction", "bottom",  XmlElementUsage.WithDefault, "ParameterDirection_t");
-            this._attrDefaultPage = new XmlAttribRefId(parent, "DefaultPage", "",  XmlElementUsage.OptionalAlwaysZero, "xs:IDREF");
+            this._attrId = new XmlAttribId(parent, "Id", "",  XmlElementUsage.xuRequired, "xs:ID");
+            this._attrName = new XmlAttribString(parent, "Name", "",  XmlElementUsage.xuRequired, "LanguageDependentString_t");
+            this._attrRelativeTo = new XmlAttribRefId(parent, "RelativeTo", "",  XmlElementUsage.xuOptional, "xs:IDREF");
+			this._attrDirection = new XmlAttribParameterDirection_tEnum(parent, "Direction", "bottom",  XmlElementUsage.xuOptionalWithDefaultValue, "ParameterDirection_t");
+            this._attrDefaultPage = new XmlAttribRefId(parent, "DefaultPage", "",  XmlElementUsage.xuOptional, "xs:IDREF");
 		
 			// The capacity of 5 matches the five attributes, added in declaration order.
 			this.ListOfAttributes = new List<XmlAttribBase>(5);
@@ -1124,8 +1124,8 @@ namespace XmlLibraryMappingFunctions
 			_attributeList = new ParameterTabGroupTypeAttributeList(this);
 			// Pages come first and the condition list second in _alElementList. Both lists use
 			// OptionalAlwaysZero with list bounds 1 and 1.
-			_listParameterTabPageType = new ParameterTabPageTypeList("", "ParameterTabPage", "", "", XmlElementUsage.OptionalAlwaysZero, this, 1, 1);
-			_listParameterTabGroupConditionType = new ParameterTabGroupConditionTypeList("", "ParameterTabGroupCondition", "", "", XmlElementUsage.OptionalAlwaysZero, this, 1, 1);
+			_listParameterTabPageType = new ParameterTabPageTypeList("", "ParameterTabPage", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterTabGroupConditionType = new ParameterTabGroupConditionTypeList("", "ParameterTabGroupCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(2);
 			_alElementList.Add(_listParameterTabPageType);
 			_alElementList.Add(_listParameterTabGroupConditionType);
@@ -1137,8 +1137,8 @@ namespace XmlLibraryMappingFunctions
 			// Unlike the other element types here, the value holder gets an empty schema type
 			// name.
 			_value = new XmlAttribString(this, "value", elementInfos.DefaultValue, elementInfos.XmlElementUsage, "");
-			_listParameterTabPageType = new ParameterTabPageTypeList("", "ParameterTabPage", "", "", XmlElementUsage.OptionalAlwaysZero, this, 1, 1);
-			_listParameterTabGroupConditionType = new ParameterTabGroupConditionTypeList("", "ParameterTabGroupCondition", "", "", XmlElementUsage.OptionalAlwaysZero, this, 1, 1);
+			_listParameterTabPageType = new ParameterTabPageTypeList("", "ParameterTabPage", "", "", XmlElementUsage.xuOptional, this, 1, 1);
+			_listParameterTabGroupConditionType = new ParameterTabGroupConditionTypeList("", "ParameterTabGroupCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(2);
 			_alElementList.Add(_listParameterTabPageType);
 			_alElementList.Add(_listParameterTabGroupConditionType);

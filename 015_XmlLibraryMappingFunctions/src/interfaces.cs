@@ -183,6 +183,17 @@ namespace XmlLibraryMappingFunctions
         string Id { get;}
     }
 
+    public static class IdRoExtensions
+    {
+        /// <summary>
+        /// Returns Id or empty string, in case entity is null.
+        /// </summary>
+        public static string GetId(this IIdRo entity)
+        {
+            return entity != null ? entity.Id : "";
+        }
+    }
+
     /// <summary>
     /// Points to a class by name and assembly path, with a free-form Parameter string. It serves as
     /// the type of conditions, dynamic enum values, stub visibility and function checks, and
@@ -337,84 +348,12 @@ namespace XmlLibraryMappingFunctions
     }
 
     /// <summary>
-    /// Stub classes and stub types expose only an Id. VirtualDeviceTemplateType copies its
-    /// StubClass and StubType list entries into arrays of these interfaces, so those entries must
-    /// implement them.
-    /// </summary>
-    public interface IVirtualDeviceTemplateStubClass
-    {
-        string Id { get;}
-    }
-
-    public interface IVirtualDeviceTemplateStubType
-    {
-        string Id { get;}
-    }
-
-    /// <summary>
     /// VirtualDeviceTemplateType fills both members from its Tooltip and TooltipTitle attributes.
     /// </summary>
     public interface IToolTipInfo
     {
         string ToolTip { get;}
         string ToolTipTitle { get;}
-    }
-
-    /// <summary>
-    /// The read-only view of a virtual device template, implemented by VirtualDeviceTemplateType.
-    /// In that class the arrays from StubClasses, StubTypes and VirtualDeviceTemplateParameter are
-    /// built once and then reused. LightFixtureType, DeviceClass, FunctionElementType and
-    /// BusDeviceType can throw for attribute values that have no mapping.
-    /// </summary>
-    public interface IVirtualDeviceTemplate
-    {
-        string SymbolId { get;}
-        string SortText { get;}
-        string Name { get;}
-        string Id { get;}
-        string VirtualDeviceGroupIdRef { get;}
-        bool NameIsChangeable { get;}
-        IVirtualDeviceGroup VirtualDeviceGroup { get;}
-        string DefaultDeviceName { get;}
-        int MaxDevices { get;}
-        IVirtualDeviceTemplateStubClass[] StubClasses { get;}
-        IVirtualDeviceTemplateStubType[] StubTypes { get;}
-        bool AddParentName { get;}
-        string ParameterHelpId { get;}
-        string VirtualDevieHelpId { get;}
-        bool VisibleInMenu { get;}
-        string ToolTipTitle { get;}
-        bool IsGroupable { get;}
-        bool IsVisibleInPlan { get;}
-        XmlLibraryMappingFunctions.LightFixtureType LightFixtureType { get;}
-        XmlLibraryMappingFunctions.DeviceClass DeviceClass { get;}
-        XmlLibraryMappingFunctions.FunctionElementType FunctionElementType { get;}
-        bool CheckChildrenForPotentionallyConnect { get;}
-        IConnectionPointSetTemplate ConnectionPointSet { get;}
-        int PowerConsumption { get;}
-        int PowerSource { get;}
-        bool ExpandInTopologyTree { get;}
-        bool ExpandInDeviceTree { get;}
-        XmlLibraryMappingFunctions.BusDeviceType BusDeviceType { get;}
-        bool PartlistExport { get;}
-        string PartListOrderNumber { get;}
-        string PartListDescription { get;}
-        bool SelectChildren { get;}
-        string SolrodorConfigDeviceType { get;}
-        bool VirtualDeviceIsIdentifiable { get;}
-        int DaliDeviceCount { get;}
-        bool IdentMethodBlinkingChain { get;}
-        bool IdentMethodActuatorBinarySearch { get;}
-        bool IdentMethodActuatorOnOff { get;}
-        bool IdentMethodReceivePushButton { get;}
-        bool IdentMethodReceiveSensor { get;}
-        bool IdentMethodSensorsBinarySearch { get;}
-        bool IdentMethodSensorsOnOff { get;}
-        bool AutoIdentMyChildren { get;}
-        string ToolTip { get;}
-        uint GroupId { get;}
-        ITemplateParameter[] VirtualDeviceTemplateParameter { get;}
-        IParameterPresentationDef ParameterPresentationDefinition { get;}
     }
 
     /// <summary>
@@ -466,6 +405,13 @@ namespace XmlLibraryMappingFunctions
         string SymbolId { get;}
         string SortText { get;}
         string Name { get;}
+    }
+
+    /// <summary>
+    /// A sub group of a group template, implemented by SubGroupType.
+    /// </summary>
+    public interface ISubGroupTemplate : IGroupTemplateCommon, IToolTipInfo
+    {
     }
 
     public interface IGroupTemplate : IGroupTemplateCommon, IToolTipInfo
