@@ -825,14 +825,15 @@ namespace XmlLibraryProject
     {
       DaliDevice,
       KNXDevice,
-      OtherDevice
+      OtherDevice,
+      Unknown
     }
     /// <summary>
     /// Same order as the enum. Inserting or reordering an entry in only one of the two shifts every
     /// conversion in both directions.
     /// </summary>
     private readonly string[] DeviceType_tString = { 
-      "DaliDevice", "KNXDevice", "OtherDevice"};
+      "DaliDevice", "KNXDevice", "OtherDevice", "Unknown"};
 
     /// <summary>
     /// Current value. It holds the zero member, DaliDevice, until a default, parsed text or the
@@ -848,7 +849,7 @@ namespace XmlLibraryProject
 
     public override string[] GetEnumeration()
     {
-      // Returns the three text forms in enum order.
+      // Returns the text forms in enum order.
       return DeviceType_tString;
     }
 

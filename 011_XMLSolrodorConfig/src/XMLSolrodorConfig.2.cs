@@ -53,6 +53,17 @@ namespace XMLSolrodorConfig
       GotoLastLevel, 
       SetLightLevel, 
       Regulation, 
+      Scene, 
+      LightLevel, 
+      LastLevel, 
+      Ballast, 
+      BallastReferenceSensorReference, 
+      Reference, 
+      ShortPress, 
+      On, 
+      ShortPressRelative, 
+      ShortPressMinMax, 
+      ShortPressAbsolute, 
     }
     readonly string[] TypeString = new string[] 
     { 
@@ -60,12 +71,23 @@ namespace XMLSolrodorConfig
       "GotoLastLevel", 
       "SetLightLevel", 
       "Regulation", 
+      "Scene", 
+      "LightLevel", 
+      "LastLevel", 
+      "Ballast", 
+      "BallastReferenceSensorReference", 
+      "Reference", 
+      "ShortPress", 
+      "On", 
+      "ShortPressRelative", 
+      "ShortPressMinMax", 
+      "ShortPressAbsolute", 
     };
 
     private string ConvertToString(TypeEnumeration e)
     {
       // Indexes the table by the enum's integer value, e.g. SetLightLevel is 2 and maps to
-      // "SetLightLevel"; a value cast from outside 0..3 would throw IndexOutOfRangeException.
+      // "SetLightLevel"; a value cast from outside the table would throw IndexOutOfRangeException.
       return this.TypeString[(int)e];
     }
     /// <summary>
@@ -134,6 +156,10 @@ namespace XMLSolrodorConfig
       LongPress, 
       DoublePress, 
       Movement, 
+      ShortPressAction, 
+      LongPressAction, 
+      DoublePressAction, 
+      MovementAction, 
     }
     readonly string[] TypeString = new string[] 
     { 
@@ -141,6 +167,10 @@ namespace XMLSolrodorConfig
       "LongPress", 
       "DoublePress", 
       "Movement", 
+      "ShortPressAction", 
+      "LongPressAction", 
+      "DoublePressAction", 
+      "MovementAction", 
     };
 
     private string ConvertToString(TypeEnumeration e)

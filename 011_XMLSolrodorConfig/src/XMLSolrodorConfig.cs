@@ -48,6 +48,42 @@ namespace XMLSolrodorConfig {
             Toggle,
             
             StoreRegulationLevel,
+            
+            NoAction,
+            
+            OnOffToggle,
+            
+            OnTimedT1,
+            
+            OnTimedT2,
+            
+            RegulationOn,
+            
+            RegulationOff,
+            
+            ToggleRegulationValue,
+            
+            Up,
+            
+            Down,
+            
+            UpTimed,
+            
+            DownTimed,
+            
+            Stop,
+            
+            CallSzene,
+            
+            SetLightLevel,
+            
+            SetZero,
+            
+            SwitchOff,
+            
+            ToggleLastLevel,
+            
+            ToggleUpDown,
         }
         
         /// <summary>
@@ -74,7 +110,25 @@ namespace XMLSolrodorConfig {
                 "On",
                 "StoreScene",
                 "Toggle",
-                "StoreRegulationLevel"};
+                "StoreRegulationLevel",
+                "NoAction",
+                "OnOffToggle",
+                "OnTimedT1",
+                "OnTimedT2",
+                "RegulationOn",
+                "RegulationOff",
+                "ToggleRegulationValue",
+                "Up",
+                "Down",
+                "UpTimed",
+                "DownTimed",
+                "Stop",
+                "CallSzene",
+                "SetLightLevel",
+                "SetZero",
+                "SwitchOff",
+                "ToggleLastLevel",
+                "ToggleUpDown"};
         
         /// <summary>
         /// Registers the attribute with the base as a string enumeration, then seeds both values

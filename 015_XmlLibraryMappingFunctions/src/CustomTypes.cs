@@ -643,7 +643,8 @@ namespace XmlLibraryMappingFunctions
         {
             Other,
             Sensor,
-            Button
+            Button,
+            Light
         }
 
         public XmlAttribFunctionElementTypeEnum(XmlLib.ElementBase parent, string sName, string sDefaultValue, 
@@ -701,7 +702,8 @@ namespace XmlLibraryMappingFunctions
         private readonly string[] FunctionElementTypeString = {
 			"Other",
 			"Sensor",
-			"Button"
+			"Button",
+			"Light"
 		};
 
         private string ConvertToString(FunctionElementTypeEnumeration e)

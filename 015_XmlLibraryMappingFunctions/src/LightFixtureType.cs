@@ -18,6 +18,14 @@ namespace XmlLibraryMappingFunctions
         /// <summary>
         /// Helligkeitssensor
         /// </summary>
-        BrightnessSensor = 2
+        BrightnessSensor = 2,
+        EVG = 3,
+        DALI = 4,
+        DALI_Driver = 5,
+        Strip = 6,
+        ExtruderStrip = 7,
+        LightSensor = 8,
+        MovementSensor = 9,
+        LIGHT_FIXTURE_TYPE_ARROW = 10
     }
 }

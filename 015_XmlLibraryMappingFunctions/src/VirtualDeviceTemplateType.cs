@@ -339,6 +339,22 @@ namespace XmlLibraryMappingFunctions
                         return XmlLibraryMappingFunctions.LightFixtureType.LightPoint;
                     case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.BrightnessSensor:
                         return XmlLibraryMappingFunctions.LightFixtureType.BrightnessSensor;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.EVG:
+                        return XmlLibraryMappingFunctions.LightFixtureType.EVG;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.DALI:
+                        return XmlLibraryMappingFunctions.LightFixtureType.DALI;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.DALI_Driver:
+                        return XmlLibraryMappingFunctions.LightFixtureType.DALI_Driver;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.Strip:
+                        return XmlLibraryMappingFunctions.LightFixtureType.Strip;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.ExtruderStrip:
+                        return XmlLibraryMappingFunctions.LightFixtureType.ExtruderStrip;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.LightSensor:
+                        return XmlLibraryMappingFunctions.LightFixtureType.LightSensor;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.MovementSensor:
+                        return XmlLibraryMappingFunctions.LightFixtureType.MovementSensor;
+                    case XmlAttribLightFixtureTypeEnum.LightFixtureTypeEnumeration.LIGHT_FIXTURE_TYPE_ARROW:
+                        return XmlLibraryMappingFunctions.LightFixtureType.LIGHT_FIXTURE_TYPE_ARROW;
                     default:
                         throw new ArgumentOutOfRangeException();
                 }
@@ -386,6 +402,8 @@ namespace XmlLibraryMappingFunctions
                         return XmlLibraryMappingFunctions.FunctionElementType.Sensor;
                     case XmlAttribFunctionElementTypeEnum.FunctionElementTypeEnumeration.Button:
                         return XmlLibraryMappingFunctions.FunctionElementType.Button;
+                    case XmlAttribFunctionElementTypeEnum.FunctionElementTypeEnumeration.Light:
+                        return XmlLibraryMappingFunctions.FunctionElementType.Light;
                     default:
                         throw new ArgumentOutOfRangeException();
                 }

@@ -13,7 +13,7 @@ namespace XmlLibraryMappingFunctions
 
       private  DeviceClassEnumeration _eDeviceClass;
       /// <summary>
-      /// The numeric values run from 0 to 14 and are used as indexes into DeviceClassString, so a
+      /// The numeric values run from 0 and are used as indexes into DeviceClassString, so a
       /// new member must be added at the same position in both.
       /// </summary>
       public enum DeviceClassEnumeration 
@@ -32,7 +32,41 @@ namespace XmlLibraryMappingFunctions
          BallastTestType1000,
          BallastTestType1001,
          BallastTestType1002,
-         DaliNDevice
+         DaliNDevice,
+         Ballast,
+         LedIntern,
+         Ballast7,
+         Coupler,
+         Coupler16Ch,
+         Sensor,
+         Push,
+         Switch,
+         ButtonInterface,
+         DummySensor,
+         DummyActor,
+         DaliBusController,
+         simpleCommand,
+         DSDt2,
+         ssLoop,
+         ssDali,
+         card,
+         ssCard,
+         DataSource,
+         PIR,
+         Kdrive,
+         FireAlarmAddressableUnit,
+         ControlGear,
+         VirtualFunctionNoFunction,
+         None,
+         DeviceproxyNoTree,
+         LightingActuator,
+         RGBActuator,
+         RGBWActuator,
+         RelayActuator,
+         DimColorActuator,
+         BlindActuator,
+         ColorTempActuator,
+         BallastActuator
       } 
 
       private  readonly DeviceClassEnumeration _eDeviceClassDefault;      
@@ -80,7 +114,41 @@ namespace XmlLibraryMappingFunctions
          "BallastTestType1000" ,
          "BallastTestType1001" ,
          "BallastTestType1002" ,
-         "DaliNDevice" 
+         "DaliNDevice" ,
+         "Ballast" ,
+         "LedIntern" ,
+         "Ballast7" ,
+         "Coupler" ,
+         "Coupler16Ch" ,
+         "Sensor" ,
+         "Push" ,
+         "Switch" ,
+         "ButtonInterface" ,
+         "DummySensor" ,
+         "DummyActor" ,
+         "DaliBusController" ,
+         "simpleCommand" ,
+         "DSDt2" ,
+         "ssLoop" ,
+         "ssDali" ,
+         "card" ,
+         "ssCard" ,
+         "DataSource" ,
+         "PIR" ,
+         "Kdrive" ,
+         "FireAlarmAddressableUnit" ,
+         "ControlGear" ,
+         "VirtualFunctionNoFunction" ,
+         "None" ,
+         "DeviceproxyNoTree" ,
+         "LightingActuator" ,
+         "RGBActuator" ,
+         "RGBWActuator" ,
+         "RelayActuator" ,
+         "DimColorActuator" ,
+         "BlindActuator" ,
+         "ColorTempActuator" ,
+         "BallastActuator" 
       } ;
 
 

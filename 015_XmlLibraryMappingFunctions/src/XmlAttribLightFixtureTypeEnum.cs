@@ -10,7 +10,7 @@ namespace XmlLibraryMappingFunctions
   {
     public enum LightFixtureTypeEnumeration
     {
-        Other, LightPoint, BrightnessSensor,
+        Other, LightPoint, BrightnessSensor, EVG, DALI, DALI_Driver, Strip, ExtruderStrip, LightSensor, MovementSensor, LIGHT_FIXTURE_TYPE_ARROW,
     }
 
     private LightFixtureTypeEnumeration _eLightFixtureType;
@@ -19,7 +19,7 @@ namespace XmlLibraryMappingFunctions
     /// Must stay in the same order as LightFixtureTypeEnumeration, because ConvertToString uses the
     /// enum value as the index: LightPoint is 1 and maps to "LightPoint".
     /// </summary>
-    private readonly string[] LightFixtureTypeString = { "Other", "LightPoint", "BrightnessSensor", };
+    private readonly string[] LightFixtureTypeString = { "Other", "LightPoint", "BrightnessSensor", "EVG", "DALI", "DALI_Driver", "Strip", "ExtruderStrip", "LightSensor", "MovementSensor", "LIGHT_FIXTURE_TYPE_ARROW", };
     public override string[] GetEnumeration(){return LightFixtureTypeString;} 
     private string ConvertToString(LightFixtureTypeEnumeration e){
       return LightFixtureTypeString[(int)e];

@@ -160,7 +160,41 @@ namespace XmlLibraryMappingFunctions
         LightPoint = 11,
         BallastTestType1000 = 12,
         BallastTestType1001 = 13,
-        BallastTestType1002 = 14
+        BallastTestType1002 = 14,
+        Ballast = 15,
+        LedIntern = 16,
+        Ballast7 = 17,
+        Coupler = 18,
+        Coupler16Ch = 19,
+        Sensor = 20,
+        Push = 21,
+        Switch = 22,
+        ButtonInterface = 23,
+        DummySensor = 24,
+        DummyActor = 25,
+        DaliBusController = 26,
+        simpleCommand = 27,
+        DSDt2 = 28,
+        ssLoop = 29,
+        ssDali = 30,
+        card = 31,
+        ssCard = 32,
+        DataSource = 33,
+        PIR = 34,
+        Kdrive = 35,
+        FireAlarmAddressableUnit = 36,
+        ControlGear = 37,
+        VirtualFunctionNoFunction = 38,
+        None = 39,
+        DeviceproxyNoTree = 40,
+        LightingActuator = 41,
+        RGBActuator = 42,
+        RGBWActuator = 43,
+        RelayActuator = 44,
+        DimColorActuator = 45,
+        BlindActuator = 46,
+        ColorTempActuator = 47,
+        BallastActuator = 48
     }
 
     /// <summary>
@@ -171,7 +205,8 @@ namespace XmlLibraryMappingFunctions
     {
         Other = 0,
         Sensor = 1,
-        Button = 2
+        Button = 2,
+        Light = 3
     }
 
     /// <summary>
