@@ -93,6 +93,65 @@ namespace Log
         /// </summary>
         public static void SLogByLine(TraceLevel traceLevel, string file, uint line, string modulName, Exception ex, string message, params object[] args)
         {
+            SLogBy(LogMessage.LogBy.Line, traceLevel, file, line, modulName, ex, message, args);
+        }
+
+        // The shorter forms of the call sites: no file and line, or an id in place of the line.
+        public void LogByLine(TraceLevel traceLevel, string message, params object[] args)
+        {
+            SLogBy(LogMessage.LogBy.Line, traceLevel, "", 0, _name, null, message, args);
+        }
+
+        public void LogByLine(TraceLevel traceLevel, Exception ex, string message, params object[] args)
+        {
+            SLogBy(LogMessage.LogBy.Line, traceLevel, "", 0, _name, ex, message, args);
+        }
+
+        public static void SLogByLine(TraceLevel traceLevel, string message, params object[] args)
+        {
+            SLogBy(LogMessage.LogBy.Line, traceLevel, "", 0, "", null, message, args);
+        }
+
+        public static void SLogByLine(TraceLevel traceLevel, Exception ex, string message, params object[] args)
+        {
+            SLogBy(LogMessage.LogBy.Line, traceLevel, "", 0, "", ex, message, args);
+        }
+
+        public static void SLogByLine(TraceLevel traceLevel, uint id, string message, params object[] args)
+        {
+            SLogBy(LogMessage.LogBy.Id, traceLevel, "", id, "", null, message, args);
+        }
+
+        public static void SLogByLine(TraceLevel traceLevel, uint id, Exception ex, string message, params object[] args)
+        {
+            SLogBy(LogMessage.LogBy.Id, traceLevel, "", id, "", ex, message, args);
+        }
+
+        public static void SLog(TraceLevel traceLevel, string message, params object[] args)
+        {
+            SLogByLine(traceLevel, message, args);
+        }
+
+        public static void SLog(TraceLevel traceLevel, Exception ex, string message, params object[] args)
+        {
+            SLogByLine(traceLevel, ex, message, args);
+        }
+
+        public static void SLog(string message, Exception ex)
+        {
+            SLogByLine(TraceLevel.Error, ex, message, null);
+        }
+
+        /// <summary>
+        /// Logs a call as "methodName(p1, p2)" at Verbose.
+        /// </summary>
+        public static void SLogParameters(string methodName, object[] parameters)
+        {
+            SLogByLine(TraceLevel.Verbose, methodName + "(" + string.Join(", ", parameters ?? new object[0]) + ")", null);
+        }
+
+        private static void SLogBy(LogMessage.LogBy logBy, TraceLevel traceLevel, string file, uint line, string modulName, Exception ex, string message, object[] args)
+        {
             if (Listeners.Count == 0)
             {
                 return;
@@ -109,7 +168,7 @@ namespace Log
                 filepath = SolutionPathForLoggingOnly + file;
             }
             
-            LogMessage lm = new LogMessage(LogMessage.LogBy.Line, DateTime.Now, traceLevel, filepath, line, (uint)Thread.CurrentThread.ManagedThreadId, modulName, message, ex, args);
+            LogMessage lm = new LogMessage(logBy, DateTime.Now, traceLevel, filepath, line, (uint)Thread.CurrentThread.ManagedThreadId, modulName, message, ex, args);
 
             // Every listener gets the same LogMessage instance, which lets LogListenerBase format
             // it once and reuse the cached text. A listener that throws ends the loop, and the
