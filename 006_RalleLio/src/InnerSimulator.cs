@@ -11,7 +11,6 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Xsl;
-using RalleLio.Common;
 using RalleLio.Devices;
 
 namespace RalleLio

@@ -5,7 +5,6 @@
  * those has run, CloseForm and Cleanup do nothing.
  */
 using System;
-using RalleLio.Common;
 using RenteLor;
 
 namespace RalleLio

@@ -447,11 +447,11 @@ namespace RalleLio
                                             if (dev is Devices.Ballast)
                                             {
                                                 (dev as Devices.Ballast).SetBrowsability();
-                                                this.PropertyGrid.SelectedObject = (dev as Devices.Ballast).Deviceport as Devices.Port;
+                                                this.PropertyGrid.SelectedObject = (dev as Devices.Ballast).Deviceport as Devices.DevicePort;
                                             }
                                             else if (dev is Devices.Coupler)
                                             {
-                                                this.PropertyGrid.SelectedObject = (dev as Devices.Coupler).Couplerdevice.Port as Devices.Port;
+                                                this.PropertyGrid.SelectedObject = (dev as Devices.Coupler).Couplerdevice.Port as Devices.DevicePort;
                                             }
                                             else
                                             {

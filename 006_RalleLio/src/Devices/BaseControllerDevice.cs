@@ -38,7 +38,7 @@ namespace RalleLio.Devices
         /// Starts as NotInitialized and becomes Ready only at the end of the RealProject setter, so
         /// PortStatus reports NotInitialized for every line until then.
         /// </summary>
-        protected SolrodorControllerDeviceStatus _status = SolrodorControllerDeviceStatus.NotInitialized;
+        protected SolrodorControllerDeviceStatus _status = SolrodorControllerDeviceStatus.NotConnected;
         protected SyrovioSupport _syrovioSupport;
         protected SyrovioFirmwareUpdate _syrovioFirmwareUpdate;
         protected SyrovioConfiguration _syrovioConfiguration;
@@ -318,7 +318,7 @@ namespace RalleLio.Devices
                 {
                     _gridViewDeviceList.Clear();
                     _realConfig = null;
-                    Status = SolrodorControllerDeviceStatus.NotInitialized;
+                    Status = SolrodorControllerDeviceStatus.NotConnected;
                     _realConfig = new SolrodorConfig();
                     _realConfig.Load(value.DocumentElement);
                     _device = _realConfig.Devices[_deviceIndex];
@@ -358,7 +358,7 @@ namespace RalleLio.Devices
                     }
                     // Ready is set only after all ports exist, and the grid is then filled from
                     // them.
-                    Status = SolrodorControllerDeviceStatus.Ready;
+                    Status = SolrodorControllerDeviceStatus.Connected;
                     FillViewDevices();
                 }
 
@@ -375,7 +375,7 @@ namespace RalleLio.Devices
             {
                 _guiUpdater.SetOwner();
             }
-            if(!ReferenceEquals(_devicePorts,null) && line >= 0 && line < _devicePorts.Length && Status == SolrodorControllerDeviceStatus.Ready)
+            if(!ReferenceEquals(_devicePorts,null) && line >= 0 && line < _devicePorts.Length && Status == SolrodorControllerDeviceStatus.Connected)
             {
                 var port = _devicePorts[line];
                 if(!ReferenceEquals(port,null))
@@ -384,7 +384,7 @@ namespace RalleLio.Devices
                 }
             }
             
-            return SolrodorPortStatus.NotInitialized;
+            return SolrodorPortStatus.Off;
         }
 
         /// <summary>

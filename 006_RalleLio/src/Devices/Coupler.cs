@@ -240,7 +240,7 @@ namespace RalleLio.Devices
               // The handler runs while the coupler device's lock is held, so it must not wait on
               // another thread that needs that lock. It receives the coupler id, the port number,
               // the bus address and the event.
-              _evtDeleg(new SensorInfo(Id, _couplerDevice.Port.PortNumber, Address, value));
+              _evtDeleg(new SensorInfo(Id, _couplerDevice.Port.PortNumber, Address, (RenteLor.SensorEvent)(int)value));
             }
           }
         }

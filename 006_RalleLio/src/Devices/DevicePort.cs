@@ -51,7 +51,7 @@ namespace RalleLio.Devices
             _xmlPort.Attributes.PortNumber.Value      = portNumber;
             _ballastList = new BallastList(this);
             _couplerDeviceList = new CouplerDeviceList(this);
-            _solrodorPortStatus = SolrodorPortStatus.asPortUnknown;
+            _solrodorPortStatus = SolrodorPortStatus.Off;
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace RalleLio.Devices
         /// <param name="xmlPort">XML port element from the configuration. Used to point to the PortNumber.</param>
         public DevicePort(BaseControllerDevice device, XMLSolrodorConfig.PortType xmlPort) 
         {
-            _solrodorPortStatus = SolrodorPortStatus.asPortUnknown;
+            _solrodorPortStatus = SolrodorPortStatus.Off;
             _xmlPort = xmlPort;
             _controller = device;
             _ballastList = new BallastList(this);
@@ -86,7 +86,7 @@ namespace RalleLio.Devices
 
             // A port loaded from configuration is marked enabled only after both collections were
             // built without an exception.
-            _solrodorPortStatus = SolrodorPortStatus.asPortEnabled;
+            _solrodorPortStatus = SolrodorPortStatus.On;
         }
 
         /// <summary>

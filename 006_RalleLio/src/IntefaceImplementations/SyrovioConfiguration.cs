@@ -103,8 +103,8 @@ namespace RalleLio.IntefaceImplementations
                     // Abfrage der Events.
                     if (!object.ReferenceEquals(CheckProjectProgressInfo, null))
                     {
-                        validate = (CheckProjectProgressInfo(SyrovioProgressBarStyle.Progress, i, nStepCount, "checking Object " +
-                            Convert.ToString(i), true) == ProgressInfoResult.Abort);
+                        validate = (CheckProjectProgressInfo(SyrovioProgressBarStyle.Continuous, i, nStepCount, "checking Object " +
+                            Convert.ToString(i), true) == ProgressInfoResult.Cancel);
                     }
                     else
                         validate = true;
@@ -172,7 +172,7 @@ namespace RalleLio.IntefaceImplementations
                         {
                             SyrovioProjectError oerr = new SyrovioProjectError();
                             oerr.HelpId = "DownloadError_Undefined";
-                            oerr.Error = SolrodorProjectError.UnknownDevicevariante;
+                            oerr.Error = SolrodorProjectError.UnspecifiedError;
                             oerr.ObjectId = "Object " + Convert.ToString(rnd.Next(nStepCount));
                             AddProjectError(ref errors, oerr);
                         }
@@ -184,7 +184,7 @@ namespace RalleLio.IntefaceImplementations
                     if (!object.ReferenceEquals(CompileAndLoadToDeviceProgressInfo, null))
                     {
                         validate = (CompileAndLoadToDeviceProgressInfo(SyrovioProgressBarStyle.Marquee, i, nStepCount, "compiling Object" +
-                            Convert.ToString(i), true) == ProgressInfoResult.Abort);
+                            Convert.ToString(i), true) == ProgressInfoResult.Cancel);
                     }
                     else
                         validate = true;

@@ -53,7 +53,7 @@ namespace RalleLio.IntefaceImplementations
             Thread.Sleep(50);
             if (ReferenceEquals(SearchDevicesAndReadConfigurationFromDevicesProgressInfo, null)) return false;
 
-            return SearchDevicesAndReadConfigurationFromDevicesProgressInfo(SyrovioProgressBarStyle.Stepper, step, maxStep, message, cancelable) == ProgressInfoResult.Abort;
+            return SearchDevicesAndReadConfigurationFromDevicesProgressInfo(SyrovioProgressBarStyle.Blocks, step, maxStep, message, cancelable) == ProgressInfoResult.Cancel;
         }
 
         public void SearchDevicesAndReadConfigurationFromDevices(XmlDocument config)
@@ -138,7 +138,7 @@ namespace RalleLio.IntefaceImplementations
                                 // even one that isn't Initialized and so adds no ballasts or
                                 // couplers.
                                 theMergeDevice.AddPort(i);
-                                if (currentPort.Status == SolrodorPortStatus.Initialized)
+                                if (currentPort.Status == SolrodorPortStatus.On)
                                 {
                                     abort = EnableOrAddBallastList(theMergeDevice, currentPort.Ballasts, deviceProgresspart, currDevprotgress, 1000);
                                     if (abort) break;

@@ -55,8 +55,8 @@ namespace RalleLio.IntefaceImplementations
             _firmwareUpdateVersion = "";
             _firmwareUpdateName = null;
             _firmwareUpdateDate = DateTime.Now;
-            _hardware = Hardware.Unknown;
-            _product = Product.Unknown;
+            _hardware = Hardware.None;
+            _product = Product.None;
             _firmwareUpdateSize = 0;
         }
 

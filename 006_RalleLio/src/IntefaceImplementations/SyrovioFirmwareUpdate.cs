@@ -143,7 +143,7 @@ namespace RalleLio.IntefaceImplementations
                         {
                             validate = (FirmwareProgressInfo(SyrovioProgressBarStyle.Continuous, i, nStepCount,
                                 Properties.Resources.FirmwareUpdate_ProgressText + " " + Convert.ToString(i),
-                                true) == ProgressInfoResult.Abort);
+                                true) == ProgressInfoResult.Cancel);
                         }
                         else
                             validate = true;
@@ -202,8 +202,8 @@ namespace RalleLio.IntefaceImplementations
             // Version, hardware and product are fixed values and do not depend on the file's
             // contents.
             _fileFirmwareInfo.FirmwareUpdateVersion = "v0.8.15 build 4711";
-            _fileFirmwareInfo.Hardware = Hardware.MDB;
-            _fileFirmwareInfo.Product = Product.Device;
+            _fileFirmwareInfo.Hardware = Hardware.None;
+            _fileFirmwareInfo.Product = Product.None;
         }
 
         /// <summary>

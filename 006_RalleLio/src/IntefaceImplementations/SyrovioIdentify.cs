@@ -52,10 +52,10 @@ namespace RalleLio.IntefaceImplementations
                 // gives DeviceCommunication, and otherwise the ballast's own error is copied.
                 // Level is written only when that error is OK; in every other case the caller's
                 // value is left unchanged.
-                if (ball.Deviceport.Status == SolrodorPortStatus.Ok)
+                if (ball.Deviceport.Status == SolrodorPortStatus.On)
                 {   // Ballast ist am Netz.
                     device.Error = ball.BallastError;
-                    if (device.Error == SolrodorBallastError.OK)
+                    if (device.Error == SolrodorBallastError.NoError)
                     {   // Wert lesen.
                         device.Level = ball.Status;
                     }
@@ -92,12 +92,12 @@ namespace RalleLio.IntefaceImplementations
                 {
                     Thread.Sleep(40);
                     // Ballast ist am Netz.
-                    if (ball.Deviceport.Status == SolrodorPortStatus.Ok)
+                    if (ball.Deviceport.Status == SolrodorPortStatus.On)
                     {
                         // Wenn der Ballast nicht existiert, kommt hier nicht hin.
                         // Ein defekter Ballast mit Status != Ok, wird ja noch gefunden.
                         device.Error = ball.BallastError;
-                        if (device.Error == SolrodorBallastError.OK)
+                        if (device.Error == SolrodorBallastError.NoError)
                         {   // Wert setzen.
                             // The view refresh below runs for every ballast that was found,
                             // whether or not a value was written.
@@ -168,12 +168,12 @@ namespace RalleLio.IntefaceImplementations
             // Daten beschaffen
             if ((coupler != null) && (coupler.Couplerdevice != null) && (coupler.Couplerdevice.Port != null))
             {   // Existierender Koppler wurde gefunden.
-                if (coupler.Couplerdevice.Port.Status == SolrodorPortStatus.Ok)
+                if (coupler.Couplerdevice.Port.Status == SolrodorPortStatus.On)
                 {
                     // The LED state is copied only when the coupler reports OK; otherwise the
                     // caller's LED value stays as it was.
                     device.Error = coupler.SensorError;
-                    if (device.Error == SolrodorSensorError.OK) // Im Fehlerfalle, muaellte man so nichts auslesen.
+                    if (device.Error == SolrodorSensorError.NoError) // Im Fehlerfalle, muaellte man so nichts auslesen.
                     {   // Wert lesen.
                         device.LED = coupler.LED;
                     }
@@ -199,10 +199,10 @@ namespace RalleLio.IntefaceImplementations
                 // the refresh runs for every coupler that was found.
                 try
                 {
-                    if (coupler.Couplerdevice.Port.Status == SolrodorPortStatus.Ok)
+                    if (coupler.Couplerdevice.Port.Status == SolrodorPortStatus.On)
                     {
                         device.Error = coupler.SensorError;
-                        if (device.Error == SolrodorSensorError.OK)
+                        if (device.Error == SolrodorSensorError.NoError)
                         {   // Wert setzen.
                             coupler.LED = device.LED;
                         }
