@@ -65,7 +65,7 @@ namespace DaliControl.Core.Util
             uint nComputedHash = 0;
             // Leaves out the trailing 20 bytes, the tag itself, which matches the length the file
             // had when WriteChecksum hashed it.
-            CalculateChecksum(sFileName, out nComputedHash, HashOptions.FileWithChecksum);
+            CalculateChecksum(sFileName, ref nComputedHash, HashOptions.FileWithChecksum);
 
 
             if (nStoredHash != nComputedHash)
@@ -139,7 +139,7 @@ namespace DaliControl.Core.Util
         #region =============== class - CalculateChecksum  ===============
 
         // This function calculates checksum and optionally writes it to the end of file.
-        public static void CalculateChecksum(string sFilePath, out uint nHash, HashOptions eOption)
+        public static void CalculateChecksum(string sFilePath, ref uint nHash, HashOptions eOption)
         {
             nHash = 0;     // initial checksum      
 

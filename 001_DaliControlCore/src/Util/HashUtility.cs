@@ -1,30 +1,14 @@
 /*
- * Enums for checksum handling: what to do with a checksum, where a value sits and the result of a
- * check.
+ * Where a translated value sits (the checksum enums are in FileChecksum.cs).
  */
 using System.Security.Cryptography;
 
 namespace DaliControl.Core.Util
 {
-  public enum HashOptions
-  {
-    Nothing,
-    FileWithChecksum,
-    WriteChecksum
-  }
-
   public enum ElementType
   {
     ElementValue,
     AttributeValue,
     PlugInValue
-  }
-
-  public enum ErrorCode
-  {
-    NoError,
-    FileNotFound,
-    ChecksumNotFound,
-    ChecksumError
   }
 }
