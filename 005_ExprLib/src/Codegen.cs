@@ -114,7 +114,7 @@ namespace ExprLib
             // Used as the indexer's getter: called with the dictionary and a key, it pushes the
             // boxed value, and at run time it throws KeyNotFoundException when a used variable is
             // missing from the map.
-            MethodInfo miGetItem = typeof(Dictionary<string, object>).GetProperty("Item").GetAccessors()[0];
+            MethodInfo miGetItem = typeof(Dictionary<string, object>).GetProperty("Item").GetGetMethod();
 
             foreach (KeyValuePair<string, Expression.Type> kvp in varTypes)
             {

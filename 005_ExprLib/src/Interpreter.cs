@@ -155,7 +155,7 @@ namespace ExprLib
         }
 
         /// <summary>
-        /// Defined for bool, double or int pairs of the same type, so 1 == 1.0 throws. Doubles
+        /// Defined for bool, double, int or string pairs of the same type, so 1 == 1.0 throws. Doubles
         /// compare with C# ==, so NaN never equals itself.
         /// </summary>
         private static object EvaluateEq(object left, object right)
@@ -166,6 +166,8 @@ namespace ExprLib
                 return (double)left == (double)right;
             else if (left is int && right is int)
                 return (int)left == (int)right;
+            else if (left is string && right is string)
+                return (string)left == (string)right;
             else
                 throw new RuntimeError("Type error");
         }
@@ -178,6 +180,8 @@ namespace ExprLib
                 return (double)left != (double)right;
             else if (left is int && right is int)
                 return (int)left != (int)right;
+            else if (left is string && right is string)
+                return (string)left != (string)right;
             else
                 throw new RuntimeError("Type error");
         }
@@ -308,9 +312,18 @@ namespace ExprLib
                         // Any nonzero int is true: 5 and -1 both give true, and 0 gives false.
                         return (int)value != 0;
                     case Expression.Type.Int:
+                    case Expression.Type.Color:
                         return value;
                     case Expression.Type.Double:
                         return (double)(int)value;
+                }
+            }
+            else if (value is string)
+            {
+                switch (type)
+                {
+                    case Expression.Type.String:
+                        return value;
                 }
             }
             else if (value is double)

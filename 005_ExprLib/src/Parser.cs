@@ -304,6 +304,9 @@ namespace ExprLib
                         case TokenType.Color:
                             targetType = Expression.Type.Color;
                             break;
+                        case TokenType.String:
+                            targetType = Expression.Type.String;
+                            break;
                     }
                     node = new CastNode(tok, operand, targetType);
                     break;
