@@ -160,7 +160,41 @@ namespace XmlLibraryMappingFunctions
         LightPoint = 11,
         BallastTestType1000 = 12,
         BallastTestType1001 = 13,
-        BallastTestType1002 = 14
+        BallastTestType1002 = 14,
+        Ballast = 15,
+        LedIntern = 16,
+        Ballast7 = 17,
+        Coupler = 18,
+        Coupler16Ch = 19,
+        Sensor = 20,
+        Push = 21,
+        Switch = 22,
+        ButtonInterface = 23,
+        DummySensor = 24,
+        DummyActor = 25,
+        DaliBusController = 26,
+        simpleCommand = 27,
+        DSDt2 = 28,
+        ssLoop = 29,
+        ssDali = 30,
+        card = 31,
+        ssCard = 32,
+        DataSource = 33,
+        PIR = 34,
+        Kdrive = 35,
+        FireAlarmAddressableUnit = 36,
+        ControlGear = 37,
+        VirtualFunctionNoFunction = 38,
+        None = 39,
+        DeviceproxyNoTree = 40,
+        LightingActuator = 41,
+        RGBActuator = 42,
+        RGBWActuator = 43,
+        RelayActuator = 44,
+        DimColorActuator = 45,
+        BlindActuator = 46,
+        ColorTempActuator = 47,
+        BallastActuator = 48
     }
 
     /// <summary>
@@ -171,7 +205,8 @@ namespace XmlLibraryMappingFunctions
     {
         Other = 0,
         Sensor = 1,
-        Button = 2
+        Button = 2,
+        Light = 3
     }
 
     /// <summary>
@@ -181,6 +216,17 @@ namespace XmlLibraryMappingFunctions
     public interface IIdRo
     {
         string Id { get;}
+    }
+
+    public static class IdRoExtensions
+    {
+        /// <summary>
+        /// Returns Id or empty string, in case entity is null.
+        /// </summary>
+        public static string GetId(this IIdRo entity)
+        {
+            return entity != null ? entity.Id : "";
+        }
     }
 
     /// <summary>
@@ -337,84 +383,12 @@ namespace XmlLibraryMappingFunctions
     }
 
     /// <summary>
-    /// Stub classes and stub types expose only an Id. VirtualDeviceTemplateType copies its
-    /// StubClass and StubType list entries into arrays of these interfaces, so those entries must
-    /// implement them.
-    /// </summary>
-    public interface IVirtualDeviceTemplateStubClass
-    {
-        string Id { get;}
-    }
-
-    public interface IVirtualDeviceTemplateStubType
-    {
-        string Id { get;}
-    }
-
-    /// <summary>
     /// VirtualDeviceTemplateType fills both members from its Tooltip and TooltipTitle attributes.
     /// </summary>
     public interface IToolTipInfo
     {
         string ToolTip { get;}
         string ToolTipTitle { get;}
-    }
-
-    /// <summary>
-    /// The read-only view of a virtual device template, implemented by VirtualDeviceTemplateType.
-    /// In that class the arrays from StubClasses, StubTypes and VirtualDeviceTemplateParameter are
-    /// built once and then reused. LightFixtureType, DeviceClass, FunctionElementType and
-    /// BusDeviceType can throw for attribute values that have no mapping.
-    /// </summary>
-    public interface IVirtualDeviceTemplate
-    {
-        string SymbolId { get;}
-        string SortText { get;}
-        string Name { get;}
-        string Id { get;}
-        string VirtualDeviceGroupIdRef { get;}
-        bool NameIsChangeable { get;}
-        IVirtualDeviceGroup VirtualDeviceGroup { get;}
-        string DefaultDeviceName { get;}
-        int MaxDevices { get;}
-        IVirtualDeviceTemplateStubClass[] StubClasses { get;}
-        IVirtualDeviceTemplateStubType[] StubTypes { get;}
-        bool AddParentName { get;}
-        string ParameterHelpId { get;}
-        string VirtualDevieHelpId { get;}
-        bool VisibleInMenu { get;}
-        string ToolTipTitle { get;}
-        bool IsGroupable { get;}
-        bool IsVisibleInPlan { get;}
-        XmlLibraryMappingFunctions.LightFixtureType LightFixtureType { get;}
-        XmlLibraryMappingFunctions.DeviceClass DeviceClass { get;}
-        XmlLibraryMappingFunctions.FunctionElementType FunctionElementType { get;}
-        bool CheckChildrenForPotentionallyConnect { get;}
-        IConnectionPointSetTemplate ConnectionPointSet { get;}
-        int PowerConsumption { get;}
-        int PowerSource { get;}
-        bool ExpandInTopologyTree { get;}
-        bool ExpandInDeviceTree { get;}
-        XmlLibraryMappingFunctions.BusDeviceType BusDeviceType { get;}
-        bool PartlistExport { get;}
-        string PartListOrderNumber { get;}
-        string PartListDescription { get;}
-        bool SelectChildren { get;}
-        string SolrodorConfigDeviceType { get;}
-        bool VirtualDeviceIsIdentifiable { get;}
-        int DaliDeviceCount { get;}
-        bool IdentMethodBlinkingChain { get;}
-        bool IdentMethodActuatorBinarySearch { get;}
-        bool IdentMethodActuatorOnOff { get;}
-        bool IdentMethodReceivePushButton { get;}
-        bool IdentMethodReceiveSensor { get;}
-        bool IdentMethodSensorsBinarySearch { get;}
-        bool IdentMethodSensorsOnOff { get;}
-        bool AutoIdentMyChildren { get;}
-        string ToolTip { get;}
-        uint GroupId { get;}
-        ITemplateParameter[] VirtualDeviceTemplateParameter { get;}
-        IParameterPresentationDef ParameterPresentationDefinition { get;}
     }
 
     /// <summary>
@@ -466,6 +440,13 @@ namespace XmlLibraryMappingFunctions
         string SymbolId { get;}
         string SortText { get;}
         string Name { get;}
+    }
+
+    /// <summary>
+    /// A sub group of a group template, implemented by SubGroupType.
+    /// </summary>
+    public interface ISubGroupTemplate : IGroupTemplateCommon, IToolTipInfo
+    {
     }
 
     public interface IGroupTemplate : IGroupTemplateCommon, IToolTipInfo
