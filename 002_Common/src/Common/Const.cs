@@ -1647,6 +1647,10 @@ namespace Common
         public const string XML_DeviceIndex = "DeviceIndex";
         public const string XML_Device = "Device";
         public const string XML_Devices = "Devices";
+        /// <summary>
+        /// DALI device type 7: switching function (relay) gear.
+        /// </summary>
+        public const byte DeviceType_SwitchingDevice = 7;
         public const string XML_DeviceType = "DeviceType";
         public const string XML_DeviceTypeInfo = "DeviceTypeInfo";
         public const string XML_DeviceTypeGeneric = "DeviceTypeGeneric";

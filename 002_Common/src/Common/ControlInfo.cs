@@ -4,7 +4,6 @@
  * to those descriptors and to itself, and registers them in dataItems. The control to display
  * comes from the first child element.
  */
-using Nortarex.SolrodorWindow.Std;
 
 namespace Common {
   public class ControlInfo : ElementDataItems {

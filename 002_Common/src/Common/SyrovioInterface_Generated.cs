@@ -12,7 +12,6 @@ namespace Common
   using System.Windows.Forms;
   using System.Collections.Generic;
   using DaliCommunication;
-  using RenteLor_Properties;
   using Common;
   using System.Diagnostics.CodeAnalysis;
 

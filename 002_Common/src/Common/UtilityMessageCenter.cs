@@ -22,7 +22,7 @@ namespace Common
         /// </summary>
         public static int indexCounter = 0;
 
-        public TypeMessage type = TypeMessage.None;
+        public TypeMessage type = TypeMessage.Nothing;
         public ChangeMessageListener changeMessageListener = null;
         public Element element;
         public String name;

@@ -12,7 +12,6 @@ namespace Common
 	using System;
 	using System.Text;
 	using System.Xml;
-	using SyrovioUtils;
 
 	/// <summary>
 	/// ValidByte.

@@ -7,7 +7,6 @@
 namespace Common
 {
 	using System;
-	using SyrovioUtils;
 
 	/// <summary>
 	/// ValidDateTime.

@@ -8,7 +8,6 @@ namespace Common
 {
 	using System;
 	using System.Xml;
-	using SyrovioUtils;
 
 	/// <summary>
 	/// ValidInt32.

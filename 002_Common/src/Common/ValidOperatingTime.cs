@@ -3,7 +3,6 @@
  */
 namespace Common
 {
-	using SyrovioUtils;
 
 	/// <summary>
 	/// Summary-Beschreibung für ValidOperatingTime.

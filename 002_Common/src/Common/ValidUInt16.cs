@@ -10,7 +10,6 @@ namespace Common
 {
 	using System;
 	using System.Xml;
-	using SyrovioUtils;
 
 	/// <summary>
 	/// ValidUInt16.

@@ -257,7 +257,7 @@ namespace DaliCommunication
 			byte addByte = 0;
 			bool valueFound = false;
 
-			if (result == TypeSequenceResult.Normal)
+			if (result == TypeSequenceResult.Ok)
 			{
 				switch (state)
 				{

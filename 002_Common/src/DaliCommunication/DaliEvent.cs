@@ -12,7 +12,6 @@ using System.Text;
 using System.Globalization;
 
 using Common;
-using LogNs;
 
 namespace DaliCommunication
 {

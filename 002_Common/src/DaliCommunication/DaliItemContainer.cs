@@ -5,9 +5,6 @@
 using System.CodeDom;
 using System.IO.Ports;
 using Common;
-using SOLRODOR_Interfaces;
-using DaliSerialInterface;
-using Utilities;
 
 namespace DaliCommunication {
 // DaliItemContainer são DaliItems-> Subelement

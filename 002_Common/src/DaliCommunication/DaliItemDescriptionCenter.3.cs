@@ -5,7 +5,7 @@ using Common;
 
 namespace DaliCommunication
 {
-	public class DaliItemDescriptionCenter
+	public partial class DaliItemDescriptionCenter
 	{
 		public DaliItemDescriptionCenter()
 		{

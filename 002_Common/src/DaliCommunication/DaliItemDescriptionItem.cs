@@ -7,8 +7,6 @@
  */
 using System.CodeDom;
 using Common;
-using Utilities;
-using SOLRODOR_Interfaces;
 
 namespace DaliCommunication {
 public class DaliItemDescriptionItem: Common.Element {

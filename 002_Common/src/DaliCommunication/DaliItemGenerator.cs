@@ -7,7 +7,6 @@
  */
 using System;
 using Common;
-using LogNs;
 
 namespace DaliCommunication
 {

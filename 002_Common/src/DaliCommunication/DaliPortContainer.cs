@@ -146,7 +146,7 @@ namespace DaliCommunication
 						stateScan = TypeStateScan.Gtin;
 						break;
 					case TypeStateScan.Gtin:
-						daliEvent = new DaliEvent(TypeDaliEventType.QueryGTIN);
+						daliEvent = new DaliEvent(TypeDaliEventType.QueryGtin);
 						stateScan = TypeStateScan.Version;
 						break;
 					case TypeStateScan.Version:

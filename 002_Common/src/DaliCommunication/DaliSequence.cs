@@ -107,6 +107,14 @@ namespace DaliCommunication
             return (true);
         }
 
+        public bool AddTwoByteCommand(byte highByte, byte lowByte)
+        {
+            return AddTwoByteCommand(highByte, lowByte, null);
+        }
+        public bool AddThreeByteCommand(byte highByte, byte lowByte, byte thirdByte)
+        {
+            return AddThreeByteCommand(highByte, lowByte, thirdByte, null);
+        }
         public bool AddTwoByteCommand(byte highByte, byte lowByte, DaliSequenceReplyEventHandler dlgReply)
         {
             return (Add(new DaliSequenceItem(new DaliSequenceStep(highByte, lowByte), dlgReply)));

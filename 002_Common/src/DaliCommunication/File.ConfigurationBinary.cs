@@ -12,12 +12,6 @@ using System;
 
 namespace DaliCommunication
 {
-  /// <summary>
-  /// ok is true only with TypeConfigurationError.NoError; any failure or cancel passes false with
-  /// its error code.
-  /// </summary>
-  public delegate void DlgConfigurationResult(bool ok, TypeConfigurationError configurationError);
-  
   public class ConfigurationBinary
   {
     /// <summary>

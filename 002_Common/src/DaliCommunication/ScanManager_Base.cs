@@ -87,7 +87,7 @@ namespace DaliCommunication
         /// </summary>
         public virtual void DaliSequenceResultHandler(byte port, TypeSequenceResult result, DaliSequence sequence)
         {
-            if (result == TypeSequenceResult.OK)
+            if (result == TypeSequenceResult.Ok)
             {
                 if (element.SetScanStepResult(this, sequence))
                 {

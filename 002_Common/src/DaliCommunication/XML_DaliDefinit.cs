@@ -30,7 +30,17 @@ namespace DaliCommunication
     Light,
     Signal,
     Command,
-    AutoLight
+    AutoLight,
+    // Other names of the levels above
+    AddressingTree = SuperFast,
+    EXEC_SEND_WHILE_1 = Sequence,
+    NoPriorityUse = Sequence,
+    High = Sequence,
+    Layer3 = Signal,
+    Service = Command,
+    Input = Command,
+    a = Command,
+    Priority5 = AutoLight
   };
 
   //****************************************************************************
@@ -43,7 +53,8 @@ namespace DaliCommunication
     QueryShortAddress,
     SetShortAddress,
     Withdraw,
-    Finish
+    Finish,
+    WaitUser = Nothing
   };
   public enum TypeAddressingState2 : byte
   {

@@ -9,7 +9,6 @@
  */
 using System.Text;
 using Common;
-using DaliLibrary;
 using DaliCommunication;
 
 namespace DaliControlGear

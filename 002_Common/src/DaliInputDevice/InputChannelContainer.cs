@@ -338,7 +338,7 @@ namespace DaliInputDevice
 
 			InputDevice inputDevice;
 			// Each of the eight replies belongs to short address newNr+i on the replying port.
-			for(int i=0;i<8;i++)
+			for(byte i=0;i<8;i++)
 			{
 				switch(sequence.GetReplyType(i))
 				{

@@ -187,7 +187,7 @@ namespace DaliInputDevice
         addr++;
       }
 
-      if ( daliPortContainer.SendDaliSequence ( daliSequence, portMask ) != TypDaliPortState.OK ) return true;
+      if ( daliPortContainer.SendDaliSequence ( daliSequence, portMask ) != 0 ) return true;
 
       progress.Finished();
 
@@ -209,7 +209,7 @@ namespace DaliInputDevice
     /// </summary>
     public void DlgSearchDevicesSequenceResult ( byte port, DaliCommunication.TypeSequenceResult result, DaliSequence sequence )
     {
-      if ( result != TypeSequenceResult.OK || this.searchCancel )
+      if ( result != TypeSequenceResult.Ok || this.searchCancel )
       {
         SearchFinished ( false );
         return;

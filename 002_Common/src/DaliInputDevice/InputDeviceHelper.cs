@@ -5,7 +5,6 @@
 using System;
 using System.Text;
 using Common;
-using DaliBasis;
 using DaliInputDevice;
 namespace DaliInputDevice
 {

@@ -6,9 +6,7 @@
  */
 using System;
 using Common;
-using DaliBasis;
 using DaliCommunication;
-using DaliDataType;
 using DaliInputDevice;
 namespace DaliInputDevice
 {

@@ -219,7 +219,7 @@ namespace Professional
                 {
                     foreach (SyrovioProjectError err in errors)
                     {
-                        if (err.Error != SolrodorProjectError.OnlyErrorType_Ignore)
+                        if (err.Error != SolrodorProjectError.NoError)
                         {
                             throw new AlnoRa(err.Txt, err.Txt, "Error");
                         }
@@ -651,7 +651,7 @@ namespace Professional
             if (this.daliRes.SceneManager.usedBallastsSceneList.Count > 16)
             {
                 entry = new SyrovioProjectError();
-                entry.Set(SolrodorProjectError.OnlyError_OnlyModul, "", Resource.GetString("TooManyScenes"));
+                entry.Set(SolrodorProjectError.ConfigurationError, "", Resource.GetString("TooManyScenes"));
                 resourceErrorList.Add(entry);
             }
         }

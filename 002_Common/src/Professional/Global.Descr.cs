@@ -14,9 +14,7 @@ using System.Collections.Generic;
 using System.Xml;
 
 using Common;
-using DaliLib;
 
-using Professional.Error;
 
 #endregion
 

@@ -13,7 +13,6 @@ using System.Text;
 using Common;
 using System.Globalization;
 using RenteLor;
-using DaliCommon;
 using System.Windows.Forms;
 
 namespace Professional
@@ -359,7 +358,7 @@ namespace Professional
                 if (false == parActionMapping.isRegulated(parCfg))
                 {
                     st = "RegulationNotUsed";
-                    error.Error = SolrodorProjectError.NotUsed;
+                    error.Error = SolrodorProjectError.NoError;
                     res = action.ActionState.NotAssigned;
                 }
                 else
@@ -374,7 +373,7 @@ namespace Professional
                                 if (Sensor == null)
                                 {
                                     st = "LightSensorNotSelected";
-                                    error.Error = SolrodorProjectError.Invalid;
+                                    error.Error = SolrodorProjectError.LightSensorNotSelected;
                                     res = action.ActionState.NotValid;
                                 }
                                 else
@@ -383,7 +382,7 @@ namespace Professional
                                 {
                                     res = action.ActionState.NotValid;
                                     st = "ReferenceBallastNotSelected";
-                                    error.Error = SolrodorProjectError.NotConfigured;
+                                    error.Error = SolrodorProjectError.ReferenceBallastNotSelected;
                                 }
                                 else
                                 if (null != parActionMapping && null != parCfg)
@@ -395,7 +394,7 @@ namespace Professional
                                         // current configured group is not part of the function.
                                         res = action.ActionState.NotValid;
                                         st = "ReferenceBallastNotInFunction";
-                                        error.Error = SolrodorProjectError.ReferenceNotInFunction;
+                                        error.Error = SolrodorProjectError.ReferenceBallastNotSelected;
                                     }
                                     else
                                     {
@@ -410,7 +409,7 @@ namespace Professional
                         default:
                             {
                                 st = "RegulationNotConfigured";
-                                error.Error = SolrodorProjectError.ReferenceNotInFunction;
+                                error.Error = SolrodorProjectError.ReferenceBallastNotSelected;
                                 res = action.ActionState.NotValid;
                             }
                             break;
@@ -424,7 +423,7 @@ namespace Professional
             {
                 // we have an single error here.
                 st = "RegulationValid";
-                error.Error = SolrodorProjectError.NotUsed;
+                error.Error = SolrodorProjectError.NoError;
             }
 
             // return error structure

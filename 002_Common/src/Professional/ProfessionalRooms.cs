@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using Common;
 using System.Xml;
 using System.Drawing;
-using DaliCommon;
 
 
 

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using Common;
 using System.Globalization;
 using System.Xml;
-using DaliCommon;
 
 namespace Professional
 {

@@ -16,7 +16,6 @@ using System.Threading;
 using Common;
 using Common.CheckCompileAndLoad;
 using DaliCommunication;
-using SolrodorInterfaces;
 using RenteLor;
 using AEK.Compiler;
 using Bralatix;
@@ -386,21 +385,21 @@ namespace Professional
 
 				// The cancel text travels as Data. It becomes null if Data is not a string,
 				// because of the as cast.
-				case (int)DaliProject.DelegateType.Cancel:
-                    error = new SyrovioProjectError(SolrodorProjectError.UPLOAD_CANCELED, message.Data as string);
+				case (int)DaliProject.DelegateType.EventInfoCancel:
+                    error = new SyrovioProjectError(SolrodorProjectError.UploadError, message.Data as string);
                     queue.Terminate();
 					break;
 
                 // The timeout is reported as an incomplete configuration rather than as a cancel.
                 case (int)Ids.Timeout:
-                    error = new SyrovioProjectError(SolrodorProjectError.CONFIGURATION_INCOMPLETE, "Timeout");
+                    error = new SyrovioProjectError(SolrodorProjectError.ConfigurationError, "Timeout");
                     queue.Terminate();
 					break;
 
 				// Starts a block bar at index 0. For example, InitProgress with 1000 followed by
 				// UpdateProgress with 424 reports 424 of 1000.
 				case (int)DaliProject.DelegateType.InitProgress:
-                    m_progressBarStyle = SyrovioProgressBarStyle.BlockProgressBar;
+                    m_progressBarStyle = SyrovioProgressBarStyle.Blocks;
                     m_progressBarMaximum = (int)message.Data;
                     m_progressBarIndex = 0;
                     CallDelegationCheckedSave();
@@ -413,7 +412,7 @@ namespace Professional
 
 				// Only the style changes, and the last index and maximum are passed along with it.
 				case (int)DaliProject.DelegateType.StopProgress:
-                    m_progressBarStyle = SyrovioProgressBarStyle.ProgressBarHidden;
+                    m_progressBarStyle = SyrovioProgressBarStyle.Hidden;
                     CallDelegationCheckedSave();
 					break;
 
@@ -486,7 +485,7 @@ namespace Professional
                 // error and sets uploadFinished. This releases the worker waiting in
                 // CompileThreadStart.
                 CancelUpload();
-                error = new SyrovioProjectError(SolrodorProjectError.UPLOAD_CANCELED, "", Common.Resource.GetString("UploadCanceledUnstable"));
+                error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString("UploadCanceledUnstable"));
                 uploadFinished.Set();
             }
             else
@@ -501,7 +500,7 @@ namespace Professional
                     // Upload canceled
                     DaliProject.CheckDelegation -= new DaliProject.Step(Delegation);
                     CancelUpload();
-                    error = new SyrovioProjectError(SolrodorProjectError.UPLOAD_CANCELED, "", Common.Resource.GetString(string.Format("Error: Can not stop device - {0}", err.ToString())));
+                    error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString(string.Format("Error: Can not stop device - {0}", err.ToString())));
                     uploadFinished.Set();
                 }
             }
@@ -518,7 +517,7 @@ namespace Professional
 				// Upload canceled
                 DaliProject.CheckDelegation -= new DaliProject.Step(Delegation);
                 CancelUpload();                
-                error = new SyrovioProjectError(SolrodorProjectError.UPLOAD_CANCELED, "", Common.Resource.GetString(string.Format("Error: Write configuration - {0}", err.ToString())));
+                error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString(string.Format("Error: Write configuration - {0}", err.ToString())));
 		        uploadFinished.Set();
 			}
 		}
@@ -536,7 +535,7 @@ namespace Professional
 				// Upload canceled
 				DaliProject.CheckDelegation -= new DaliProject.Step(Delegation);
                 CancelUpload();
-                error = new SyrovioProjectError(SolrodorProjectError.UPLOAD_CANCELED, "", Common.Resource.GetString("UploadCanceledUnstable"));
+                error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString("UploadCanceledUnstable"));
                 uploadFinished.Set();
 			}
 
@@ -548,7 +547,7 @@ namespace Professional
 			{
 				// Upload canceled
                 CancelUpload();                
-                error = new SyrovioProjectError(SolrodorProjectError.UPLOAD_CANCELED, "", Common.Resource.GetString(string.Format("Error: Can not start configuration - {0}", err.ToString())));
+                error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString(string.Format("Error: Can not start configuration - {0}", err.ToString())));
 			}
 
             // uploadFinished is AutoReset, so this signal is taken by the worker's single WaitOne.
@@ -575,7 +574,7 @@ namespace Professional
                 // Handlers registered through CompileAndLoadToDeviceProgressInfo become the active
                 // progress handlers only for this run, and the finally block clears them.
                 currentProgressInfo = compileProgressInfo;
-                m_progressBarStyle = SyrovioProgressBarStyle.ProgressBarHidden;
+                m_progressBarStyle = SyrovioProgressBarStyle.Hidden;
                 m_progressBarMessage = Common.Resource.GetString("IDS_Prepare");
                 // Hooks Delegation so that DaliProject reports its steps through the queue, and it
                 // is unhooked in the finally block.
@@ -604,10 +603,10 @@ namespace Professional
                             if (outputLst.errorGlobal)
                             {
                                 foreach (string param in outputLst.outputLstGlobal)
-                                    errorLst.Add(new SyrovioProjectError(SolrodorProjectError.COMPILE_ERROR, param));
+                                    errorLst.Add(new SyrovioProjectError(SolrodorProjectError.CompilationError, param));
                             }
                             else
-                                errorLst.Add(new SyrovioProjectError(SolrodorProjectError.COMPILE_ERROR, Common.Resource.GetString("CompileError")));
+                                errorLst.Add(new SyrovioProjectError(SolrodorProjectError.CompilationError, Common.Resource.GetString("CompileError")));
 						}
 						else
 						{
@@ -639,7 +638,7 @@ namespace Professional
 						// entry.
 						foreach(string output in cmpEx.Output)
 						{
-							errorLst.Add(new SyrovioProjectError(SolrodorProjectError.COMPILE_ERROR, "", output));
+							errorLst.Add(new SyrovioProjectError(SolrodorProjectError.CompilationError, "", output));
 						}
 					}
 				}
@@ -717,7 +716,7 @@ namespace Professional
 		{
             // Returns None when no handler is registered or when a handler throws, because the
             // exception is swallowed, so neither case ever cancels.
-            ProgressInfoResult pir = ProgressInfoResult.None;
+            ProgressInfoResult pir = ProgressInfoResult.Continue;
 			try
 			{
 				if (currentProgressInfo != null)
@@ -757,7 +756,7 @@ namespace Professional
         /// <summary>
         /// Determines progress bar's status.
         /// </summary>
-        private SyrovioProgressBarStyle m_progressBarStyle = SyrovioProgressBarStyle.ProgressBarHidden;
+        private SyrovioProgressBarStyle m_progressBarStyle = SyrovioProgressBarStyle.Hidden;
         /// <summary>
         /// Textual status processing.
         /// </summary>
@@ -810,7 +809,7 @@ namespace Professional
                     if (oc.Delegation(DaliProject.DelegateType.UpdateProgress, System.Convert.ToInt32(Math.Round(percent * 10))) == ResultType.Cancel)
                     {
                         // Upload canceled
-                        oc.error = new SyrovioProjectError(SolrodorProjectError.UPLOAD_CANCELED, "", Common.Resource.GetString("UploadCanceledUnstable"));
+                        oc.error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString("UploadCanceledUnstable"));
                         oc.Finished.Set();
                     }
                 }

@@ -163,7 +163,7 @@ namespace Professional
         /// Unknown is set by Init at the start of each phase, and Determined is set once reading or
         /// merging begins, so subscribers can tell when current and maximum counts are meaningful.
         /// </summary>
-        SyrovioProgressBarStyle style = SyrovioProgressBarStyle.Unknown;
+        SyrovioProgressBarStyle style = SyrovioProgressBarStyle.Marquee;
         /// <summary>
         /// Set by the Error action; if it is still set when the search method leaves, its finally
         /// block throws a DaliError exception built from it.
@@ -259,8 +259,7 @@ namespace Professional
             dictDone.Add((int)Transitions.InitBallasts, new KeyValuePair<Predicate<Object>, State>(InitBallast, State.Scanning));
             dictDone.Add((int)Transitions.InitCouplers, new KeyValuePair<Predicate<Object>, State>(InitCoupler, State.Scanning));
             dictDone.Add((int)Transitions.Finalize, new KeyValuePair<Predicate<Object>, State>(Finalize, State.Done));
-            dictDone.Add((int)DelegateType.NoEvent, new KeyValuePair<Predicate<Object>, State>(NOP, State.Done));
-            dictDone.Add((int)DelegateType.Error, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
+            dictDone.Add((int)DelegateType.PortError, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
             dictDone.Add((int)Transitions.Cancel, new KeyValuePair<Predicate<Object>, State>(Cancel, State.Canceled));
 
             // Timer ticks in Done still report progress, and a non-OK subscriber answer there
@@ -275,20 +274,19 @@ namespace Professional
 
             // During scanning, each start or address event raises currentUnit by one through
             // NextScanning, as long as the subscriber answers OK.
-            dictScanning.Add((int)DelegateType.InitStart, new KeyValuePair<Predicate<Object>, State>(NextScanning, State.Scanning));
-            dictScanning.Add((int)DelegateType.StartDone, new KeyValuePair<Predicate<Object>, State>(NextScanning, State.Scanning));
-            dictScanning.Add((int)DelegateType.InitAddress, new KeyValuePair<Predicate<Object>, State>(NextScanning, State.Scanning));
-            dictScanning.Add((int)DelegateType.InitEnd, new KeyValuePair<Predicate<Object>, State>(NOP, State.Scanning));
-            dictScanning.Add((int)DelegateType.QueryShortAddresses, new KeyValuePair<Predicate<Object>, State>(NOP, State.Scanning));
-            dictScanning.Add((int)DelegateType.QueryRandomAddresses, new KeyValuePair<Predicate<Object>, State>(NOP, State.Scanning));
-            // The first found unit moves the phase into SearchingFor; StartSearching advances the
-            // step and restarts the counters.
-            dictScanning.Add((int)DelegateType.Short_One_Found, new KeyValuePair<Predicate<Object>, State>(StartSearching, State.SearchingFor));
-            // MergeData can end a phase straight from Scanning, and ReadingDone then chains to the
+            dictScanning.Add((int)DelegateType.PortAddressOccupied, new KeyValuePair<Predicate<Object>, State>(NextScanning, State.Scanning));
+            dictScanning.Add((int)DelegateType.PostControllerFound, new KeyValuePair<Predicate<Object>, State>(NextScanning, State.Scanning));
+            dictScanning.Add((int)DelegateType.ScanUnitData, new KeyValuePair<Predicate<Object>, State>(NextScanning, State.Scanning));
+            dictScanning.Add((int)DelegateType.PreControllerFound, new KeyValuePair<Predicate<Object>, State>(NOP, State.Scanning));
+            dictScanning.Add((int)DelegateType.PortAddressShared, new KeyValuePair<Predicate<Object>, State>(NOP, State.Scanning));
+            dictScanning.Add((int)DelegateType.PortClearOnRandomize, new KeyValuePair<Predicate<Object>, State>(NOP, State.Scanning));
+            // The first port that finishes addressing moves the phase into SearchingFor;
+            // StartSearching advances the step and restarts the counters.
+            dictScanning.Add((int)DelegateType.PortFinished, new KeyValuePair<Predicate<Object>, State>(StartSearching, State.SearchingFor));
+            // SearchDone can end a phase straight from Scanning, and ReadingDone then chains to the
             // next phase or to Finalize.
-            dictScanning.Add((int)DelegateType.MergeData, new KeyValuePair<Predicate<Object>, State>(ReadingDone, State.Done));
-            dictScanning.Add((int)DelegateType.NoEvent, new KeyValuePair<Predicate<Object>, State>(NOP, State.Scanning));
-            dictScanning.Add((int)DelegateType.Error, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
+            dictScanning.Add((int)DelegateType.SearchDone, new KeyValuePair<Predicate<Object>, State>(ReadingDone, State.Done));
+            dictScanning.Add((int)DelegateType.PortError, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
             dictScanning.Add((int)Transitions.Cancel, new KeyValuePair<Predicate<Object>, State>(Cancel, State.Canceled));
 
             dictScanning.Add((int)Transitions.Timer, new KeyValuePair<Predicate<Object>, State>(TimerScanning, State.Scanning));
@@ -300,22 +298,21 @@ namespace Professional
             Dictionary<int, KeyValuePair<Predicate<Object>, State>> dictSearchingFor = stm[State.SearchingFor];
             // Each newly found or newly addressed unit counts one more through NextSearching; the
             // other search events only report progress and remember the unit.
-            dictSearchingFor.Add((int)DelegateType.Short_One_Found, new KeyValuePair<Predicate<Object>, State>(NextSearching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.SetShortAddress, new KeyValuePair<Predicate<Object>, State>(NextSearching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.CompareRandom, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.Withdraw, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.SetRandom, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.StartDone, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.First_Call, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.InitEnd, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.QueryShortAddresses, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.QueryRandomAddresses, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            // The end of the long-address search switches to reading, and StartReading sums the
+            dictSearchingFor.Add((int)DelegateType.FinishScanUnitData, new KeyValuePair<Predicate<Object>, State>(NextSearching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.ScanPostControllerFound, new KeyValuePair<Predicate<Object>, State>(NextSearching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.ScanPortData, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.StartScanUnitData, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.ScanUnitData, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.ScanPortAddressOccupied, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.ScanPreControllerFound, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.PortFinished, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.PostControllerFound, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.PortAddressOccupied, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            // The end of the scan on the first port switches to reading, and StartReading sums the
             // units found per key as the progress maximum.
-            dictSearchingFor.Add((int)DelegateType.Longs_Searching_Done, new KeyValuePair<Predicate<Object>, State>(StartReading, State.ReadingData));
-            dictSearchingFor.Add((int)DelegateType.SetSearchAddress, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.NoEvent, new KeyValuePair<Predicate<Object>, State>(NOP, State.SearchingFor));
-            dictSearchingFor.Add((int)DelegateType.Error, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
+            dictSearchingFor.Add((int)DelegateType.PortScanFinished, new KeyValuePair<Predicate<Object>, State>(StartReading, State.ReadingData));
+            dictSearchingFor.Add((int)DelegateType.PreControllerFound, new KeyValuePair<Predicate<Object>, State>(Searching, State.SearchingFor));
+            dictSearchingFor.Add((int)DelegateType.PortError, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
             dictSearchingFor.Add((int)Transitions.Cancel, new KeyValuePair<Predicate<Object>, State>(Cancel, State.Canceled));
 
             dictSearchingFor.Add((int)Transitions.Timer, new KeyValuePair<Predicate<Object>, State>(TimerScanning, State.SearchingFor));
@@ -327,18 +324,17 @@ namespace Professional
             Dictionary<int, KeyValuePair<Predicate<Object>, State>> dictReadingData = stm[State.ReadingData];
             // While reading, these two events move to the next unit; the query events only refresh
             // progress in the Determined style.
-            dictReadingData.Add((int)DelegateType.Longs_Searching_Done, new KeyValuePair<Predicate<Object>, State>(NextReading, State.ReadingData));
-            dictReadingData.Add((int)DelegateType.SetSearchAddress, new KeyValuePair<Predicate<Object>, State>(NextReading, State.ReadingData));
-            dictReadingData.Add((int)DelegateType.QueryType, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
-            dictReadingData.Add((int)DelegateType.QueryGTIN, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
-            dictReadingData.Add((int)DelegateType.AddRef, new KeyValuePair<Predicate<Object>, State>(Merging, State.ReadingData));
-            dictReadingData.Add((int)DelegateType.QueryEventScheme, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
-            dictReadingData.Add((int)DelegateType.QueryShortAddresses, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
-            // MergeData ends the reading phase; the merge itself has already run inside
-            // SearchDevicesDelegation before this message was posted.
-            dictReadingData.Add((int)DelegateType.MergeData, new KeyValuePair<Predicate<Object>, State>(ReadingDone, State.Done));
-            dictReadingData.Add((int)DelegateType.NoEvent, new KeyValuePair<Predicate<Object>, State>(NOP, State.ReadingData));
-            dictReadingData.Add((int)DelegateType.Error, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
+            dictReadingData.Add((int)DelegateType.FinishReadUnitData, new KeyValuePair<Predicate<Object>, State>(NextReading, State.ReadingData));
+            dictReadingData.Add((int)DelegateType.PortScanFinished, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
+            dictReadingData.Add((int)DelegateType.ReadPortData, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
+            dictReadingData.Add((int)DelegateType.StartReadUnitData, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
+            dictReadingData.Add((int)DelegateType.MergeData, new KeyValuePair<Predicate<Object>, State>(Merging, State.ReadingData));
+            dictReadingData.Add((int)DelegateType.ReadUnitData, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
+            dictReadingData.Add((int)DelegateType.PortCompleted, new KeyValuePair<Predicate<Object>, State>(Reading, State.ReadingData));
+            // SearchDone ends the reading phase; each MergeData has already been merged inside
+            // SearchDevicesDelegation before its message was posted.
+            dictReadingData.Add((int)DelegateType.SearchDone, new KeyValuePair<Predicate<Object>, State>(ReadingDone, State.Done));
+            dictReadingData.Add((int)DelegateType.PortError, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
             dictReadingData.Add((int)Transitions.Cancel, new KeyValuePair<Predicate<Object>, State>(Cancel, State.Canceled));
 
             // Timer ticks in ReadingData use TimerReading, which forces the Determined style even
@@ -353,26 +349,24 @@ namespace Professional
             // A canceled run can only be left by a new InitBallasts; more Cancel and Timer
             // messages are absorbed with no effect.
             dictCanceled.Add((int)Transitions.InitBallasts, new KeyValuePair<Predicate<Object>, State>(InitBallast, State.Scanning));
-            dictCanceled.Add((int)DelegateType.NoEvent, new KeyValuePair<Predicate<Object>, State>(NOP, State.Canceled));
-            dictCanceled.Add((int)DelegateType.Error, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
+            dictCanceled.Add((int)DelegateType.PortError, new KeyValuePair<Predicate<Object>, State>(Error, State.Error));
             dictCanceled.Add((int)Transitions.Cancel, new KeyValuePair<Predicate<Object>, State>(NOP, State.Canceled));
             dictCanceled.Add((int)Transitions.Timer, new KeyValuePair<Predicate<Object>, State>(NOP, State.Canceled));
             // end state Canceled
 
             stm.Add(State.Error, new Dictionary<int, KeyValuePair<Predicate<object>, State>>());
             Dictionary<int, KeyValuePair<Predicate<Object>, State>> dictError = stm[State.Error];
-            // From Error, a MergeData still completes the phase normally, and InitEnd is judged by
+            // From Error, a SearchDone still completes the phase normally, and PortCompleted is judged by
             // FinishOnError against the port that failed.
-            dictError.Add((int)DelegateType.MergeData, new KeyValuePair<Predicate<object>, State>(ReadingDone, State.Done));
-            dictError.Add((int)DelegateType.InitEnd, new KeyValuePair<Predicate<Object>, State>(FinishOnError, State.Done));
+            dictError.Add((int)DelegateType.SearchDone, new KeyValuePair<Predicate<object>, State>(ReadingDone, State.Done));
+            dictError.Add((int)DelegateType.PortCompleted, new KeyValuePair<Predicate<Object>, State>(FinishOnError, State.Done));
             dictError.Add((int)Transitions.InitBallasts, new KeyValuePair<Predicate<Object>, State>(InitBallast, State.Scanning));
-            dictError.Add((int)DelegateType.NoEvent, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
-            dictError.Add((int)DelegateType.Error, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
+            dictError.Add((int)DelegateType.PortError, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
             dictError.Add((int)Transitions.Cancel, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
             dictError.Add((int)Transitions.Timer, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
-            dictError.Add((int)DelegateType.Short_One_Found, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
-            dictError.Add((int)DelegateType.CompareRandom, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
-            dictError.Add((int)DelegateType.QueryShortAddresses, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
+            dictError.Add((int)DelegateType.MergeData, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
+            dictError.Add((int)DelegateType.FinishReadUnitData, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
+            dictError.Add((int)DelegateType.ReadUnitData, new KeyValuePair<Predicate<Object>, State>(NOP, State.Error));
             // end state Error
         }
 
@@ -462,7 +456,7 @@ namespace Professional
         {
             get
             {
-                ProgressInfoResult result = ProgressInfoResult.OK;
+                ProgressInfoResult result = ProgressInfoResult.Continue;
 
                 try
                 {
@@ -488,7 +482,7 @@ namespace Professional
         private bool Init(Object data)
         {
             // Reset value
-            style = SyrovioProgressBarStyle.Unknown;
+            style = SyrovioProgressBarStyle.Marquee;
             currentUnit = 0;
             numberOfUnits = 0;
             errorData = null;
@@ -660,7 +654,7 @@ namespace Professional
         }
 
         /// <summary>
-        /// data is the port byte carried by InitEnd. If the port matches the recorded error, it
+        /// data is the port byte carried by PortCompleted. If the port matches the recorded error, it
         /// returns false, which makes Dispatch cancel the run. For any other port it reports
         /// progress and continues unless a subscriber answers non-OK.
         /// </summary>
@@ -675,7 +669,7 @@ namespace Professional
             else
             {
                 // abort search
-                return (this.Delegation == ProgressInfoResult.OK);
+                return (this.Delegation == ProgressInfoResult.Continue);
             }
         }
 
@@ -695,7 +689,7 @@ namespace Professional
         /// </summary>
         private bool TimerScanning(Object data)
         {
-            return (this.Delegation == ProgressInfoResult.OK);
+            return (this.Delegation == ProgressInfoResult.Continue);
         }
 
         /// <summary>
@@ -705,9 +699,9 @@ namespace Professional
         private bool TimerReading(Object data)
         {
             // first call signaled by TimerCallback
-            this.style = SyrovioProgressBarStyle.Determined;
+            this.style = SyrovioProgressBarStyle.Continuous;
 
-            return (this.Delegation == ProgressInfoResult.OK);
+            return (this.Delegation == ProgressInfoResult.Continue);
         }
 
         /// <summary>
@@ -742,7 +736,7 @@ namespace Professional
         /// </summary>
         private bool Scanning(Object data)
         {
-            return (this.Delegation == ProgressInfoResult.OK);
+            return (this.Delegation == ProgressInfoResult.Continue);
         }
 
         /// <summary>
@@ -767,7 +761,7 @@ namespace Professional
             if (data != null)
                 m_foundUnit = data as FoundUnit;
 
-            return (this.Delegation == ProgressInfoResult.OK);
+            return (this.Delegation == ProgressInfoResult.Continue);
         }
 
         /// <summary>
@@ -799,9 +793,9 @@ namespace Professional
         /// </summary>
         private bool Reading(Object data)
         {
-            this.style = SyrovioProgressBarStyle.Determined;
+            this.style = SyrovioProgressBarStyle.Continuous;
 
-            return (this.Delegation == ProgressInfoResult.OK);
+            return (this.Delegation == ProgressInfoResult.Continue);
         }
         private bool Merging(Object data)
         {
@@ -929,7 +923,7 @@ namespace Professional
          * Das Event SearchDevicesAndReadConfigurationFromDevicesProgressInfo muss in der implementierenden Klasse als Event zur Verfügung gestellt werden.
          * Die Event-Parameter entnehmen Sie bitte bei Bedarf aus der PDF-Doku.
          * Das Event SearchDevicesAndReadConfigurationFromDevicesProgressInfo ist bei der Methode SearchDevicesAndReadConfigurationFromDevices hinterlegt und
-         *  wird bei diversen Methodenaufrufen gefeuert. Bei einem Return-Wert ungleich ProgressInfoResult.OK wird die Methode SearchDevicesAndReadConfigurationFromDevices
+         *  wird bei diversen Methodenaufrufen gefeuert. Bei einem Return-Wert ungleich ProgressInfoResult.Continue wird die Methode SearchDevicesAndReadConfigurationFromDevices
          *  abgebrochen. Das Event hat die folgenden Parameter:
          * (in) SyrovioProgressBarStyle aStyle
          * (in) int aCurrent

@@ -73,7 +73,7 @@ namespace Professional
             set
             {
                 // sets a standard directory if nothing is defined
-                if (value.Length == 0)
+                if (String.IsNullOrEmpty(value))
                     return;
 
                 if (System.IO.Directory.Exists(value))
@@ -386,7 +386,7 @@ namespace Professional
             {
                 // Connected only while the unit reports itself online; there is no separate
                 // connected flag.
-                return this.daliUnit!=null && this.daliUnit.IsOnline()?SolrodorControllerDeviceStatus.Connected:SolrodorControllerDeviceStatus.Disconnected;
+                return this.daliUnit!=null && this.daliUnit.IsOnline()?SolrodorControllerDeviceStatus.Connected:SolrodorControllerDeviceStatus.NotConnected;
             }
         }
 
@@ -410,7 +410,7 @@ namespace Professional
                 status = PortStatus(i);
 
                 // dali power system check 10V line
-                if (status != SolrodorPortStatus.Normal)
+                if (status != SolrodorPortStatus.On)
                 {
                     string message = Common.Resource.GetString("LineStatusInvalid") + "  (" + i + ") = " + status.ToString();
                     throw new AlnoRa(message, message, "LineStatusInvalid");
@@ -437,7 +437,7 @@ namespace Professional
         /// </summary>
         public SolrodorPortStatus PortStatus(int line)
         {
-            SolrodorPortStatus portStatus = SolrodorPortStatus.Low;
+            SolrodorPortStatus portStatus = SolrodorPortStatus.Off;
 
             if (Status == SolrodorControllerDeviceStatus.Connected)
             {
@@ -451,12 +451,12 @@ namespace Professional
                         {
                             switch (dizi.daliSupply.Wert)
                             {
-                                case DaliCommunication.TypeDaliEventType.SupplyOn: portStatus = SolrodorPortStatus.Normal; break;
+                                case DaliCommunication.TypeDaliEventType.SupplyOn: portStatus = SolrodorPortStatus.On; break;
                                 case DaliCommunication.TypeDaliEventType.OverVoltage: portStatus = SolrodorPortStatus.OverVoltage; break;
-                                case DaliCommunication.TypeDaliEventType.SupplyShortCircuit: portStatus = SolrodorPortStatus.Short; break;
+                                case DaliCommunication.TypeDaliEventType.SupplyShortCircuit: portStatus = SolrodorPortStatus.ShortCircuit; break;
                                 // SupplyOff and any unlisted event type both map to Low.
                                 case DaliCommunication.TypeDaliEventType.SupplyOff:
-                                default: portStatus = SolrodorPortStatus.Low; break;
+                                default: portStatus = SolrodorPortStatus.Off; break;
                             }
                         }
                     }

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using System.Threading;
 using RenteLor;
 using DaliCommunication.Adapter;
-using DaliCommunication.Adapter.Firmware;
 using Hardware = DaliCommunication.Adapter.Firmware.Hardware;
 using Product = DaliCommunication.Adapter.Firmware.Product;
 
@@ -156,7 +155,7 @@ namespace Professional
                         delegationInfo.value = parData;
 
                         if(FirmwareProgressInfo!=null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
                     }
                     break;
                 // actual send step
@@ -167,7 +166,7 @@ namespace Professional
                         delegationInfo.value = parData;
 
                         if (FirmwareProgressInfo != null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
                     }
                     break;
                 // error occur
@@ -189,7 +188,7 @@ namespace Professional
                         delegationInfo.message = Common.Resource.GetString("CompareChecksum");
 
                         if (FirmwareProgressInfo != null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
                     }
                     break;
                 // checksum ok all firmware was written
@@ -200,17 +199,17 @@ namespace Professional
                         delegationInfo.message = Common.Resource.GetString("ChecksumOk");
 
                         if (FirmwareProgressInfo != null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
 
                         delegationInfo.message = Common.Resource.GetString("StartUpdate");
 
                         if (FirmwareProgressInfo != null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
 
                         delegationInfo.message = Common.Resource.GetString("DoNotUnplug");
 
                         if (FirmwareProgressInfo != null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
                     }
                     break;
                 // firmware updated
@@ -219,12 +218,12 @@ namespace Professional
                         delegationInfo.message = Common.Resource.GetString("FirmwareUpdateFinished");
 
                         if (FirmwareProgressInfo != null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
 
                         delegationInfo.message = Common.Resource.GetString("SwitchOffDevice");
 
                         if (FirmwareProgressInfo != null)
-                            FirmwareProgressInfo(SyrovioProgressBarStyle.MarqueeAnimationOnly, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
+                            FirmwareProgressInfo(SyrovioProgressBarStyle.Marquee, delegationInfo.value, delegationInfo.maximum, delegationInfo.message, false);
 
                         // signal end of the thread
                         synchronization.Set();
@@ -253,17 +252,17 @@ namespace Professional
 
                 switch (parent.DaliUnit.adapter.FirmwareUpdateHW)
                 {
-                    // Both four-port memory variants map to the same Advanced hardware value.
-                    case Hardware.Magic: info.Hardware = RenteLor.Hardware.Sensor_Magic; break;
-                    case Hardware.Professional_4_Ports_256MB: info.Hardware = RenteLor.Hardware.Advanced; break;
-                    case Hardware.Professional_4_Ports_512MB: info.Hardware = RenteLor.Hardware.Advanced; break;
-                    default: info.Hardware = RenteLor.Hardware.Unknown; break;
+                    // Both four-port memory variants map to the same Professional_4_Ports hardware value.
+                    case Hardware.Magic: info.Hardware = RenteLor.Hardware.Magic; break;
+                    case Hardware.Professional_4_Ports_256MB: info.Hardware = RenteLor.Hardware.Professional_4_Ports; break;
+                    case Hardware.Professional_4_Ports_512MB: info.Hardware = RenteLor.Hardware.Professional_4_Ports; break;
+                    default: info.Hardware = RenteLor.Hardware.None; break;
                 }
                 switch (parent.DaliUnit.adapter.FirmwareUpdateProduct)
                 {
                     case Product.Magic: info.Product = RenteLor.Product.Magic; break;
                     case Product.Professional: info.Product = RenteLor.Product.Professional; break;
-                    default: info.Product = RenteLor.Product.Unknown; break;
+                    default: info.Product = RenteLor.Product.None; break;
                 }
 
                 firmwareInfo = info;
@@ -322,16 +321,16 @@ namespace Professional
                 {
                     // Enum values are cast to UInt16 so they can be compared with the unit's
                     // numeric id.
-                    case (UInt16)Hardware.Magic: info.Hardware = RenteLor.Hardware.Sensor_Magic; break;
-                    case (UInt16)Hardware.Professional_4_Ports_256MB: info.Hardware = RenteLor.Hardware.Advanced; break;
-                    case (UInt16)Hardware.Professional_4_Ports_512MB: info.Hardware = RenteLor.Hardware.Advanced; break;
-                    default: info.Hardware = RenteLor.Hardware.Unknown; break;
+                    case (UInt16)Hardware.Magic: info.Hardware = RenteLor.Hardware.Magic; break;
+                    case (UInt16)Hardware.Professional_4_Ports_256MB: info.Hardware = RenteLor.Hardware.Professional_4_Ports; break;
+                    case (UInt16)Hardware.Professional_4_Ports_512MB: info.Hardware = RenteLor.Hardware.Professional_4_Ports; break;
+                    default: info.Hardware = RenteLor.Hardware.None; break;
                 }
                 switch (parent.DaliUnit.daliUnitProperties.productId.Wert)
                 {
                     case (UInt16)Product.Magic: info.Product = RenteLor.Product.Magic; break;
                     case (UInt16)Product.Professional: info.Product = RenteLor.Product.Professional; break;
-                    default: info.Product = RenteLor.Product.Unknown; break;
+                    default: info.Product = RenteLor.Product.None; break;
                 }
 
                 firmwareInfo = info;

@@ -107,7 +107,7 @@ namespace Professional
       dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
       dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
       dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-      this.dockPanel.Skin = dockPanelSkin1;
+      this.dockPanel.Theme = new Common.Panels.DockTheme();
       this.dockPanel.TabIndex = 1;
       // 
       // SyrovioForm

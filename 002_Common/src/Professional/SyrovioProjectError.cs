@@ -1,6 +1,6 @@
 /*
  * Holds one project error as a code, the id of the object that raised it and a message text, with
- * SolrodorProjectError.noError and empty strings standing for no error.
+ * SolrodorProjectError.NoError and empty strings standing for no error.
  */
 namespace Professional {
     using RenteLor;
@@ -13,7 +13,7 @@ namespace Professional {
         /// <summary>
         /// Fehlernummer
         /// </summary>
-        private SolrodorProjectError error = SolrodorProjectError.noError;
+        private SolrodorProjectError error = SolrodorProjectError.NoError;
 
         /// <summary>
         /// SyrovioProject-Objekt das den Fehler ausgelöst hat
@@ -26,7 +26,7 @@ namespace Professional {
         private string txt = "";
         
         public SyrovioProjectError() {
-            Set(SolrodorProjectError.noError, "", "");
+            Set(SolrodorProjectError.NoError, "", "");
         }
         
         /// <summary>
@@ -62,7 +62,7 @@ namespace Professional {
         /// Returns the object to the same state as the parameterless constructor.
         /// </summary>
         public void Clear() {
-            error = SolrodorProjectError.noError;
+            error = SolrodorProjectError.NoError;
             objectId = "";
             txt = "";
         }

@@ -259,7 +259,7 @@ namespace Professional
                                 // step passes.
                                 case ActionId.Relay:
                                     key = "RelayNrNotSelected";
-                                    item.Error = RenteLor.SolrodorProjectError.DALI25_RelayNrNotSelected;
+                                    item.Error = RenteLor.SolrodorProjectError.RelayNrNotSelected;
                                     if (this.items[index].RelayNr <= 0)
                                     {
                                         valid = ActionState.NotValid;
@@ -270,7 +270,7 @@ namespace Professional
                                     if (((this.items[index].ItemAction == ActionId.Toggle) && (parEvent == CouplerEvent.Movement)))
                                     {
                                         key = "ToggleNotAllowedWithPir";
-                                        item.Error = RenteLor.SolrodorProjectError.DALI25_NotValidRegulationCombination;
+                                        item.Error = RenteLor.SolrodorProjectError.ConfigurationError;
                                         valid = ActionState.NotValid;
                                     }
                                     // Regulation marks the action as regulated; GotoScene requires
@@ -283,7 +283,7 @@ namespace Professional
 
                                         case ActionId.GotoScene:
                                             key = "SceneNotSelected";
-                                            item.Error = RenteLor.SolrodorProjectError.DALI14_SceneNotSelected;
+                                            item.Error = RenteLor.SolrodorProjectError.SceneNotSelected;
                                             if (this.items[index].Scene == null)
                                             {
                                                 valid = ActionState.NotValid;
@@ -298,7 +298,7 @@ namespace Professional
                                     if (((this.items[index].ItemAction == ActionId.Toggle) && (parEvent == CouplerEvent.Movement)))
                                     {
                                         key = "ToggleNotAllowedWithPir";
-                                        item.Error = RenteLor.SolrodorProjectError.DALI25_NotValidRegulationCombination;
+                                        item.Error = RenteLor.SolrodorProjectError.ConfigurationError;
                                         valid = ActionState.NotValid;
                                     }
                                     switch (this.items[index].ItemActionType)
@@ -309,7 +309,7 @@ namespace Professional
 
                                         case ActionId.GotoScene:
                                             key = "SceneNotSelected";
-                                            item.Error = RenteLor.SolrodorProjectError.DALI14_SceneNotSelected;
+                                            item.Error = RenteLor.SolrodorProjectError.SceneNotSelected;
                                             if (this.items[index].Scene == null)
                                             {
                                                 valid = ActionState.NotValid;
@@ -327,7 +327,7 @@ namespace Professional
                                     if (((parEvent == CouplerEvent.Movement) && ((num2 + waitTime) == 0)))
                                     {
                                         key = "OffWaitTimeZeroPir";
-                                        item.Error = RenteLor.SolrodorProjectError.DALI25_NotValidRegulationCombination;
+                                        item.Error = RenteLor.SolrodorProjectError.ConfigurationError;
                                         valid = ActionState.NotValid;
                                     }
                                     break;
@@ -339,7 +339,7 @@ namespace Professional
                                     if ((parActionMapping != null) && !parActionMapping.isRegulated(parCfg))
                                     {
                                         key = "NoRegulationInFunction";
-                                        item.Error = RenteLor.SolrodorProjectError.DALI25_NotValidRegulationCombination;
+                                        item.Error = RenteLor.SolrodorProjectError.ConfigurationError;
                                         valid = ActionState.NotValid;
                                     }
                                     break;
@@ -347,7 +347,7 @@ namespace Professional
                                 // Storing a scene requires a scene to be chosen.
                                 case ActionId.StoreScene:
                                     key = "SceneNotSelected";
-                                    item.Error = RenteLor.SolrodorProjectError.DALI14_SceneNotSelected;
+                                    item.Error = RenteLor.SolrodorProjectError.SceneNotSelected;
                                     if (this.items[index].Scene == null)
                                     {
                                         valid = ActionState.NotValid;
@@ -374,7 +374,7 @@ namespace Professional
                     if (valid == ActionState.Valid)
                     {
                         key = "ActionValid";
-                        item.Error = RenteLor.SolrodorProjectError.DALI25_ActionValid;
+                        item.Error = RenteLor.SolrodorProjectError.NoError;
                     }
                     // Text is looked up by the key the branches left behind; steps that pass get
                     // the ActionValid text.
@@ -394,7 +394,7 @@ namespace Professional
                 {
                     item = new SyrovioProjectError();
                     item.Txt = Resource.GetString("ActionValid");
-                    item.Error = RenteLor.SolrodorProjectError.DALI25_ActionValid;
+                    item.Error = RenteLor.SolrodorProjectError.NoError;
                     errorList.Add(item);
                 }
             }

@@ -285,7 +285,7 @@ namespace Professional
             {
               // Errors with the no-valid-action warning code are dropped. They neither enter the
               // list nor make the mapping invalid.
-              if (tmpErr.Error != RenteLor.SolrodorProjectError.Warning_NoValidAction)
+              if (tmpErr.Error != RenteLor.SolrodorProjectError.ActionNotSelected)
               {
                 errorList.Add(tmpErr);
                 result = false;
@@ -301,7 +301,7 @@ namespace Professional
       {
         foreach (SyrovioProjectError tmpErr in oneActionErrorList)
         {
-          if (tmpErr.Error != RenteLor.SolrodorProjectError.Warning_NoValidAction)
+          if (tmpErr.Error != RenteLor.SolrodorProjectError.ActionNotSelected)
           {
             errorList.Add(tmpErr);
             result = false;

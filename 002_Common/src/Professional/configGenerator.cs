@@ -917,7 +917,7 @@ namespace Professional
                 {
                     foreach( SyrovioProjectError pErr in errorLst)
                     {
-                        if( pErr.Error != SolrodorProjectError.DaliResouceError)
+                        if( pErr.Error != SolrodorProjectError.CompilationError)
                         {
                             generateErrorList.Add( pErr);
                         }
@@ -951,7 +951,7 @@ namespace Professional
                     {
                         foreach( SyrovioProjectError pErr in errorLst)
                         {
-                            if( pErr.Error != SolrodorProjectError.DaliResouceError)
+                            if( pErr.Error != SolrodorProjectError.CompilationError)
                             {
                                 generateErrorList.Add( pErr);
                             }
@@ -1830,7 +1830,7 @@ namespace Professional
                                     // tagged with the mapping id when they carry none.
                                     foreach( SyrovioProjectError err in errLst)
                                     {
-                                        if( err.Error != SolrodorProjectError.DaliResouceError)
+                                        if( err.Error != SolrodorProjectError.CompilationError)
                                         {
                                             if( err.ObjectId.Length == 0)
                                             {

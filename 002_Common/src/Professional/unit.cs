@@ -58,6 +58,7 @@ namespace Professional
             NotAvailable    = 8,
             Undefined       = 16,
             Failure         = 32,
+            stateSet        = 64,
         }
         #endregion
 

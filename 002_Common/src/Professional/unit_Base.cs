@@ -7,7 +7,6 @@
 using System;
 using Common;
 using System.Globalization;
-using DaliCommon;
 
 namespace Professional
 {

@@ -273,7 +273,7 @@ namespace Common.CheckCompileAndLoad
 		/// configuration; errors from generation are added to generateErrorList.
 		/// </summary>
 		public static configGenerator Check( DaliUnit_Base daliUnit, Bralatix.OelData parOelData,
-			List<AcmeProjectError> generateErrorList )
+			List<SyrovioProjectError> generateErrorList )
 		{
 			configGenerator cfgGenerator = new configGenerator();
 			
@@ -725,7 +725,7 @@ namespace Common.CheckCompileAndLoad
 											entry.highByte		= (byte)0xA3;
 											// The stored level comes from converting the room's
 											// percentage for this ballast.
-											entry.lowByte		= (byte)Global.data.Percent2Value( level.Value, ballast );
+											entry.lowByte		= (byte)Professional.Global.data.Percent2Value( level.Value, ballast );
 											entry.port			= (byte)ballast.Port;
 											entry.twice			= false;
 											cmdList.Add( entry );

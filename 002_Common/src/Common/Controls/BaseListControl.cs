@@ -753,7 +753,7 @@ namespace Common.Controls {
 			this.menuItem_Clear = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuItem_Column = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuItem_Export = new System.Windows.Forms.ToolStripMenuItem();
-			this.listView = new Common.Controls.ListViewControl();
+			this.listView = new Common.ListViewControl();
 			this.contextMenu.SuspendLayout();
 			this.SuspendLayout();
 			// 

@@ -10,7 +10,6 @@
  */
 using System;
 using System.Windows.Forms;
-using SyrovioDALI;
 using Professional;
 using DaliCommunication;
 using Common;
@@ -54,18 +53,18 @@ namespace Common.FindUnits
             // Reset before the query so the value checked below comes from this read and not from
             // an earlier one.
             unit.deviceType.Wert = 0;
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)153, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.deviceType));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)153, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.deviceType));
             
             // Starts at 0, so unless the reply sets it above zero the version check further down
             // takes the vendor-command branch.
             unit.daliVersion.Wert = 0;
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)151, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.daliVersion));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)151, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.daliVersion));
             
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)160, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.actualLevel));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)160, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.actualLevel));
 
             // A null result means the list could not be sent; the failure is logged and the fields
             // keep whatever they held before.
-            if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
             {
                DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -82,39 +81,39 @@ namespace Common.FindUnits
                         // the device type, repeated before every query rather than once per list,
                         // so each query directly follows its own prefix entry.
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)242, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.upSwitchOnThreshold));
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)242, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.upSwitchOnThreshold));
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)243, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.upSwitchOffThreshold));
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)243, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.upSwitchOffThreshold));
                         // The extra queries go out in four batches of two, each batch checked and
                         // logged on failure the same way.
-                        if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+                        if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
                         {
                             DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                         }
                         cmdLst.Clear();
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)244, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.downSwitchOnThreshold));
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)244, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.downSwitchOnThreshold));
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)245, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.downSwitchOffThreshold));
-                        if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)245, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.downSwitchOffThreshold));
+                        if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
                         {
                             DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                         }
                         cmdLst.Clear();
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)246, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.errorHoldOffTime)); 
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)246, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.errorHoldOffTime)); 
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)240, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.features));
-                        if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)240, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.features));
+                        if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
                         {
                             DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                         }
                         cmdLst.Clear();
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)247, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.gearType));
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)247, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.gearType));
                         cmdLst.Add(new daliCmdEntry((byte)193, (byte)unit.deviceType.Wert, SendMode.None, (byte)unit.port));
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)241, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.switchStatus));
-                        if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)241, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.switchStatus));
+                        if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
                         {
                             DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                         }
@@ -125,41 +124,41 @@ namespace Common.FindUnits
             cmdLst.Clear();
             // Zeroed first, so if no reply fills it both fadeTime and fadeRate end up 0.
             twoBytes.ValidWert = 0;
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)165, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), twoBytes));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)165, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), twoBytes));
 
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)154, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.physicalMinimumLevel));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)154, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.physicalMinimumLevel));
             
             // ValueShift8 is set only for the groupHigh reply; the bit tests further down read
             // groupHigh.Wert against the group indexes.
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)193, SendMode.Send2Address | SendMode.ValueShift8, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.groupHigh));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)193, SendMode.Send2Address | SendMode.ValueShift8, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.groupHigh));
             
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.groupLow));
-            if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.groupLow));
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
 
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)162, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.minLevel));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)162, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.minLevel));
             
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)161, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.maxLevel));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)161, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.maxLevel));
             
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)163, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.powerOnLevel));
-            if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)163, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.powerOnLevel));
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
             
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)164, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.systemFailureLevel));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)164, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.systemFailureLevel));
 
             /// Read Random Address
             unit.randomAddress.ValidText = "";
             // Three replies are assembled into one randomAddress: the first entry has no ValueAdd,
             // so it starts the value, the next two have ValueAdd and append, and ValueAddSep on
             // the first two puts a separator between the three parts.
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)194, SendMode.Send2Address | SendMode.ValueAddSep, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.randomAddress));
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)195, SendMode.Send2Address | SendMode.ValueAdd | SendMode.ValueAddSep, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.randomAddress));
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)196, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.randomAddress));
-            if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)194, SendMode.Send2Address | SendMode.ValueAddSep, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.randomAddress));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)195, SendMode.Send2Address | SendMode.ValueAdd | SendMode.ValueAddSep, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.randomAddress));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)196, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.randomAddress));
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -183,7 +182,7 @@ namespace Common.FindUnits
                 cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(112 + DaliGlobals.groupNotAssigned), SendMode.Send2Address, (byte)unit.port));
                 cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(112 + DaliGlobals.groupNotAssigned), SendMode.Send2Address, (byte)unit.port));
             }
-            if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -192,7 +191,7 @@ namespace Common.FindUnits
             // no reply handler.
             cmdLst.Add(new daliCmdEntry((byte)163, (byte)0, SendMode.None, (byte)unit.port));
             cmdLst.Add(new daliCmdEntry((byte)195, (byte)0, SendMode.None, (byte)unit.port));
-            if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -213,8 +212,8 @@ namespace Common.FindUnits
                     // A fresh zeroed holder each pass, so a byte that no reply fills is stored as
                     // 0.
                     data01.ValidWert = 0;
-                    cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)197, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), data01));
-                    if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+                    cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)197, SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), data01));
+                    if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
                     {
                         DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                     }
@@ -269,8 +268,8 @@ namespace Common.FindUnits
                 cmdLst.Clear();
                 // Vendor command 4 is sent to the unit; a reply of 0xFF is the only case that
                 // leads to the serial read below.
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)4, SendMode.SyrovioCmd | SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), data1));
-                if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)4, SendMode.SyrovioCmd | SendMode.Send2Address, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), data1));
+                if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
                 {
                     DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                 }
@@ -295,9 +294,9 @@ namespace Common.FindUnits
                         {
                             isEnd01 |= SendMode.ValueAddSep;
                         }
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)i, isEnd01, (byte)unit.port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), unit.serial));
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)i, isEnd01, (byte)unit.port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), unit.serial));
                     }
-                    if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+                    if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
                     {
                         DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                     }
@@ -338,7 +337,7 @@ namespace Common.FindUnits
                 cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(96 + DaliGlobals.groupNotAssigned), SendMode.Send2Address, (byte)unit.port));
                 cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(96 + DaliGlobals.groupNotAssigned), SendMode.Send2Address, (byte)unit.port));
             }
-            if (Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, (int)(byte)unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }

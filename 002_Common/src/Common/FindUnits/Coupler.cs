@@ -41,14 +41,14 @@ namespace Common.FindUnits
             // The three answers queued below all target randomAddress with ValueAdd or
             // ValueAddSep, so its text is emptied first to make the combined value start fresh.
             unit.randomAddress.ValidText = "";
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)194, SendMode.Send2Address | SendMode.ValueAddSep, (byte)unit.port,Global.data.DlgValueSet, unit.randomAddress));
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)195, SendMode.Send2Address | SendMode.ValueAdd | SendMode.ValueAddSep, (byte)unit.port, Global.data.DlgValueSet, unit.randomAddress));
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)196, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.randomAddress));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)194, SendMode.Send2Address | SendMode.ValueAddSep, (byte)unit.port,Professional.Global.data.DlgValueSet, unit.randomAddress));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)195, SendMode.Send2Address | SendMode.ValueAdd | SendMode.ValueAddSep, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.randomAddress));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)196, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.randomAddress));
             // The status is preset to 0 before the query so that it has a defined value on every
             // path.
             unit.status.ValidWert = 0;
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x90, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, unit.status));
-            if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x90, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.status));
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -58,12 +58,12 @@ namespace Common.FindUnits
             // A single-channel unit is queried with 192/0x9E. A gateway channel uses 201, with its
             // channelIndex as the data byte, so that only that channel answers.
             if (!unit.multiChannelCommands)
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x9E, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.featureId));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x9E, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.featureId));
             else
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)201, (byte)unit.channelIndex.Wert, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.featureId));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)201, (byte)unit.channelIndex.Wert, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.featureId));
 
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x98, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.featureId));
-            if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x98, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.featureId));
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -86,7 +86,7 @@ namespace Common.FindUnits
                     // The 197 command is queued twice in a row to the unit's address.
                     cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)197, (byte)0, SendMode.Send2Address, (byte)unit.port));
                     cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)197, (byte)0, SendMode.Send2Address, (byte)unit.port));
-                    if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+                    if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
                     {
                         DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                     }
@@ -105,11 +105,11 @@ namespace Common.FindUnits
                         // 0xC0/0x9B or per channel with 0xC8 and the channel index.
                         unit.resolution.ValidWert = 10;
                         if (!unit.multiChannelCommands)
-                            cmdLst.Add(new daliCmdEntry((byte)unit.address, 0xC0, 0x9B, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, unit.resolution));
+                            cmdLst.Add(new daliCmdEntry((byte)unit.address, 0xC0, 0x9B, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.resolution));
                         else
-                            cmdLst.Add(new daliCmdEntry((byte)unit.address, 0xC8, (byte)unit.channelIndex.Wert, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, unit.resolution));
+                            cmdLst.Add(new daliCmdEntry((byte)unit.address, 0xC8, (byte)unit.channelIndex.Wert, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.resolution));
 
-                    if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+                    if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
                         {
                             DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                         }
@@ -133,7 +133,7 @@ namespace Common.FindUnits
                 cmdLst.Add(new daliCmdEntry((byte)unit.address, cmd, (byte)unit.channelIndex.Wert, SendMode.Send2Address, (byte)unit.port));
             }
 
-            if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -153,23 +153,23 @@ namespace Common.FindUnits
             if (!unit.multiChannelCommands)
             {
                 unit.plugAndPlayType.ValidWert = 0;
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x99, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, unit.plugAndPlayType));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)192, (byte)0x99, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.plugAndPlayType));
                 unit.configurationId.ValidWert = 0;
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC6, (byte)0, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.configurationId));
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0x98, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.configurationId));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC6, (byte)0, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.configurationId));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0x98, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.configurationId));
             }
             else
             {
                 // Per channel, 0xC7 and 0xC6 carry the channel id as their data byte in place of
                 // the unit-wide 0x99 and 0 queries.
                 unit.plugAndPlayType.ValidWert = 0;
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC7, (byte)channelId, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, unit.plugAndPlayType));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC7, (byte)channelId, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.plugAndPlayType));
                 unit.configurationId.ValidWert = 0;
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC6, (byte)channelId, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.configurationId));
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0x98, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Global.data.DlgValueSet, unit.configurationId));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC6, (byte)channelId, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.configurationId));
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0x98, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.configurationId));
             }
 
-            if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -191,8 +191,8 @@ namespace Common.FindUnits
             unit.type = DataType.Unknown;
             unit.randomAddress.ValidText = "";
             cmdLst.Clear();
-            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0x97, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, unit.daliVersion));
-            if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+            cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0x97, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.daliVersion));
+            if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
             {
                 DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
             }
@@ -213,7 +213,7 @@ namespace Common.FindUnits
                 // text numbers these as bank 0 indices.
                 cmdLst.Add(new daliCmdEntry(0xA3, 0xFF, 0x00, SendMode.None, (byte)unit.port));
                 cmdLst.Add(new daliCmdEntry(0xC3, 0xFF, 0x00, SendMode.None, (byte)unit.port));
-                if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+                if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
                 {
                     DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                     retValue = false;
@@ -229,8 +229,8 @@ namespace Common.FindUnits
                     for (int loop2 = 0; loop2 <= 18; loop2++)
                     {
                         cmdLst.Clear();
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, 0xC0, 0xC5, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, memoryByteList[loop2]));
-                        if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, 0xC0, 0xC5, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, memoryByteList[loop2]));
+                        if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
                         {
                             DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                             retValue = false;
@@ -302,8 +302,8 @@ namespace Common.FindUnits
                     cmdLst.Add(new daliCmdEntry((byte)(163), (byte)(255), (byte)(0), SendMode.None, (byte)unit.port));
                     cmdLst.Add(new daliCmdEntry((byte)(195), (byte)(255), (byte)(2), SendMode.None, (byte)unit.port));
                     ValidByte maxMemory = new ValidByte();
-                    cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0xC5, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, maxMemory));
-                    if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+                    cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0xC5, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, maxMemory));
+                    if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
                     {
                         DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                     }
@@ -316,9 +316,9 @@ namespace Common.FindUnits
                     for (int loop = 1; loop <= maxMemory.Wert; loop++)
                     {
                         memoryByteArray2[loop] = new ValidByte();
-                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0xC5, SendMode.Send2Address, (byte)unit.port, Global.data.DlgValueSet, memoryByteArray2[loop]));
+                        cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0xC5, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, memoryByteArray2[loop]));
                     }
-                    if (Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
+                    if (Professional.Global.data.SendDaliCmdLst(cmdLst, unit.port, true, connectedUnit) == null)
                     {
                         DaliGlobals.LoggingWhere((byte)unit.port, "Command list: {0} couldn't be sent!", cmdLst);
                     }
@@ -438,18 +438,26 @@ namespace Common.FindUnits
 
 
 
+}
+
+namespace DaliMessage
+{
+    using Common;
+    using DaliCommunication;
+
     #region Messages
+    public enum TypeTag
+    {
+        SearchForBallasts,
+        SearchForCouplers
+    };
+
     /// <summary>
     /// A search message: Tag tells which payload data holds. SearchForBallasts comes with
     /// SearchBallastsMessage.Data and SearchForCouplers with SearchCouplersMessage.Data.
     /// </summary>
     public class DaliMessage
     {
-        public enum TypeTag
-        {
-            SearchForBallasts,
-            SearchForCouplers
-        };
         public DaliMessage(TypeTag tag, object data)
         {
             this.tag = tag;

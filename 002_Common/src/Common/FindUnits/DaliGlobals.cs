@@ -69,7 +69,7 @@ namespace Common.FindUnits
         }
 
         // Log in die gewünschte Datei
-        public static void Logging(byte port, string format, object[] what)
+        public static void Logging(byte port, string format, params object[] what)
         {
             // An empty directory turns logging off. A missing newline is appended so each call
             // writes exactly one line. With port 2, format "{0} found" and what {"x"}, the line is
@@ -92,7 +92,7 @@ namespace Common.FindUnits
         }
 
         // Logge mit Angaben zur aufrufenden Code-Stelle
-        public static void LoggingWhere(byte port, string format, object[] what)
+        public static void LoggingWhere(byte port, string format, params object[] what)
         {
             if (logPathDirectory.Length != 0)
             {

@@ -700,7 +700,7 @@ TimeTest.LocTime("Tread Ende");
                     {
                         if (logEnable.Wert)
                         {
-                            AdapterLog_TextMesssage adapterLog = new AdapterLog_TextMesssage(text, Common.CommunicationDirection.Send);
+                            AdapterLog_TextMesssage adapterLog = new AdapterLog_TextMesssage(text, CommunicationDirection.Send);
                             Add(adapterLog);
                         }
                         return true;
@@ -1080,7 +1080,7 @@ TimeTest.LocTime("Tread Ende");
                 {
                     if (logEnable.Wert)
                     {
-                        AdapterLog_Ping adapterLog = new AdapterLog_Ping(number, Common.CommunicationDirection.Send);
+                        AdapterLog_Ping adapterLog = new AdapterLog_Ping(number, CommunicationDirection.Send);
                         Add(adapterLog);
                     }
                     return true;
@@ -1239,7 +1239,7 @@ TimeTest.LocTime("Tread Ende");
                     case 254:                                                           // Ping: dient zu Testzwecken
                         if (logEnable.Wert)
                         {
-                            AdapterLog_Ping adapterLog = new AdapterLog_Ping(data[receiveOffset + 1], Common.CommunicationDirection.Receive);
+                            AdapterLog_Ping adapterLog = new AdapterLog_Ping(data[receiveOffset + 1], CommunicationDirection.Receive);
                             Add(adapterLog);
                         }
                         break;

@@ -2,7 +2,6 @@
  * Holds what a scan learns about one found adapter: port count, unit type, names, serial and
  * untyped connection data.
  */
-using SolrodorInterfaces;
 
 namespace DaliCommunication.Adapter
 {

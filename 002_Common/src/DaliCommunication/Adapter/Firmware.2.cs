@@ -398,7 +398,7 @@ namespace DaliCommunication.Adapter
         public void Write2File(string filename)
         {
             Common.XmlWriter xmlWriter = new Common.XmlWriter();
-            XmlMode xmlMode = XmlMode.Encrypted;
+            XmlMode xmlMode = XmlMode.Crypt;
 
             try
             {
@@ -444,7 +444,7 @@ namespace DaliCommunication.Adapter
                 this.Reset();
 
                 Common.XmlReader xmlReader = new Common.XmlReader();
-                XmlMode xmlMode = XmlMode.Encrypted;
+                XmlMode xmlMode = XmlMode.Crypt;
 
                 if (System.IO.File.Exists(fileName))
                 {

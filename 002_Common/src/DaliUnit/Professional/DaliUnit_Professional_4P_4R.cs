@@ -8,7 +8,6 @@
 using System;
 using System.Threading;
 using Common;
-using DaliBasis;
 using DaliCommunication;
 using DaliControlGear;
 using DaliInputDevice;

@@ -5,7 +5,6 @@
  */
 using System;
 using Common;
-using DaliBasis;
 using DaliUnit.Professional;
 namespace DaliUnit.Professional
 {

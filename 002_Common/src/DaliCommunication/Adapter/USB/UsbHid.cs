@@ -1070,7 +1070,7 @@ namespace DaliCommunication.Adapter.USB
                         IntPtr.Zero);
 
                     // The path string starts right after the 4-byte cbSize field.
-                    IntPtr pDevicePathName = new IntPtr((int)unmanagedResult + 4);
+                    IntPtr pDevicePathName = new IntPtr(unmanagedResult.ToInt64() + 4);
                     String path = Marshal.PtrToStringAuto(pDevicePathName);
 
                     // Paths fill the caller's array in order; the array is never resized.
