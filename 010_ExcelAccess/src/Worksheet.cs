@@ -101,7 +101,7 @@ namespace ExcelAccess
 
             XmlNode sheetData = this._xmlWorksheet.GetElementsByTagName("sheetData")[0];
             // Rows are stored one-based in the r attribute, so row 0 is looked up as r=1; a
-            // missing row is appended at the end of sheetData, not inserted in row order.
+            // missing row is inserted in row order, as spreadsheet programs require.
             XmlNode existingRow = sheetData.SelectSingleNode(string.Format("x:row[@r={0}]", row + 1), nsManager);
             if (existingRow == null)
             {
@@ -109,7 +109,7 @@ namespace ExcelAccess
                 XmlAttribute rowAttr = this._xmlWorksheet.CreateAttribute("r");
                 rowAttr.Value = (row + 1).ToString();
                 rowElement.Attributes.Append(rowAttr);
-                sheetData.AppendChild(rowElement);
+                InsertInOrder(sheetData, rowElement);
                 existingRow = rowElement;
             }
 
@@ -122,8 +122,15 @@ namespace ExcelAccess
                 XmlAttribute cellref = this._xmlWorksheet.CreateAttribute("r");
                 cellref.Value = string.Format("{0}{1}", ColumnNumberToExcelColumn(column), row + 1);
                 cellRefElement.Attributes.Append(cellref);
-                existingRow.AppendChild(cellRefElement);
+                InsertInOrder(existingRow, cellRefElement);
                 existingCellRef = cellRefElement;
+            }
+            else
+            {
+                // A cell written again loses its old value and kind.
+                existingCellRef.InnerXml = string.Empty;
+                existingCellRef.Attributes.RemoveNamedItem("t");
+                existingCellRef.Attributes.RemoveNamedItem("s");
             }
 
             XmlNode valueElement = null;
@@ -170,6 +177,26 @@ namespace ExcelAccess
             {
                 existingCellRef.Attributes.Append(attr);
             }
+        }
+
+        /// <summary>
+        /// Inserts a row or cell before the first sibling with a greater reference; references of
+        /// the same kind compare by length first, so B1 comes before AA1 and r=9 before r=10.
+        /// </summary>
+        private static void InsertInOrder(XmlNode parent, XmlElement child)
+        {
+            string reference = child.GetAttribute("r");
+            foreach (XmlElement sibling in parent.ChildNodes)
+            {
+                string siblingReference = sibling.GetAttribute("r");
+                if (siblingReference.Length > reference.Length ||
+                    (siblingReference.Length == reference.Length && string.CompareOrdinal(siblingReference, reference) > 0))
+                {
+                    parent.InsertBefore(child, sibling);
+                    return;
+                }
+            }
+            parent.AppendChild(child);
         }
 
         private string ColumnNumberToExcelColumn(int column)
