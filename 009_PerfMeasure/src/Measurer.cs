@@ -242,7 +242,7 @@ namespace PerfMeasure
                 indent,
                 (node.GetTotalMilliseconds() * 1000.0 / Stopwatch.Frequency).ToString(NumberFormatInfo.InvariantInfo),
                 node.Label,
-                node.TimeStamp.ToString("yyyy:MM::dd HH:mm:ss.fffff", CultureInfo.InvariantCulture)));
+                node.TimeStamp.ToString("yyyy:MM:dd HH:mm:ss.fffff", CultureInfo.InvariantCulture)));
 
             // Each level of depth adds one tab, so children appear under their section.
             for (int i = 0; i < node.Count; ++i)
