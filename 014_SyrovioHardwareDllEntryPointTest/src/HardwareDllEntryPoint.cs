@@ -76,7 +76,7 @@ namespace SyrovioHardwareDllEntryPointTest
 
         /// <summary>
         /// Zero ports, so a loop from 0 to PortCount never calls PortStatus; a direct call with any
-        /// line number still yields initialized.
+        /// line number still yields On.
         /// </summary>
         public int PortCount
         {
@@ -85,12 +85,12 @@ namespace SyrovioHardwareDllEntryPointTest
 
         public RenteLor.SolrodorPortStatus PortStatus(int line)
         {
-            return SolrodorPortStatus.initialized;
+            return SolrodorPortStatus.On;
         }
 
         public RenteLor.SolrodorControllerDeviceStatus Status
         {
-            get { return SolrodorControllerDeviceStatus.Ready; }
+            get { return SolrodorControllerDeviceStatus.Connected; }
         }
 
         /// <summary>
@@ -197,12 +197,12 @@ namespace SyrovioHardwareDllEntryPointTest
 
         public Hardware Hardware
         {
-            get { return Hardware.RS485; }
+            get { return Hardware.None; }
         }
 
         public Product Product
         {
-            get { return Product.ManualPoint; }
+            get { return Product.None; }
         }
 
         public int FirmwareUpdateSize
