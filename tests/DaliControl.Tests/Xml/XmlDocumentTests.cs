@@ -94,6 +94,63 @@ namespace DaliControl.Tests.Xml
             Assert.Equal(Ballast, doc.DocumentElement.OuterXml);
         }
 
+        const string Templates =
+            "<DaliControlTemplates>" +
+            "<VirtualDeviceGroups><VirtualDeviceGroup Id=\"vdg1\" Name=\"Lights\" SortText=\"1\" SymbolId=\"sym\" MaxDevices=\"64\" /></VirtualDeviceGroups>" +
+            "<VirtualDeviceTemplates><VirtualDeviceTemplate Id=\"vdt1\" Name=\"Lamp\" VirtualDeviceGroup=\"vdg1\" SymbolId=\"lamp\" VisibleInPlan=\"true\" SortText=\"2\" LightFixtureType=\"DALI\" DeviceClass=\"Ballast\" GroupId=\"1\" /></VirtualDeviceTemplates>" +
+            "<Groups><Group Id=\"gr1\" Name=\"Group\" SortText=\"3\" GroupableIdRef=\"ga1\" GroupGroupIdRef=\"gg1\" SymbolId=\"g\"><SubGroup Id=\"sg1\" Name=\"Sub\" SortText=\"4\" SymbolId=\"s\" /></Group></Groups>" +
+            "<Languages><Language LanguageId=\"de-DE\"><Data RefId=\"vdt1\"><Translation AttributeName=\"Name\" Text=\"Leuchte\" /></Data></Language></Languages>" +
+            "</DaliControlTemplates>";
+
+        static DaliControlTemplates LoadTemplates()
+        {
+            var templates = new DaliControlTemplates { IdDictionary = new Dictionary<string, ElementBase>() };
+            templates.Load(Parse(Templates).DocumentElement);
+            return templates;
+        }
+
+        [Fact]
+        public void DaliControlTemplates_LoadsResolvesIdsAndSavesTheSameXml()
+        {
+            DaliControlTemplates templates = LoadTemplates();
+
+            var template = (IVirtualDeviceTemplate)templates.IdDictionary["vdt1"];
+            Assert.Equal("Lights", template.VirtualDeviceGroup.Name);
+            Assert.Equal(DeviceClass.Ballast, template.DeviceClass);
+            Assert.Equal(XmlLibraryMappingFunctions.LightFixtureType.DALI, template.LightFixtureType);
+            IGroupTemplate group = templates.Groups.First.Group.First;
+            Assert.Equal("sg1", group.SubGroupTemplates[0].Id);
+
+            Assert.Equal(Templates, Save(templates));
+        }
+
+        /// <summary>
+        /// The id dictionary follows an id that changes and forgets the ids of a deleted subtree.
+        /// </summary>
+        [Fact]
+        public void IdDictionary_FollowsRenamesAndDeletes()
+        {
+            DaliControlTemplates templates = LoadTemplates();
+            VirtualDeviceGroupType group = templates.VirtualDeviceGroups.First.VirtualDeviceGroup.First;
+
+            group.Attributes.Id.Value = "vdg2";
+            Assert.False(templates.IdDictionary.ContainsKey("vdg1"));
+            Assert.Same(group, templates.IdDictionary["vdg2"]);
+
+            templates.Groups.First.Delete();
+            Assert.False(templates.IdDictionary.ContainsKey("gr1"));
+            Assert.False(templates.IdDictionary.ContainsKey("sg1"));
+            Assert.True(templates.IdDictionary.ContainsKey("vdt1"));
+        }
+
+        [Fact]
+        public void Load_RefusesUndeclaredAttributesElementsAndMissingRequiredAttributes()
+        {
+            Assert.Throws<XmlLibException>(() => new SolrodorConfig().Load(Parse(Config.Replace("PortNumber=", "Unknown=\"1\" PortNumber=")).DocumentElement));
+            Assert.Throws<XmlLibException>(() => new SolrodorConfig().Load(Parse(Config.Replace("<Devices>", "<Devices><Unknown />")).DocumentElement));
+            Assert.Throws<XmlLibException>(() => new SolrodorConfig().Load(Parse(Config.Replace("PortNumber=\"1\"", "")).DocumentElement));
+        }
+
         static XmlDocument Parse(string xml)
         {
             var doc = new XmlDocument();
