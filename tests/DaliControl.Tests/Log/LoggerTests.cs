@@ -31,5 +31,40 @@ namespace DaliControl.Tests.Log
             Assert.Contains("broken 42", text);
             Assert.DoesNotContain("chatter", text);
         }
+
+        // L3/L4: an existing log file becomes name.old.ext; an error writes the buffered messages
+        // that led to it (the oldest dropped past the limit) into the error file.
+        [Fact]
+        public void RotationAndErrorContext()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "DaliControlTests", "log-" + System.Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "full.txt"), "previous run");
+            var full = new FileLogListener(Path.Combine(dir, "full.txt"), true);
+            var errors = new ErrorFileLogListener(Path.Combine(dir, "errors.txt"), 2u);
+            var saved = Logger.Listeners;
+            Logger.Listeners = new System.Collections.Generic.List<ILogListener> { full, errors };
+            Logger.TraceLevelToLog = TraceLevel.Verbose;
+            try
+            {
+                Logger.SLogByLine(TraceLevel.Info, "first");
+                Logger.SLogByLine(TraceLevel.Info, "second {0}", 2);
+                Logger.SLogByLine(TraceLevel.Info, 7u, "third");
+                Logger.SLog("boom", new System.InvalidOperationException("bad state"));
+                Logger.Close();
+            }
+            finally
+            {
+                Logger.Listeners = saved;
+            }
+            Assert.Equal("previous run", File.ReadAllText(Path.Combine(dir, "full.old.txt")));
+            Assert.Contains(" Id(7) ", File.ReadAllText(Path.Combine(dir, "full.txt")));
+            string text = File.ReadAllText(Path.Combine(dir, "errors.txt"));
+            Assert.Contains("Some items are deleted", text);
+            Assert.DoesNotContain("first", text);
+            Assert.Contains("second 2", text);
+            Assert.Contains("third", text);
+            Assert.Contains("InvalidOperationException: bad state", text);
+        }
     }
 }
