@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using DaliCommunication.Adapter;
+using DaliCommunication.Adapter.USB;
+using Professional;
+using RenteLor;
+using Xunit;
+
+namespace DaliControl.Tests.DaliProfessional
+{
+    /// <summary>
+    /// Job D2 through 002's entry point as the program calls it
+    /// (SyrovioConnectedControllerDevices -> ISyrovioControllerDevice), on the USB adapter stand-in.
+    /// One controller may be open per process, so every test opens and disposes its own.
+    /// </summary>
+    [Collection("DaliProfessional")]
+    public class ControllerDeviceTests
+    {
+        static ISyrovioControllerDevice Open(out SyrovioConnectedControllerDevices entry)
+        {
+            entry = new SyrovioConnectedControllerDevices();
+            entry.LogFileDirectory = null;
+            ISyrovioControllerDevice[] devices;
+            entry.GetConnectedControllerDevices(out devices);
+            Assert.Single(devices);
+            devices[0].Open();
+            // the controller reports the supply of its lines a moment after the open
+            for (int i = 0; i < 50 && Enumerable.Range(0, 4).Any(p => devices[0].PortStatus(p) != SolrodorPortStatus.On); i++)
+                System.Threading.Thread.Sleep(100);
+            return devices[0];
+        }
+
+        static XmlDocument Search(ISyrovioControllerDevice device)
+        {
+            XmlDocument doc = device.Project;
+            device.ConfigurationInitialize.SearchDevicesAndReadConfigurationFromDevices(doc);
+            return doc;
+        }
+
+        [Fact]
+        public void ListOpenStatusPortsAndProject()
+        {
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                Assert.Equal("DP4-000001", device.Id);
+                Assert.Equal(SolrodorControllerDeviceStatus.Connected, device.Status);
+                Assert.Equal(4, device.PortCount);
+                Assert.Equal(SolrodorPortStatus.On, device.PortStatus(0));
+                Assert.Equal("SolrodorConfig", device.Project.DocumentElement.Name);
+            }
+            finally
+            {
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SearchAddressesAndReadsBallastsAndCouplers()
+        {
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                XmlDocument doc = Search(device);
+                XmlNodeList ballasts = doc.SelectNodes("//Ballast[@Found='true']");
+                Assert.Equal(6, ballasts.Count);
+                Assert.Equal(new[] { "0", "1", "2" }, doc.SelectNodes("//Port[@PortNumber='0']/Ballast/@Address").Cast<XmlNode>().Select(n => n.Value));
+                Assert.Equal("7#", ((XmlElement)doc.SelectSingleNode("//Port[@PortNumber='1']/Ballast")).GetAttribute("DeviceTypeInfo"));
+                Assert.Equal(new[] { "PushButton", "PirSensor" }, doc.SelectNodes("//Coupler/@Type").Cast<XmlNode>().Select(n => n.Value));
+                // the addresses are in the gear now
+                DaliLine lineA = SimulatedDevices.Devices[0].Bus.Lines[0];
+                Assert.Equal(new byte[] { 0, 1, 2 }, lineA.Gear.Select(g => g.ShortAddress).OrderBy(a => a));
+            }
+            finally
+            {
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CompileAndLoadStartsTheImageInTheController()
+        {
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                device.Project = Search(device);
+                DaliController4 controller = SimulatedDevices.Devices[0];
+                controller.ProgramRunning = false;
+                ISyrovioProjectError[] errors;
+                device.Configuration.CompileAndLoadToDevice(out errors);
+                Assert.True(errors == null || errors.Length == 0);
+                Assert.True(controller.ProgramRunning, controller.LastImageError);
+                Assert.Equal((byte)'O', controller.Memory[0]);
+            }
+            finally
+            {
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void IdentifySetsAndReadsTheBallastLevel()
+        {
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                device.Project = Search(device);
+                string id = ((XmlElement)device.Project.SelectSingleNode("//Port[@PortNumber='2']/Ballast")).GetAttribute("Id");
+                device.Identify.SetLevel(new SyrovioBallastStatus(id, 40, SolrodorBallastError.NoError));
+                SyrovioBallastStatus read = new SyrovioBallastStatus(id, 0, SolrodorBallastError.Undefined);
+                device.Identify.ReadCurrentLevel(read);
+                Assert.Equal(40, read.Level);
+                Assert.NotEqual(0, SimulatedDevices.Devices[0].Bus.Lines[2].Gear[0].Level);
+            }
+            finally
+            {
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void FirmwareFileIsReadAndDownloaded()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "p002fw" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string bin = Path.Combine(dir, "dp4.bin");
+            File.WriteAllBytes(bin, Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray());
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                // the .ofw is made by 002's own creation path from a .bin
+                Adapter_Base adapter = ((SyrovioControllerDevice)device).DaliUnit.adapter;
+                FirmwareEntry fe = new FirmwareEntry();
+                fe.versionMajor = 2;
+                fe.versionMinor = 14;
+                fe.comment = "test";
+                fe.idProduct = Firmware.Product.Professional;
+                fe.entryHW.Add(new FirmwareEntryHardware { idHw = Firmware.Hardware.Professional_4_Ports_256MB, fileNameBin = bin });
+                Assert.True(adapter.FirmwareFileCreateDataSet(fe));
+                string ofw = Path.Combine(dir, "dp4.ofw");
+                Assert.True(adapter.FirmwareFileCreateStart(ofw));
+
+                device.FirmwareUpdate.ReadFirmwareFile(ofw);
+                ISyrovioFirmwareInfo info;
+                device.FirmwareUpdate.FirmwareFileInfo(out info);
+                Assert.Equal(300, info.FirmwareUpdateSize);
+                device.FirmwareUpdate.DownloadFirmware();
+                Assert.Equal(14, SimulatedDevices.Devices[0].VersionMinor);
+            }
+            finally
+            {
+                SimulatedDevices.Devices[0].VersionMinor = 12;
+                device.Dispose();
+                entry.Dispose();
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
