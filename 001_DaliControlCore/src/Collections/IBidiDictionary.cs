@@ -10,6 +10,6 @@ namespace DaliControl.Core.Collections
         bool ContainsValue(V value);
         bool RemoveValue(V value);
         bool TryGetKey(V value, out K key);
-        K this[V value] { get; set; }
+        K this[V _value] { get; set; }
     }
 }

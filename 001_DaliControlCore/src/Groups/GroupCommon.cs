@@ -12,7 +12,7 @@ using System.Linq;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.Collections;
 using DaliControl.Core.Common;
-using DaliControl.Core.Properties;
+using DaliControl.Core.Selections;
 using DaliControl.Core.Util;
 using DaliControl.Core.Functions;
 using DaliControl.Core.VirtualDevices;
@@ -123,6 +123,8 @@ namespace DaliControl.Core.Groups
         #region IGroupCommon Members
 
         public abstract XmlLibraryMappingFunctions.IGroupTemplateCommon GroupTemplateCommon { get; }
+
+        public abstract bool Equals(ISelectable other);
 
         /// <summary>
         /// Interface for virtual devices and groups. For subgroups, the name of the 

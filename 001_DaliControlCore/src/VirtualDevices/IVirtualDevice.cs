@@ -73,7 +73,7 @@ namespace DaliControl.Core.VirtualDevices
     int MaxBundels { get; }
   }
 
-  public interface IVirtualDevice : IPlanElement
+  public interface IVirtualDevice : IPlanElement, IAttributed, IGroupElement, IDisplayName, IFunctionConnectable
   {
     IVirtualDeviceTemplate VirtualDeviceTemplate { get; }
 
