@@ -52,7 +52,7 @@ namespace DaliControl.Core.Attributes
             {
                 switch (parameterTempl.ParameterType.Type)
                 {
-                    case ParameterTypeEnum.Bool:
+                    case ParameterTypeEnum.Boolean:
                         attr = new BoolAttribute(parameterTempl);
                         break;
                     case ParameterTypeEnum.Integer:
@@ -80,12 +80,12 @@ namespace DaliControl.Core.Attributes
                             enumAttr.AddEnumerant(enumValue.Id, enumValue.Value, enumValue.Name);
                         }
                         break;
-                    case ParameterTypeEnum.SceneLogTimes:
+                    case ParameterTypeEnum.Time:
                         attr = new StringAttribute(parameterTempl);
                         attributeValues[attr] = "LogTime fehlt noch " +parameterTempl.ParameterType.MaxDurationTime.ToString() + " " + parameterTempl.ParameterType.MinDurationTime.ToString();
                         break;
                     default:
-                        Logger.LogByLine(TraceLevel.Error, "AttributeList", "Unknown parameter type");
+                        Logger.SLogByLine(TraceLevel.Error, "Unknown parameter type");
                         // An unknown type is logged and then aborts construction with the type
                         // name as the exception's parameter name.
                         throw new ArgumentOutOfRangeException(parameterTempl.ParameterType.Type.ToString());
@@ -114,7 +114,7 @@ namespace DaliControl.Core.Attributes
             {
                 switch (parameterTempl.ParameterType.Type)
                 {
-                    case ParameterTypeEnum.Bool:
+                    case ParameterTypeEnum.Boolean:
                         attr = new BoolAttribute(parameterTempl);
                         break;
                     case ParameterTypeEnum.Integer:
@@ -146,7 +146,7 @@ namespace DaliControl.Core.Attributes
                             enumAttr.AddEnumerant(enumValue.Id, enumValue.Value, enumValue.Name);
                         }
                         break;
-                    case ParameterTypeEnum.SceneLogTimes:
+                    case ParameterTypeEnum.Time:
                         // Scene log times are held as a text attribute.
                         attr = new StringAttribute(parameterTempl);
                         attributeValues.SetValue(attr, "LogTime fehlt noch " + parameterTempl.ParameterType.MaxDurationTime.ToString() + " " + parameterTempl.ParameterType.MinDurationTime.ToString());
@@ -154,7 +154,7 @@ namespace DaliControl.Core.Attributes
                     default:
                         // Format arguments place the parameter Id at {1} and the attributed object
                         // at {0}.
-                        Logger.LogByLine(TraceLevel.Error, "AttributeList", "Unknown parameter type {1} in {0}", attributed, parameterTempl.Id);
+                        Logger.SLogByLine(TraceLevel.Error, "Unknown parameter type {1} in {0}", attributed, parameterTempl.Id);
                         // Attributes built before the failing template have already written their
                         // defaults into the store, so the store is left partly filled.
                         throw new ArgumentOutOfRangeException(parameterTempl.ParameterType.Type.ToString());

@@ -9,13 +9,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using DaliControl.Core.Common;
-using DaliControl.Core.Elements;
 using DaliControl.Core.Floors;
 using DaliControl.Core.HelperLines;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.Repository;
 using DaliControl.Core.RoomDoors;
-using DaliControl.Core.RoomHelperLines;
 using DaliControl.Core.Rooms;
 using DaliControl.Core.RoomWindows;
 using DaliControl.Core.VirtualDevices;

@@ -20,7 +20,6 @@ using DaliControl.Core.Functions;
 using DaliControl.Core.Interfaces;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.Rooms;
-using DaliControl.Core.SavingLoading;
 using DaliControl.Core.Selections;
 using DaliControl.Core.VirtualDevices;
 using TraceLevel = System.Diagnostics.TraceLevel;

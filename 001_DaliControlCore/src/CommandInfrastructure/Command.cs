@@ -5,7 +5,6 @@
  * message and a constructor that accepts a custom one.
  */
 using System;
-using DaliControl.Core.Plugin;
 
 namespace DaliControl.Core.CommandInfrastructure
 {

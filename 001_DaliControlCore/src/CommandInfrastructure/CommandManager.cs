@@ -11,12 +11,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DaliControl.Core.Log;
-using DaliControl.Core.Modules;
 using System.Diagnostics;
 using Log;
 using DaliControl.Core.Attributes;
-using DaliControl.Core.CommandInfrastructure.Hooks;
 using System.ComponentModel;
 using System.Collections;
 using DaliControl.Core.Attributes.PP;
@@ -27,11 +24,9 @@ using DaliControl.Core.Expressions;
 using DaliControl.Core.Functions;
 using DaliControl.Core.DynamicParameterItems;
 using DaliControl.Core.FunctionCheck;
-using SolrodorInterfaces;
 using XMLSolrodorConfig;
 using DaliControl.Core.Attributes.Commands;
 using DaliControl.Core.VirtualDevices;
-using DaliControl.Core.Linq;
 using DaliControl.Core.Repository;
 using DaliControl.Core.Floors;
 
@@ -449,7 +444,7 @@ namespace DaliControl.Core.CommandInfrastructure
       }
       // A user level below the command's requirement is only written to the log; the command still
       // goes ahead.
-      if (Environment.CurrentUserLevel < (UserLevel)command.RequiredUserLevel)
+      if (Environment.CurrentUserLevel < command.RequiredUserLevel)
       {
         Logger.SLogByLine(TraceLevel.Warning, "DaliControl.Core\\CommandInfrastructure\\CommandManager.cs", 236, "CommandManager", "RequiredUserLevelNotSatisfied for Command");
       }

@@ -54,9 +54,9 @@ namespace DaliControl.Core.Commands
             OldLevel = Log.Logger.TraceLevelToLog;
 
             TraceLevel newLevel;
-            ReturnCode ret = environment.DisplaySetLoglevelForm(OldLevel, out newLevel);
+            HelpMessageResult ret = environment.DisplaySetLoglevelForm(OldLevel, out newLevel);
             // Any return code other than OK leaves NewLevel unchanged and returns false.
-            if (ret == ReturnCode.OK)
+            if (ret == HelpMessageResult.Ok)
             {
                 NewLevel = newLevel;
                 return(true);

@@ -7,7 +7,6 @@ namespace DaliControl.Core.Commands
 	using System;
 	using System.Diagnostics;
 	using DaliControl.Core.CommandInfrastructure;
-	using DaliControl.Core.Language;
 	using DaliControl.Core.Util;
 	using RenteLor;
 
@@ -37,7 +36,7 @@ namespace DaliControl.Core.Commands
 			{
 				// Any exception while getting the service is logged and leaves result false, so
 				// CanExecute never throws.
-				Log.Logger.SLogByLine(TraceLevel.Error, null, "DisplayFirmwareVersionOfDPCommand", ex, "exception caught");
+				Log.Logger.SLogByLine(TraceLevel.Error, null, 0, "DisplayFirmwareVersionOfDPCommand", ex, "exception caught");
 			}
 			return (result);
 		}

@@ -4,7 +4,6 @@
 namespace DaliControl.Core.Commands
 {
 	using DaliControl.Core.CommandInfrastructure;
-	using DaliControl.Core.Language;
 
 	[Immediate(true)]
 	[Save]

@@ -10,10 +10,8 @@ using System;
 using System.Collections.Generic;
 using DaliControl.Core.Project;
 using DaliControl.Core.Attributes;
-using XmlLibrary;
 using DaliControl.Core.Interfaces;
 using DaliControl.Core.Collections;
-using EventOrientedLogWriter;
 using Log;
 
 namespace DaliControl.Core.Common
@@ -45,6 +43,16 @@ namespace DaliControl.Core.Common
         public Common()
         {
             _id = IDCreator.CreateId();
+        }
+
+        /// <summary>
+        /// Copies name, Id and DisplayId, so a copy stands for the same element.
+        /// </summary>
+        protected Common(Common other)
+        {
+            name = other.name;
+            _id = other._id;
+            displayId = other.displayId;
         }
 
         #endregion

@@ -9,8 +9,6 @@ using XmlLibraryMappingFunctions;
 using DaliControl.Core;
 using DaliControl.Core.Attributes;
 using DaliControl.Core.Common;
-using DaliControl.Core.Automation;
-using DaliControl.Core.CommandInfrastructure.Commands;
 using DaliControl.Core.Collections;
 
 namespace DaliControl.Core.Devices

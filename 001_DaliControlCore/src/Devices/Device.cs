@@ -69,11 +69,11 @@ namespace DaliControl.Core.Devices
 
 			switch (virDevTempl.BusDeviceType)
 			{
-                case BusDeviceType.dali:
+                case BusDeviceType.DaliDevice:
 					device = new DaliDevice(virDevTempl, bInitStubs);
 					break;
 
-                case BusDeviceType.auxiliary:
+                case BusDeviceType.Other:
 					device = new Device(virDevTempl, bInitStubs);
 					break;
 

@@ -15,7 +15,6 @@ using DaliControl.Core.Expressions;
 using DaliControl.Core.TemplateManager;
 using XmlLibraryMappingFunctions;
 using DaliControl.Core.Functions;
-using DaliControl.Core.Functions.Commands.Attributes;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.Groups;
 

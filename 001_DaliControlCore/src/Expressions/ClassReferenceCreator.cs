@@ -60,13 +60,13 @@ namespace DaliControl.Core.Expressions {
           res.ClassRef = classRef;
         } else {
           res = null;
-          Logger.SLogByLine(TraceLevel.Error, "DaliControl.Core\\Expressions\\ClassRefCreator.cs", 72, "unable to load or create {0} {1}", classRef.AssemblyPath, classRef.ClassName);
+          Logger.SLogByLine(TraceLevel.Error, "DaliControl.Core\\Expressions\\ClassRefCreator.cs", 72, "ClassReferenceCreator", "unable to load or create {0} {1}", classRef.AssemblyPath, classRef.ClassName);
           throw new ClassReferenceCreatorException("unable to create an instance");
         }
         _cache.Add(classRef, res);
         return res;
       } catch(Exception ex) {
-        Logger.SLogByLine(TraceLevel.Error, "DaliControl.Core\\Expressions\\ClassRefCreator.cs", 82, "unable to load or create {0} {1}" + Environment.NewLine + "{2}", classRef.AssemblyPath, classRef.ClassName, ex);
+        Logger.SLogByLine(TraceLevel.Error, "DaliControl.Core\\Expressions\\ClassRefCreator.cs", 82, "ClassReferenceCreator", "unable to load or create {0} {1}" + Environment.NewLine + "{2}", classRef.AssemblyPath, classRef.ClassName, ex);
         throw;
       }
     }

@@ -42,7 +42,7 @@ namespace DaliControl.Core.FastConfigUtils
         {
             var addCommand = new AddGroupCommand();
             addCommand.Building = RepositoryService.GetBuildingRepository().First();
-            addCommand.GroupTemplate = TemplateManager.GetGroupTemplateById(GroupTemplateId);
+            addCommand.GroupTemplate = TemplateManager.TemplateManager.GetGroupTemplateById(GroupTemplateId);
             addCommand.DefaultName = groupName;
             CommandManager.Instance.Add(addCommand);
             return addCommand.NewGroup;

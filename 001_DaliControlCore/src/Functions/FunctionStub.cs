@@ -20,8 +20,6 @@ using DaliControl.Core.Groups;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.TemplateManager;
 using DaliControl.Core.Buildings;
-using DaliControl.Core.TDDE;
-using DaliControl.Core.Parameters;
 using DaliControl.Core.Util;
 
 namespace DaliControl.Core.Functions
@@ -579,7 +577,7 @@ namespace DaliControl.Core.Functions
             }
 
             // Only groups can't have subgroups
-            if (group.GroupType == GroupType.SubGroup)
+            if (group.GroupType == DaliControl.Core.Groups.GroupType.SubGroup)
             {
                 return false;
             }

@@ -18,7 +18,6 @@ using DaliControl.Core.Functions;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.TemplateManager;
 using XmlLibraryMappingFunctions;
-using DaliControl.Core.TDDE;
 using DaliControl.Core.Attributes;
 
 namespace DaliControl.Core.Groups

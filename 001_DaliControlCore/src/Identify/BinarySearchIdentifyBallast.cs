@@ -64,10 +64,10 @@ namespace DaliControl.Core.Identify
                         DaliDevice device = CurrentDeviceList.ElementAt(i) as DaliDevice;
                         // The status starts as Ok, and its Error is read back after SetLevel to
                         // detect a failure.
-                        ISyrovioBallastStatus ballastStatus = new SyrovioBallastStatus(device.SolrodorId, 0, SolrodorBallastError.Ok);
+                        ISyrovioBallastStatus ballastStatus = new SyrovioBallastStatus(device.SolrodorId, 0, SolrodorBallastError.NoError);
                         _ISyrovioControllerDevice.Identify.SetLevel(ballastStatus);
                         Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\Identify\\BinarySearch.cs", 261, "BinarySearchIdentifyBallast", "SetLevel", ballastStatus);
-                        if (ballastStatus.Error != SolrodorBallastError.Ok)
+                        if (ballastStatus.Error != SolrodorBallastError.NoError)
                         {
                             device.GetDeviceState().Error_General = true;
                             device.GetDeviceState().Disabled = true;
@@ -85,10 +85,10 @@ namespace DaliControl.Core.Identify
                         // Lit devices are set to the maximum level that
                         // IdentificationBase.GetMaxLevel gives for them.
                         int maxLevel = IdentificationBase.GetMaxLevel(device);
-                        ISyrovioBallastStatus ballastStatus = new SyrovioBallastStatus(device.SolrodorId, maxLevel, SolrodorBallastError.Ok);
+                        ISyrovioBallastStatus ballastStatus = new SyrovioBallastStatus(device.SolrodorId, maxLevel, SolrodorBallastError.NoError);
                         _ISyrovioControllerDevice.Identify.SetLevel(ballastStatus);
                         Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\Identify\\BinarySearch.cs", 285, "BinarySearchIdentifyBallast", "SetLevel", ballastStatus);
-                        if (ballastStatus.Error != SolrodorBallastError.Ok)
+                        if (ballastStatus.Error != SolrodorBallastError.NoError)
                         {
                             device.GetDeviceState().Error_General = true;
                             device.GetDeviceState().Disabled = true;

@@ -54,11 +54,11 @@ namespace DaliControl.Core.Identify
                         // The LED is addressed through the first child of the list entry, and the
                         // error state is recorded on that child as well.
                         DaliDevice device = IdentifyUtils.GetFirstChild(CurrentDeviceList.ElementAt(i));
-                        ISyrovioSensorStatus sensorStatus = new SyrovioSensorStatus(device.SolrodorId, false, SolrodorSensorError.Ok);
+                        ISyrovioSensorStatus sensorStatus = new SyrovioSensorStatus(device.SolrodorId, false, SolrodorSensorError.NoError);
                         // The status starts as Ok, and its Error is read back after SetSensorLed
                         // to detect a failure.
                         _ISyrovioControllerDevice.Identify.SetSensorLed(sensorStatus);
-                        if (sensorStatus.Error != SolrodorSensorError.Ok)
+                        if (sensorStatus.Error != SolrodorSensorError.NoError)
                         {
                             device.GetDeviceState().Error_General = true;
                             device.GetDeviceState().Disabled = true;
@@ -73,9 +73,9 @@ namespace DaliControl.Core.Identify
                     for (int i = _firstOn; i <= _lastOn; i++)
                     {
                         DaliDevice device = IdentifyUtils.GetFirstChild(CurrentDeviceList.ElementAt(i));
-                        ISyrovioSensorStatus sensorStatus = new SyrovioSensorStatus(device.SolrodorId, true, SolrodorSensorError.Ok);
+                        ISyrovioSensorStatus sensorStatus = new SyrovioSensorStatus(device.SolrodorId, true, SolrodorSensorError.NoError);
                         _ISyrovioControllerDevice.Identify.SetSensorLed(sensorStatus);
-                        if (sensorStatus.Error != SolrodorSensorError.Ok)
+                        if (sensorStatus.Error != SolrodorSensorError.NoError)
                         {
                             device.GetDeviceState().Error_General = true;
                             device.GetDeviceState().Disabled = true;

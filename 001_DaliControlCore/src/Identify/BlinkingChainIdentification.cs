@@ -489,13 +489,13 @@ namespace DaliControl.Core.Identify
                     level = GetMinLevel(dd);
                 else
                     level = GetMaxLevel(dd);
-                var ballastStatus = new SyrovioBallastStatus(dd.SolrodorId, level, SolrodorBallastError.Ok);
+                var ballastStatus = new SyrovioBallastStatus(dd.SolrodorId, level, SolrodorBallastError.NoError);
                 _ISyrovioControllerDevice.Identify.SetLevel(ballastStatus);
                 Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Info, @"DaliControl.Core\Identify\BlinkingChain.cs", 115, "BlinkingChainIdentification", "SetLevel", ballastStatus);
 
                 // A failed SetLevel marks the device as errored and disabled and throws, which
                 // ends the worker through its AlnoRa handler.
-                if (ballastStatus.Error != SolrodorBallastError.Ok)
+                if (ballastStatus.Error != SolrodorBallastError.NoError)
                 {
                     dd.GetDeviceState().Error_General = true;
                     dd.GetDeviceState().Disabled = true;
@@ -528,10 +528,10 @@ namespace DaliControl.Core.Identify
             if (level != -1 && level != lastLevel)
                 lastLevel = level;
 
-            var ballastStatus = new SyrovioBallastStatus(dd.SolrodorId, lastLevel, SolrodorBallastError.Ok);
+            var ballastStatus = new SyrovioBallastStatus(dd.SolrodorId, lastLevel, SolrodorBallastError.NoError);
             _ISyrovioControllerDevice.Identify.SetLevel(ballastStatus);
             Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Info, @"DaliControl.Core\Identify\BlinkingChain.cs", 157, "BlinkingChainIdentification", "SetLevel", ballastStatus);
-            if (ballastStatus.Error != SolrodorBallastError.Ok)
+            if (ballastStatus.Error != SolrodorBallastError.NoError)
             {
                 dd.GetDeviceState().Error_General = true;
                 dd.GetDeviceState().Disabled = true;
@@ -576,10 +576,10 @@ namespace DaliControl.Core.Identify
                             level = GetLevel(ballast, this._unIdentifiedBallastsLevelOption, this._levelUnIdentified);
                         if (level != -1)
                         {
-                            var ballastStatus = new SyrovioBallastStatus(ballast.SolrodorId, level, SolrodorBallastError.Ok);
+                            var ballastStatus = new SyrovioBallastStatus(ballast.SolrodorId, level, SolrodorBallastError.NoError);
                             _ISyrovioControllerDevice.Identify.SetLevel(ballastStatus);
                             Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Info, @"DaliControl.Core\Identify\BlinkingChain.cs", 205, "BlinkingChainIdentification", "SetLevel", ballastStatus);
-                            if (ballastStatus.Error != SolrodorBallastError.Ok)
+                            if (ballastStatus.Error != SolrodorBallastError.NoError)
                             {
                                 ballast.GetDeviceState().Error_General = true;
                                 ballast.GetDeviceState().Disabled = true;
@@ -624,10 +624,10 @@ namespace DaliControl.Core.Identify
                         // is overwritten, so it can be restored later.
                         if (this._selectedBallastLevelOption != BallastLevelOption.Unchanged)
                         {
-                            var ballastStatus = new SyrovioBallastStatus(ballast.SolrodorId, 0, SolrodorBallastError.Ok);
+                            var ballastStatus = new SyrovioBallastStatus(ballast.SolrodorId, 0, SolrodorBallastError.NoError);
                             _ISyrovioControllerDevice.Identify.ReadCurrentLevel(ballastStatus);
                             
-                            if (ballastStatus.Error != SolrodorBallastError.Ok)
+                            if (ballastStatus.Error != SolrodorBallastError.NoError)
                             {
                                 ballast.GetDeviceState().Error_General = true;
                                 ballast.GetDeviceState().Disabled = true;
@@ -640,7 +640,7 @@ namespace DaliControl.Core.Identify
                             ballast.GetDeviceState().Error_General = false;
 
                             actualLevel = ballastStatus.Level;
-                            if (ballastStatus.Error == SolrodorBallastError.Ok)
+                            if (ballastStatus.Error == SolrodorBallastError.NoError)
                             {
                                 ballastStatus.Level = selectedLevel;
                                 _ISyrovioControllerDevice.Identify.SetLevel(ballastStatus);

@@ -22,9 +22,9 @@ namespace DaliControl.Core.Identify
         private ButtonReceiveEventIdentification() :
             base()
         {
-            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.PushButton);
-            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.BtUp);
-            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.BtDown);
+            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.ShortPress);
+            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.LongPress);
+            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.DoublePress);
             _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.Area);
         }
 

@@ -68,11 +68,11 @@ namespace DaliControl.Core.Identify
                             // SetLevel, so the controller reports failure through this object, not
                             // through a return value.
                             ISyrovioBallastStatus currentDeviceLevel = new SyrovioBallastStatus(currentDevice.SolrodorId,
-                                                                              levelValue, SolrodorBallastError.Ok);
+                                                                              levelValue, SolrodorBallastError.NoError);
                             _ISyrovioControllerDevice.Identify.SetLevel(currentDeviceLevel);
                             Log.Logger.SLogParameters("SetLevel", new object[] { currentDeviceLevel });
 
-                            if (currentDeviceLevel.Error != SolrodorBallastError.Ok)
+                            if (currentDeviceLevel.Error != SolrodorBallastError.NoError)
                             {
                                 // The failing ballast is flagged and disabled before the throw, so
                                 // when the catch below ends the blink, the device is already out
@@ -151,11 +151,11 @@ namespace DaliControl.Core.Identify
                 int levelValue = GetMaxLevel(currentDevice);
 
                 ISyrovioBallastStatus currentDeviceLevel = new SyrovioBallastStatus(currentDevice.SolrodorId,
-                                                                levelValue, SolrodorBallastError.Ok);
+                                                                levelValue, SolrodorBallastError.NoError);
                 _ISyrovioControllerDevice.Identify.SetLevel(currentDeviceLevel);
                 Log.Logger.SLogParameters("SetLevel", new object[] { currentDeviceLevel });
 
-                if (currentDeviceLevel.Error != SolrodorBallastError.Ok)
+                if (currentDeviceLevel.Error != SolrodorBallastError.NoError)
                 {
                     currentDevice.GetDeviceState().Error_General = true;
                     currentDevice.GetDeviceState().Disabled = true;
@@ -196,12 +196,12 @@ namespace DaliControl.Core.Identify
                 DaliDevice currentDevice = _selectedDevice as DaliDevice;
                 // Off sends level 0, not the GetMinLevel value that the blink alternates with.
                 ISyrovioBallastStatus currentDeviceLevel = new SyrovioBallastStatus(currentDevice.SolrodorId,
-                                                            0, SolrodorBallastError.Ok);
+                                                            0, SolrodorBallastError.NoError);
 
                 _ISyrovioControllerDevice.Identify.SetLevel(currentDeviceLevel);
                 Log.Logger.SLogParameters("SetLevel", new object[] { currentDeviceLevel });
 
-                if (currentDeviceLevel.Error != SolrodorBallastError.Ok)
+                if (currentDeviceLevel.Error != SolrodorBallastError.NoError)
                 {
                     currentDevice.GetDeviceState().Error_General = true;
                     currentDevice.GetDeviceState().Disabled = true;

@@ -58,11 +58,11 @@ namespace DaliControl.Core.Identify
                             // Created with Ok; SetSensorLed reports a failure by changing this
                             // object's Error, which is checked next.
                             ISyrovioSensorStatus currentSensorValue = new SyrovioSensorStatus(currentDevice.SolrodorId,
-                                                                          value, SolrodorSensorError.Ok);
+                                                                          value, SolrodorSensorError.NoError);
 
                             _ISyrovioControllerDevice.Identify.SetSensorLed(currentSensorValue);
 
-                            if (currentSensorValue.Error != SolrodorSensorError.Ok)
+                            if (currentSensorValue.Error != SolrodorSensorError.NoError)
                             {
                                 // The child is marked as failed and disabled before the exception
                                 // leaves the loop, so the catch below only has to report it.
@@ -135,13 +135,13 @@ namespace DaliControl.Core.Identify
                 // below logs it and raises the abort event.
                 DaliDevice currentDevice = IdentifyUtils.GetFirstChild(_selectedDevice);
                 ISyrovioSensorStatus currentSensorValue = new SyrovioSensorStatus(currentDevice.SolrodorId,
-                                                                              true, SolrodorSensorError.Ok);
+                                                                              true, SolrodorSensorError.NoError);
 
                 _ISyrovioControllerDevice.Identify.SetSensorLed(currentSensorValue);
 
                 // The same error handling as the blink loop: flag, disable, then report through
                 // the catch.
-                if (currentSensorValue.Error != SolrodorSensorError.Ok)
+                if (currentSensorValue.Error != SolrodorSensorError.NoError)
                 {
                     currentDevice.GetDeviceState().Error_General = true;
                     currentDevice.GetDeviceState().Disabled = true;
@@ -183,11 +183,11 @@ namespace DaliControl.Core.Identify
                 DaliDevice currentDevice = IdentifyUtils.GetFirstChild(_selectedDevice);
                 // Off switches the LED off with false on the same first child that On uses.
                 ISyrovioSensorStatus currentSensorValue = new SyrovioSensorStatus(currentDevice.SolrodorId,
-                                                                              false, SolrodorSensorError.Ok);
+                                                                              false, SolrodorSensorError.NoError);
 
                 _ISyrovioControllerDevice.Identify.SetSensorLed(currentSensorValue);
 
-                if (currentSensorValue.Error != SolrodorSensorError.Ok)
+                if (currentSensorValue.Error != SolrodorSensorError.NoError)
                 {
                     currentDevice.GetDeviceState().Error_General = true;
                     currentDevice.GetDeviceState().Disabled = true;

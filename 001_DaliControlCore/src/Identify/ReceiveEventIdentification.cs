@@ -159,9 +159,9 @@ namespace DaliControl.Core.Identify
                         {
                             // The status starts with no error, so the check below sees only what
                             // ReadSensorLed writes back into result.
-                            ISyrovioSensorStatus result = new SyrovioSensorStatus(info.Id, false, SolrodorSensorError.SE_NoError);
+                            ISyrovioSensorStatus result = new SyrovioSensorStatus(info.Id, false, SolrodorSensorError.NoError);
                             _ISyrovioControllerDevice.Identify.ReadSensorLed(result);
-                            if (result.Error != SolrodorSensorError.SE_NoError)
+                            if (result.Error != SolrodorSensorError.NoError)
                             {
                                 // The device is marked failed and disabled before the throw, so it
                                 // stays marked after the session aborts.
@@ -227,9 +227,9 @@ namespace DaliControl.Core.Identify
                     DaliDevice device = SelectedDevice as DaliDevice;
                     // The controller reports failure through result.Error, not by throwing, so the
                     // code checks the error right after the call.
-                    ISyrovioSensorStatus result = new SyrovioSensorStatus(device.SolrodorId, on, SolrodorSensorError.SE_NoError);
+                    ISyrovioSensorStatus result = new SyrovioSensorStatus(device.SolrodorId, on, SolrodorSensorError.NoError);
                     _ISyrovioControllerDevice.Identify.SetSensorLed(result);
-                    if (result.Error != SolrodorSensorError.SE_NoError)
+                    if (result.Error != SolrodorSensorError.NoError)
                     {
                         // The device is flagged before the throw, so the GUI shows it as failed
                         // after the abort.

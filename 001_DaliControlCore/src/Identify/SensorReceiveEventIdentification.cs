@@ -25,7 +25,7 @@ namespace DaliControl.Core.Identify
         private SensorReceiveEventIdentification() :
             base()
         {
-            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.SensorWasChanged);
+            _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.Movement);
             _listOfAllowedEvents.Add((int)RenteLor.SensorEvent.Area);
         }
 

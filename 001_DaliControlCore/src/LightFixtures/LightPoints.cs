@@ -12,7 +12,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DaliControl.Core.Common;
-using DaliControl.Core.Plan;
 using DaliControl.Core.VirtualDevices;
 
 namespace DaliControl.Core.LightFixtures {

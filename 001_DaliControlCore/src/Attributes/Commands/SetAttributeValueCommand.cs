@@ -9,7 +9,6 @@ using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Devices;
 using DaliControl.Core.Functions;
 using DaliControl.Core.Interfaces;
-using DaliControl.Core.SavingLoading;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.Resources.Commands;
 

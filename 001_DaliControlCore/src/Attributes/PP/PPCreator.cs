@@ -595,7 +595,7 @@ namespace DaliControl.Core.Attributes.PP
             if (!ppItem.Visible && ppItem.PrevVisible)
             {
                 CommandManager.Instance.Add(
-                    new Bralatix.SetAttributeValueCommand
+                    new Commands.SetAttributeValueCommand
                     {
                         Attribute = ppItem.Attribute,
                         Subject = attributed,

@@ -23,6 +23,7 @@ using System.Diagnostics;
 using DaliControl.Core.TemplateManager;
 using RenteLor;
 using DaliControl.Core.Attributes;
+using AttributeList = DaliControl.Core.Attributes.AttributeList;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.Resources.Commands;
 using DaliControl.Core.Buildings;
@@ -498,7 +499,7 @@ namespace DaliControl.Core.Devices.Commands
 
                 // A port in the NotFound state gets no Found=true here, so it keeps the
                 // Found=false from the start.
-                if (portState != SolrodorPortStatus.NotFound)
+                if (portState != SolrodorPortStatus.Off)
                 {
                     devSolrodorIdCmd = new DeviceFoundCommand()
                     {
@@ -514,7 +515,7 @@ namespace DaliControl.Core.Devices.Commands
                 devSolrodorIdCmd = new SetDeviceErrorCommand()
                 {
                     Device = devDevice,
-                    Error = portState == SolrodorPortStatus.Lampfailure || portState == SolrodorPortStatus.ShortCircuit
+                    Error = portState == SolrodorPortStatus.OverVoltage || portState == SolrodorPortStatus.ShortCircuit
                 };
                 commands.Add(devSolrodorIdCmd);
             }
@@ -540,7 +541,7 @@ namespace DaliControl.Core.Devices.Commands
                 commands.Add(cmd);
 
                 // For a new port, only the NotFound and error states add commands.
-                if (portState == SolrodorPortStatus.NotFound)
+                if (portState == SolrodorPortStatus.Off)
                 {
                     BaseCommand devSolrodorIdCmd = new DeviceFoundCommand()
                     {
@@ -552,7 +553,7 @@ namespace DaliControl.Core.Devices.Commands
                     commands.Add(devSolrodorIdCmd);
                 }
 
-                if (portState == SolrodorPortStatus.Lampfailure || portState == SolrodorPortStatus.ShortCircuit)
+                if (portState == SolrodorPortStatus.OverVoltage || portState == SolrodorPortStatus.ShortCircuit)
                 {
                     BaseCommand devErrorCmd = new SetDeviceErrorCommand()
                     {
@@ -565,7 +566,7 @@ namespace DaliControl.Core.Devices.Commands
 
             // A NotFound port's children are not processed. Existing ballasts and coupler devices
             // under it keep their Found=false, and new ones are not created.
-            if (portState == SolrodorPortStatus.NotFound)
+            if (portState == SolrodorPortStatus.Off)
             {
                 return;
             }

@@ -122,7 +122,7 @@ namespace DaliControl.Core.Devices.Commands
                 // building and gets the template's default device name.
                 commands = AddVirtualDeviceProxyCommand.CreateDeviceWithSubdevices(Device.VirtualDeviceTemplate.DefaultDeviceName, 
                             Device.VirtualDeviceTemplate, _parentStub, 
-                            env.CurrentFloor.Building, env.CurrentFloor, new Vec2(0.0, 0.0), out vd);
+                            env.CurrentFloor.Building, env.CurrentFloor, new Vec2(0.0, 0.0), out vd, null);
             }
             return (vd);
         }

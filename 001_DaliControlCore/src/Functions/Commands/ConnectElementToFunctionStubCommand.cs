@@ -6,11 +6,9 @@
  * In every method the Connectable is tested as a virtual device first and is otherwise treated as
  * a group.
  */
-using DaliControl.Core.BallastElementInterface;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Devices;
 using DaliControl.Core.Groups;
-using DaliControl.Core.Properties;
 using DaliControl.Core.Selections;
 using DaliControl.Core.VirtualDevices;
 using XmlLibraryMappingFunctions;
@@ -82,7 +80,7 @@ namespace DaliControl.Core.Functions.Commands
 			// when the reason is NoProblem.
 			var reason = FunctionStub.CanConnect(Connectable, out role);
 
-			if (reason == FunctionConnectProblemReason.NoProblem)
+			if (reason == FunctionConnectProblemReason.None)
 			{
 				Role = role;
 				return true;

@@ -9,7 +9,6 @@ using System.Linq;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Groups;
-using DaliControl.Core.Properties;
 using DaliControl.Core.VirtualDevices;
 
 namespace DaliControl.Core.Functions.Commands

@@ -7,10 +7,8 @@
  */
 using System.Linq;
 using DaliControl.Core.Attributes;
-using DaliControl.Core.BallastElementInterface;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Groups;
-using DaliControl.Core.Properties;
 using DaliControl.Core.VirtualDevices;
 
 namespace DaliControl.Core.Functions.Commands

@@ -5,10 +5,8 @@
  * rebuilds its connected devices. Only this device's data is touched, unlike the group disconnect.
  */
 using DaliControl.Core.Attributes;
-using DaliControl.Core.BallastElementInterface;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Devices;
-using DaliControl.Core.Properties;
 using DaliControl.Core.Selections;
 using DaliControl.Core.VirtualDevices;
 

@@ -68,7 +68,7 @@ namespace DaliControl.Core.Groups.Commands
             foreach (var newDevice in _newDevices)
             {
                 reason = IsProblematicGroupElement(newDevice, out deviceToConnect);
-                if (reason != ProblemReason.NoProblem)
+                if (reason != ProblemReason.None)
                 {
                     if (reason == ProblemReason.ElementAlreadyInAGroup)
                     {

@@ -13,7 +13,6 @@ using DaliControl.Core.Buildings;
 using DaliControl.Core.Resources.Commands;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.Devices;
-using DaliControl.Core.Plugin;
 
 namespace DaliControl.Core.Groups.Commands
 {

@@ -5,7 +5,6 @@
 using DaliControl.Core.Attributes;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Functions;
-using DaliControl.Core.SceneTemplates;
 
 namespace DaliControl.Core.LightFixtures.Commands
 {
