@@ -12,13 +12,12 @@ using System.Linq;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.Collections;
 using DaliControl.Core.Common;
-using DaliControl.Core.Properties;
+using DaliControl.Core.Selections;
 using DaliControl.Core.Util;
 using DaliControl.Core.Functions;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.TemplateManager;
 using XmlLibraryMappingFunctions;
-using DaliControl.Core.TDDE;
 using DaliControl.Core.Attributes;
 
 namespace DaliControl.Core.Groups
@@ -123,6 +122,8 @@ namespace DaliControl.Core.Groups
         #region IGroupCommon Members
 
         public abstract XmlLibraryMappingFunctions.IGroupTemplateCommon GroupTemplateCommon { get; }
+
+        public abstract bool Equals(ISelectable other);
 
         /// <summary>
         /// Interface for virtual devices and groups. For subgroups, the name of the 
