@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using DaliCommunication;
+using DaliCommunication.Adapter.USB;
+using DaliInputDevice;
+using Professional;
+using RenteLor;
+using Xunit;
+
+namespace DaliControl.Tests.DaliProfessional
+{
+    /// <summary>
+    /// Job L7: 002's library level (frames, sequences, addressing, trace decoding) on a line of
+    /// the adapter stand-in.
+    /// </summary>
+    [Collection("DaliProfessional")]
+    public class LibraryTests
+    {
+        [Fact]
+        public void AddressingFramesAndSequencesOnOneLine()
+        {
+            SyrovioConnectedControllerDevices entry = new SyrovioConnectedControllerDevices();
+            ISyrovioControllerDevice[] devices;
+            entry.GetConnectedControllerDevices(out devices);
+            devices[0].Open();
+            try
+            {
+                DaliPort line = (DaliPort)((SyrovioControllerDevice)devices[0]).DaliUnit.daliPortContainer.container[3];
+                ControlGear gear = SimulatedDevices.Devices[0].Bus.Lines[3].Gear[0];
+                gear.ShortAddress = 255;
+
+                // addressing: random address, binary search, short address 0
+                List<TypeAddressingResult> results = new List<TypeAddressingResult>();
+                ManualResetEvent done = new ManualResetEvent(false);
+                Assert.True(new Addressing2_Ballast(line).Start((port, result, sa, random) =>
+                {
+                    lock (results) results.Add(result);
+                    if (result == TypeAddressingResult.Finish) done.Set();
+                }));
+                Assert.True(done.WaitOne(20000));
+                Assert.Equal(0, gear.ShortAddress);
+                Assert.Contains(results, r => r == TypeAddressingResult.SetAddress || r == TypeAddressingResult.FoundAddress);
+
+                // one frame: arc power 100 to short address 0, then query the level
+                gear.Level = 0;
+                DaliEvent arcPower = new DaliEvent(0, 0, TypeDaliEventType.TwoByte, 0x00, 100);
+                arcPower.FlagPort = 3;
+                line.SendDaliEventSync(arcPower, (e, d) => { });
+                DaliEvent query = new DaliEvent(0, 0, TypeDaliEventType.TwoByte, 0x01, 160);
+                query.FlagPort = 3;
+                DaliEvent reply = null;
+                line.SendDaliEventSync(query, (e, d) => reply = e);
+                Assert.Equal(TypeDaliEventType.Reply, reply.type);
+                Assert.Equal(100, reply.b0);
+
+                // a sequence: DTR0 = 200, store as max level, query max level, query a missing gear
+                DaliSequence sequence = new DaliSequence(TypePriority.Command);
+                sequence.AddTwoByteCommand(0xA3, 200);
+                sequence.AddTwoByteCommand(0x01, 42);
+                sequence.AddTwoByteCommand(0x01, 42);
+                sequence.AddTwoByteCommand(0x01, 161);
+                sequence.AddTwoByteCommand(0x7F, 161);
+                Assert.Equal(TypeSequenceResult.Ok, line.SendSequenceSync(sequence));
+                Assert.Equal(Common.TypeReply.Value, sequence.GetReplyType(3));
+                Assert.Equal(200, sequence.GetReplyValue(3));
+                Assert.Equal(Common.TypeReply.Timeout, sequence.GetReplyType(4));
+            }
+            finally
+            {
+                devices[0].Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TraceDecodesQueriesRepliesAndCouplerSignals()
+        {
+            Common.DaliSystemFunction.Init();
+            DaliItemGenerator generator = new DaliItemGenerator();
+
+            DaliEvent query = new DaliEvent(1000, 0, TypeDaliEventType.TwoByte, (5 << 1) | 1, 160);
+            DaliItem item = generator.MakeDaliItem(query);
+            Assert.Equal(TypeCmdNr.Cmd_QueryActualLevel, item.cmdNr);
+            Assert.Equal(5, item.cmdAdressValue);
+
+            DaliEvent signal = new DaliEvent(1010, 0, TypeDaliEventType.ThreeByte, 3 << 1, 2);
+            signal.b2 = 17;
+            DaliItem coupler = generator.MakeDaliItem(signal);
+            Assert.Equal(TypeCmdNr.Cmd_CouplerSignal, coupler.cmdNr);
+            Assert.Equal(3, coupler.cmdAdressValue);
+            Assert.Equal(2, coupler.channel);
+            Assert.Equal(17, coupler.cmdValue);
+        }
+    }
+}
