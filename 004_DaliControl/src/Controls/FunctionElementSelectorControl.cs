@@ -14,7 +14,6 @@ using System.Drawing;
 using XmlLibraryMappingFunctions;
 using DaliControl.Core.Functions;
 using DaliControl.Core.Groups;
-using DaliControl.Core.Marker;
 using DaliControl.Core.Project;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;

@@ -5,7 +5,6 @@
 using System;
 using System.Windows.Forms;
 using DaliControl.Core.Identify;
-using DaliControl.Core.Engine;
 
 namespace DaliControl.Controls
 {

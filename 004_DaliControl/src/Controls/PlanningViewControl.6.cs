@@ -17,46 +17,32 @@ using System.Linq;
 using System.Windows.Forms;
 using DaliControl.CommandInfrastructure;
 using DaliControl.Controls.PlanningView;
-using DaliControl.Controls.PlanningView.DomTree;
 using DaliControl.Controls.PlanningView.DrawElements;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Controls.PlanningView.GhostElements;
 using DaliControl.Controls.PlanningView.Tools;
-using DaliControl.Controls.PlanningView.Tools.AddLightFixtureTool;
-using DaliControl.Controls.PlanningView.Tools.AddRoomTool;
 using DaliControl.Controls.PlanningView.Tools.ArrowTool;
 using DaliControl.Controls.PlanningView.Tools.BackgroundTool;
-using DaliControl.Controls.PlanningView.Tools.DividingCurveTool;
 using DaliControl.Controls.PlanningView.Tools.DoorTool;
 using DaliControl.Controls.PlanningView.Tools.HelperLineTool;
-using DaliControl.Controls.PlanningView.Tools.PlayTool;
 using DaliControl.Controls.PlanningView.Tools.RoomSelectionTool;
 using DaliControl.Controls.PlanningView.Tools.WindowTool;
 using DaliControl.Core;
 using DaliControl.Core.Buildings;
-using DaliControl.Core.Buildings.Commands;
 using DaliControl.Core.Collections;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Common;
-using DaliControl.Core.FieldFields;
-using DaliControl.Core.FieldFields.Commands;
-using DaliControl.Core.FieldFields.Impl;
 using DaliControl.Core.Floors;
 using DaliControl.Core.Floors.Commands;
 using DaliControl.Core.Functions;
 using DaliControl.Core.Functions.Commands;
-using DaliControl.Core.Functions.Impl;
-using DaliControl.Core.FunctionGeneratingAlgorithm;
 using DaliControl.Core.GeometryCheck;
 using DaliControl.Core.Groups;
 using DaliControl.Core.Groups.Commands;
 using DaliControl.Core.HelperLines;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.LightFixtures.Commands;
-using DaliControl.Core.Menus;
 using DaliControl.Core.PlanElements;
 using DaliControl.Core.PlanElements.Commands;
-using DaliControl.Core.Playlist;
 using DaliControl.Core.Repository;
 using DaliControl.Core.RoomDoors;
 using DaliControl.Core.Rooms;
@@ -78,20 +64,15 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
-using Geometry;
-using Geometry.CheckCollinearity;
-using Geometry.Type;
 using Log;
-using AddLightFixtureTool = DaliControl.Controls.PlanningView.Tools.AddLightFixtureTool.AddLightFixtureTool;
-using DividingCurveTool = DaliControl.Controls.PlanningView.Tools.DividingCurveTool.DividingCurveTool;
 using DoorTool = DaliControl.Controls.PlanningView.Tools.DoorTool.DoorTool;
 using HelperLineTool = DaliControl.Controls.PlanningView.Tools.HelperLineTool.HelperLineTool;
 using ImageCollectionBarImages = DaliControl.Resources.Controls.PlanningView.ImageCollectionBarImages;
 using LightFixture = DaliControl.Core.LightFixtures.LightFixture;
 using PlanningViewControlResources = DaliControl.Resources.Controls.PlanningViewControl;
-using Point2 = Geometry.Type.Point2;
 using ToolTip = DevExpress.XtraEditors.ToolTip;
 using WindowTool = DaliControl.Controls.PlanningView.Tools.WindowTool.WindowTool;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls
 {
@@ -132,9 +113,9 @@ namespace DaliControl.Controls
         private void OnContextMenuLocked()
         {
             // The null check means nothing happens when no handler is subscribed.
-            if (planElementsLockedChanged != null)
+            if (ContextMenuLocked != null)
             {
-                planElementsLockedChanged(this, EventArgs.Empty);
+                ContextMenuLocked(this, EventArgs.Empty);
             }
         }
 
@@ -145,9 +126,9 @@ namespace DaliControl.Controls
         private void OnContextMenuUnlocked()
         {
             // Same pattern as the lock notification, but with the unlock event.
-            if (planElementsUnlockedChanged != null)
+            if (ContextMenuUnlocked != null)
             {
-                planElementsUnlockedChanged(this, EventArgs.Empty);
+                ContextMenuUnlocked(this, EventArgs.Empty);
             }
         }
 
@@ -491,8 +472,12 @@ namespace DaliControl.Controls
                 // read-only while allowing other readers.
                 using (Stream stream = new FileStream(Path.Combine(Info.ImageTempPath, filename), FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
-                    Image image = Image.FromStream(stream);
-                    return image;
+                    // GDI+ reads the image from its stream later on, so a copy is returned that
+                    // outlives the stream.
+                    using (Image image = Image.FromStream(stream))
+                    {
+                        return new Bitmap(image);
+                    }
                 }
             }
             catch (ArgumentException ae)

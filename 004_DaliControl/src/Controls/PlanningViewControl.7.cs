@@ -39,8 +39,6 @@ using DaliControl.Core.Selections;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Forms;
 using DaliControl.Util;
-using DaliControl.Controls.PlanningView.EditElements.LightFixtureEditElement;
-using DaliControl.Core.CommandInfrastructure.Attributes;
 using DaliControl.Core.Common;
 using GeometryLib;
 using DaliControl.Core.Shapes.Commands;
@@ -48,6 +46,7 @@ using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.Floors;
 using DaliControl.Core.GeometryCheck;
 using RectangleF=System.Drawing.RectangleF;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls
 {

@@ -16,9 +16,7 @@ using System.Windows.Forms;
 using DaliControl.Controls.PlanningView;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Controls.PlanningView.Tools;
-using DaliControl.Controls.PlanningView.Tools.AreaTool;
 using DaliControl.Controls.PlanningView.Tools.ArrowTool;
-using DaliControl.Controls.PlanningView.Tools.ColorSelectionTool;
 using DaliControl.Controls.PlanningView.Tools.DoorTool;
 using DaliControl.Controls.PlanningView.Tools.WindowTool;
 using DaliControl.Core;
@@ -27,19 +25,12 @@ using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Commands;
 using DaliControl.Core.Floors;
 using DaliControl.Core.GeometryCheck;
-using DaliControl.Core.Helpers;
-using DaliControl.Core.PlanningViewAdapter;
 using DaliControl.Core.Repository;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
-using DaliControl.Core.Utilities;
-using DaliControl.Core.Utilities.Interaction;
-using DaliControl.Core.Walls;
 using DaliControl.Resources.Controls;
-using DaliControl.Resources.ControlsResX;
 using DaliControl.Util;
 using GeometryLib;
-using GeometryLib.Geometry;
 using Log;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -67,7 +58,7 @@ namespace DaliControl.Controls
             }
 
             HitTestInfo hitTestInfo = CalcHitTestInfo(e.Location, DaliControl.Controls.PlanningView.Tools.ClickTolerance.Tolerance, exclusionDelegate);
-            if (hitTestInfo.Type != HitTestResult.Type.NoHit)
+            if (hitTestInfo.Type != HitTestType.None)
             {
                 IPlanElement hitTestPlanElement = pvDomTree.GetPlanElementForEditElement(hitTestInfo.EditElement);
                 // A hit counts only if its edit element maps to a plan element that is still in
@@ -378,6 +369,12 @@ namespace DaliControl.Controls
                     // it activates.
                     value.PlanningView = this;
                     value.Activate();
+                    // A tool that hands over to another tool while it activates (the background
+                    // file and visibility tools) has already been replaced, buttons included.
+                    if (CurrentTool != value)
+                    {
+                        return;
+                    }
 
                     if (helpProvider != null)
                     {

@@ -14,7 +14,6 @@ using System.Linq;
 
 using DaliControl.Core;
 using DaliControl.Core.GeometryCheck;
-using DaliControl.Core.PlanningData;
 using DaliControl.Core.Selections;
 using DaliControl.Controls.PlanningView.Tools;
 using DaliControl.Util;

@@ -40,12 +40,11 @@ namespace DaliControl.Controls
   using DevExpress.XtraEditors;
   using DevExpress.XtraEditors.Repository;
   using DaliControl.Controls.PlanningView;
-  using DaliControl.Controls.PlanningView.Commands;
-  using DaliControl.Controls.PlanningView.DomTreeItems.Commands;
   using DaliControl.Controls.PlanningView.DrawElements;
   using DaliControl.Controls.PlanningView.EditElements;
   using DaliControl.Controls.PlanningView.Tools;
   using GeometryLib;
+  using Color = System.Drawing.Color;
 
   public partial class PlanningViewControl
     : XtraUserControl, IUpdateLockable, ISelectionBindable, IPlanningViewControl

@@ -48,6 +48,7 @@ using DaliControl.Core.Rooms;
 using DaliControl.Core.Floors;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.LightFixtures;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls
 {

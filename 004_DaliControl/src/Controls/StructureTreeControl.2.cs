@@ -31,12 +31,10 @@ namespace DaliControl.Controls
     using DaliControl.CommandInfrastructure;
     using DaliControl.Controls.PlanningView;
     using DaliControl.Controls.StructureTree;
-    using DaliControl.Converters;
     using DaliControl.Core;
     using DaliControl.Core.Buildings;
     using DaliControl.Core.Common;
     using DaliControl.Core.CommandInfrastructure;
-    using DaliControl.Core.Controller;
     using DaliControl.Core.Devices;
     using DaliControl.Core.Devices.Commands;
     using DaliControl.Core.GeometryCheck;
@@ -55,10 +53,8 @@ namespace DaliControl.Controls
     using DaliControl.Core.VirtualDevices.Commands;
     using DaliControl.Forms;
     using DaliControl.Resources.Controls;
-    using DaliControl.Resources.UndoRedoLog;
     using DaliControl.Symbols;
     using DaliControl.Util;
-    using GeometryLib.Geometry;
     using XmlLibraryMappingFunctions;
     using Color = System.Drawing.Color;
     using Rectangle = System.Drawing.Rectangle;

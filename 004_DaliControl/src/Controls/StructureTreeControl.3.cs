@@ -17,7 +17,6 @@ using DaliControl.CommandInfrastructure;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Common;
-using DaliControl.Core.Controls;
 using DaliControl.Core.Devices;
 using DaliControl.Core.Devices.Commands;
 using DaliControl.Core.Functions;

@@ -3,26 +3,15 @@
  * every StructureTreeControl instance.
  */
 using DaliControl.Controls.StructureTree;
-using DaliControl.Controls.Selections;
-using DaliControl.Controls.SuperGrid;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
 using DevExpress.XtraTreeList;
 
 using DaliControl.Core;
-using DaliControl.Core.Messages;
-using DaliControl.Core.CommandMessages;
-using DaliControl.Core.ResponseMessages;
-using DaliControl.Core.DaliModel;
-using DaliControl.Core.Models;
-using DaliControl.Core.Selector;
 using DaliControl.Core.StructureTrees;
 using DaliControl.Core.VirtualDevices;
-using DaliControl.Core.GroupsGeneric;
 using DaliControl.Symbols;
-using DaliControl.Core.GroupsGeneric.Functions;
-using DaliControl.Core.GroupsGeneric.Groups;
 using DaliControl.Core.Selections;
 using DevExpress.XtraEditors;
 

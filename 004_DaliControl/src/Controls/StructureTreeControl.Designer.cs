@@ -9,25 +9,16 @@ using DevExpress.XtraTreeList.Nodes.Operations;
 using DevExpress.XtraEditors;
 using DaliControl.Core;
 using GeometryLib;
-using DaliControl.Controls.Trees;
-using DaliControl.Core.SelectionCommands;
-using DaliControl.Utillity;
 using DaliControl.Core.Selections;
-using DaliControl.Core.Commands.Tags;
 using Log;
 using ExcelAccess;
 using DaliControl.Forms;
-using DaliControl.Converters;
-using SolrodorInterfaces;
 using System.Drawing.Printing;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DaliControl.TreeModels;
-using DaliControl.Controls.Views;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Tab;
-using DaliControl.Controls.Views.DrawingViews;
 
 namespace DaliControl.Controls
 {

@@ -21,16 +21,13 @@ using DevExpress.XtraEditors;
 using DaliControl.Core;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Commands;
-using DaliControl.Core.Dali;
 using DaliControl.Core.Groups;
 
 using DaliControl.Core.Selections;
 using DaliControl.Util;
 using DaliControl.Forms;
-using DaliControl.Core.Oem;
 using GeometryLib;
 using DaliControl.Controls.PlanningView;
-using DaliControl.Core.Commands.PropertyCommands;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid;
 using DaliControl.Core.Buildings;
@@ -48,19 +45,14 @@ using DevExpress.XtraVerticalGrid.Rows;
 using XmlLibraryMappingFunctions;
 using DaliControl.Core.StructureTrees;
 using System.Data;
-using DaliControl.Core.Settings;
 using DaliControl.Core.Rooms;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core.Shapes.Commands;
 using DaliControl.Core.Selections.Commands;
-using DaliControl.Core.Buildings.Commands;
-using GeometryLib.Math;
 using DaliControl.Core.Groups.Commands;
-using DaliControl.Core.Rooms.Commands;
 using DaliControl.Core.Floors.Commands;
 using DaliControl.Core.VirtualDevices;
-using DaliControl.Core.PlanElements.Commands.PropertyCommands;
 using DaliControl.Core.GeometryCheck;
 namespace DaliControl.Controls
 {

@@ -38,8 +38,8 @@ namespace DaliControl.Controls.Identify
           this._btnDeviceFoundOnOff = new DevExpress.XtraEditors.SimpleButton();
           this.spinEditBlinkInterval = new DevExpress.XtraEditors.SpinEdit();
           this.labelControlBlinkInterval = new DevExpress.XtraEditors.LabelControl();
-          this.OnOffSelectedDevice = new DaliControl.Controls.Identify.IdentificationSelectedDeviceUserControl();
-          this.OnOffSummary = new DaliControl.Controls.Identify.IdentificationSummaryUserControl();
+          this.OnOffSelectedDevice = new DaliControl.Controls.IdentificationSelectedDeviceUserControl();
+          this.OnOffSummary = new DaliControl.Controls.IdentificationSummaryUserControl();
           this.groupControlBlinkSettings = new DevExpress.XtraEditors.GroupControl();
           this._btnStartBlinkOnOff = new DevExpress.XtraEditors.CheckButton();
           this._btnStart = new DevExpress.XtraEditors.SimpleButton();

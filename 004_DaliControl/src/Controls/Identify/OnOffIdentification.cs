@@ -9,7 +9,6 @@
 using System;
 using System.Linq;
 using DaliControl.Core.CommandInfrastructure;
-using DaliControl.Core.Workflow;
 using DaliControl.Forms;
 using DaliControl.Forms.Main;
 using DaliControl.Core.Identify;

@@ -15,7 +15,6 @@ using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Rooms;
-using DaliControl.Core.RoomAreas;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.RoomDoors;
 using DaliControl.Core.RoomWindows;

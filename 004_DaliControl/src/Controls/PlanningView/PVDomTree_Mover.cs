@@ -15,6 +15,7 @@ using DaliControl.Core.Shapes;
 using DaliControl.Core.Shapes.Commands;
 using DaliControl.Util;
 using GeometryLib;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls.PlanningView {
   internal class PlanElementsMover {

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DaliControl.Controls;
-using DaliControl.Controls.WheelColorPicker;
 using DaliControl.Core;
 using DaliControl.Core.Attributes.Commands;
 using DaliControl.Core.CommandInfrastructure;
@@ -523,7 +522,7 @@ namespace DaliControl.Controls.Parameters.Editors
 		/// Track bars run from 0 to 359 for hue and 0 to 100 for the others, so they work in whole
 		/// degrees and percent, like the spin edits.
 		/// </summary>
-		private DaliControl.Controls.WheelColorPicker.WheelColorPickerControl wheelColorPickerControl;
+		private DaliControl.Controls.WheelColorPickerControl wheelColorPickerControl;
 		private DevExpress.XtraEditors.PanelControl panelControlCurrentColor;
 		private DevExpress.XtraEditors.TrackBarControl trackBarControlHue;
 		private DevExpress.XtraEditors.LabelControl labelControlHue;

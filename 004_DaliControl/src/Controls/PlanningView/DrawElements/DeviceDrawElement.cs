@@ -16,10 +16,10 @@ using DaliControl.Controls.PlanningView.EditElements;
 using XmlLibraryMappingFunctions;
 using DaliControl.Core;
 using DaliControl.Core.Devices;
-using DaliControl.Core.FireAlarmSystems;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Symbols;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls.PlanningView.DrawElements
 {

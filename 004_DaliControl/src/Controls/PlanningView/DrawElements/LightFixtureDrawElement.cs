@@ -18,6 +18,7 @@ using DaliControl.Core.Shapes;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Symbols;
 using GeometryLib;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls.PlanningView.DrawElements
 {

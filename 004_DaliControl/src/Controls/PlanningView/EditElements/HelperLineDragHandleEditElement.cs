@@ -13,16 +13,9 @@ using DaliControl.Core.Common;
 using DaliControl.Core.HelperLines;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Buildings;
-using DaliControl.Core.Undo;
 using DaliControl.Core.Floors;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.Placements;
 using DaliControl.Controls.PlanningView.DrawElements;
-using DaliControl.Controls.PlanningView.Dialogs;
-using DaliControl.ExceptionHandling;
-using DaliControl.Core.OsdSignals;
-using DaliControl.Core.DriverChannelGroups;
-using DaliControl.Core.SceneFunction;
 using DaliControl.Core.VirtualDevices;
 
 namespace DaliControl.Controls.PlanningView.EditElements

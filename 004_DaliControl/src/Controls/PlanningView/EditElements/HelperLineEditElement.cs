@@ -15,15 +15,11 @@ using DaliControl.Controls.PlanningView.DrawElements;
 using DaliControl.Core;
 using DaliControl.Core.HelperLines;
 using DaliControl.Core.Shapes;
-using DaliControl.Core.Constraints;
-using DaliControl.Core.Room;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.Placements;
-using DaliControl.Core.Desks;
-using DaliControl.Core.Clouds;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.Selections;
 using System.Drawing.Drawing2D;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls.PlanningView.EditElements
 {

@@ -16,8 +16,6 @@ using GeometryLib;
 using DaliControl.Controls.PlanningView.DrawElements;
 using DaliControl.Core;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.Locations;
-using DaliControl.Core.RoomTemplate;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.VirtualDevices;
 

@@ -13,7 +13,6 @@ using GeometryLib;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Rooms;
 using DaliControl.Core;
-using DaliControl.Core.Reports.Rooms;
 
 namespace DaliControl.Controls.PlanningView.EditElements
 {

@@ -14,8 +14,6 @@ using System.Drawing;
 using GeometryLib;
 
 using DaliControl.Core.Common;
-using DaliControl.Core.Placements;
-using DaliControl.Core.Utils.Objects;
 using DaliControl.Controls.PlanningView.DrawElements;
 using DaliControl.Core.Rooms;
 using System.Collections;

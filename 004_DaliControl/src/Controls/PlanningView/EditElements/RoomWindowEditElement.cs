@@ -15,7 +15,6 @@ using GeometryLib;
 
 using DaliControl.Core.Common;
 using DaliControl.Core.RoomDoors;
-using DaliControl.Core.Placements;
 using DaliControl.Core.Rooms;
 using DaliControl.Controls.PlanningView.DrawElements;
 using DaliControl.Core.RoomWindows;

@@ -12,7 +12,6 @@ using DaliControl.Core.Common;
 using DaliControl.Controls.PlanningView.DrawElements;
 using GeometryLib;
 using DaliControl.Core.Shapes;
-using DaliControl.Core.Reports.Rooms;
 using DaliControl.Core.RoomDoors;
 using DaliControl.Core.Rooms;
 using DaliControl.Core;

@@ -58,6 +58,13 @@ namespace DaliControl.Controls.PlanningView.Tools
         private string helpTopicName;
 
         /// <summary>
+        /// A tool with no button of its own (only named arguments), in the stand-alone group.
+        /// </summary>
+        public ToolAttribute()
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ToolAttribute"/> class.
         /// </summary>
         /// <param name="toolBitmapResourceSource">The tool bitmap resource source.</param>

@@ -9,7 +9,6 @@
 using System.Collections.Generic;
 using DaliControl.Core.CommandInfrastructure;
 
-using DaliControl.Core.Renderer;
 
 using DaliControl.Resources.Controls.PlanningView.Tools;
 

@@ -6,7 +6,9 @@
 namespace DaliControl.Controls.PlanningView.Tools {
   internal enum ToolGroupEnum
   {
+    Unknown = -1,
     StandAlone,
+    Default_Group_Id = StandAlone,
     RoomTools,
     DoorTools,
     BackgroundTools,

@@ -26,6 +26,7 @@ using GeometryLib;
 using DaliControl.Util;
 using DaliControl.Core.GeometryCheck;
 using System.Linq;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls.PlanningView.Tools.ArrowTool
 {

@@ -7,18 +7,11 @@
  * visible. MouseStartLocation and StartImageBounds hold where a drag began, for the tool's states,
  * and CurrentDragHandleEditElement keeps at most one handle flagged as current.
  */
-using DaliControl.Controls.PlanningView.Adorners;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Controls.PlanningView.PlanElements;
-using DaliControl.Controls.PlanningView.Tools.PlanElementsTool;
 using DaliControl.Controls.PlanningView.Tools.BackgroundTool.States;
-using DaliControl.Core.Base;
-using DaliControl.Core.Base.Commands;
 using DaliControl.Core.CommandInfrastructure;
-using DaliControl.Core.DoorsAndWindows;
 using DaliControl.Core.Rooms;
 using DaliControl.Core.Selections.Commands;
-using DaliControl.Core.Walls;
 using DaliControl.Resources.Controls.PlanningView.Tools;
 using DaliControl.Util;
 using System.Collections.Generic;
@@ -26,12 +19,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using DaliControl.Forms;
 using GeometryLib;
-using DaliControl.Controls.PlanningView.Tools.SelectionTool;
 using DaliControl.Core.LightFixtures;
 using ExprLib;
-using SolrodorInterfaces.Xml;
 using System;
-using DaliControl.Core.Configurator.Scripting;
 
 namespace DaliControl.Controls.PlanningView.Tools.BackgroundTool
 {

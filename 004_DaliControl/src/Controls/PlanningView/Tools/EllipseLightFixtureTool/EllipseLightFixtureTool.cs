@@ -17,7 +17,6 @@ using DaliControl.Core.PlanElements;
 using DaliControl.Core.PlanElements.Commands;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.Placemarks;
 using DaliControl.Core.Rooms;
 using DaliControl.Util;
 using DaliControl.Controls.PlanningView.EditElements;

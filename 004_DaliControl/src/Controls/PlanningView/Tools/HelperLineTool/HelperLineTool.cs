@@ -297,7 +297,7 @@ namespace DaliControl.Controls.PlanningView.Tools.HelperLineTool
       dragStartMouseLocation = e.Location;
 
       // Any handle id other than Start maps to vertex 1, the end point.
-      dragPointIndex = helperLineDragHandleEditElement.Id == HelperLineDragHandleEditElementId.Start ? 0 : 1;
+      dragPointIndex = helperLineDragHandleEditElement.Id == HelperLineDragHandleEditElement.HelperLineDragHandleId.Start ? 0 : 1;
       dragHelperLine = helperLineDragHandleEditElement.HelperLine;
 
       ShapeVertex[] vertices = dragHelperLine.Shape.GetVertices();

@@ -17,7 +17,6 @@ using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.PlanElements.Commands;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core.Rooms;
-using DaliControl.Core.Common.Commands;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.Selections;

@@ -23,19 +23,16 @@ using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Names;
-using DaliControl.Core.ActivationGroups;
 using DaliControl.Controls.PlanningView.Tools.PolygonRoomTool;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.PlanElements.Commands;
 using DaliControl.Core.Interfaces;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.Selections;
-using DaliControl.Core.Placements.Commands;
 using System;
 using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.Common;
 using DaliControl.Core.PlanElements;
-using DaliControl.Core.DevicePlacements.Commands;
 namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool {
     [Tool(
     		typeof(NewToolBitmaps),

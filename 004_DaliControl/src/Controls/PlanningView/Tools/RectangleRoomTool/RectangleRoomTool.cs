@@ -18,13 +18,11 @@ using DaliControl.Core.Rooms;
 using DaliControl.Core;
 using DaliControl.Util;
 using GeometryLib;
-using DaliControl.Controls.PlanningView.Tools.NewRoomTool;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.CommandInfrastructure;
-using DaliControl.Core.Geometry;
 using DaliControl.Core.Commands;
 using DaliControl.Core.Names;
 using DaliControl.Core.GeometryCheck;
@@ -38,7 +36,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RectangleRoomTool
   [Tool(typeof(Resources.Controls.PlanningView.Tools.NewToolBitmaps), "NewRectangleRoomTool",
     typeof(Resources.Controls.PlanningView.Tools.NewToolStrings), "NewRectangleRoomTool_Caption",
     typeof(Resources.Controls.PlanningView.Tools.NewToolStrings), "NewRectangleRoomTool_Tooltip",
-    toolGroup: ToolGroupEnum.RoomTools, SortKey = "11 NewRectangleRoomTool2", HelpTopicName="room_tool.htm")]
+    toolGroupKey: ToolGroupEnum.RoomTools, SortKey = "11 NewRectangleRoomTool2", HelpTopicName="room_tool.htm")]
   class RectangleRoomTool : BaseRoomTool, IGeometryCheckableTool
   {
     /// <summary>

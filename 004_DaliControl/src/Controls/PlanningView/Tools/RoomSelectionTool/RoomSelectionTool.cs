@@ -19,7 +19,6 @@ using DaliControl.Core.Collections;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Functions;
 using DaliControl.Core.Groups;
-using DaliControl.Core.Infrastructure.UndoRedo;
 using DaliControl.Core.Rooms;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
@@ -29,6 +28,7 @@ using DaliControl.Core.VirtualDevices;
 using DaliControl.Forms;
 using DaliControl.Util;
 using GeometryLib;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool {
 

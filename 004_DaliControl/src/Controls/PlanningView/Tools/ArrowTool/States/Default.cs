@@ -8,7 +8,6 @@
 using System;
 using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Controls.PlanningView.Tools.BackgroundImageTool.States;
 using DaliControl.Util;
 using System.Diagnostics;
 using DaliControl.Core;

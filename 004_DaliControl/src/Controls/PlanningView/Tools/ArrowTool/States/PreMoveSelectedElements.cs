@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using System.Collections.Generic;
-using DaliControl.Controls.UI.PlanningView.Tools.ArrowTool.Support;
 using DaliControl.Util;
 using GeometryLib;
 using DaliControl.Controls.PlanningView.EditElements;

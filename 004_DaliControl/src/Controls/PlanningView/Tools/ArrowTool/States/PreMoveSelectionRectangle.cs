@@ -5,7 +5,6 @@
  */
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DaliControl.Controls.UI.PlanningView.Tools.ArrowTool.Support;
 using DaliControl.Core;
 
 namespace DaliControl.Controls.PlanningView.Tools.ArrowTool.States {

@@ -4,7 +4,6 @@
  */
 using System.Windows.Forms;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.Points;
 using DaliControl.Core;
 using System.Diagnostics.Contracts;
 using DaliControl.Controls.PlanningView.Tools;

@@ -3,7 +3,6 @@
  * the tool to Default.
  */
 using System.Windows.Forms;
-using DaliControl.Core.Points;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core.VirtualDevices;

@@ -10,17 +10,11 @@ using System;
 using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
-using DaliControl.Core.Base;
-using DaliControl.Core.Base.Commands;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.LightFixtures.Commands;
-using DaliControl.Core.LightFixtures.Dali;
-using DaliControl.Core.Utils;
-using DaliControl.Core.UndoableProperties.Commands;
 using DaliControl.Util;
 using DaliControl.Core.Rooms;
-using DaliControl.Core.Rooms.UndoableCommands;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
 namespace DaliControl.Controls.PlanningView.Tools.CircleLightFixtureTool.States

@@ -5,15 +5,9 @@
  */
 using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Core.Base;
-using DaliControl.Core.Base.Commands;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.Snapping;
-using DaliControl.Core.Utils;
-using DaliControl.Core.Rooms.UndoableCommands;
 using DaliControl.Util;
-using DaliControl.Core.UndoableProperties.Commands;
 
 namespace DaliControl.Controls.PlanningView.Tools.CircleLightFixtureTool.States
 {

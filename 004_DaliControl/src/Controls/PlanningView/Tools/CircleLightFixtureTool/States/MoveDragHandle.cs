@@ -6,12 +6,9 @@
  */
 using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Core.Base;
-using DaliControl.Core.Base.Commands;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.LightFixtures.Commands;
-using DaliControl.Core.UndoableProperties.Commands;
 using DaliControl.Util;
 
 namespace DaliControl.Controls.PlanningView.Tools.CircleLightFixtureTool.States

@@ -2,7 +2,6 @@
  * The ellipse fixture version of the shared PlanElementTool_PreMove state, given Default as the
  * state to fall back to.
  */
-using DaliControl.Controls.PlanningView.Tools.PlanElementTools;
 using DaliControl.Forms;
 using DaliControl.Controls.PlanningView.EditElements;
 

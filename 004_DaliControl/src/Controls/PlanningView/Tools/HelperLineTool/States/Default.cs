@@ -18,7 +18,6 @@ using DaliControl.Core.Rooms;
 using DaliControl.Controls.PlanningView;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core.Selections.Commands;
-using DaliControl.Util.Commands;
 
 namespace DaliControl.Controls.PlanningView.Tools.HelperLineTool.States
 {

@@ -14,9 +14,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.Tools.ArrowTool.States;
 using GeometryLib;
-using DaliControl.Controls.PlanningView.Tools.HelperLineTool.States.Keyboard;
 using DaliControl.Core.GeometryCheck;
-using DaliControl.Controls.PlanningView.Tools.BackgroundImageTool.States;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core;
 

@@ -5,7 +5,6 @@
  */
 using System.Windows.Forms;
 
-using DaliControl.Core.IO;
 using DaliControl.Core.PlanElements;
 
 using DaliControl.Resources.Controls.PlanningView;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using GeometryLib;
 
 using DaliControl.Util;
-using DaliControl.Util.Commands;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.PlanElements;
 using DaliControl.Core.PlanElements.Commands;

@@ -22,7 +22,6 @@ using DaliControl.Controls.PlanningView;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core.Selections.Commands;
 using DaliControl.Forms;
-using DaliControl.Util.Commands;
 
 namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool.States
 {

@@ -11,7 +11,6 @@ using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
 
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Controls.PlanningView.Adorners;
 
 #endregion
 

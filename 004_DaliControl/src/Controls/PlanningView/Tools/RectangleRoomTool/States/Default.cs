@@ -9,13 +9,9 @@
 
 using System.Windows.Forms;
 
-using DaliControl.Controls.PlanningView.Adorners;
 using DaliControl.Controls.PlanningView.EditElements;
 
 using DaliControl.Controls;
-using DaliControl.Controls.PlanningView.PlanElements;
-using DaliControl.Controls.PlanningView.Tools.TransformTool;
-using DaliControl.Controls.PlanningView.Tools.TransformTool.Actions;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DaliControl.Core.Rooms;
 using DaliControl.Core;
 using GeometryLib;
-using DaliControl.Shapes;
 using DaliControl.Util;
 
 namespace DaliControl.Controls.PlanningView.Tools.RectangleRoomTool.States

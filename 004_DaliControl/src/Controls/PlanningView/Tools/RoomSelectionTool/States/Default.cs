@@ -17,7 +17,6 @@ using DaliControl.Core.Selections.Commands;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
 using DaliControl.Core.VirtualDevices;
-using DaliControl.Core.VirtualDevices.ASM;
 #endregion
 
 namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool.States

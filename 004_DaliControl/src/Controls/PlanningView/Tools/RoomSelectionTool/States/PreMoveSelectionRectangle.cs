@@ -19,7 +19,6 @@ using DaliControl.Core.Selections.Commands;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
 using DaliControl.Core.VirtualDevices;
-using DaliControl.Core.VirtualDevices.ASM;
 using DaliControl.Util;
 #endregion
 
