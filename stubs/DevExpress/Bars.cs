@@ -523,6 +523,7 @@ namespace DevExpress.XtraBars
     public class BarDockControl : Control
     {
         private BarManager manager;
+        private bool layingOut;
 
         public BarDockControl()
         {
@@ -543,8 +544,21 @@ namespace DevExpress.XtraBars
         /// <summary>Places the strips: rows by DockRow, left to right by DockCol; whole-row bars take the width.</summary>
         internal void LayoutBars()
         {
-            if (manager == null)
+            if (manager == null || layingOut)
                 return;
+            layingOut = true;
+            try
+            {
+                LayoutBarsCore();
+            }
+            finally
+            {
+                layingOut = false;
+            }
+        }
+
+        private void LayoutBarsCore()
+        {
             List<Bar> docked = manager.Bars.Where(b => b.Strip != null && b.Strip.Parent == this && b.Visible).ToList();
             int y = 0;
             foreach (IGrouping<int, Bar> row in docked.GroupBy(b => b.DockRow).OrderBy(g => g.Key))

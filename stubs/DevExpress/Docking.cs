@@ -54,6 +54,7 @@ namespace DevExpress.XtraBars.Docking
         private readonly DockPanelCollection rootPanels = new DockPanelCollection();
         private readonly StringCollection topZIndexControls = new StringCollection();
         private int updateCount;
+        private readonly List<DockPanel> showLater = new List<DockPanel>();
 
         public DockManager()
         {
@@ -87,8 +88,23 @@ namespace DevExpress.XtraBars.Docking
 
         public void EndUpdate()
         {
-            if (updateCount > 0 && --updateCount == 0 && Form != null)
+            if (updateCount == 0 || --updateCount > 0)
+                return;
+            if (Form != null)
                 Form.ResumeLayout(true);
+            DockPanel[] pending = showLater.ToArray();
+            showLater.Clear();
+            foreach (DockPanel panel in pending)
+                panel.ShowFloating();
+        }
+
+        internal bool IsUpdating { get { return updateCount > 0; } }
+
+        /// <summary>A floating window to show once the update is over (if the panel is still floating and visible then).</summary>
+        internal void ShowLater(DockPanel panel)
+        {
+            if (!showLater.Contains(panel))
+                showLater.Add(panel);
         }
 
         /// <summary>Puts splitters beside the docked panels; done once the designer has placed them.</summary>
@@ -203,7 +219,13 @@ namespace DevExpress.XtraBars.Docking
                     return;
                 }
                 if (floatForm != null && Parent == floatForm)
-                    floatForm.Visible = value == DockVisibility.Visible;
+                {
+                    DockManager manager = FindManager();
+                    if (manager != null && manager.IsUpdating && value == DockVisibility.Visible)
+                        manager.ShowLater(this);
+                    else
+                        floatForm.Visible = value == DockVisibility.Visible;
+                }
                 else
                     SetShown(value == DockVisibility.Visible);
             }
@@ -330,6 +352,8 @@ namespace DevExpress.XtraBars.Docking
             Control parent = Parent;
             if (parent == null)
                 return;
+            if (floatForm != null && parent == floatForm)
+                floatForm.Visible = false;
             if (splitter != null && splitter.Parent != null)
                 splitter.Parent.Controls.Remove(splitter);
             parent.Controls.Remove(this);
@@ -379,7 +403,18 @@ namespace DevExpress.XtraBars.Docking
             dock = DockingStyle.Float;
             base.Dock = System.Windows.Forms.DockStyle.Fill;
             Visible = true;
-            floatForm.Visible = visibility == DockVisibility.Visible;
+            DockManager manager = FindManager();
+            if (manager != null && manager.IsUpdating)
+                manager.ShowLater(this);
+            else
+                ShowFloating();
+        }
+
+        /// <summary>Shows the floating window of a floating panel that is meant to be visible.</summary>
+        internal void ShowFloating()
+        {
+            if (floatForm != null && Parent == floatForm)
+                floatForm.Visible = visibility == DockVisibility.Visible;
         }
 
         /// <summary>Shows the active tab (the first visible one when none is set) and one tab button per visible panel.</summary>

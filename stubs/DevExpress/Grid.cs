@@ -82,6 +82,15 @@ namespace DevExpress.XtraGrid
 
         internal VScrollBar VScroll { get { return vScroll; } }
 
+        /// <summary>Whether the scroll bar is meant to show (Visible reads false while the form is hidden).</summary>
+        internal bool VScrollShown { get; private set; }
+
+        internal void ShowVScroll(bool shown)
+        {
+            VScrollShown = shown;
+            vScroll.Visible = shown;
+        }
+
         /// <summary>The records of the data source.</summary>
         internal IList List
         {
@@ -137,7 +146,7 @@ namespace DevExpress.XtraGrid
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            if (vScroll.Visible)
+            if (VScrollShown)
                 vScroll.Value = Math.Max(0, Math.Min(vScroll.Maximum - vScroll.LargeChange + 1, vScroll.Value - Math.Sign(e.Delta) * SystemInformation.MouseWheelScrollLines));
         }
 
@@ -549,7 +558,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private int RowHeight { get { return Font.Height + 6; } }
         private int HeaderHeight { get { return Font.Height + 8; } }
         private int VisibleRowCount { get { return Math.Max(1, (GridControl.ClientSize.Height - HeaderHeight) / RowHeight); } }
-        private int TopRow { get { return GridControl.VScroll.Visible ? GridControl.VScroll.Value : 0; } }
+        private int TopRow { get { return GridControl.VScrollShown ? GridControl.VScroll.Value : 0; } }
 
         internal override void OnLayoutChanged()
         {
@@ -557,7 +566,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             VScrollBar scroll = GridControl.VScroll;
             bool needed = rows.Count > VisibleRowCount;
-            scroll.Visible = needed;
+            GridControl.ShowVScroll(needed);
             if (needed)
             {
                 scroll.Maximum = rows.Count - 1;
@@ -569,7 +578,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void EnsureVisible()
         {
-            if (GridControl == null || !GridControl.VScroll.Visible)
+            if (GridControl == null || !GridControl.VScrollShown)
                 return;
             int index = rows.FindIndex(r => r.Handle == focusedRowHandle);
             VScrollBar scroll = GridControl.VScroll;
@@ -584,7 +593,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             List<GridColumn> shown = columns.Where(c => c.Visible && c.GroupIndex < 0).OrderBy(c => c.VisibleIndex).ToList();
             int left = GroupCount * LevelIndent;
-            int width = GridControl.ClientSize.Width - (GridControl.VScroll.Visible ? GridControl.VScroll.Width : 0);
+            int width = GridControl.ClientSize.Width - (GridControl.VScrollShown ? GridControl.VScroll.Width : 0);
             int total = shown.Sum(c => Math.Max(20, c.Width));
             List<KeyValuePair<GridColumn, Rectangle>> result = new List<KeyValuePair<GridColumn, Rectangle>>();
             int x = left;

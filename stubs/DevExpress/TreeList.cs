@@ -393,6 +393,8 @@ namespace DevExpress.XtraTreeList
         private readonly HScrollBar hScroll = new HScrollBar();
         private readonly Timer editTimer = new Timer();
         private List<TreeListNode> rows = new List<TreeListNode>();
+        private bool vShown;
+        private bool hShown;
         private bool rowsDirty = true;
         private int updateCount;
         private TreeListNode focusedNode;
@@ -421,6 +423,7 @@ namespace DevExpress.XtraTreeList
             vScroll.ValueChanged += delegate { CloseEditor(false); Invalidate(); };
             hScroll.Dock = DockStyle.Bottom;
             hScroll.ValueChanged += delegate { CloseEditor(false); Invalidate(); };
+            vScroll.Visible = hScroll.Visible = false;
             Controls.Add(vScroll);
             Controls.Add(hScroll);
             editTimer.Interval = SystemInformation.DoubleClickTime;
@@ -781,8 +784,8 @@ namespace DevExpress.XtraTreeList
             get
             {
                 int b = BorderWidth;
-                int width = ClientSize.Width - 2 * b - (vScroll.Visible ? vScroll.Width : 0);
-                int height = ClientSize.Height - 2 * b - HeaderHeight - (hScroll.Visible ? hScroll.Height : 0);
+                int width = ClientSize.Width - 2 * b - (vShown ? vScroll.Width : 0);
+                int height = ClientSize.Height - 2 * b - HeaderHeight - (hShown ? hScroll.Height : 0);
                 return new Rectangle(b, b + HeaderHeight, Math.Max(0, width), Math.Max(0, height));
             }
         }
@@ -791,10 +794,10 @@ namespace DevExpress.XtraTreeList
 
         private int TopRow
         {
-            get { return vScroll.Visible ? vScroll.Value : 0; }
+            get { return vShown ? vScroll.Value : 0; }
             set
             {
-                if (!vScroll.Visible)
+                if (!vShown)
                     return;
                 vScroll.Value = Math.Max(vScroll.Minimum, Math.Min(value, Math.Max(0, vScroll.Maximum - vScroll.LargeChange + 1)));
             }
@@ -811,7 +814,7 @@ namespace DevExpress.XtraTreeList
             int flexible = visible.Where(c => !c.OptionsColumn.FixedWidth).Sum(c => c.Width);
             int extra = optionsView.AutoWidth ? area.Width - total : 0;
             List<KeyValuePair<TreeListColumn, Rectangle>> result = new List<KeyValuePair<TreeListColumn, Rectangle>>();
-            int x = area.Left - (hScroll.Visible ? hScroll.Value : 0);
+            int x = area.Left - (hShown ? hScroll.Value : 0);
             for (int i = 0; i < visible.Count; i++)
             {
                 TreeListColumn column = visible[i];
@@ -851,8 +854,9 @@ namespace DevExpress.XtraTreeList
             if (updateCount > 0)
                 return;
             int totalWidth = VisibleColumns.Sum(c => c.Width);
-            hScroll.Visible = !optionsView.AutoWidth && totalWidth > ClientSize.Width - (vScroll.Visible ? vScroll.Width : 0);
-            if (hScroll.Visible)
+            hShown = !optionsView.AutoWidth && totalWidth > ClientSize.Width - (vShown ? vScroll.Width : 0);
+            hScroll.Visible = hShown;
+            if (hShown)
             {
                 hScroll.Maximum = totalWidth;
                 hScroll.LargeChange = Math.Max(1, DataArea.Width);
@@ -860,8 +864,8 @@ namespace DevExpress.XtraTreeList
             int count = RowsList.Count;
             int visibleRows = Math.Max(1, DataArea.Height / RowHeight);
             bool needed = count > visibleRows;
-            if (vScroll.Visible != needed)
-                vScroll.Visible = needed;
+            vShown = needed;
+            vScroll.Visible = needed;
             if (needed)
             {
                 vScroll.Minimum = 0;
@@ -1254,7 +1258,7 @@ namespace DevExpress.XtraTreeList
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            if (vScroll.Visible)
+            if (vShown)
                 TopRow = TopRow - Math.Sign(e.Delta) * SystemInformation.MouseWheelScrollLines;
         }
 
