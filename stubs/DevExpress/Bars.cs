@@ -280,6 +280,7 @@ namespace DevExpress.XtraBars
     public class BarManager : Component, IDXMenuManager, ISupportInitialize
     {
         private static readonly List<BarManager> managers = new List<BarManager>();
+        [ThreadStatic]
         private static ShortcutFilter shortcutFilter;
 
         private readonly Bars bars = new Bars();
@@ -315,6 +316,7 @@ namespace DevExpress.XtraBars
             };
             lock (managers)
                 managers.Add(this);
+            // Message filters belong to the thread that runs the message loop of the form.
             if (shortcutFilter == null)
             {
                 shortcutFilter = new ShortcutFilter();
@@ -1150,9 +1152,18 @@ namespace DevExpress.XtraBars
             BaseEdit editor = edit.CreateEditor();
             editor.EditValue = editValue;
             editor.Width = Width;
+            // A choice from a list is taken at once; typed text when the editor is left or Enter is pressed.
             editor.EditValueChanged += delegate
             {
-                if (!settingValue)
+                ComboBoxEdit combo = editor as ComboBoxEdit;
+                bool typing = combo != null ? combo.SelectedIndex < 0 : editor.InnerControl is TextBoxBase;
+                if (!settingValue && !typing)
+                    EditValue = editor.EditValue;
+            };
+            editor.EditorLeft += delegate { EditValue = editor.EditValue; };
+            editor.KeyDown += delegate(object sender, KeyEventArgs e)
+            {
+                if (e.KeyCode == Keys.Enter)
                     EditValue = editor.EditValue;
             };
             ToolStripControlHost host = new ToolStripControlHost(editor);

@@ -461,15 +461,9 @@ namespace DevExpress.XtraLayout
                 Rectangle part = cell.Horizontal
                     ? new Rectangle(position, area.Top, length, area.Height)
                     : new Rectangle(area.Left, position, area.Width, length);
-                if (child.Item is LayoutGroup || child.Item is TabbedGroup)
-                {
-                    Size own = sizes[i];
-                    BaseLayoutItem item = child.Item;
-                    if (cell.Horizontal)
-                        part.Height = Math.Max(own.Height, part.Height);
-                    else if (item.MaxSize.Width > 0 && item.MaxSize.Width >= own.Width)
-                        part.Width = Math.Min(part.Width, item.MaxSize.Width);
-                }
+                // A group keeps within its maximum width where its content allows.
+                if (child.Item is LayoutGroup && !cell.Horizontal && child.Item.MaxSize.Width > 0 && child.Item.MaxSize.Width >= sizes[i].Width)
+                    part.Width = Math.Min(part.Width, child.Item.MaxSize.Width);
                 ArrangeCell(host, child, part, captionWidth);
                 position += length;
             }
@@ -508,6 +502,7 @@ namespace DevExpress.XtraLayout
         private readonly Dictionary<LayoutControlGroup, TabPage> tabPages = new Dictionary<LayoutControlGroup, TabPage>();
         private TabControl tabControl;
         private LayoutGroup selectedTabPage;
+        private bool arranging;
 
         public LayoutControlGroup AddTabPage()
         {
@@ -551,10 +546,23 @@ namespace DevExpress.XtraLayout
                 tabControl.SelectedIndexChanged += delegate
                 {
                     LayoutControlGroup page = tabPages.Where(p => p.Value == tabControl.SelectedTab).Select(p => p.Key).FirstOrDefault();
-                    if (page != null)
+                    if (page != null && !arranging)
                         selectedTabPage = page;
                 };
             }
+            arranging = true;
+            try
+            {
+                ArrangeTabs(host, bounds);
+            }
+            finally
+            {
+                arranging = false;
+            }
+        }
+
+        private void ArrangeTabs(Control host, Rectangle bounds)
+        {
             if (tabControl.Parent != host)
                 host.Controls.Add(tabControl);
             tabControl.SetBounds(bounds.Left, bounds.Top, bounds.Width, bounds.Height);

@@ -140,16 +140,25 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get { return Get(MaskType.None); } set { Set(value); } }
         public bool UseMaskAsDisplayFormat { get { return Get(false); } set { Set(value); } }
 
-        /// <summary>Decimal places of a numeric mask such as "N00" (none) or "n2" (two); -1 when there is none.</summary>
+        /// <summary>
+        /// Decimal places of a numeric mask: "N00" none, "n2" two, "#####0.##0" three (the digit
+        /// places after the point); -1 when the mask does not say.
+        /// </summary>
         internal int DecimalPlaces
         {
             get
             {
                 string mask = EditMask ?? string.Empty;
-                if (mask.Length < 2 || char.ToUpperInvariant(mask[0]) != 'N')
-                    return -1;
                 int places;
-                return int.TryParse(mask.Substring(1), out places) ? places : -1;
+                if (mask.Length >= 2 && char.ToUpperInvariant(mask[0]) == 'N' && int.TryParse(mask.Substring(1), out places))
+                    return places;
+                int point = mask.IndexOf('.');
+                if (point < 0)
+                    return mask.Length > 0 && (mask[0] == '#' || mask[0] == '0') ? 0 : -1;
+                places = 0;
+                while (point + 1 + places < mask.Length && (mask[point + 1 + places] == '#' || mask[point + 1 + places] == '0'))
+                    places++;
+                return places;
             }
         }
     }
