@@ -1,8 +1,8 @@
 /*
  * Holds named selections as a lazily created singleton and ties their state to the command
  * history. Each time the command manager sets a marker, every selection is copied into a snapshot
- * list and any snapshots after the cursor are dropped. Undo and redo move the cursor and copy a
- * stored snapshot back into the live selection objects. Changes to any registered selection are
+ * list and any snapshots after the cursor are dropped. Undo and redo move the cursor and copy the
+ * stored snapshot of the state they return to back into the live selection objects. Changes to any registered selection are
  * forwarded as SelectionItemChanged, while adding, replacing or removing a name raises
  * SelectionChanged.
  */
@@ -15,9 +15,13 @@ namespace DaliControl.Core.Selections {
 		private SelectionManager() {
 			// Clearing the command history drops all snapshots and resets the cursor, while the
 			// live selections keep their contents.
+			// mementos[0] is the state when the history starts, mementos[k] the state after the k-th
+			// group; nextMemento counts the snapshots that are still valid.
+			this.mementos.Add(this.CreateMemento());
 			CommandManager.Instance.Cleared += new EventHandler(delegate(object sender, EventArgs e) {
 				this.mementos.Clear();
-				nextMemento = 0;
+				this.mementos.Add(this.CreateMemento());
+				nextMemento = 1;
 				this.DumpMementos();
 			});
 			CommandManager.Instance.MarkerSet += new EventHandler(delegate(object sender, EventArgs e) {
@@ -31,9 +35,9 @@ namespace DaliControl.Core.Selections {
 				nextMemento++;
 				this.DumpMementos();
 			});
-			// Restores the snapshot at the cursor and then advances. Undo steps back first and
-			// then restores, so with cursor 2, an undo restores index 1 and a following redo
-			// restores index 1 again, leaving the cursor at 2.
+			// Redo restores the snapshot after the redone group and advances; undo steps back and
+			// restores the snapshot before the undone group. With cursor 3, an undo restores index
+			// 1 and leaves the cursor at 2; a following redo restores index 2 again.
 			CommandManager.Instance.AfterRedo += new EventHandler(delegate(object sender, EventArgs e) {
 				this.RestoreMemento(this.mementos[this.nextMemento]);
 				nextMemento++;
@@ -41,7 +45,7 @@ namespace DaliControl.Core.Selections {
 			});
 			CommandManager.Instance.AfterUndo += new EventHandler(delegate(object sender, EventArgs e) {
 				nextMemento--;
-				this.RestoreMemento(this.mementos[this.nextMemento]);
+				this.RestoreMemento(this.mementos[this.nextMemento - 1]);
 				this.DumpMementos();
 			});
 		}
@@ -171,7 +175,7 @@ namespace DaliControl.Core.Selections {
 		private static SelectionManager instance = null;
 		private Dictionary<string, Selection> selections = new Dictionary<string, Selection>();
 		private List<Memento> mementos = new List<Memento>();
-		private int nextMemento = 0;
+		private int nextMemento = 1;
 	}
 
 }
