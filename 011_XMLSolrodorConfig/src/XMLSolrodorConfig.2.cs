@@ -53,6 +53,17 @@ namespace XMLSolrodorConfig
       GotoLastLevel, 
       SetLightLevel, 
       Regulation, 
+      Scene, 
+      LightLevel, 
+      LastLevel, 
+      Ballast, 
+      BallastReferenceSensorReference, 
+      Reference, 
+      ShortPress, 
+      On, 
+      ShortPressRelative, 
+      ShortPressMinMax, 
+      ShortPressAbsolute, 
     }
     readonly string[] TypeString = new string[] 
     { 
@@ -60,12 +71,23 @@ namespace XMLSolrodorConfig
       "GotoLastLevel", 
       "SetLightLevel", 
       "Regulation", 
+      "Scene", 
+      "LightLevel", 
+      "LastLevel", 
+      "Ballast", 
+      "BallastReferenceSensorReference", 
+      "Reference", 
+      "ShortPress", 
+      "On", 
+      "ShortPressRelative", 
+      "ShortPressMinMax", 
+      "ShortPressAbsolute", 
     };
 
     private string ConvertToString(TypeEnumeration e)
     {
       // Indexes the table by the enum's integer value, e.g. SetLightLevel is 2 and maps to
-      // "SetLightLevel"; a value cast from outside 0..3 would throw IndexOutOfRangeException.
+      // "SetLightLevel"; a value cast from outside the table would throw IndexOutOfRangeException.
       return this.TypeString[(int)e];
     }
     /// <summary>
@@ -89,7 +111,7 @@ namespace XMLSolrodorConfig
     private readonly TypeEnumeration _eTypeDefault;
 
     public XmlAttribType1Enum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-      : base(parent, sName, sDefaultValue, XmlType.XmlAttribEnum, tUsage, sSchemaTypeString)
+      : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
     {
       // With an empty default both fields keep their zero value, the first member, and no lookup
       // is done.
@@ -134,6 +156,10 @@ namespace XMLSolrodorConfig
       LongPress, 
       DoublePress, 
       Movement, 
+      ShortPressAction, 
+      LongPressAction, 
+      DoublePressAction, 
+      MovementAction, 
     }
     readonly string[] TypeString = new string[] 
     { 
@@ -141,6 +167,10 @@ namespace XMLSolrodorConfig
       "LongPress", 
       "DoublePress", 
       "Movement", 
+      "ShortPressAction", 
+      "LongPressAction", 
+      "DoublePressAction", 
+      "MovementAction", 
     };
 
     private string ConvertToString(TypeEnumeration e)
@@ -163,7 +193,7 @@ namespace XMLSolrodorConfig
     private readonly TypeEnumeration _eTypeDefault;
 
     public XmlAttribType2Enum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-      : base(parent, sName, sDefaultValue, XmlType.XmlAttribEnum, tUsage, sSchemaTypeString)
+      : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
     {
       if (sDefaultValue != "") { this._eTypeDefault = ConvertToEnum(sDefaultValue); this._eType = this._eTypeDefault; }	  
 	    this.SetIsEnum();		
@@ -233,7 +263,7 @@ namespace XMLSolrodorConfig
     private readonly TypeEnumeration _eTypeDefault;
 
     public XmlAttribTypeEnum(ElementBase parent, string sName, string sDefaultValue, XmlElementUsage tUsage, string sSchemaTypeString)
-      : base(parent, sName, sDefaultValue, XmlType.XmlAttribEnum, tUsage, sSchemaTypeString)
+      : base(parent, sName, sDefaultValue, XmlType.xtEnumeration, tUsage, sSchemaTypeString)
     {
       if (sDefaultValue != "") { this._eTypeDefault = ConvertToEnum(sDefaultValue); this._eType = this._eTypeDefault; }	  
 	    this.SetIsEnum();		
