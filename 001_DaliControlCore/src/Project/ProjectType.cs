@@ -7,5 +7,12 @@ namespace DaliControl.Core.Project
   {
     SolrodorDali,
     Knx,
+
+    // The names the program's forms use for the same types
+    KNX = Knx,
+    Anlageninbetriebnahme = Knx,
+    Studio = SolrodorDali,
+    ConfigurationProject = SolrodorDali,
+    StandardFollowup = SolrodorDali,
   }
 }

@@ -45,5 +45,8 @@ namespace DaliControl.Core.Shapes
     None,
     HorizontalOnly,
     VerticalOnly,
+    Free = None,
+    Horizontal = HorizontalOnly,
+    Vertical = VerticalOnly,
   }
 }

@@ -11,6 +11,36 @@ namespace DaliControl.Core.StructureTrees
     DeviceSelection,
     Groups,
     Functions,
-    BusTopology
+    BusTopology,
+
+    // The names the program's forms use for the same trees
+    Root = None,
+    Virtual = None,
+    Plan = Rooms,
+    CreatePlan = Rooms,
+    BuildingFloors = Rooms,
+    Structure = Rooms,
+    StructureTreeView = Rooms,
+    FloorplanningTree = Rooms,
+    GraphicsSelectionTree = Rooms,
+    PlaceDevices = DeviceSelection,
+    VirtualDevices = DeviceSelection,
+    PlanElement = DeviceSelection,
+    TemplatesTree = DeviceSelection,
+    Group = Groups,
+    Grouping = Groups,
+    GroupTree = Groups,
+    GroupsSelectionTree = Groups,
+    Function = Functions,
+    SetFunctions = Functions,
+    FunctionTreeView = Functions,
+    VDevicesWithLights = Functions,
+    EmailTree = Functions,
+    Device = BusTopology,
+    TreeTypeDevice = BusTopology,
+    Identify = BusTopology,
+    ReadInAndIdentify = BusTopology,
+    BusStructure = BusTopology,
+    DaliBusTopology = BusTopology
   }
 }

@@ -27,7 +27,16 @@ namespace DaliControl.Core.VirtualDevices
     OnlyDown,
     OnlyUp,
     RootOnly,
-    UpAndDown
+    UpAndDown,
+
+    // The names the program's forms use for the same directions
+    Up = OnlyUp,
+    TowardRoot = OnlyUp,
+    Parent = OnlyUp,
+    Down = OnlyDown,
+    Children = OnlyDown,
+    UpAndFlat = UpAndDown,
+    UserToBottom = Full
   }
 
   /// <summary>
@@ -73,7 +82,7 @@ namespace DaliControl.Core.VirtualDevices
     int MaxBundels { get; }
   }
 
-  public interface IVirtualDevice : IPlanElement
+  public interface IVirtualDevice : IPlanElement, IAttributed, IGroupElement, IFunctionConnectable
   {
     IVirtualDeviceTemplate VirtualDeviceTemplate { get; }
 

@@ -1,0 +1,9 @@
+/*
+ * A window on the edge of a room (placed by a RoomDoorPlacement).
+ */
+namespace DaliControl.Core.RoomWindows
+{
+    public interface IRoomWindow : IPlanElement
+    {
+    }
+}
