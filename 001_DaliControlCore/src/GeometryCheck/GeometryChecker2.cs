@@ -21,7 +21,6 @@ using GeometryLib;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 using XmlLibraryMappingFunctions;
 using static DaliControl.Core.Shapes.ShapeUtils;
 
@@ -159,10 +158,10 @@ namespace DaliControl.Core.GeometryCheck
 		/// and light fixture trees that Prepare builds.
 		/// </summary>
 		public GeometryChecker2(IPlanningViewControl IPlanningViewControl
-            , IEnumerable<IPlanElement> additionalPlanElements
-            , IPlanElement newPlanElement
-            , int closingLineIndex
-            , Vec2? outLastPoint)
+            , IEnumerable<IPlanElement> additionalPlanElements = null
+            , IPlanElement newPlanElement = null
+            , int closingLineIndex = -1
+            , Vec2? outLastPoint = null)
 		{
             _IPlanningView = IPlanningViewControl;
 
@@ -665,7 +664,7 @@ namespace DaliControl.Core.GeometryCheck
                 // order.
                 foreach (var otherCheckData in this.roomsTree.Query(checkData.Bounds))
                 {
-                    if (Contains(otherCheckData.Shape, checkData.Shape) == true)
+                    if (ShapeUtils.Contains(otherCheckData.Shape, checkData.Shape) == true)
                     {
                         roomCandidate = otherCheckData.BoundedWrapper.Room;
                         break;
@@ -699,7 +698,7 @@ namespace DaliControl.Core.GeometryCheck
                 //
                 foreach (var otherCheckData in this.roomsTree.Query(checkData.Bounds))
                 {
-                    if (Contains(otherCheckData.Shape, checkData.Shape) == true)
+                    if (ShapeUtils.Contains(otherCheckData.Shape, checkData.Shape) == true)
                     {
                         roomCandidate = otherCheckData.BoundedWrapper.Room;
                         break;
@@ -737,7 +736,7 @@ namespace DaliControl.Core.GeometryCheck
 
                 foreach(var otherCheckData in this.roomsTree.Query(checkData.Bounds))
                 {
-                    if(Contains(otherCheckData.Shape, position) == true)
+                    if(ShapeUtils.Contains(otherCheckData.Shape, position) == true)
                     {
                         roomCandidate = otherCheckData.BoundedWrapper.Room;
                         break;
@@ -748,7 +747,7 @@ namespace DaliControl.Core.GeometryCheck
                 // with a fixture and no room, or the reverse.
                 foreach(var otherCheckData in this.lightFixturesTree.Query(checkData.Bounds))
                 {
-                    if(Contains(otherCheckData.Shape, position) == true)
+                    if(ShapeUtils.Contains(otherCheckData.Shape, position) == true)
                     {
                         lightFixtureCandidate = otherCheckData.BoundedWrapper.LightFixture;
                         break;
@@ -804,7 +803,7 @@ namespace DaliControl.Core.GeometryCheck
                     var parameters = BuildPolyCollisionParameters(room, otherRoom);
 
                     // test rooms against each other
-                    var isInPlace = !CollidesWith(shape1, shape2, parameters);
+                    var isInPlace = !ShapeUtils.CollidesWith(shape1, shape2, parameters);
 
                     // store result
                     if (isInPlace == false)
@@ -871,7 +870,7 @@ namespace DaliControl.Core.GeometryCheck
                     var parameters = BuildPolyCollisionParameters(lightFixture, otherLightFixture);
 
                     // test light fixtures against each other
-                    var isInPlace = !CollidesWith(shape1, shape2, parameters);
+                    var isInPlace = !ShapeUtils.CollidesWith(shape1, shape2, parameters);
 
                     // store result
                     if(isInPlace == false)
@@ -901,8 +900,8 @@ namespace DaliControl.Core.GeometryCheck
                     var parameters = BuildPolyCollisionParameters(lightFixture, otherRoom);
 
                     // test light fixture against room
-                    if (CollidesWith(shape1, shape2, parameters)
-                     && !Contains(shape2, shape1))
+                    if (ShapeUtils.CollidesWith(shape1, shape2, parameters)
+                     && !ShapeUtils.Contains(shape2, shape1))
                     {
                         invalidLightFixtures.Add(lightFixture);
                         invalidRooms.Add(otherRoom);
@@ -919,7 +918,7 @@ namespace DaliControl.Core.GeometryCheck
                     // came from the room tree built over the same snapshot.
                     var roomShape = roomCheckData[room].Shape;
 
-                    if(CollidesWith(roomShape, shape1) && !Contains(roomShape, shape1))
+                    if(ShapeUtils.CollidesWith(roomShape, shape1) && !ShapeUtils.Contains(roomShape, shape1))
                     {
                         invalidLightFixtures.Add(lightFixture);
                         invalidRooms.Add(room);
@@ -979,7 +978,7 @@ namespace DaliControl.Core.GeometryCheck
                 var roomShape       = this.roomCheckData[room].Shape;
 
                 // test if helper line is outside of room
-                if (!Contains(roomShape, shape))
+                if (!ShapeUtils.Contains(roomShape, shape))
                 {
                    this.invalidHelperLines.Add(helperLine);
                    this.invalidRooms.Add(room);

@@ -11,7 +11,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using DaliControl.Core.Connections;
 using DaliControl.Core.HelperLines;
 using DaliControl.Core.Interfaces;
 using DaliControl.Core.LightFixtures;

@@ -34,16 +34,15 @@ using GeometryLib;
 using XmlLibraryMappingFunctions;
 using XmlLib;
 using XmlLibraryProject;
-using XmlLibraryProject.XmlAttribDeviceType_tEnum;
-using XmlLibraryProject.XmlAttribGroupTypeEnum;
-using XmlLibraryProject.XmlAttribProjectTypeEnum;
-using XmlLibraryProject.XmlAttribShapeType_tEnum;
 using EnumShapeType = DaliControl.Core.Shapes.ShapeType;
 using ProjectRoot = XmlLibraryProject.ProjectRoot;
 using XmlAttribDeviceType = XmlLibraryProject.XmlAttribDeviceType_tEnum.DeviceType_tEnumeration;
 using XmlAttribGroupType = XmlLibraryProject.XmlAttribGroupTypeEnum.GroupTypeEnumeration;
 using XmlAttribProjectTypeEnumeration = XmlLibraryProject.XmlAttribProjectTypeEnum.ProjectTypeEnumeration;
 using XmlAttribShapeType = XmlLibraryProject.XmlAttribShapeType_tEnum.ShapeType_tEnumeration;
+using LightFixtureType = XmlLibraryProject.LightFixtureType;
+using StubType = XmlLibraryProject.StubType;
+using GroupType = XmlLibraryProject.GroupType;
 using GeometryLib;
 using DaliControl.Core.Interfaces;
 using DaliControl.Core.Groups;
@@ -115,6 +114,12 @@ namespace DaliControl.Core.Project
                     case 103:
                         {
                             curVer = DaliControl.Core.Project.ConvertProject.Convert103_104(fileToConvert);
+                            break;
+                        }
+                    case 104:
+                        {
+                            // 105 reads a 104 file as it is; no id was renamed in this step.
+                            curVer = 105;
                             break;
                         }
                     default:
@@ -190,10 +195,9 @@ namespace DaliControl.Core.Project
             xmlDoc.Load(filename);
             XmlLibraryProject.ProjectRoot xProject = new XmlLibraryProject.ProjectRoot();
             xProject.Load(xmlDoc.DocumentElement);
-            // The ProjectType string must name a ProjectType member exactly, or Enum.Parse throws
-            // ArgumentException. The parsed type also picks the templates that
+            // The file names a DALI project IxteTia. The type also picks the templates that
             // TemplateManager.Init loads.
-            ProjectType type = (ProjectType)Enum.Parse(typeof(ProjectType), xProject.Attributes.ProjectType.StringValue);
+            ProjectType type = xProject.Attributes.ProjectType.Value == XmlAttribProjectTypeEnumeration.Knx ? ProjectType.Knx : ProjectType.SolrodorDali;
             // Clearing comes only after checksum, version and parse have passed, so a file
             // rejected by those steps leaves the current project untouched.
             Project.Instance.Clear(true, type);
@@ -581,7 +585,7 @@ namespace DaliControl.Core.Project
                             group.Name = xmlGroup.Attributes.Name.Value;
                             break;
                         }
-                    case XmlAttribGroupType.Subgroup:
+                    case XmlAttribGroupType.SubGroup:
                         {
                             var subGroup = new SubGroup(TemplateManager.TemplateManager.GetSubGroupTemplateById(xmlGroup.Attributes.GroupTemplateId.Value));
                             groupCommon = subGroup;
@@ -1019,7 +1023,7 @@ namespace DaliControl.Core.Project
                     // group throws InvalidCastException here.
                     ISubGroup subGroup = (ISubGroup)gr;
                     xmlGroup.Attributes.GroupTemplateId.Value = subGroup.SubGroupTemplate.Id;
-                    xmlGroup.Attributes.GroupType.Value = XmlAttribGroupType.Subgroup;
+                    xmlGroup.Attributes.GroupType.Value = XmlAttribGroupType.SubGroup;
                     xmlGroup.Attributes.ParentGroup.Value = subGroup.Parent.Id;
                 }
                 xmlGroup.Attributes.Id.Value = gr.Id;
@@ -1117,10 +1121,8 @@ namespace DaliControl.Core.Project
             projectRoot.Attributes.PwdService.Value = Project.Instance.pwdFacilityManagerHash;
             projectRoot.Attributes.ManufacturerName.Value = Core.Resources.Project.ManufacturerName;
             projectRoot.Attributes.AllowMultipleGroupsPerEvg.Value = Project.Instance.AllowMultipleGroupsPerEvg;
-            // Converts between the core and XML project-type enums by member name, so both must
-            // name their members the same; Enum.Parse throws ArgumentException for a name missing
-            // from the XML enum.
-            projectRoot.Attributes.ProjectType.Value = (XmlAttribProjectTypeEnumeration)Enum.Parse(typeof(XmlAttribProjectTypeEnumeration), Project.Instance.ProjectType.ToString());
+            // A DALI project is written as IxteTia, the file's name for it.
+            projectRoot.Attributes.ProjectType.Value = Project.Instance.ProjectType == ProjectType.Knx ? XmlAttribProjectTypeEnumeration.Knx : XmlAttribProjectTypeEnumeration.IxteTia;
 
             SaveBuilding(projectRoot);
             SaveFloors(projectRoot);

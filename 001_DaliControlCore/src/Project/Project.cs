@@ -9,7 +9,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using DaliControl.Core.Attributes;
 using DaliControl.Core.Attributes.PP;
-using DaliControl.Core.Attributes.Values;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.Common;
 using DaliControl.Core.CommandInfrastructure;
@@ -47,7 +46,8 @@ using IDevice = DaliControl.Core.Devices.IDevice;
 using DeviceStub = DaliControl.Core.Devices.DeviceStub;
 using IDeviceStub = DaliControl.Core.Devices.IDeviceStub;
 using DaliDevice = DaliControl.Core.Devices.DaliDevice;
-using IDaliDevice = DaliControl.Core.Devices.IDaliDevice;
+using Group = DaliControl.Core.Groups.Group;
+using GroupType = DaliControl.Core.Groups.GroupType;
 
 namespace DaliControl.Core.Project {
     /// <summary>

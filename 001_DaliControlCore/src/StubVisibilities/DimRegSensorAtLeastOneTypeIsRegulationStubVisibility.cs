@@ -8,9 +8,6 @@ using System.Linq;
 using DaliControl.Core.Attributes;
 using DaliControl.Core.Expressions;
 using DaliControl.Core.Functions;
-using DaliControl.Core.StringFormulas;
-using DaliControl.Core.StringFormulas.References;
-using XmlLib.Functions;
 
 namespace DaliControl.Core.StubVisibilities
 {

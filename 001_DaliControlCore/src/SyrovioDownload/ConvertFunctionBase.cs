@@ -14,7 +14,6 @@ using DaliControl.Core.VirtualDevices;
 using XMLSolrodorConfig;
 using XmlLib;
 using XmlLibraryMappingFunctions;
-using SolrodorInterfaces;
 using Log;
 using DaliControl.Core.Functions;
 

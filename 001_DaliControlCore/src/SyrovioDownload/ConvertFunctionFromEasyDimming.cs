@@ -9,7 +9,6 @@
 using System;
 using XMLSolrodorConfig;
 using DaliControl.Core.Functions;
-using SolrodorInterfaces;
 using XmlLibraryMappingFunctions;
 using Log;
 

@@ -12,8 +12,6 @@ using System.Diagnostics;
 using XmlLibraryMappingFunctions;
 using XMLSolrodorConfig;
 using XmlLib;
-using SyrovioGeometryLib;
-using SolrodorInterfaces;
 using DaliControl.Core.Devices;
 
 namespace DaliControl.Core.SyrovioDownload

@@ -8,13 +8,10 @@
  * true.
  */
 using System;
-using SolrodorInterfaces;
-using SolrodorInterfaces.DomainValueTypes;
 using System.Diagnostics;
 using XmlLib;
 using XMLSolrodorConfig;
 using DaliControl.Core.Functions;
-using DaliControl.Core.Global;
 
 namespace DaliControl.Core.SyrovioDownload
 {
@@ -127,7 +124,7 @@ namespace DaliControl.Core.SyrovioDownload
 					atShortPress.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
 					// Type Reference together with the Scene attribute makes the On step point to
 					// the named scene rather than to a light level.
-					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 					atShortPress.Attributes.Scene.StringValue = scene1 + "-scene";
 				}
 			}
@@ -145,7 +142,7 @@ namespace DaliControl.Core.SyrovioDownload
 				else
 				{
 					atShortPress.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 					atShortPress.Attributes.Scene.StringValue = scene2 + "-scene";
 				    string logStr = "ShortPress, On, GotoScene, " + scene2 + "-scene";
 				    Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\SyrovioDownload\\ConvertFunctionFromSequence.cs", 130, "ConvertFunctionFromSequence", 
@@ -163,7 +160,7 @@ namespace DaliControl.Core.SyrovioDownload
 				else
 				{
 					atShortPress.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 					atShortPress.Attributes.Scene.StringValue = scene3 + "-scene";
 
 				}
@@ -183,7 +180,7 @@ namespace DaliControl.Core.SyrovioDownload
 				else
 				{
 					atShortPress.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+					atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 					atShortPress.Attributes.Scene.StringValue = scene4 + "-scene";
 				    logStr = "ShortPress, On, GotoScene, " + scene4 + "-scene";
 				    Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\SyrovioDownload\\ConvertFunctionFromSequence.cs", 172, "ConvertFunctionFromSequence", 
@@ -215,7 +212,7 @@ namespace DaliControl.Core.SyrovioDownload
 					else
 					{
 						atMovement.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 						atMovement.Attributes.Scene.StringValue = scene1 + "-scene";
 					    string logStr = "Movement, On, GotoScene, " + scene1 + "-scene";
 					    Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\SyrovioDownload\\ConvertFunctionFromSequence.cs", 199, "ConvertFunctionFromSequence", 
@@ -233,7 +230,7 @@ namespace DaliControl.Core.SyrovioDownload
 					else
 					{
 						atMovement.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 						atMovement.Attributes.Scene.StringValue = scene2 + "-scene";
 					    string logStr = "Movement, On, GotoScene, " + scene2 + "-scene";
 					    Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\SyrovioDownload\\ConvertFunctionFromSequence.cs", 220, "ConvertFunctionFromSequence", 
@@ -251,7 +248,7 @@ namespace DaliControl.Core.SyrovioDownload
 					else
 					{
 						atMovement.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 						atMovement.Attributes.Scene.StringValue = scene3 + "-scene";
 
 					    string logStr = "Movement, On, GotoScene, " + scene3 + "-scene";
@@ -270,7 +267,7 @@ namespace DaliControl.Core.SyrovioDownload
 					else
 					{
 						atMovement.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.RefeRence.ToString();
+						atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.Reference.ToString();
 						atMovement.Attributes.Scene.StringValue = scene4 + "-scene";
 
 					    string logStr = "Movement, On, GotoScene, " + scene4 + "-scene";

@@ -7,13 +7,10 @@
  * own sensor stub holds a PIR sensor, and Convert returns true if either builder produced lists.
  */
 using System;
-using SolrodorInterfaces;
-using SolrodorInterfaces.DomainValueTypes;
 using System.Diagnostics;
 using XmlLib;
 using XMLSolrodorConfig;
 using DaliControl.Core.Functions;
-using DaliControl.Core.Global;
 
 namespace DaliControl.Core.SyrovioDownload
 {
@@ -114,7 +111,7 @@ namespace DaliControl.Core.SyrovioDownload
 			atShortPress.Attributes.Id.Value = FunctionToConvert.Id +
 			                                   "_id-Solrodor-FunctionSyrovioDimReg-ShortPressAction1-ON-sub-1";
 			atShortPress.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-			atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LigHtLevel.ToString();
+			atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LightLevel.ToString();
 			atShortPress.Attributes.LightLevel.StringValue = "100";
 
 			//Activate on time
@@ -124,7 +121,7 @@ namespace DaliControl.Core.SyrovioDownload
 			// Step 2 is paired with onTime and sets the configured level from the parameters.
 			atShortPress.Attributes.WaitTime.StringValue = onTime;
 			atShortPress.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-			atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LigHtLevel.ToString();
+			atShortPress.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LightLevel.ToString();
 			atShortPress.Attributes.LightLevel.StringValue = level;
 		    logStr = "ShortPress, On, SetLightLevel, " + level + ", " + onTime + " s";
 		    Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\SyrovioDownload\\ConvertFunctionFromStairLight.cs", 98, "ConvertFunctionFromStairLight", 
@@ -169,7 +166,7 @@ namespace DaliControl.Core.SyrovioDownload
 				atMovement.Attributes.Id.Value = FunctionToConvert.Id +
 				                                 "_id-Solrodor-FunctionSyrovioDimReg-MovementAction1-ON-sub-1";
 				atMovement.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-				atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LigHtLevel.ToString();
+				atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LightLevel.ToString();
 				atMovement.Attributes.LightLevel.StringValue = "100";
                 logStr = "ShortPress, On, SetLightLevel, 100";
                 Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\SyrovioDownload\\ConvertFunctionFromStairLight.cs", 129, "ConvertFunctionFromStairLight", 
@@ -180,7 +177,7 @@ namespace DaliControl.Core.SyrovioDownload
 				                                 "_id-Solrodor-FunctionSyrovioDimReg-MovementAction1-ON-sub-2";
 				atMovement.Attributes.WaitTime.StringValue = onTime;
 				atMovement.Attributes.Action.Value = XmlAttribActionEnum.ActionEnumeration.On;
-				atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LigHtLevel.ToString();
+				atMovement.Attributes.Type.Value = XmlAttribType1Enum.TypeEnumeration.LightLevel.ToString();
 				atMovement.Attributes.LightLevel.StringValue = level;
 			    logStr = "ShortPress, On, SetLightLevel, " + level + ", " + onTime + " s";
 			    Log.Logger.SLogByLine(TraceLevel.Info, "DaliControl.Core\\SyrovioDownload\\ConvertFunctionFromStairLight.cs", 140, "ConvertFunctionFromStairLight", 

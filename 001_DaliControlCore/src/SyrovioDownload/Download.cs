@@ -23,6 +23,8 @@ using DaliControl.Core.VirtualDevices;
 using XMLSolrodorConfig;
 using XmlLib;
 using RenteLor;
+using GroupType = XMLSolrodorConfig.GroupType;
+using AttributeList = DaliControl.Core.Attributes.AttributeList;
 
 namespace DaliControl.Core.SyrovioDownload
 {
@@ -263,7 +265,7 @@ namespace DaliControl.Core.SyrovioDownload
             {
                 return ProgressInfo(currentStep, _maxSteps, functionName);
             }
-            return ProgressInfoResult.DownloadContinue;
+            return ProgressInfoResult.Continue;
         }
 
         #region StartDownload
@@ -660,7 +662,7 @@ namespace DaliControl.Core.SyrovioDownload
                 // last.
                 currentStep++;
                 if (OnProgressInfo(currentStep, function.Name) ==
-                    ProgressInfoResult.DownloadCancel)
+                    ProgressInfoResult.Cancel)
                 {
                     Log.Logger.SLogByLine(TraceLevel.Info, LogSourceFile, 506, "Download", "download canceled");
                     return false;
@@ -810,7 +812,7 @@ namespace DaliControl.Core.SyrovioDownload
             for (int i = 0; i < convertFunction.ActuatorGroups.Length; i++)
             {
                 IGroupCommon group = convertFunction.ActuatorGroups[i];
-                if (group.GroupType == GroupType.Actuator)
+                if (group.GroupType == Groups.GroupType.Group)
                 {
                     foreach (IVirtualDevice virtualDevice in group.Children)
                     {
@@ -1056,7 +1058,7 @@ namespace DaliControl.Core.SyrovioDownload
                 for (int i = 0; i < actuatorGroups.Length; i++)
                 {
                     IGroupCommon actuatorGroup = actuatorGroups[i];
-                    if (actuatorGroup.GroupType == GroupType.Actuator)
+                    if (actuatorGroup.GroupType == Groups.GroupType.Group)
                     {
                         uint nActuatorError = 0;
                         CheckAndAddGroup(functionType, actuatorGroup, ref bActuatorAdded, ref nActuatorError);
@@ -1153,7 +1155,7 @@ namespace DaliControl.Core.SyrovioDownload
             {
                 foreach (IGroupCommon group in stub.Groups)
                 {
-                    if (group.GroupType == GroupType.Actuator)
+                    if (group.GroupType == Groups.GroupType.Group)
                     {
                         foreach (IVirtualDevice virtualDevice in group.Children)
                         {
@@ -1219,7 +1221,7 @@ namespace DaliControl.Core.SyrovioDownload
                 Log.Logger.SLogByLine(TraceLevel.Info, LogSourceFile, 990, "Download", function.Name + " found stub id: " + stub.Id);
                 foreach (IGroupCommon group in stub.Groups)
                 {
-                    if (group.GroupType == GroupType.Actuator)
+                    if (group.GroupType == Groups.GroupType.Group)
                     {
                         uint nActuatorError = 0;
                         // Because the flag is reset on each call, an empty last group clears the
@@ -2212,7 +2214,7 @@ namespace DaliControl.Core.SyrovioDownload
                 return false;
             }
             // Only DALI devices can be linked; virtual devices of any other bus type are errors.
-            if (virtualDevice.VirtualDeviceTemplate.BusDeviceType != XmlLibraryMappingFunctions.BusDeviceType.Dali)
+            if (virtualDevice.VirtualDeviceTemplate.BusDeviceType != XmlLibraryMappingFunctions.BusDeviceType.DaliDevice)
             {
                 Log.Logger.SLogByLine(TraceLevel.Error, LogSourceFile, 1818, "Download", virtualDevice.Name + " is connected to an invalid device!");
                 return false;
@@ -2500,7 +2502,7 @@ namespace DaliControl.Core.SyrovioDownload
                     }
                     // The second GetSolrodorConfigValue call reads the same value again, and each call
                     // that finds nothing logs "attribute not found".
-                    if (attribute.XmlType == XmlType.Integer || GetSolrodorConfigValue(daliDevice, name).Length > 0)
+                    if (attribute.XmlType == XmlType.xtInteger || GetSolrodorConfigValue(daliDevice, name).Length > 0)
                     {
                         attribute.StringValue = GetSolrodorConfigValue(daliDevice, name);
                         Log.Logger.SLogByLine(TraceLevel.Info, LogSourceFile, 2086, "Download", "SetValue - Device Attribute found {0} = {1}", name, attribute.StringValue);
@@ -2527,7 +2529,7 @@ namespace DaliControl.Core.SyrovioDownload
             {
                 if (attribute.Name == name)
                 {
-                    if (attribute.XmlType == XmlType.Integer ||
+                    if (attribute.XmlType == XmlType.xtInteger ||
                         GetSolrodorConfigFromAttribute(virtualDevice, name).Length > 0)
                     {
                         attribute.StringValue = GetSolrodorConfigFromAttribute(virtualDevice, name);

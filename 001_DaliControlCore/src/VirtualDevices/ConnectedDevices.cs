@@ -74,7 +74,7 @@ namespace DaliControl.Core.VirtualDevices
             }
         }
 
-        private static void AddTargetGroup(IGroup group, IVirtualDevice targetDevice)
+        private static void AddTargetGroup(IGroupCommon group, IVirtualDevice targetDevice)
         {
             foreach (var device in group.Children)
             {

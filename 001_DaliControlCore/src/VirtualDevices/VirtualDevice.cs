@@ -24,11 +24,9 @@ namespace DaliControl.Core.VirtualDevices
     using DaliControl.Core.Attributes.Commands;
     using DaliControl.Core.Interfaces;
     using DaliControl.Core.Devices;
-    using DaliControl.Core.Persistence;
     using DaliControl.Core.TemplateManager;
     using DaliControl.Core.Shapes;
     using DaliControl.Core.Groups;
-    using DaliControl.Core.WallBoxes;
     using DaliControl.Core.Buildings;
     using DaliControl.Core.Attributes.PP;
     using DaliControl.Core.Functions;
@@ -284,7 +282,7 @@ namespace DaliControl.Core.VirtualDevices
 		    // Update light fixture of placement, not of VirtualDevice, as no light fixture reference is needed in the Virtual Device
 		    // If we need such an reference, then we need also an update routine to set the LightFixture reference to null if the placement changed.
 	
-            if (VirtualDeviceTemplate.LightFixtureType == XmlLibraryMappingFunctions.LightFixtureType.LightPoints)
+            if (VirtualDeviceTemplate.LightFixtureType == XmlLibraryMappingFunctions.LightFixtureType.DALI)
             {
                 // Placement still refers to the old placement here, because base.ChangePlacement
                 // runs last; reordering would unassociate from the new fixture instead.

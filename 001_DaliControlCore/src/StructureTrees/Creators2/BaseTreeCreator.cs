@@ -7,7 +7,7 @@ using DaliControl.Core.StructureTrees.Nodes;
 
 namespace DaliControl.Core.StructureTrees.Creators2
 {
-    public abstract class BaseTreeCreator : ITreeCreator
+    abstract class BaseTreeCreator : ITreeCreator
     {
         public abstract void Update();
 

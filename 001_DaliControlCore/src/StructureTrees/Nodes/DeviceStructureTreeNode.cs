@@ -1,6 +1,7 @@
 /*
  * A physical bus device in the bus topology tree, shown with its individual address.
  */
+using DaliControl.Core.Common;
 using DaliControl.Core.Devices;
 using DaliControl.Core.Names;
 
@@ -48,7 +49,7 @@ namespace DaliControl.Core.StructureTrees.Nodes
 
         public override string SymbolID
         {
-            get { return Device.SymbolId; }
+            get { return ((ICommon)Device).SymbolId; }
         }
 
         public override object IdentifyingData

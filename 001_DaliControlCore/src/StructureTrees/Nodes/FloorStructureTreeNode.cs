@@ -7,7 +7,6 @@
  */
 using DaliControl.Core.Floors;
 using DaliControl.Core.Names;
-using XmlLib.Functions;
 
 namespace DaliControl.Core.StructureTrees.Nodes
 {

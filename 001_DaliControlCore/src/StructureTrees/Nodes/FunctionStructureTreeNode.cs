@@ -6,7 +6,6 @@
  */
 using DaliControl.Core.Functions;
 using DaliControl.Core.Names;
-using XmlLib.Functions;
 
 namespace DaliControl.Core.StructureTrees.Nodes
 {

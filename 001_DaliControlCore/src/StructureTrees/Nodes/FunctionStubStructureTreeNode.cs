@@ -7,7 +7,6 @@
  */
 using DaliControl.Core.Functions;
 using DaliControl.Core.VirtualDevices;
-using XmlLib.Functions;
 
 namespace DaliControl.Core.StructureTrees.Nodes
 {

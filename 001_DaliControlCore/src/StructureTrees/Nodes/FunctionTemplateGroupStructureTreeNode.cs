@@ -2,7 +2,6 @@
  * Shows a group of function templates as a read-only tree node whose name, symbol and sort key all
  * come from the group object held in Data.
  */
-using XmlLib.Functions;
 using XmlLibraryMappingFunctions;
 
 namespace DaliControl.Core.StructureTrees.Nodes

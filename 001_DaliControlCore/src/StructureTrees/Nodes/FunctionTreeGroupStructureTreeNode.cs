@@ -8,7 +8,6 @@
  */
 using DaliControl.Core.Functions;
 using DaliControl.Core.Groups;
-using XmlLib.Functions;
 
 namespace DaliControl.Core.StructureTrees.Nodes
 {

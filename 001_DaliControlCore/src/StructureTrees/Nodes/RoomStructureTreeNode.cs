@@ -6,7 +6,6 @@
  */
 using DaliControl.Core.Names;
 using DaliControl.Core.Rooms;
-using XmlLib.Functions;
 
 namespace DaliControl.Core.StructureTrees.Nodes
 {

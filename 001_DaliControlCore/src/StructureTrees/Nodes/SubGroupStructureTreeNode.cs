@@ -5,7 +5,6 @@
  * anything.
  */
 using DaliControl.Core.Groups;
-using XmlLib.Functions;
 using XmlLibraryMappingFunctions;
 
 namespace DaliControl.Core.StructureTrees.Nodes

@@ -8,7 +8,6 @@ using DaliControl.Core.LightFixtures;
 using DaliControl.Core.Names;
 using DaliControl.Core.VirtualDevices;
 using XmlLibraryMappingFunctions;
-using DaliControl.Core.History; 
 
 namespace DaliControl.Core.StructureTrees.Nodes
 {
