@@ -106,7 +106,7 @@ namespace DaliControl.Core.Repository
         /// <summary>
         /// The element of any store whose Id is the given one, or null.
         /// </summary>
-        public static object GetElementById(string id)
+        public static IId GetElementById(string id)
         {
             IEnumerable[] stores =
             {
@@ -121,7 +121,7 @@ namespace DaliControl.Core.Repository
                     IId withId = element as IId;
                     if (withId != null && withId.Id == id)
                     {
-                        return element;
+                        return withId;
                     }
                 }
             }
