@@ -82,7 +82,7 @@ namespace DaliControl.Core.VirtualDevices
     int MaxBundels { get; }
   }
 
-  public interface IVirtualDevice : IPlanElement, IAttributed, IGroupElement, IFunctionConnectable
+  public interface IVirtualDevice : IPlanElement, IAttributed, IGroupElement, IDisplayName, IFunctionConnectable
   {
     IVirtualDeviceTemplate VirtualDeviceTemplate { get; }
 
