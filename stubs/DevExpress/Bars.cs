@@ -786,15 +786,6 @@ namespace DevExpress.XtraBars
             return view;
         }
 
-        internal static LinkPlace PlaceOf(ToolStripItem view)
-        {
-            if (view.Owner is ToolStripDropDown || view.OwnerItem != null)
-                return LinkPlace.Menu;
-            if (view.Owner is MenuStrip)
-                return LinkPlace.MainMenu;
-            return view.Owner is StatusStrip ? LinkPlace.StatusBar : LinkPlace.Toolbar;
-        }
-
         internal void UpdateViews()
         {
             foreach (ToolStripItem view in views.ToArray())
