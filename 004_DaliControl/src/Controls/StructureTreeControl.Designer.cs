@@ -514,5 +514,54 @@ namespace DaliControl.Controls
 
         }
     #endregion
+
+        private System.ComponentModel.IContainer components = null;
+        private DevExpress.XtraBars.BarManager barManager;
+        private DevExpress.XtraBars.BarDockControl barDockControlTop;
+        private DevExpress.XtraBars.BarDockControl barDockControlBottom;
+        private DevExpress.XtraBars.BarDockControl barDockControlLeft;
+        private DevExpress.XtraBars.BarDockControl barDockControlRight;
+        private DevExpress.Utils.ImageCollection imageCollectionBarImages;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemRoomTreeDeletePlanElement;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemRoomTreeDeleteFloor;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemRoomTreeRename;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemDeviceSelectionTreeDelete;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemDeviceSelectionTreeRename;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemGroupsTreeDeleteGroup;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemGroupsTreeRenameGroup;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemRoomsTreeAddFloor;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemGroupsTreeNewGroup;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemGroupsTreeRemoveGroupElement;
+        private DevExpress.XtraBars.BarSubItem barSubItemNewGroup;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemDummy;
+        private DevExpress.XtraBars.BarSubItem barFunctionTreeAddFunctionSubItem;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemFunctionsTreeDeleteFunction;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemFunctionsTreeRename;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemFunctionsTreeDisconnectElementFromRole;
+        private DevExpress.XtraBars.BarSubItem barSubItemNewDevice;
+        private DevExpress.XtraBars.BarButtonItem barButtonSearchDevices;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemRoomGotoParent;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemBustopologyGotoParent;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemDeviceSelectionTreeGotoParent;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemGroupsTreeGotoParent;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemFunctionsTreeGotoParent;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemFunctionsTreeDisconnectVirtualDeviceFromFunctionStub;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemFunctionsTreeDisconnectGroupFromFunctionStub;
+        private DevExpress.XtraBars.BarCheckItem barCheckItemEnableDisableDevice;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemDeleteDevice;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemDeleteDeviceTree;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemBusTopologyTreeRename;
+        private DevExpress.XtraBars.BarCheckItem barCheckItemDeviceIsLinked;
+        private DevExpress.XtraBars.PopupMenu popupMenuRoomTree;
+        private DevExpress.XtraBars.PopupMenu popupMenuDeviceSelectionTree;
+        private DevExpress.XtraBars.PopupMenu popupMenuGroupsTree;
+        private DevExpress.XtraBars.PopupMenu popupMenuFunctionsTree;
+        private DevExpress.XtraBars.PopupMenu popupMenuBustopologyTree;
+        private DevExpress.XtraTab.XtraTabControl xtraTabControlTrees;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageBusTopologyTree;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageRoomsTree;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageDeviceSelectionTree;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageGroupsTree;
+        private DevExpress.XtraTab.XtraTabPage xtraTabPageFunctionsTree;
     }
 }
