@@ -1,8 +1,8 @@
 /*
  * Binary-search identification tab (ballasts or sensors): drives an IBinarySearchIdentfication
  * instance handed in once through BinarySearchInstance. Start lights half of the candidate
- * devices; the installer answers with IdentifyResources.PanelIsOn or IdentifyResources.PanelIsOff whether the wanted device is lit, until one
- * device is left as the selected device. IdentifyResources.PanelDeviceFound marks it identified and links it to the
+ * devices; the installer answers with "On" or "Off" whether the wanted device is lit, until one
+ * device is left as the selected device. "Device found" marks it identified and links it to the
  * single planned device selected in the plan. The search settings choose the port and whether
  * only unidentified devices take part. Start and Stop take and release the main form's identify
  * lock; every event of the instance ends in EnableOrDisableControls.

@@ -2,7 +2,7 @@
  * Blinking-chain identification tab: drives the IBlinkingChainIdentification instance handed in
  * once through BlinkingChainInstance. Start sets every device to its identified or unidentified
  * level and then makes one device after the other show the selected option, on a timer or with
- * IdentifyResources.PanelPrevious and IdentifyResources.PanelNext. IdentifyResources.PanelDeviceFound marks the shown device identified and links it to the
+ * "Previous" and "Next". "Device found" marks the shown device identified and links it to the
  * single planned device selected in the plan. The chain settings (levels, options, intervals)
  * write straight to the instance.
  */

@@ -2,7 +2,7 @@
  * Receive-event identification tab (push buttons or sensors): drives the
  * IReceiveEventIdentification instance handed in once through ReceiveEventInstance. Start opens
  * the session and switches receiving on; the device whose button or sensor then sends an allowed
- * event becomes the selected device. IdentifyResources.PanelLed switches the selected sensor's LED, and IdentifyResources.PanelDeviceFound
+ * event becomes the selected device. "LED" switches the selected sensor's LED, and "Device found"
  * marks the device identified and links it to the single planned device selected in the plan.
  * The search settings choose the port and the event that counts.
  */
