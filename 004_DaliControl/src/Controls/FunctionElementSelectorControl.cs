@@ -128,6 +128,14 @@ namespace DaliControl.Controls
 			this.Refresh();
 			}
 
+		/// <summary>
+		/// Text of the header above the three columns.
+		/// </summary>
+		internal static string TotalHeaderText
+			{
+			get { return FunctionElementSelectorControl_Base.TotalHeader; }
+			}
+
 		private static void groupsColumn_PerformMatch(object sender, PerformMatchEventArgs e)
 			{
 			// Groups column: it accepts exactly the connectables that implement IGroup.
