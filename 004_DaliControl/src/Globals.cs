@@ -13,15 +13,10 @@ using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Interop;
-using DaliControl.Constants;
 using DaliControl.Util;
-using DaliControl.Core.Projects;
 using System.Drawing;
 using DaliControl.Core.CommandInfrastructure;
-using LogCommand;
 using DevExpress.Skins;
-using DaliControl.Resources.Commands;
-using DaliControl.Core.Serialization;
 using DevExpress.LookAndFeel;
 using Point = System.Windows.Point;
 using Path = System.IO.Path;
@@ -38,7 +33,7 @@ namespace DaliControl
 		static Color selectionColor = Color.FromArgb(49, 106, 197);
 		static string singleInstanceMutexName = "DaliControlSingleInstanceMutex-1.0";
 		static string skinName = "Black";
-		static CommandUserLevel currentUserLevel = CommandUserLevel.Installer;
+		static CommandUserLevel currentUserLevel = CommandUserLevel.Standard;
 
 		static Globals()
 		{

@@ -18,26 +18,15 @@ using DaliControl.Util;
 using RenteLor;
 using DaliControl.Core.Project;
 using DaliControl.Core.Floors;
-using DaliControl.LightFixtureUtil;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.Elements;
-using DaliControl.Core.Color;
 using DaliControl.Core.Util;
-using DaliControl.Devices.Dali.DALI_MM.Fieldbus_Device;
-using CalnorexLibrary.EasyDialogs;
-using SYROVIO.Configuration;
-using DaliControl.Core.Debugging;
 using DaliControl.Core.Commands;
-using DaliControl.Scripting;
 using DaliControl.Core.Groups;
 using DaliControl.Core.Groups.Commands;
-using DaliControl.Core.Properties;
 using System.Collections.Specialized;
 using System.IO;
 using DaliControl.Core.Common;
-using DaliControl.Core.Serialization;
 using DaliControl.Forms;
-using DaliControl.Core.WorkflowSupport;
 
 namespace DaliControl.CommandInfrastructure
 {
@@ -417,9 +406,9 @@ namespace DaliControl.CommandInfrastructure
                                         MessageBoxIcon.Question))
             {
                 case DialogResult.Yes:
-                    return ConfirmModifiedResult.Yes;
+                    return ConfirmModifiedResult.Save;
                 case DialogResult.No:
-                    return ConfirmModifiedResult.No;
+                    return ConfirmModifiedResult.DontSave;
                 case DialogResult.Cancel:
                     return ConfirmModifiedResult.Cancel;
                 // The box offers only Yes, No and Cancel, so any other result is treated as
@@ -584,11 +573,11 @@ namespace DaliControl.CommandInfrastructure
         }
 
         /// <summary>
-        /// Drops the user level to EndUser directly, without showing a dialog.
+        /// Drops the user level to Standard directly, without showing a dialog.
         /// </summary>
         public void UserLogout()
         {
-            Globals.CurrentUserLevel = CommandUserLevel.EndUser;
+            Globals.CurrentUserLevel = CommandUserLevel.Standard;
         }
 
         /// <summary>

@@ -13,7 +13,6 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DaliControl.Symbols;
-using DaliControl.Core.Domain;
 using System.IO;
 using DaliControl.Core.Util;
 
@@ -105,7 +104,7 @@ namespace DaliControl.Forms
             // The bitmap is rendered again on every paint; it is not cached between repaints.
             Bitmap b = GetBitmap(def);
 
-            PageMode pageMode = checkEditTwoPageMode.Checked ? PageMode.TwoPages : PageMode.OnePage;
+            PageMode pageMode = checkEditTwoPageMode.Checked ? PageMode.TwoPages : PageMode.SinglePage;
 
 
             // draw border
@@ -326,16 +325,13 @@ namespace DaliControl.Forms
             
             if (def != null)
             {
-                // Only layers that are XamlLayer contribute, and each one is shown by its file
-                // name without the directory.
-                for (int n = 0; n < def.Count; n++)
+                try
                 {
-                    XamlLayer xamlLayer = def[n] as XamlLayer;
-                    if (xamlLayer != null)
-                    {
-                        FileInfo fi = new FileInfo(xamlLayer.XamlProxy.Filename);
-                        filenames.Add(fi.Name);
-                    }
+                    AddXamlFilenames(def, filenames);
+                }
+                catch (TypeLoadException)
+                {
+                    // No WPF here (Mono): no definition can hold a XAML layer then.
                 }
             }
 
@@ -344,10 +340,30 @@ namespace DaliControl.Forms
             memoEditUnderlyingXamlFiles.Text = filenames.Aggregate(String.Empty, (accu, s) => (String.IsNullOrEmpty(accu) ? s : accu + "\r\n" + s));
         }
 
+        /// <summary>
+        /// Kept apart because XamlLayer holds WPF types: where WPF is missing, calling this method
+        /// fails as a whole with a TypeLoadException.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void AddXamlFilenames(Definition def, List<string> filenames)
+        {
+            // Only layers that are XamlLayer contribute, and each one is shown by its file
+            // name without the directory.
+            for (int n = 0; n < def.Count; n++)
+            {
+                XamlLayer xamlLayer = def[n] as XamlLayer;
+                if (xamlLayer != null)
+                {
+                    FileInfo fi = new FileInfo(xamlLayer.XamlProxy.Filename);
+                    filenames.Add(fi.Name);
+                }
+            }
+        }
+
         private Bitmap GetBitmap(Definition definition)
         {
             string id = definition.Id;
-            PageMode pageMode = checkEditTwoPageMode.Checked ? PageMode.TwoPages : PageMode.OnePage;
+            PageMode pageMode = checkEditTwoPageMode.Checked ? PageMode.TwoPages : PageMode.SinglePage;
             // The base size is scaled by zoom and truncated to an integer; for example, 32 at a
             // zoom of 0.625 gives 20 pixels.
             Size targetSize = showAtSmallTargetSize ? new Size(16, 16) : new Size(32, 32);

@@ -37,11 +37,11 @@ namespace DaliControl.Forms
         {
             switch (Globals.CurrentUserLevel)
             {
-                case CommandUserLevel.Manager:
+                case CommandUserLevel.FacilityManager:
                     radioGroup1.SelectedIndex = 0;
                     break;
 
-                case CommandUserLevel.ManagerPlus:
+                case CommandUserLevel.Developer:
                     radioGroup1.SelectedIndex = 1;
                     break;
 
@@ -67,15 +67,15 @@ namespace DaliControl.Forms
 
         private void bttStartLogin_Click(object sender, EventArgs e)
         {
-            // Indices map directly to levels: 0 Manager, 1 ManagerPlus, 2 Service; with index -1
+            // Indices map directly to levels: 0 FacilityManager, 1 Developer, 2 Service; with index -1
             // no case matches and the click does nothing.
             switch (radioGroup1.SelectedIndex)
             {
                 case 0:
                     {
-                        if (DaliControl.Core.Project.Project.Instance.IsPWDValid(txtPwd.Text, CommandUserLevel.Manager))
+                        if (DaliControl.Core.Project.Project.Instance.IsPWDValid(txtPwd.Text, CommandUserLevel.FacilityManager))
                         {
-                            SetRoleAndClose(CommandUserLevel.Manager);
+                            SetRoleAndClose(CommandUserLevel.FacilityManager);
                         }
                         else
                         {
@@ -87,9 +87,9 @@ namespace DaliControl.Forms
 
                 case 1:
                     {
-                        if (DaliControl.Core.Project.Project.Instance.IsPWDValid(txtPwd.Text, CommandUserLevel.ManagerPlus))
+                        if (DaliControl.Core.Project.Project.Instance.IsPWDValid(txtPwd.Text, CommandUserLevel.Developer))
                         {
-                            SetRoleAndClose(CommandUserLevel.ManagerPlus);
+                            SetRoleAndClose(CommandUserLevel.Developer);
                         }
                         else
                         {

@@ -86,9 +86,9 @@ namespace DaliControl.Forms
 			{
 				progressBarControl1.Properties.Minimum = 0;
 				progressBarControl1.Properties.Maximum = maxSteps;
-				// Determinate draws a solid bar; any other non-marquee style, such as the
-				// Indeterminate style used while collecting, draws a broken bar.
-				progressBarControl1.Properties.ProgressViewStyle = style == SyrovioProgressBarStyle.Determinate ? ProgressViewStyle.Solid : ProgressViewStyle.Broken;
+				// Continuous draws a solid bar; any other non-marquee style, such as the
+				// Blocks style used while collecting, draws a broken bar.
+				progressBarControl1.Properties.ProgressViewStyle = style == SyrovioProgressBarStyle.Continuous ? ProgressViewStyle.Solid : ProgressViewStyle.Broken;
 				progressBarControl1.Position = currentValue;
 			}
 			else
@@ -321,7 +321,7 @@ namespace DaliControl.Forms
 		private ProgressInfoResult download_ProgressInfo(int currentStep, int maxSteps, string functionName)
 		{
 			string msg = string.Format(Resources.Forms.FormConfigDownload.ProcessingFunction, functionName);
-			return Configuration_CompileAndLoadToDeviceProgressInfo(SyrovioProgressBarStyle.Indeterminate, currentStep, maxSteps, msg, true);
+			return Configuration_CompileAndLoadToDeviceProgressInfo(SyrovioProgressBarStyle.Blocks, currentStep, maxSteps, msg, true);
 		}
 
 
@@ -519,7 +519,7 @@ namespace DaliControl.Forms
 						errDescription = Resources.Forms.FormConfigDownload.SceneNotSelected;
 						break;
 
-					case SolrodorProjectError.UndefinedError:
+					case SolrodorProjectError.Undefined:
 						errDescription = Resources.Forms.FormConfigDownload.Undefined;
 						break;
 

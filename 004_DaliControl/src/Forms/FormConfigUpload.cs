@@ -294,7 +294,7 @@ namespace DaliControl.Forms
             else
             {
                 // Marquee style shows the marquee bar; any other style shows the position bar,
-                // drawn solid for ContinousBar and broken otherwise.
+                // drawn solid for Continuous and broken otherwise.
                 marqueeProgressBarControl1.Visible = (style == RenteLor.SyrovioProgressBarStyle.Marquee);
                 progressBarControl1.Visible = !marqueeProgressBarControl1.Visible;
 
@@ -304,7 +304,7 @@ namespace DaliControl.Forms
                     // The range is reset on every call, so the step count can change between
                     // messages; maxSteps 40 with currentValue 10 fills a quarter of the bar.
                     progressBarControl1.Properties.Maximum = maxSteps;
-                    progressBarControl1.Properties.ProgressViewStyle = (style == RenteLor.SyrovioProgressBarStyle.ContinousBar) ? DevExpress.XtraEditors.Controls.ProgressViewStyle.Solid : DevExpress.XtraEditors.Controls.ProgressViewStyle.Broken;
+                    progressBarControl1.Properties.ProgressViewStyle = (style == RenteLor.SyrovioProgressBarStyle.Continuous) ? DevExpress.XtraEditors.Controls.ProgressViewStyle.Solid : DevExpress.XtraEditors.Controls.ProgressViewStyle.Broken;
                     progressBarControl1.Position = currentValue;
                 }
                 else

@@ -128,7 +128,7 @@ namespace DaliControl.Forms
         {
             // Only records the request; the running download learns of it when a progress event
             // allows cancelling and the handler returns this value.
-            _CurrentProgressAction = ProgressInfoResult.CancelButton_Pressed;
+            _CurrentProgressAction = ProgressInfoResult.Cancel;
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace DaliControl.Forms
             {
                 _log.LogByLine(TraceLevel.Info, "firmware download successful...");
                 // A normal return after the cancel button was pressed counts as Cancel, not OK.
-                DialogResult = _CurrentProgressAction == ProgressInfoResult.CancelButton_Pressed
+                DialogResult = _CurrentProgressAction == ProgressInfoResult.Cancel
                                    ? DialogResult.Cancel
                                    : DialogResult.OK;
             }
@@ -436,10 +436,10 @@ namespace DaliControl.Forms
             {
                 progressBarControl1.Properties.Minimum = 0;
                 progressBarControl1.Properties.Maximum = maxSteps;
-                // For example, Normal with currentValue 40 and maxSteps 200 gives a solid bar at
-                // 40 of 200. Any non-Normal, non-Marquee style gives the broken view with the same
+                // For example, Continuous with currentValue 40 and maxSteps 200 gives a solid bar at
+                // 40 of 200. Any non-Continuous, non-Marquee style gives the broken view with the same
                 // range.
-                progressBarControl1.Properties.ProgressViewStyle = style == SyrovioProgressBarStyle.Normal
+                progressBarControl1.Properties.ProgressViewStyle = style == SyrovioProgressBarStyle.Continuous
                                                                         ? ProgressViewStyle.Solid
                                                                         : ProgressViewStyle.Broken;
                 progressBarControl1.Position = currentValue;
@@ -450,9 +450,9 @@ namespace DaliControl.Forms
             }
             lblProgressMessage.Text = currentMessage;
 
-            // When cancelling is not possible, Undefined is returned, so a pending cancel press is
+            // When cancelling is not possible, Continue is returned, so a pending cancel press is
             // held in the field and reported at the next event that allows cancelling.
-            return (bCancelPossible ? _CurrentProgressAction : ProgressInfoResult.Undefined);
+            return (bCancelPossible ? _CurrentProgressAction : ProgressInfoResult.Continue);
         }
         #endregion
      }

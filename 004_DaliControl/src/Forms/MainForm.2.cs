@@ -12,8 +12,6 @@ namespace DaliControl.Forms {
 	using DaliControl.Core.Selections;
 	using DaliControl.Core.Selections.Commands;
 	using DaliControl.Core.StructureTrees.Nodes;
-	using Exceptions;
-	using ExpressionLib;
 	using Forms;
 	using System.Linq;
 	using System.IO;
@@ -100,12 +98,12 @@ namespace DaliControl.Forms {
 			UpdateDockPanelTreeContainerText();
 
 			// Connection lines are only kept while the function tree is shown.
-			if (structureTreeControl.CurrentTreeType != TreeType.Function) {
+			if (structureTreeControl.CurrentTreeType != TreeType.Functions) {
 				Core.VirtualDevices.ConnectedDevices.ClearConnectionLines();
 			}
 			// The function tree forces the room selection tool and locks it, so other tools cannot
 			// be chosen there.
-			if (structureTreeControl.CurrentTreeType == TreeType.Function) {
+			if (structureTreeControl.CurrentTreeType == TreeType.Functions) {
 				planningViewControl.CurrentTool = RoomSelectionTool.Instance;
 				planningViewControl.LockCurrentTool();
 			}
@@ -114,7 +112,7 @@ namespace DaliControl.Forms {
 				// selection binding is reset with null. For every non-function tree the tool is
 				// unlocked before the arrow tool is assigned, which releases the lock taken on
 				// entering the function tree.
-				if (structureTreeControl.CurrentTreeType == TreeType.Grouping && e.PreviousTreeType == TreeType.Function) {
+				if (structureTreeControl.CurrentTreeType == TreeType.Groups && e.PreviousTreeType == TreeType.Functions) {
 					((ISelectionBindable)structureTreeControl).Update(null);
 				}
 				planningViewControl.UnlockCurrentTool();
@@ -132,19 +130,19 @@ namespace DaliControl.Forms {
 			// WorkflowView unchanged.
 			if (e.TreeChangeByUserAction) {
 				switch (structureTreeControl.CurrentTreeType) {
-				case TreeType.Plan:
+				case TreeType.Rooms:
 					WorkflowView = WorkflowView.CreatePlan;
 					break;
-				case TreeType.PlaceDevices:
+				case TreeType.DeviceSelection:
 					WorkflowView = WorkflowView.PlaceDevices;
 					break;
-				case TreeType.Grouping:
+				case TreeType.Groups:
 					WorkflowView = WorkflowView.Grouping;
 					break;
-				case TreeType.Identify:
+				case TreeType.BusTopology:
 					WorkflowView = WorkflowView.ReadInAndIdentify;
 					break;
-				case TreeType.Function:
+				case TreeType.Functions:
 					WorkflowView = WorkflowView.SetFunctions;
 					break;
 				}
@@ -159,7 +157,7 @@ namespace DaliControl.Forms {
 				return;
 			}
 			switch (e.TreeType) {
-			case TreeType.Plan:
+			case TreeType.Rooms:
 				FloorStructureTreeNode floorNode = e.FocusedNode as FloorStructureTreeNode;
 				// Only floor nodes change the shown floor. Focusing a building or another node in
 				// the plan tree keeps the current floor.
@@ -167,7 +165,7 @@ namespace DaliControl.Forms {
 					this.PlanningView.CurrentFloor = floorNode.Floor;
 				}
 				break;
-			case TreeType.Identify:
+			case TreeType.BusTopology:
 				DeviceStructureTreeNode deviceNode = e.FocusedNode as DeviceStructureTreeNode;
 				// Any node that is not a device, including no node at all, clears the selected
 				// device in the identification service.
@@ -178,7 +176,7 @@ namespace DaliControl.Forms {
 					Core.Identify.IdentificationService.SetSelectedDevice(null);
 				}
 				break;
-			case TreeType.Function:
+			case TreeType.Functions:
                 // The FunctionConnectionElements selection is always cleared first, through the
                 // command manager, so the device focused before does not stay selected.
                 var clearSelectionCommand = new ClearSelectionCommand {Selection = SelectionManager.Instance.Get("FunctionConnectionElements")};
@@ -208,11 +206,11 @@ namespace DaliControl.Forms {
 		void Globals_CurrentUserLevelChanged(object sender, System.EventArgs e) {
 			UpdateCurrentUserLevelVisualization();
 			// The Develop menu and the debug bar are shown only when the current user level meets
-			// the Development level, and they are hidden again when the level drops.
-			this.barSubItemDevelop.Visibility = UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.Development) 
+			// the Developer level, and they are hidden again when the level drops.
+			this.barSubItemDevelop.Visibility = UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.Developer) 
 			                                ? BarItemVisibility.Always 
 			                                : BarItemVisibility.Never;
-			this.barDebug.Visible = UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.Development);
+			this.barDebug.Visible = UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.Developer);
 		}
 
 		
@@ -297,7 +295,7 @@ namespace DaliControl.Forms {
 
 			RenteLor.ISyrovioControllerDevice device = Core.Util.DeviceReader.Instance.GetPrimaryDevice();
 
-			if (device != null && device.Status == RenteLor.SolrodorControllerDeviceStatus.Online) {
+			if (device != null && device.Status == RenteLor.SolrodorControllerDeviceStatus.Connected) {
 				using (var form = new FormConfigUpload(device)) {
 					result = form.ShowDialog();
 					// Only a confirmed upload dialog changes the project; cancelling returns the
@@ -383,7 +381,7 @@ namespace DaliControl.Forms {
 			case WorkflowView.ReadInAndIdentify:
 				RenteLor.ISyrovioControllerDevice device = Core.Util.DeviceReader.Instance.GetPrimaryDevice();
 
-				if (device == null || device.Status != RenteLor.SolrodorControllerDeviceStatus.Online) {
+				if (device == null || device.Status != RenteLor.SolrodorControllerDeviceStatus.Connected) {
 					HelpMessageBoxWrapper.Show(
 						DaliControl.Resources.Forms.MainForm.ControllerDisconnected_Caption,
 						DaliControl.Resources.Forms.MainForm.ControllerDisconnected_Read_Massage,
@@ -430,7 +428,7 @@ namespace DaliControl.Forms {
 
 				// The online check is repeated because this branch only opens the dialog; when the
 				// controller is offline here the view has already been reverted.
-				if (device != null && device.Status == RenteLor.SolrodorControllerDeviceStatus.Online) {
+				if (device != null && device.Status == RenteLor.SolrodorControllerDeviceStatus.Connected) {
 					DaliControl.Forms.FormConfigDownload form = new DaliControl.Forms.FormConfigDownload(device);
 					form.ShowDialog(this);
 				}
@@ -658,8 +656,8 @@ namespace DaliControl.Forms {
 
 
 		private static void InitTemplates() {
-			// Sets up the template manager for the Studio project type.
-			Core.TemplateManager.TemplateManager.Init(ProjectType.Studio);
+			// Sets up the template manager for the default project type.
+			Core.TemplateManager.TemplateManager.Init(Core.Util.Info.DefaultProjectType);
 		}
 
 

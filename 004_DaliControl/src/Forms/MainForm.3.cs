@@ -386,7 +386,7 @@ namespace DaliControl.Forms
 		    // was set by an earlier call.
 		    switch(Project.Instance.ProjectType)
 		    {
-                case ProjectType.KNX:
+                case ProjectType.Knx:
                     this._barStaticItemProjectType.Caption = Resources.Forms.MainForm.ProjectType_Knx;
                     break;
 

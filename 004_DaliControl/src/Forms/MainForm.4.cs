@@ -274,6 +274,8 @@ namespace DaliControl.Forms
         
 
 
+        private EventHandler pg;
+
         /// <summary>
         /// Handlers are stored in the pg delegate field instead of a compiler-generated one;
         /// subscribing and unsubscribing only combine with or remove from that delegate.
@@ -453,7 +455,7 @@ namespace DaliControl.Forms
 
             // Clears the current project as a configuration project before the new entities are
             // added.
-            project.Clear(true, ProjectType.ConfigurationProject);
+            project.Clear(true, ProjectType.SolrodorDali);
 
             // Building
             IBuilding bui1 = new Building("Gebäude 1");

@@ -17,61 +17,35 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using DaliControl.BuildingPanel;
 using DaliControl.Controls;
 using DaliControl.Core;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Commands;
 using DaliControl.Core.Common;
-using DaliControl.Core.CommonValues;
 using DaliControl.Core.Devices;
-using DaliControl.Core.Devices.DeviceDescriptions;
-using DaliControl.Core.Devices.Factories;
 using DaliControl.Core.FastConfigUtils;
-using DaliControl.Core.FloorList;
 using DaliControl.Core.Floors;
 using DaliControl.Core.Groups;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.Project;
-using DaliControl.Core.Project.CsvExport;
-using DaliControl.Core.Project.Exceptions;
-using DaliControl.Core.Project.RemanenzCon;
 using DaliControl.Core.Project.TestProject;
-using DaliControl.Core.PropertyManagement;
 using DaliControl.Core.Repository;
-using DaliControl.Core.RoomExplorer;
 using DaliControl.Core.Rooms;
 using DaliControl.Core.Shapes;
-using DaliControl.Core.StatusReports;
-using DaliControl.Core.Tasks;
 using DaliControl.Core.TemplateManager;
 using DaliControl.Core.Util;
-using DaliControl.Core.VirtualDeviceDescription;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.VirtualDevices.Commands;
-using DaliControl.Forms.EventLogger;
 using DaliControl.Forms.Main;
-using DaliControl.Forms.SensorConfiguration;
 using DaliControl.Properties;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using FastConfig.NetModule;
 using GeometryLib;
 using Log;
-using SolrodorInterfaces;
 using XmlLibraryMappingFunctions;
-using DaliControl.Core.Project.ProjectChecking;
-using DaliControl.Core.Project.ProjectMixer;
-using ErrorWarningInterfaces;
-using DaliControl.Forms.Main.FloatingModules.ProjectCheckResults;
 using DaliControl.Core.GeometryCheck;
-using DaliControl.Core.PlanElementLists;
-using FunctionControlEditor;
-using Ose.Core.DeviceDatabase;
 using DaliControl.Core.Interfaces;
-using DaliControl.Core.Devices.DeviceFactories;
-using DaliControl.Core.Devices.Drivers;
 
 namespace DaliControl.Forms
 {
@@ -97,11 +71,11 @@ namespace DaliControl.Forms
             IDCreator.CreateTestIds = true;
 
             // Everything below is added to the singleton project after it is cleared with the
-            // StandardFollowup project type.
+            // SolrodorDali project type.
             Core.Project.Project project = Core.Project.Project.Instance;
 
             //Create the project
-            project.Clear(true, ProjectType.StandardFollowup);
+            project.Clear(true, ProjectType.SolrodorDali);
 
             // Create Buildings
             IBuilding building = new Building("Gebäude 1"); building.DisplayId = 0;
@@ -531,7 +505,7 @@ namespace DaliControl.Forms
             {
                 // Any failure is logged with the exception and reported with a generic message
                 // box, so the menu click never crashes the form.
-                _log.LogByLine(TraceLevel.Error, this, ex, "exception in _barButton_develop_StartCommandLogging_ItemClick");
+                _log.LogByLine(TraceLevel.Error, ex, "exception in _barButton_develop_StartCommandLogging_ItemClick");
                 MessageBox.Show("Exception in start command logging");
             }
         }
@@ -578,7 +552,7 @@ namespace DaliControl.Forms
             }
             catch (Exception ex)
             {
-                _log.LogByLine(TraceLevel.Error, this, ex, "exception in _barButton_develop_StopCommandLogging_ItemClick");
+                _log.LogByLine(TraceLevel.Error, ex, "exception in _barButton_develop_StopCommandLogging_ItemClick");
                 MessageBox.Show("Exception in stop command logging");
             }
         }
@@ -597,7 +571,7 @@ namespace DaliControl.Forms
             }
             catch (Exception ex)
             {
-                _log.LogByLine(TraceLevel.Error, this, ex, "exception in _barButton_develop_StopCommandLogging_ItemClick");
+                _log.LogByLine(TraceLevel.Error, ex, "exception in _barButton_develop_StopCommandLogging_ItemClick");
                 MessageBox.Show("Exception in stop command logging");
             }
         }
@@ -702,14 +676,14 @@ namespace DaliControl.Forms
 
             catch (Exception ex)
             {
-                _log.LogByLine(TraceLevel.Error, this, ex, "Exception caught in _barButtonItemCreateGroups_ItemClick");
+                _log.LogByLine(TraceLevel.Error, ex, "Exception caught in _barButtonItemCreateGroups_ItemClick");
             }
         }
 
         #endregion
 
         /// <summary>
-        /// Swaps the default project type between StandardFollowup and Anlageninbetriebnahme. Any
+        /// Swaps the default project type between SolrodorDali and Knx. Any
         /// other value throws ArgumentOutOfRangeException before the setting is written, so the
         /// setting only ever receives one of these two types.
         /// </summary>
@@ -718,11 +692,11 @@ namespace DaliControl.Forms
             // toggle project type 
             switch (Info.DefaultProjectType)
             {
-                case ProjectType.StandardFollowup:
-                    Info.DefaultProjectType = ProjectType.Anlageninbetriebnahme;
+                case ProjectType.SolrodorDali:
+                    Info.DefaultProjectType = ProjectType.Knx;
                     break;
-                case ProjectType.Anlageninbetriebnahme:
-                    Info.DefaultProjectType = ProjectType.StandardFollowup;
+                case ProjectType.Knx:
+                    Info.DefaultProjectType = ProjectType.SolrodorDali;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -12,10 +12,10 @@ namespace DaliControl.Forms
 	public partial class MainForm : XtraForm
 	{
 		/// <summary>
-		/// Gives each CommandUserLevel a fixed index, from Installer at 0 up to Commissioning at 3.
+		/// Gives each CommandUserLevel a fixed index, from Standard at 0 up to Developer at 3.
 		/// A level not listed here has no entry.
 		/// </summary>
-		private static Dictionary<CommandUserLevel, int> commandUserLevelToImageCollectionUserLevelImagesIndex = new Dictionary<CommandUserLevel, int> { { CommandUserLevel.Installer, 0 }, { CommandUserLevel.Advanced, 1 }, { CommandUserLevel.Expert, 2 }, { CommandUserLevel.Commissioning, 3 } };
+		private static Dictionary<CommandUserLevel, int> commandUserLevelToImageCollectionUserLevelImagesIndex = new Dictionary<CommandUserLevel, int> { { CommandUserLevel.Standard, 0 }, { CommandUserLevel.FacilityManager, 1 }, { CommandUserLevel.Service, 2 }, { CommandUserLevel.Developer, 3 } };
 
 		private static MainForm instance = null;
 

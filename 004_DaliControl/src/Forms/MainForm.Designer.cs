@@ -9,11 +9,7 @@ namespace DaliControl.Forms
     using System.Text;
     using System.Windows.Forms;
 
-    using DaliControl.ConfigProp;
-    using DaliControl.Device;
-    using DaliControl.Helpers;
 
-    using DaliLib;
 
     using DevExpress.XtraEditors;
 
@@ -738,6 +734,7 @@ namespace DaliControl.Forms
             this.barSubItemDevelop.Name = "barSubItemDevelop";
             this.barSubItemDevelop.Visibility = DevExpress.XtraBars.BarItemVisibility.OnlyInRuntime;
             this.barSubItemDevelop.Popup += new System.EventHandler(this.barSubItemOptions_Popup);
+            this.barSubItemDevelop.Popup += new System.EventHandler(this.barSubItemDevelop_Popup);
             // 
             // _barButtonDumpRepositories
             // 

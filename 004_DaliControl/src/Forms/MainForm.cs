@@ -23,11 +23,8 @@ using DaliControl.Core.Buildings;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Commands;
 using DaliControl.Core.Devices;
-using DaliControl.Core.Exceptions;
 using DaliControl.Core.Groups.Commands;
 using DaliControl.Core.LightFixtures;
-using DaliControl.Core.OperatingMode;
-using DaliControl.Core.PhysicalDevices.CommonFunctionality;
 using DaliControl.Core.Project;
 using DaliControl.Core.Repository;
 using DaliControl.Core.StructureTrees;
@@ -35,22 +32,15 @@ using DaliControl.Core.StructureTrees.Nodes;
 using DaliControl.Core.Util;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Forms;
-using DaliControl.Forms.Copy;
 using DaliControl.Forms.Debug;
-using DaliControl.Forms.Export;
 using DaliControl.Forms.Main;
 using DaliControl.HelpMessageBox;
-using DaliControl.HelpMessageBox.CommandExceptionWrappers;
 using DaliControl.Properties;
 using DaliControl.Resources.Forms;
-using DaliControl.SpecialForms;
-using SolrodorInterfaces;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
-using DaliControl.Controls.StructureTrees;
-using DaliControl.Controls.ParametersEditor;
 using MainFormResources = DaliControl.Resources.Forms.MainForm;
 using NewDeviceTool = DaliControl.Controls.PlanningView.Tools.NewDeviceTool;
 using Identify = DaliControl.Core.Identify;
@@ -110,7 +100,6 @@ namespace DaliControl.Forms
         private readonly List<ContentControlMemento> contentControlMementos = new List<ContentControlMemento>();
         private int nextContentControlMemento = 0;
 
-        private delegate DialogResult ShowHelpMessageBoxDelegate(string caption, string message, string helpId, HelpMessageBoxForm.MessageBoxType type, bool bShowCancel);
         /// <summary>
         /// lock-count for identify. identify is locked, when this lock-count is != 0. 
         /// </summary>
@@ -125,7 +114,6 @@ namespace DaliControl.Forms
         private int initialpanelContainerBottomHeight;
 
         #region designer fields
-        private System.ComponentModel.IContainer components;
         private Bar barStandard;
         private Bar barStatus;
         private BarDockControl barDockControlTop;
@@ -292,7 +280,7 @@ namespace DaliControl.Forms
             WorkflowView = (WorkflowView)e.Item.Tag;
 
             // If a node is selected in the other tag panes, select the first member natching the current function in the function tag panel
-            StructureTreeBaseControl structureTreeBaseControl = structureTreeControl.GetTreeControl(TreeType.FunctionTreeView);
+            StructureTreeBaseControl structureTreeBaseControl = structureTreeControl.GetTreeControl(TreeType.Functions);
             if (!(structureTreeBaseControl.FocusedNode is FunctionStructureTreeNode))
             {
                 List<BaseStructureTreeNode> nodes = new List<BaseStructureTreeNode>();
@@ -305,7 +293,7 @@ namespace DaliControl.Forms
                 if (node != null)
                 {
                     structureTreeBaseControl.SetSelectedNodeNoRaiseEvent(node, true);
-                    structureTreeControl_StructureTreeFocusedNodeChanged(this,new StructureTreeFocusedNodeChanged(node, TreeType.FunctionTreeView));
+                    structureTreeControl_StructureTreeFocusedNodeChanged(this,new StructureTreeFocusedNodeChanged(node, TreeType.Functions));
                 }
             }
         }
@@ -663,7 +651,7 @@ namespace DaliControl.Forms
 
         private void MainForm_Shown(object sender, EventArgs e)
         {
-            structureTreeControl.CurrentTreeType = TreeType.StructureTreeView;
+            structureTreeControl.CurrentTreeType = TreeType.Rooms;
 
             // Initialize dock-pane visibility
             WorkflowViewDefinition workflowViewDefinition = WorkflowViewDefinitions.Instance.Get(workflowView);

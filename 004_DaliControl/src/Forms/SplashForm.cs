@@ -162,6 +162,32 @@ namespace DaliControl.Forms
 			labelText.Text = SplashScreen.StartingUp;
 		}
 
+		/// <summary>
+		/// The window shape: every pixel of the mask that is not fully transparent, joined row by
+		/// row from runs of such pixels.
+		/// </summary>
+		private static Region CreateRegionFromBitmap(Bitmap mask)
+		{
+			Region region = new Region(Rectangle.Empty);
+			for (int y = 0; y < mask.Height; y++)
+			{
+				int x = 0;
+				while (x < mask.Width)
+				{
+					if (mask.GetPixel(x, y).A == 0)
+					{
+						x++;
+						continue;
+					}
+					int start = x;
+					while (x < mask.Width && mask.GetPixel(x, y).A != 0)
+						x++;
+					region.Union(new Rectangle(start, y, x - start, 1));
+				}
+			}
+			return region;
+		}
+
 		private void panelProgressBar_Paint(object sender, PaintEventArgs e)
 		{
 			// The fraction is clamped to 1. For example, 30 of 100 on a 200 pixel panel fills 60

@@ -9,7 +9,7 @@ namespace DaliControl.Symbols {
 	using System;
 	using System.ComponentModel;
 	using System.Diagnostics;
-	using System.Windows.Markup;
+	using System.Runtime.CompilerServices;
 	using System.Xml;
 	using DaliControl.Core.Util.Xml;
 	using DaliControl.Core.Util;
@@ -66,10 +66,7 @@ namespace DaliControl.Symbols {
 								break;
 
 							case "xaml":
-								string filename = baseDirectory + Path.DirectorySeparatorChar + layerElem.GetAttribute("file");
-								XamlLayer xamlLayer = new XamlLayer(filename);
-								layer = xamlLayer;
-                                ParseXamlLayerDetails(layerElem, xamlLayer);
+								layer = ParseXamlLayer(baseDirectory, layerElem);
 								break;
                             
                             case "textdrawstyle":
@@ -98,6 +95,19 @@ namespace DaliControl.Symbols {
 			// DefinitionError, the symbols already added stay in the manager.
 			manager.CheckIfUseLayersAreCycleFree();
 		}
+
+        /// <summary>
+        /// Kept out of ParseCore: XamlLayer holds WPF types, which Mono does not have, and a method
+        /// that names such a type fails as a whole. Only a file with a xaml layer comes here.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static BaseLayer ParseXamlLayer(string baseDirectory, XmlElement layerElem)
+        {
+            string filename = baseDirectory + Path.DirectorySeparatorChar + layerElem.GetAttribute("file");
+            XamlLayer xamlLayer = new XamlLayer(filename);
+            ParseXamlLayerDetails(layerElem, xamlLayer);
+            return xamlLayer;
+        }
 
         /// <summary>
         /// Reads the optional fix attribute as four space-separated invariant-culture numbers in

@@ -41,8 +41,10 @@ namespace DaliControl.Symbols
         public Bitmap Get(string symbolId, ExtendedParameterObject parameterObject, PageMode pageMode, bool showIndividualLayers, Size targetSize2)
         {
             // The cache is consulted with symbol id, parameter object and target size; a hit
-            // returns the stored bitmap without rendering.
-            Cache.SymbolBitmapValue cached = cache.Get(symbolId, parameterObject, targetSize2);
+            // returns the stored bitmap without rendering. It holds single-page renderings
+            // only, so another page mode or the layer rows are rendered every time.
+            bool cacheable = pageMode == cache.PageMode && !showIndividualLayers;
+            Cache.SymbolBitmapValue cached = cacheable ? cache.Get(symbolId, parameterObject, targetSize2) : null;
             if (cached != null)
                 return cached.Bitmap;
             // An unknown id gives a null definition here, because the indexer returns null instead
@@ -50,7 +52,8 @@ namespace DaliControl.Symbols
             RenderParams renderParams = new RenderParams(parameterObject, this[symbolId], pageMode, targetSize2);
             renderParams.ShowIndividualLayers = showIndividualLayers;
             Bitmap bitmap = Compositor.Render(renderParams);
-            cache.Set(symbolId, parameterObject, targetSize2, bitmap);
+            if (cacheable)
+                cache.Set(symbolId, parameterObject, targetSize2, bitmap);
             return bitmap;
         }
 

@@ -105,6 +105,25 @@ namespace DaliControl.Symbols
             return ConvertWpfBitmapToDrawingBitmap((int)targetWidth, (int)targetHeight, wpfBitmap);
         }
 
+        /// <summary>
+        /// Copies the rendered WPF pixels (premultiplied BGRA, as rendered above) into a
+        /// System.Drawing bitmap of the same size and layout.
+        /// </summary>
+        private static System.Drawing.Bitmap ConvertWpfBitmapToDrawingBitmap(int width, int height, BitmapSource source)
+        {
+            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
+            System.Drawing.Imaging.BitmapData data = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.WriteOnly, bitmap.PixelFormat);
+            try
+            {
+                source.CopyPixels(Int32Rect.Empty, data.Scan0, data.Stride * height, data.Stride);
+            }
+            finally
+            {
+                bitmap.UnlockBits(data);
+            }
+            return bitmap;
+        }
+
         public void AddXamlElementVisibilityCondition(string elementName, string expression)
         {
             Expression expr = ConditionParser.Prepare(expression, ExpressionOptions.Boolable);

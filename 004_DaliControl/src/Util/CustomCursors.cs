@@ -225,7 +225,16 @@ namespace DaliControl.Util
         /// </summary>
         private static Cursor LoadCursor(string filename)
         {
-            IntPtr ptr = LoadCursorFromFile(filename);
+            IntPtr ptr;
+            try
+            {
+                ptr = LoadCursorFromFile(filename);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // No Win32 cursor loader on this platform (Mono): WinForms reads the file itself.
+                return System.IO.File.Exists(filename) ? new Cursor(filename) : null;
+            }
             if (ptr != IntPtr.Zero)
             {
                 return new Cursor(ptr);

@@ -15,7 +15,6 @@ using DevExpress.XtraTreeList.Nodes;
 
 using DaliControl.Core.Attributes;
 using DaliControl.Core.Common;
-using DaliControl.Core.ConnectionPoints;
 using DaliControl.Core.Devices;
 using DaliControl.Core.Functions;
 using DaliControl.Core.Groups;

@@ -31,49 +31,49 @@ namespace DaliControl.Forms.Main
 				WorkflowView.CreatePlan, new WorkflowViewDefinition
 				{ 
 					DockPanelVisiblities = DockPanelVisiblities.Trees, 
-					ActiveTreeType = TreeType.CreatePlan
+					ActiveTreeType = TreeType.Rooms
 				}
 			},
 			{
 				WorkflowView.PlaceDevices, new WorkflowViewDefinition
 				{ 
 					DockPanelVisiblities = DockPanelVisiblities.Trees | DockPanelVisiblities.Parameters, 
-					ActiveTreeType = TreeType.PlaceDevices
+					ActiveTreeType = TreeType.DeviceSelection
 				}
 			},
 			{
 				WorkflowView.Grouping, new WorkflowViewDefinition
 				{ 
 					DockPanelVisiblities = DockPanelVisiblities.Trees, 
-					ActiveTreeType = TreeType.Grouping
+					ActiveTreeType = TreeType.Groups
 				}
 			},
 			{
 				WorkflowView.SetFunctions, new WorkflowViewDefinition
 				{ 
 					DockPanelVisiblities = DockPanelVisiblities.Trees | DockPanelVisiblities.Parameters | DockPanelVisiblities.FunctionElementsSelector, 
-					ActiveTreeType = TreeType.SetFunctions
+					ActiveTreeType = TreeType.Functions
 				}
 			},
 			{
 				WorkflowView.ReadInAndIdentify, new WorkflowViewDefinition
 				{ 
 					DockPanelVisiblities = DockPanelVisiblities.Trees | DockPanelVisiblities.Identify, 
-					ActiveTreeType = TreeType.ReadInAndIdentify
+					ActiveTreeType = TreeType.BusTopology
 				}
 			},
 			{
 				WorkflowView.Download, new WorkflowViewDefinition
 				{ 
 					DockPanelVisiblities = DockPanelVisiblities.Trees, 
-					ActiveTreeType = TreeType.ReadInAndIdentify
+					ActiveTreeType = TreeType.BusTopology
 				}
 			},
 			{
 				WorkflowView.Visualize, new WorkflowViewDefinition
 				{ 
 					DockPanelVisiblities = DockPanelVisiblities.Trees | DockPanelVisiblities.Parameters,
-					ActiveTreeType = TreeType.ReadInAndIdentify
+					ActiveTreeType = TreeType.BusTopology
 				}
 			}
 		
