@@ -71,7 +71,15 @@ namespace DevExpress.XtraEditors.Controls
     }
 
     public class EditorButtonCollection : NotifyingCollection<EditorButton> { }
-    public class ComboBoxItemCollection : NotifyingCollection<object> { }
+    public class ComboBoxItemCollection : NotifyingCollection<object>
+    {
+        /// <summary>Adds the item and returns its index, which the identification panels select.</summary>
+        public new int Add(object item)
+        {
+            base.Add(item);
+            return Count - 1;
+        }
+    }
 
     public class ImageComboBoxItem
     {
