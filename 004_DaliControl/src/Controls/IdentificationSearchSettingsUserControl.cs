@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using DaliControl.Core.Identify;
+using RenteLor;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using SearchSettingsStrings = DaliControl.Resources.Controls.Identify.IdentificationSearchSettingsUserControl;
@@ -89,11 +90,11 @@ namespace DaliControl.Controls
     {
       InitializeComponent();
 
-      _eventCaptions.Add((int)ReceiveSensorEvent.ShortPress, SearchSettingsStrings.SensorEventShortPress);
-      _eventCaptions.Add((int)ReceiveSensorEvent.LongPress, SearchSettingsStrings.SensorEventLongPress);
-      _eventCaptions.Add((int)ReceiveSensorEvent.DoubleClick, SearchSettingsStrings.SensorEventDoublePress);
-      _eventCaptions.Add((int)ReceiveSensorEvent.SelectButtonIsPressed, SearchSettingsStrings.SensorEventSelectButtonIsPressed);
-      _eventCaptions.Add((int)ReceiveSensorEvent.Movement, SearchSettingsStrings.SensorEventMovement);
+      _eventCaptions.Add((int)SensorEvent.ShortPress, SearchSettingsStrings.SensorEventShortPress);
+      _eventCaptions.Add((int)SensorEvent.LongPress, SearchSettingsStrings.SensorEventLongPress);
+      _eventCaptions.Add((int)SensorEvent.DoublePress, SearchSettingsStrings.SensorEventDoublePress);
+      _eventCaptions.Add((int)SensorEvent.SelectButtonIsPressed, SearchSettingsStrings.SensorEventSelectButtonIsPressed);
+      _eventCaptions.Add((int)SensorEvent.Movement, SearchSettingsStrings.SensorEventMovement);
     }
 
     public void UpdateData(object sender, EventArgs e)

@@ -624,7 +624,7 @@ namespace DaliControl.Controls
 		/// </summary>
 		private LayoutControlGroup CreateLayoutGroupFromPP(LayoutControlGroup parentLayoutControlGroup, PPGroup ppGroup)
 		{
-			LayoutControlGroup layout = parentLayoutControlGroup.AddGroup(GetLayoutItemForPP(ppGroup.LayoutInfo.RelativeTo, parentLayoutControlGroup), ppGroup.LayoutInfo.RelativeToDirection);
+			LayoutControlGroup layout = parentLayoutControlGroup.AddGroup(GetLayoutItemForPP(ppGroup.LayoutInfo.RelativeTo, parentLayoutControlGroup), (InsertType)ppGroup.LayoutInfo.RelativeToDirection);
 			layout.Tag = ppGroup;
 			layout.Name = Guid.NewGuid().ToString("N");
 
@@ -702,7 +702,7 @@ namespace DaliControl.Controls
 
 			// Added only after the size constraints are set. RelativeTo resolves through
 			// _ppToLayout, so it must point at an element built earlier.
-			parentLayoutControlGroup.AddItem(layout, GetLayoutItemForPP(ppItem.LayoutInfo.RelativeTo, parentLayoutControlGroup), ppItem.LayoutInfo.RelativeToDirection);
+			parentLayoutControlGroup.AddItem(layout, GetLayoutItemForPP(ppItem.LayoutInfo.RelativeTo, parentLayoutControlGroup), (InsertType)ppItem.LayoutInfo.RelativeToDirection);
 
 			PPItemUtils.SetLayoutControlItem(ppItem, layout);
 			_ppToLayout[ppItem] = layout;

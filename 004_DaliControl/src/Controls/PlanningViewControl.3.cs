@@ -432,7 +432,7 @@ namespace DaliControl.Controls
 
 								// A fresh point shape at the snapped drop position replaces the
 								// device's shape; its old geometry is not reused.
-								IPointShape pointShape = ((DaliControl.Core.Shapes.IPointShape)DaliControl.Core.Shapes.ShapeFactory.CreateNewShape(DaliControl.Core.Shapes.ShapeType.PointShape));
+								IPointShape pointShape = ((DaliControl.Core.Shapes.IPointShape)DaliControl.Core.Shapes.ShapeFactory.CreateNewShape(DaliControl.Core.Shapes.ShapeType.Point));
 								pointShape.Position = logicalMouseLocation;
 
 								// Setzen der shape.position auf die Mousedropposition

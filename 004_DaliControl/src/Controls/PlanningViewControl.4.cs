@@ -459,7 +459,7 @@ namespace DaliControl.Controls
                 if (CurrentBuilding != null && CurrentFloor != null)
                 {
                     IEnumerable<IPlanElement> planElements =
-                        CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.Visible);
+                        CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.AllVisibleObjects);
 
                     // Undo can move elements, so the drag handles and labels of every visible
                     // element on the current floor are placed again from their model positions.
@@ -511,7 +511,7 @@ namespace DaliControl.Controls
 
             using (new UpdateLock(this))
             {
-                foreach (IPlanElement planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.Selected))
+                foreach (IPlanElement planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.AllVisibleObjects))
                 {
                     UpdateDragHandleVisibilitiesForPlanElement(planElement);
                 
@@ -629,7 +629,7 @@ namespace DaliControl.Controls
 		{
 			// Only the debug edit-elements button depends on the user level. It is shown when the
 			// current level meets the admin requirement and hidden otherwise.
-			if (UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.UserLevel_Admin))
+			if (UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.Developer))
             {
                 barButtonItemDebugEditElements.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
 			}

@@ -94,7 +94,7 @@ namespace DaliControl.Controls
                 if (planElement is IRoom)
                 {
                     var room = planElement as IRoom;
-                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.Building))
+                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.All))
                     {
                         effectiveSel.Add(element);
                     }
@@ -104,7 +104,7 @@ namespace DaliControl.Controls
                     // A light fixture adds what the building returns for its floor, its room and
                     // the fixture itself, again at Building visibility.
                     var lightFix = planElement as ILightFixture;
-                    foreach (var element in lightFix.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFix.Placement.Floor, lightFix.Placement.Room, lightFix, PlanElementVisibility.Building))
+                    foreach (var element in lightFix.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFix.Placement.Floor, lightFix.Placement.Room, lightFix, PlanElementVisibility.All))
                     {
                         effectiveSel.Add(element);
                     }
@@ -122,7 +122,7 @@ namespace DaliControl.Controls
             // Without both a building and a floor this does nothing, not even a redraw.
             if (CurrentBuilding != null && CurrentFloor != null)
             {
-                foreach (var planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.Building))
+                foreach (var planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.All))
                 {
                     // Passing false suppresses the per-element position refresh and the per-device
                     // redraw, so a whole floor is handled with the single UpdateDrawing call
@@ -739,7 +739,7 @@ namespace DaliControl.Controls
                 if (planElement is IRoom)
                 {
                     var room = planElement as IRoom;
-                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.Building))
+                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.All))
                     {
                         // The Contains check keeps an element that is already selected, such as a
                         // door picked alongside its room, from being added twice.

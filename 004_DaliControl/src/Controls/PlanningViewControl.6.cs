@@ -70,7 +70,6 @@ using HelperLineTool = DaliControl.Controls.PlanningView.Tools.HelperLineTool.He
 using ImageCollectionBarImages = DaliControl.Resources.Controls.PlanningView.ImageCollectionBarImages;
 using LightFixture = DaliControl.Core.LightFixtures.LightFixture;
 using PlanningViewControlResources = DaliControl.Resources.Controls.PlanningViewControl;
-using ToolTip = DevExpress.XtraEditors.ToolTip;
 using WindowTool = DaliControl.Controls.PlanningView.Tools.WindowTool.WindowTool;
 using Color = System.Drawing.Color;
 
@@ -621,7 +620,7 @@ namespace DaliControl.Controls
                         // every other tool needs.
                         pair.Key.Enabled =
                             currentFloor != null &&
-                            currentFloor.GetPlanElements(PlanElementVisibility.BeforeAll).Count(planElement => planElement is IRoom) > 0 &&
+                            currentFloor.GetPlanElements(PlanElementVisibility.AllVisibleObjects).Count(planElement => planElement is IRoom) > 0 &&
                             isCurrentToolUnlocked && !(MainForm.Instance.IsIdentifyLocked) &&
                             UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(AddToSelectionCommand))) &&
                             UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(ClearSelectionCommand))) &&

@@ -336,7 +336,7 @@ namespace DaliControl.Controls
             bool roomsDoorWindowButtonsEnabled = CurrentBuilding != null && CurrentFloor != null &&
                                                  (
                                                      from planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor,
-                                                                                                                 PlanElementVisibility.ExcludeHidden).Cast<IPlanElement>()
+                                                                                                                 PlanElementVisibility.AllVisibleObjects).Cast<IPlanElement>()
                                                      select new { planElement, room = planElement as IRoom }).Where(
                                                          a => a.room != null).Select(a => a.room).Count() > 0;
 

@@ -612,7 +612,7 @@ namespace DaliControl.Controls
 		/// </summary>
 		public void EnsureNodeVisible(BaseStructureTreeNode node)
 		{
-			if (!TreeList.IsNodeVisible(this.GetTreeListNodeBy(node)))
+			if (!treeList.IsNodeVisible(this.GetTreeListNodeBy(node)))
                 this.treeList.MakeNodeVisible(this.GetTreeListNodeBy(node));
 		}
 

@@ -127,7 +127,7 @@ namespace DaliControl.Controls
 				// the linked check item is shown below.
 				var manualOrAdminMode = false;
 
-				if ((Globals.CurrentUserLevel == CommandUserLevel.Administrator) || manualOrAdminMode)               // Administrator				
+				if ((Globals.CurrentUserLevel == CommandUserLevel.Developer) || manualOrAdminMode)               // Administrator				
 				{
 					barCheckItemDeviceIsLinked.Visibility = BarItemVisibility.Always;
 					// The item is checked when the device already has a VirtualDevice attached,
@@ -293,7 +293,7 @@ namespace DaliControl.Controls
 				Forms.MainForm.Instance.PlanningView.InvalidateDrawing();
 				Forms.MainForm.Instance.PlanningView.UpdateDrawing();
 				CommandManager.Instance.SetMarker(Resources.Controls.StructureTreeControl.MarkerLinkVirtualDeviceToDevice);
-				HelpMessageBox.HelpMessageBoxWrapper.ShowInfo(IdentificationUserControlBase.DeviceToVirtualDeviceLinkSuccessfull, IdentificationUserControlBase.ConnectDeviceWithVirtualDevice);
+				HelpMessageBox.HelpMessageBoxWrapper.ShowInfo(IdentificationUserControlBase.DeviceToVirtualDeviceLinkSuccessfull, IdentificationUserControlBase.ConnectDeviceWithVirtualDevice, "");
 			}
 			else
 				CommandManager.Instance.Environment.HelpMessage(
@@ -473,7 +473,7 @@ namespace DaliControl.Controls
 		/// ConnectElementToFunctionStubCommand, instead of trusting the effect shown during the
 		/// drag.
 		/// </summary>
-		private static void functionsTree_StructureTreeDragDrop(object sender, StructureTreeDragEventArgs e)
+		private void functionsTree_StructureTreeDragDrop(object sender, StructureTreeDragEventArgs e)
 		{
 			if (Forms.MainForm.Instance.IsIdentifyLocked || !UserLevelChecks.RequiredUserLevelSatisfied(
 				RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(ConnectElementToFunctionStubCommand)))) return;

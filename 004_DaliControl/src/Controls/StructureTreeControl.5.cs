@@ -215,14 +215,14 @@ namespace DaliControl.Controls
 					.FirstOrDefault();
 
 				// Update plan tree
-				if (structureTrees[StructureTrees.TreeType.Plan].RootNode != null)
+				if (structureTrees[StructureTrees.TreeType.DeviceSelection].RootNode != null)
 				{
 					// Find node
-					var node = structureTrees[StructureTrees.TreeType.Plan].RootNode.FindNodeByData(virtualDevice, true);
+					var node = structureTrees[StructureTrees.TreeType.DeviceSelection].RootNode.FindNodeByData(virtualDevice, true);
 					// Update selected node in tree
-					structureTrees[StructureTrees.TreeType.Plan].SelectedNode = node;
+					structureTrees[StructureTrees.TreeType.DeviceSelection].SelectedNode = node;
 					// Update selected page if needed
-					if (currentTreeType == StructureTrees.TreeType.Plan)
+					if (currentTreeType == StructureTrees.TreeType.DeviceSelection)
 					{
 						// The parameters panel follows the plan node only while the plan tree is
 						// the one shown.
@@ -273,12 +273,12 @@ namespace DaliControl.Controls
 				}
 
 				// Update plan element tree
-				if (structureTrees[StructureTrees.TreeType.PlanElement].RootNode != null)
+				if (structureTrees[StructureTrees.TreeType.Rooms].RootNode != null)
 				{
 					// Find node
-					var node = structureTrees[StructureTrees.TreeType.PlanElement].RootNode.FindNodeByData(planElement, true);
+					var node = structureTrees[StructureTrees.TreeType.Rooms].RootNode.FindNodeByData(planElement, true);
 					// Update selected node in tree
-					structureTrees[StructureTrees.TreeType.PlanElement].SetSelectedNodeNoRaiseEvent(node);
+					structureTrees[StructureTrees.TreeType.Rooms].SetSelectedNodeNoRaiseEvent(node);
 				}
 			}
 		}

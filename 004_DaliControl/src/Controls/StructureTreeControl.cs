@@ -160,7 +160,7 @@ namespace DaliControl.Controls
                     // every displayed room on the floor, so it covers all rooms as well as the
                     // device's current spot.
                     RectangleD scanBounds = new RectangleD(srcVirtualDevice.GetBounds());
-                    foreach (IPlanElement planElement in parentFloor.GetPlanElements(PlanElementVisibility.Displayed))
+                    foreach (IPlanElement planElement in parentFloor.GetPlanElements(PlanElementVisibility.AllVisibleObjects))
                     {
                         if (planElement is IRoom)
                         {

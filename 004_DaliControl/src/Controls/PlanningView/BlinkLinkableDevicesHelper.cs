@@ -16,7 +16,7 @@ namespace DaliControl.Controls.PlanningView
   {
     public static void Start(IDevice device)
     {
-      IEnumerable<IVirtualDevice> _virtualDevices = MainForm.Instance.PlanningView.CurrentFloor.GetDevices();
+      IEnumerable<IVirtualDevice> _virtualDevices = MainForm.Instance.PlanningView.CurrentFloor.GetDevices(Core.PlanElementVisibility.AllVisibleObjects);
       // Start replaces the previous set rather than adding to it, so only the last device passed
       // in counts.
       possibleDragTargets.Clear();

@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DaliControl.Controls;
+using DaliControl.Controls.WheelColorPicker;
 using DaliControl.Core;
 using DaliControl.Core.Attributes.Commands;
 using DaliControl.Core.CommandInfrastructure;

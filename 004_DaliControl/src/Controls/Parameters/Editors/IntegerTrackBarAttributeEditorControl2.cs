@@ -83,7 +83,7 @@ namespace DaliControl.Controls.Parameters.Editors
 
             // Do we have the user level to edit this attribute editor.
             Type commandType = typeof(SetAttributeValueCommand);
-            UserLevel requiredUserLevelForCommand = RequiredCommandUserLevelService.GetRequiredCommandUserLevel(commandType);
+            CommandUserLevel requiredUserLevelForCommand = RequiredCommandUserLevelService.GetRequiredCommandUserLevel(commandType);
             e.Cancel = !UserLevelChecks.RequiredUserLevelSatisfied(requiredUserLevelForCommand);
         }
 

@@ -116,9 +116,9 @@ namespace DaliControl.Controls.PlanningView.DrawElements
 
       {
         // Kolla i ritningen så det finns en sensor på den här armaturen, då ska inte "tom flerkolssensor" visas
-        IEnumerable<IVirtualDevice> devices = from a in (from planElement in lightFixture.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFixture.Placement.Floor, lightFixture.Placement.Room, lightFixture, Core.Buildings.PlanElementVisibility.Local).Cast<IPlanElement>()
+        IEnumerable<IVirtualDevice> devices = from a in (from planElement in lightFixture.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFixture.Placement.Floor, lightFixture.Placement.Room, lightFixture, PlanElementVisibility.AllVisibleObjects).Cast<IPlanElement>()
                                               select new { planElement, device = planElement as IVirtualDevice })
-                                              where a.device != null && a.device.VirtualDeviceTemplate.LightFixtureType == XmlLibraryMappingFunctions.LightFixtureType.sensor
+                                              where a.device != null && a.device.VirtualDeviceTemplate.LightFixtureType == XmlLibraryMappingFunctions.LightFixtureType.LightSensor
                                               select a.device;
         // The query collects the plan elements the building returns for this fixture's floor, room
         // and fixture at Local visibility. It keeps only virtual devices whose template type is

@@ -28,7 +28,7 @@ namespace DaliControl.Controls.PlanningView.DrawElements
             // e.g. a wall width of 3 at zoom 2 gives 6 and dy = 1.
             float lineWidth = Math.Max(roomDoorPlacement.Room.LineWidth*PlanningView.ZoomFactor.Factor, 1.0f);
             float dy = Math.Max(lineWidth/10.0f, 1.0f);           
-            float dx = PlanningView.PhysicalToLogical(new PointF(lineWidth - dy, 0)).X;
+            float dx = (float)PlanningView.PhysicalToLogical(new PointF(lineWidth - dy, 0)).X;
 
             // An arc rectangle with zero width or height draws nothing.
             if (doorGeometry.ArcRect.Width != 0 && doorGeometry.ArcRect.Height != 0 )

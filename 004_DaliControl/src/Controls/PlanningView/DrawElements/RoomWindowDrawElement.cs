@@ -26,7 +26,7 @@ namespace DaliControl.Controls.PlanningView.DrawElements
             Core.RoomDoorPlacement roomDoorPlacement = roomWindow.Placement as Core.RoomDoorPlacement;
             float lineWidth = Math.Max(roomDoorPlacement.Room.LineWidth * PlanningView.ZoomFactor.Factor, 1.0f);
             float dy = Math.Max(lineWidth / 10.0f, 1.0f);
-            float dx = PlanningView.PhysicalToLogical(new PointF(lineWidth - dy, 0)).X;
+            float dx = (float)PlanningView.PhysicalToLogical(new PointF(lineWidth - dy, 0)).X;
 
             using (var roomWallPen = new Pen(roomWindowEditElement.Error ? Theme.RoomLabelErrorneousColor : Color.White, lineWidth - dy * 2))
             {

@@ -44,8 +44,8 @@ namespace DaliControl.Controls.PlanningView.EditElements
             // ignored.
             switch(e.Reason)
             {
-                case CommonChangeReason.GeometryChanged:
-                case CommonChangeReason.PlacementChanged:
+                case CommonChangeReason.Geometry:
+                case CommonChangeReason.Placement:
                     {
                        UpdatePositionInternal();   
                     }
@@ -130,7 +130,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
                 {
                     // With orientation Clock0 or Clock2 the Start handle sits on the center and
                     // the End handle on ArcStart; every other orientation swaps the two.
-                    if (doorPlacement.Orientation == Core.RoomDoorOrientation.Clock0 || doorPlacement.Orientation == Core.RoomDoorOrientation.Clock2)
+                    if (doorPlacement.Orientation == Core.RoomDoorOrientation.LeftIn || doorPlacement.Orientation == Core.RoomDoorOrientation.RightIn)
                     {
                         Position = doorGeometry.Center;
                     }
@@ -143,7 +143,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
                 case DoorDragHandleId.End:
                 { 
-                    if (doorPlacement.Orientation == Core.RoomDoorOrientation.Clock0 || doorPlacement.Orientation == Core.RoomDoorOrientation.Clock2)
+                    if (doorPlacement.Orientation == Core.RoomDoorOrientation.LeftIn || doorPlacement.Orientation == Core.RoomDoorOrientation.RightIn)
                     {
                         Position = doorGeometry.ArcStart;
                     }

@@ -220,7 +220,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
                 ToArray();
             // Candidates are free points on the placement raster, inside the fixture shape and its
             // bounds, that keep a footprint's distance from the occupied spots.
-            Vec2[] _candidates = ShapeUtils.FindFreeRasterPositions ( new[] { lightFixShape }, null, lightFixShape.Bounds, PlacementRaster.RasterGridSize, occupiedPositions.ToArray(), deviceRectLog, null, 500 );
+            Vec2[] _candidates = ShapeUtils.FindFreeRasterPositions ( new[] { lightFixShape }, null, lightFixShape.Bounds, PlacementRaster.RasterGridSize, occupiedPositions.ToArray(), deviceRectLog, null, 500 ).ToArray();
             Vec2[] candidates = _candidates.ToArray ( );
             // The candidates and the examined points are also handed to the planning view's debug
             // visualisation properties.

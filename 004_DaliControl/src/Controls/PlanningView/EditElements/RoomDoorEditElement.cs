@@ -108,10 +108,10 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
             // hinge1 chooses which end of the opening is the hinge (doorStart when true, doorEnd
             // otherwise); together with hinge2 it also sets the sweep direction.
-            bool hinge1 = placement.Orientation == RoomDoorOrientation.TopRight1 ||
-                placement.Orientation == RoomDoorOrientation.BottomRight1;
-            bool hinge2 = placement.Orientation == RoomDoorOrientation.BottomRight1 ||
-                placement.Orientation == RoomDoorOrientation.BottomRight2;
+            bool hinge1 = placement.Orientation == RoomDoorOrientation.LeftIn ||
+                placement.Orientation == RoomDoorOrientation.RightIn;
+            bool hinge2 = placement.Orientation == RoomDoorOrientation.RightIn ||
+                placement.Orientation == RoomDoorOrientation.RightOut;
             double radius = doorDelta.Length();
 
 
@@ -181,10 +181,10 @@ namespace DaliControl.Controls.PlanningView.EditElements
                 Vec2 arcStart = geometry.ArcStart;
                 Vec2 arcEnd = geometry.ArcEnd;
 
-                bool hinge1 = placement.Orientation == RoomDoorOrientation.TopRight1 ||
-                    placement.Orientation == RoomDoorOrientation.BottomRight1;
-                bool hinge2 = placement.Orientation == RoomDoorOrientation.BottomRight1 ||
-                    placement.Orientation == RoomDoorOrientation.BottomRight2;
+                bool hinge1 = placement.Orientation == RoomDoorOrientation.LeftIn ||
+                    placement.Orientation == RoomDoorOrientation.RightIn;
+                bool hinge2 = placement.Orientation == RoomDoorOrientation.RightIn ||
+                    placement.Orientation == RoomDoorOrientation.RightOut;
 
                 // The two +90 sweep cases (hinge1 only, hinge2 only) share one pair of tests, and
                 // the two -90 cases share the other pair with the point order swapped, so each
@@ -299,8 +299,8 @@ namespace DaliControl.Controls.PlanningView.EditElements
             {
                 normalStart = Vec2.Normal2D(geometry.Center, geometry.ArcStart);
                 //flip normal
-                if (placement.Orientation == RoomDoorOrientation.TopRight2 ||
-                    placement.Orientation == RoomDoorOrientation.BottomRight2)
+                if (placement.Orientation == RoomDoorOrientation.LeftOut ||
+                    placement.Orientation == RoomDoorOrientation.RightOut)
                     normalStart = normalStart * (-1);
             }
 

@@ -60,9 +60,9 @@ namespace DaliControl.Controls.PlanningView.EditElements
             // returns without changes.
             switch (e.Reason)
             {
-                case CommonChangeReason.PropertyChanged:
+                case CommonChangeReason.Content:
                     break;
-                case CommonChangeReason.Update:
+                case CommonChangeReason.Geometry:
                     break;
                 default:
                     return;

@@ -200,7 +200,7 @@ namespace DaliControl.Controls.PlanningView.Tools
                     DaliControl.Core.Shapes.ShapeVertex[] vertices = newDragPlanElementShape.GetVertices();
                     // Rebuilds an axis-aligned rectangle from diagonal corners 0 and 2. Example:
                     // corner 0 at (5,2) and corner 2 at (1,8) give (1,2), (5,2), (5,8), (1,8).
-                    if (this.dragPlanElement.PlanElementType  == PlanElementType.AreaMark) // Areamarks need to have 90-Angles
+                    if (this.dragPlanElement.PlanElementType  == PlanElementType.Rectangle) // Areamarks need to have 90-Angles
                     {
                         DaliControl.Core.Shapes.ShapeVertex[] vertices2 = this.dragPlanElement.Shape.GetVertices();
                         double smallestX = Math.Min(vertices2[0].Position.X, vertices2[2].Position.X);

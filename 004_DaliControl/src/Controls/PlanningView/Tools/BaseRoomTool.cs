@@ -306,7 +306,7 @@ namespace DaliControl.Controls.PlanningView.Tools
                     // Rooms are rebuilt from vertices 0 and 2 as opposite corners into an
                     // axis-aligned rectangle, so four vertices are assumed; for example corners
                     // (4, 1) and (1, 3) become (1, 1), (4, 1), (4, 3), (1, 3).
-                    if (this.dragPlanElement.PlanElementType == PlanElementType.Room)
+                    if (this.dragPlanElement.PlanElementType == PlanElementType.Rectangle)
                     {
                         ShapeVertex[] vertices = dragPlanElement.Shape.GetVertices();
 

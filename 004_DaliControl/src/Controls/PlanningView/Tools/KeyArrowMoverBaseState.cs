@@ -14,6 +14,7 @@ using DaliControl.Core.GeometryCheck;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
 using DaliControl.Core.CommandInfrastructure;
+using DaliControl.Util;
 
 namespace DaliControl.Controls.PlanningView.Tools
 {

@@ -66,7 +66,7 @@ namespace DaliControl.Controls.PlanningView.Tools {
 			if (e.Button == MouseButtons.Left) {
 				IEnumerable<IPlanElement> planElementsOnCurrentFloor = 
 					Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor,
-																				PlanElementVisibility.CurrentFloor);
+																				PlanElementVisibility.AllVisibleObjects);
 
 				HitTestInfo hitTestInfo =
 					Tool.PlanningView.CalcHitTestInfo(e.Location, 1f, HitTestFilterNoDoors);

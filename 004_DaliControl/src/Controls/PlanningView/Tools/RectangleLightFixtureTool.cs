@@ -125,7 +125,7 @@ namespace DaliControl.Controls.PlanningView.Tools
             NewLightFixture = new LightFixture();
             NewLightFixture.Name = string.Empty;
             NewLightFixture.Placement = new DaliControl.Core.Placement(PlanningView.CurrentFloor.Building, PlanningView.CurrentFloor, startingInRoom);
-            NewLightFixture.PlanElementType = PlanElementType.Solid;
+            NewLightFixture.PlanElementType = PlanElementType.Rectangle;
 
             IRectangularShape newShape = (IRectangularShape)ShapeFactory.CreateNewShape(DaliControl.Core.Shapes.ShapeType.Rectangle);
             NewLightFixture.Shape = newShape;

@@ -127,7 +127,7 @@ namespace DaliControl.Controls.PlanningView.Tools.ArrowTool
             // Covers every element on the floor, so elements outside the rectangle are deselected
             // when Ctrl is up.
             var planElementsForHit = new Dictionary<IPlanElement, bool>();
-            foreach (var planElement in PlanningView.CurrentBuilding.GetPlanElementsForFloor(PlanningView.CurrentFloor, PlanElementVisibility.EditingOriginal))
+            foreach (var planElement in PlanningView.CurrentBuilding.GetPlanElementsForFloor(PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects))
             {
                 planElementsForHit[planElement] = false;
             }

@@ -160,10 +160,10 @@ namespace DaliControl.Controls.PlanningView.Tools.CircleLightFixtureTool
                 this.PlanningView.CurrentFloor.Building, this.PlanningView.CurrentFloor, startingInRoom, null);
             // The element type is set before the geometry check so the checker sees a light
             // fixture.
-            this.NewLightFixture.PlanElementType = PlanElementType.PLAN_ELEMENT_TYPE_LIGHT_FIXTURE;
+            this.NewLightFixture.PlanElementType = PlanElementType.Circle;
 
             // a light fixture is drawn as a circle, change shape and create first corner point
-            var circularShape = (ICircularShape)ShapeFactory.CreateNewShape(ShapeType.SHAPE_TYPE_CIRCULAR);
+            var circularShape = (ICircularShape)ShapeFactory.CreateNewShape(ShapeType.Circle);
             // The shape is attached before the centre and radius are set; radius 0 means the
             // circle has no area until the first mouse move.
             this.NewLightFixture.Shape = circularShape;

@@ -161,7 +161,7 @@ namespace DaliControl.Controls.PlanningView.Tools.DoorTool
             position = Clamp(position);
             newRoomDoor = new RoomDoor();
             newRoomDoor.Placement = new RoomDoorPlacement(room.Placement.Building, room.Placement.Floor, room,
-                lineIndex, position, position, RoomDoorOrientation.TopRight1);
+                lineIndex, position, position, RoomDoorOrientation.LeftIn);
             dragStartPosition = position;
             currentRoomEditElement = roomEditElement;
             currentLineIndex = lineIndex;

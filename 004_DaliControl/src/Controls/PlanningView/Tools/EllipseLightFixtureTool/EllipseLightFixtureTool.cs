@@ -158,7 +158,7 @@ namespace DaliControl.Controls.PlanningView.Tools.EllipseLightFixtureTool
             NewLightFixture.Placement = new Placement(PlanningView.CurrentFloor.Building,
                 PlanningView.CurrentFloor, startingInRoom, null);
 
-            NewLightFixture.PlanElementType = PlanElementType.EllipseLightFixture;
+            NewLightFixture.PlanElementType = PlanElementType.Ellipse;
 
             // Create the correct shape for the element
             IEllipticalShape newEllipseShape = (IEllipticalShape)ShapeFactory.CreateNewShape(DaliControl.Core.Shapes.ShapeType.Ellipse);

@@ -266,7 +266,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool
                     {
                         var lightFixtureEditElement = (LightFixtureEditElement)hitTestInfo.EditElement;
                         var lightFixture = lightFixtureEditElement.LightFixture;
-                        var count = lightFixture.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFixture.Placement.Floor, lightFixture.Placement.Room, lightFixture, PlanElementVisibility.DEFAULT).Cast<IPlanElement>()
+                        var count = lightFixture.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFixture.Placement.Floor, lightFixture.Placement.Room, lightFixture, PlanElementVisibility.AllVisibleObjects).Cast<IPlanElement>()
                             .Select(planElement => new {planElement, device = planElement as IVirtualDevice})
                             .Where(a => a.device != null && a.device.VirtualDeviceTemplate.LightFixtureType == LightFixtureType.LIGHT_FIXTURE_TYPE_ARROW)
                             .Select(a => a.device)
@@ -336,7 +336,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool
             // device is returned through the out field.
             AddVirtualDeviceProxyCommand.CreateDeviceWithSubdevices(string.Empty, this.newVirtualDeviceTemplate, null,
                 this.PlanningView.CurrentBuilding, this.PlanningView.CurrentFloor, new Vec2(0, 0),
-                out this.ghostVirtualDevice);
+                out this.ghostVirtualDevice, null);
 
             this.ghostVirtualDevice.Name = string.Empty;
             // The placement is replaced with building and floor only, with no room.

@@ -148,8 +148,8 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonLightFixtureTool
             // Stays empty until EndNewLightFixture generates a name on commit.
             NewLightFixture.Name = "";
             NewLightFixture.Placement = new Placement(PlanningView.CurrentFloor.Building, PlanningView.CurrentFloor, startingInRoom, null);
-            NewLightFixture.PlanElementType = PlanElementType.Opaque;
-            IPolygonalShape shape = ShapeFactory.CreateNewShape(ShapeType.Polygonal) as IPolygonalShape;
+            NewLightFixture.PlanElementType = PlanElementType.Polygon;
+            IPolygonalShape shape = ShapeFactory.CreateNewShape(ShapeType.Polygon) as IPolygonalShape;
             
             NewLightFixture.Shape = shape;
             // Both vertices start at the click point; the second is the free point that follows
@@ -248,13 +248,13 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonLightFixtureTool
             GeometryChecker2 geometryChecker;
             if (CheckGeometry2(false, out geometryChecker))
             {
-                int numLightPointsThatWouldFallIntoLightFixture = geometryChecker.GetNumLightPointsThatWouldFallIntoLightFixture(NewLightFixture as IPlanElement);
+                int numLightPointsThatWouldFallIntoLightFixture = geometryChecker.GetNumLightPointsThatWouldFallIntoLightFixture(NewLightFixture);
 
                 if (LightPointsStillFitWithinShape(NewLightFixture, false) &&
                     ShowNewLightFixtureDialog(numLightPointsThatWouldFallIntoLightFixture))
                 {
                     ShapeVertex[] vertices = NewLightFixture.Shape.GetVertices();
-                    IPolygonalShape shape = ShapeFactory.CreateNewShape(ShapeType.Polygonal) as IPolygonalShape;
+                    IPolygonalShape shape = ShapeFactory.CreateNewShape(ShapeType.Polygon) as IPolygonalShape;
                     for (int i = 0; i < vertices.Length - 1; ++i)
                     {
                         shape.AddVertex(vertices[i].Position);

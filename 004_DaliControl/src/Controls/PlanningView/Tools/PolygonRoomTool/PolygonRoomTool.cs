@@ -104,9 +104,9 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool {
         	NewRoom = new Room();
         	NewRoom.Name = string.Empty;
         	NewRoom.Placement = new Placement(PlanningView.CurrentBuilding, PlanningView.CurrentFloor, null, null);
-        	NewRoom.PlanElementType = PlanElementType.Room;
+        	NewRoom.PlanElementType = PlanElementType.Polygon;
 
-        	IPolygonalShape polygon = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygonal);
+        	IPolygonalShape polygon = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygon);
         	NewRoom.Shape = polygon;
         	polygon.AddVertex(location);
         	polygon.AddVertex(location);
@@ -208,7 +208,7 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool {
         	if (CheckGeometry2(false, out gc)) {
         		// When new room is finished, build a new shape that does not contain the current free point
         		ShapeVertex[] vertices = NewRoom.Shape.GetVertices();
-        		IPolygonalShape newRoomShapeCopy = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygonal);
+        		IPolygonalShape newRoomShapeCopy = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygon);
         		
             	// All vertices except the free point are copied, e.g. A, B, C plus a free point
             	// lying on A gives A, B, C.

@@ -118,8 +118,8 @@ namespace DaliControl.Controls.PlanningView.Tools.RectangleRoomTool
       NewRoom = new Room();
       NewRoom.Name = String.Empty;
       NewRoom.Placement = new Placement(PlanningView.CurrentBuilding, PlanningView.CurrentFloor, null, null);
-      NewRoom.PlanElementType = PlanElementType.Room; /// Type of an element is for instance used in the structural tree model.
-      IRectangularShape shape = (IRectangularShape)ShapeFactory.CreateNewShape(ShapeType.RectangularShape);
+      NewRoom.PlanElementType = PlanElementType.Rectangle; /// Type of an element is for instance used in the structural tree model.
+      IRectangularShape shape = (IRectangularShape)ShapeFactory.CreateNewShape(ShapeType.Rectangle);
       NewRoom.Shape = shape;
       shape.Vertex1 = v1;  /// This first vertex never changes. On any mouse movement the second vertex is changed to the current position.
       // Both vertices start equal, so the room begins with zero area and fails the size rules

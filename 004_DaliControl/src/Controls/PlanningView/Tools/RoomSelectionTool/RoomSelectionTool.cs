@@ -108,7 +108,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool {
             // Resets every room edit element on the current floor, not only those in the set, so
             // no highlight survives deactivation.
             foreach ( IPlanElement planElement in PlanningView.CurrentBuilding.GetPlanElementsForFloor (
-                PlanningView.CurrentFloor, PlanElementVisibility.HARD ) ) {
+                PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects ) ) {
                 foreach ( IEditElement editElement in PlanningView.PVDomTree.GetEditElementsForPlanElement (
                     planElement) ) {
                     if ( editElement is RoomEditElement ) {
@@ -190,13 +190,13 @@ namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool {
                               in ( HighlightedRoomEditElements )
                           let room = roomEditElement.Room
                           from IPlanElement planElement in ( ( IPlanElement ) room ).Placement.Building.GetPlanElementsForFloorAndRoom (
-                              ( ( IPlanElement ) room ).Placement.Floor, room, PlanElementVisibility.HARD )
+                              ( ( IPlanElement ) room ).Placement.Floor, room, PlanElementVisibility.AllVisibleObjects )
                           let virtualDevice = planElement as IVirtualDevice
                           where virtualDevice != null
                           select virtualDevice;
             } else {
                 devices = from IPlanElement planElement in PlanningView.CurrentFloor.GetPlanElements (
-                              PlanElementVisibility.HARD )
+                              PlanElementVisibility.AllVisibleObjects )
                           let virtualDevice = planElement as IVirtualDevice
                           where virtualDevice != null
                           select virtualDevice;
@@ -266,7 +266,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool {
             Dictionary <RoomEditElement, bool > highlighting =
                 new Dictionary <RoomEditElement,bool > ();
             foreach ( IPlanElement planElement in PlanningView.CurrentBuilding.GetPlanElementsForFloor (
-                PlanningView.CurrentFloor, PlanElementVisibility.HARD ) ) {
+                PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects ) ) {
                 foreach ( IEditElement editElement in PlanningView.PVDomTree.GetEditElementsForPlanElement ( planElement ) ) {
                     if ( editElement is RoomEditElement ) {
                         highlighting [editElement as RoomEditElement] = false ;

@@ -40,7 +40,7 @@ namespace DaliControl.Controls.PlanningView.Tools.WindowTool
         private IRoomWindow selectedRoomWindow;
 
         /// <summary>
-        /// Room edge under the pointer while idle, drawn in Theme.WindowToolCurrentLine.
+        /// Room edge under the pointer while idle, drawn in Theme.DoorToolCurrentLine.
         /// </summary>
         private RoomEditElement currentRoomEditElement;
         private int currentLineIndex = -1;
@@ -120,7 +120,7 @@ namespace DaliControl.Controls.PlanningView.Tools.WindowTool
             {
                 return;
             }
-            using (Pen pen = new Pen(Theme.WindowToolCurrentLine, 3))
+            using (Pen pen = new Pen(Theme.DoorToolCurrentLine, 3))
             {
                 g.DrawLine(pen, PlanningView.LogicalToPhysical(points[currentLineIndex]),
                     PlanningView.LogicalToPhysical(points[(currentLineIndex + 1) % points.Length]));
@@ -160,7 +160,7 @@ namespace DaliControl.Controls.PlanningView.Tools.WindowTool
             position = Clamp(position);
             newRoomWindow = new RoomWindow();
             newRoomWindow.Placement = new RoomDoorPlacement(room.Placement.Building, room.Placement.Floor, room,
-                lineIndex, position, position, RoomDoorOrientation.TopRight1);
+                lineIndex, position, position, RoomDoorOrientation.LeftIn);
             dragStartPosition = position;
             currentRoomEditElement = roomEditElement;
             currentLineIndex = lineIndex;

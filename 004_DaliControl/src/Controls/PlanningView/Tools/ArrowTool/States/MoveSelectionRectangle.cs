@@ -77,7 +77,7 @@ namespace DaliControl.Controls.PlanningView.Tools.ArrowTool.States
 
                 Dictionary<IPlanElement, bool> tmpDict = new Dictionary<IPlanElement, bool>();
 
-                foreach (IPlanElement pe in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.VisibleByFilter))
+                foreach (IPlanElement pe in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects))
                 {
                     tmpDict[pe] = false;
                 }

@@ -128,7 +128,7 @@ namespace DaliControl.Controls.PlanningView.Tools.ArrowTool.States {
 
 		public override void MouseDoubleClick(HandledMouseEventArgs e) {
 			if (e.Button == MouseButtons.Left) 	{
-				IEnumerable<IPlanElement> planElements = Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.Visible);
+				IEnumerable<IPlanElement> planElements = Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects);
 				HitTestInfo hitTestInfo = Tool.PlanningView.CalcHitTestInfo(e.Location, 1.0f, new Predicate<IEditElement>(Tool.HitTestFilterNoDoors));
 				// A label hit counts only if its plan element is visible on the current floor; a
 				// plan element hit opens label editing only for virtual devices.

@@ -105,7 +105,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool.States
                 Tool.PlanningView.CurrentBuilding,
                 Tool.PlanningView.CurrentFloor, 
                 pt,
-                out newVirtualDevice);
+                out newVirtualDevice, null);
 
             // With a counter of 3, three clicks place three devices; the third brings it to 0,
             // which resets and pops the tool below.

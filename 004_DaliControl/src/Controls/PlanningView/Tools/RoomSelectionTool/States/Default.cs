@@ -96,7 +96,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool.States
                // Every room edit element of every plan element on the floor is reset, not only
                // those in HighlightedRoomEditElements. The list is emptied afterwards, so both
                // agree.
-               foreach (IPlanElement planElement in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.Always))
+               foreach (IPlanElement planElement in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects))
                {
                   foreach (IEditElement editElement in Tool.PlanningView.PVDomTree.GetEditElementsForPlanElement(planElement))
                   {

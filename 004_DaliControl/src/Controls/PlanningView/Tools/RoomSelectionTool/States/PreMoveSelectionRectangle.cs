@@ -88,7 +88,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool.States
          // reached through several plan elements is set only once.
          Dictionary<RoomEditElement, bool> roomEditElements = new Dictionary<RoomEditElement, bool>();
 
-         foreach (IPlanElement planElement in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.Always))
+         foreach (IPlanElement planElement in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects))
          {
             foreach (IEditElement editElement in Tool.PlanningView.PVDomTree.GetEditElementsForPlanElement(planElement))
             {
