@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using DaliControl.Core;
+using DaliControl.Core.Attributes;
+using DaliControl.Core.Project;
+using DaliControl.Core.Repository;
+using DaliControl.Core.Shapes;
+using DaliControl.Core.Util;
+using DaliControl.Core.VirtualDevices;
+using Xunit;
+
+namespace DaliControl.Tests.Core
+{
+    [Collection("CoreProject")]
+    public class ProjectFileTests
+    {
+        /// <summary>Everything the project file keeps, as text, so two projects can be compared.</summary>
+        static string Describe()
+        {
+            var lines = new System.Collections.Generic.List<string>();
+            lines.Add(Project.Instance.ProjectType + " " + string.Join(",", RepositoryService.GetBuildingRepository().Select(b => b.Id + ":" + b.Name)));
+            lines.AddRange(RepositoryService.GetFloorRepository().Select(f => "floor " + f.Id + " " + f.Name + " in " + f.Building.Name));
+            lines.AddRange(RepositoryService.GetPlanElementRepository().OrderBy(pe => pe.Id).Select(pe =>
+                pe.GetType().Name + " " + pe.Id + " " + pe.Name + " " + string.Join(";", (pe.Shape.GetVertices() ?? new ShapeVertex[0]).Select(v => v.Position.X + "/" + v.Position.Y))
+                + " in " + (ReferenceEquals(pe.Placement, null) ? "-" : pe.Placement.Floor.Name + "/" + (pe.Placement.Room == null ? "" : pe.Placement.Room.Name) + "/" + (pe.Placement.LightFixture == null ? "" : pe.Placement.LightFixture.Name))));
+            lines.AddRange(RepositoryService.GetVirtualDeviceRepository().OrderBy(d => d.Id).Select(d =>
+                "device " + d.Id + " " + d.VirtualDeviceTemplate.Id + " under " + (d.Parent == null ? "-" : d.Parent.Parent.Name + "." + d.Parent.StubTypeTemplate.Id)
+                + " " + string.Join(",", d.GetAttributes().Cast<IAttribute>().Select(a => a.ParameterTemplate.Id + "=" + d.GetAttributeValue(a)))));
+            lines.AddRange(RepositoryService.GetGroupRepository().Select(g => "group " + g.Id + " " + g.Name + ": " + string.Join(",", g.Children.Select(c => c.Name).OrderBy(n => n))));
+            lines.AddRange(RepositoryService.GetFunctionRepository().SelectMany(f => f.Stubs.Select(s =>
+                "function " + f.Id + " " + f.Name + " " + s.StubTemplate.Id + ": " + string.Join(",", s.Groups.Select(g => g.Name).Concat(s.VirtualDevices.Select(v => v.Name))))));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        [Fact]
+        public void SavedProjectOpensAsTheSameProject()
+        {
+            var p = SampleProject.Build();
+            var levelMax = p.Ballast1.GetAttributes().GetAttributeByParameterTemplate("id-Solrodor-VirtDev-Ballast-DevType0-LevelMax");
+            p.Ballast1.SetAttributeValue(levelMax, 200);
+            string before = Describe();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".obvilin");
+
+            Project.Instance.Save(file);
+            SampleProject.New();
+            Project.Instance.Load(file);
+
+            Assert.Equal(before, Describe());
+            Assert.Equal(10, RepositoryService.GetVirtualDeviceRepository().Count);
+            Assert.Contains("LevelMax=200", Describe());
+            Assert.Equal(file, Project.Instance.Filename);
+            Assert.False(Project.Instance.Modified);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void NewProjectHasOneBuildingWithOneFloor()
+        {
+            SampleProject.New();
+            Assert.Equal("Building", RepositoryService.GetBuildingRepository().Single().Name);
+            Assert.Equal("Floor", RepositoryService.GetFloorRepository().Single().Name);
+            Assert.Empty(RepositoryService.GetPlanElementRepository());
+        }
+    }
+}
