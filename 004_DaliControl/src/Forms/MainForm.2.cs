@@ -656,8 +656,8 @@ namespace DaliControl.Forms {
 
 
 		private static void InitTemplates() {
-			// Sets up the template manager for the default project type.
-			Core.TemplateManager.TemplateManager.Init(Core.Util.Info.DefaultProjectType);
+			// Sets up the template manager for the SolrodorDali project type.
+			Core.TemplateManager.TemplateManager.Init(ProjectType.SolrodorDali);
 		}
 
 

@@ -5,6 +5,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -33,7 +34,7 @@ namespace DaliControl.Forms.Debug
                 var assemblyRow = new LoadedAssemblyRow(assembly) {Index = index++};
                 assemblyList.Add(assemblyRow);
 
-                foreach (var type in assembly.GetTypes())
+                foreach (var type in GetLoadableTypes(assembly))
                 {
                     // Each type row points back to its assembly through that assembly row's Index.
                     // The counter keeps Index distinct across all assemblies and types.
@@ -43,6 +44,22 @@ namespace DaliControl.Forms.Debug
             }
 
             treeListAssemblies.DataSource = assemblyList;
+        }
+
+        /// <summary>
+        /// The assembly's types; where some cannot be loaded (types built on WPF under Mono), the
+        /// others.
+        /// </summary>
+        private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(type => type != null);
+            }
         }
 
         private class LoadedAssemblyRow
