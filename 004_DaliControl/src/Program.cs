@@ -361,7 +361,7 @@ namespace DaliControl
                     }
                     catch (ArgumentException ex)
                     {
-                        Logger.SLogByLine(TraceLevel.Error, ex, "unexpected culture {0}");
+                        Logger.SLogByLine(TraceLevel.Error, ex, "unexpected culture {0}", lang);
                     }
                 }
             }

@@ -148,6 +148,11 @@ namespace DaliControl.Forms
 				Thread threadCollectElements = new Thread(ThreadCollectElements);
 				threadCollectElements.Start();
 			}
+			else
+			{
+				// The chosen file is read, checked and handed to the device right away.
+				FinalizeCollectElements(null);
+			}
 		}
 
 		private void FormConfigDownload_FormClosing(object sender, FormClosingEventArgs e)

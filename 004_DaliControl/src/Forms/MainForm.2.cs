@@ -626,6 +626,10 @@ namespace DaliControl.Forms {
 					data = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, data);
 				}
 				Core.Util.SearchPath.DataDir = data;
+				// The choices the Develop menu stores take effect again at the next start.
+				CoreGlobals.ShowInvisibleItems |= Settings.Default.ShowInvisibleItems;
+				Globals.ShowDeveloperToolTips = Settings.Default.ShowDeveloperToolTips;
+				Core.Util.Info.DefaultProjectType = Settings.Default.DefaultProjectType;
 			}
 			catch (ConfigurationException ex) {
 				// A settings error hides the splash so the message box is visible, then asks the

@@ -478,10 +478,10 @@ namespace DaliControl.Forms
             r1.Color = new Core.Color(0x00, 0x00, 0x00, 0xff);
             r1.LabelOffset = new GeometryLib.Vec2(0, 0);
             r1.Placement = new Placement(bui1, f1, null, null);
-            r1.PlanElementType = PlanElementType.Real;
+            r1.PlanElementType = PlanElementType.Rectangle;
             // The room spans x 160 to 440 and y 72 to 280, a 280 by 208 rectangle on the floor
             // plan.
-            IRectangularShape room1Shape = (IRectangularShape)ShapeFactory.CreateNewShape(ShapeType.Rectangular);
+            IRectangularShape room1Shape = (IRectangularShape)ShapeFactory.CreateNewShape(ShapeType.Rectangle);
             room1Shape.Vertex1 = new GeometryLib.Vec2(160, 72);
             room1Shape.Vertex2 = new GeometryLib.Vec2(440, 280);
             r1.Shape = room1Shape;
@@ -496,9 +496,9 @@ namespace DaliControl.Forms
             // Unlike the room, the fixture's placement names the room as well as the building and
             // floor.
             lf1.Placement = new Placement(bui1, f1, r1, null);
-            lf1.PlanElementType = PlanElementType.Real;
+            lf1.PlanElementType = PlanElementType.Rectangle;
             lf1.IsRGB = false;
-            IRectangularShape lf1Shape = (IRectangularShape)ShapeFactory.CreateNewShape(ShapeType.Rectangular);
+            IRectangularShape lf1Shape = (IRectangularShape)ShapeFactory.CreateNewShape(ShapeType.Rectangle);
             // The fixture spans x 176 to 272 and y 96 to 256, which lies wholly inside the room's
             // rectangle.
             lf1Shape.Vertex1 = new GeometryLib.Vec2(176, 96);

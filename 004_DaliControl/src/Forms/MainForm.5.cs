@@ -103,10 +103,10 @@ namespace DaliControl.Forms
             room.Color = new Core.Color(0, 0, 0, 255);
             room.LabelOffset = new Vec2(-69,  57);
             room.Placement = new Placement(building, floor, null, null);
-            room.PlanElementType = PlanElementType.Room;
+            room.PlanElementType = PlanElementType.Rectangle;
             // The `as` cast yields null if the factory returns another shape type, and the next
             // line would then throw a NullReferenceException.
-            IRectangularShape sh = ShapeFactory.CreateNewShape(ShapeType.Rectangular) as IRectangularShape;
+            IRectangularShape sh = ShapeFactory.CreateNewShape(ShapeType.Rectangle) as IRectangularShape;
             sh.Vertex1 = new Vec2(32, 32);
             sh.Vertex2 = new Vec2(272, 232);
             room.Shape = sh;
@@ -122,9 +122,9 @@ namespace DaliControl.Forms
             light1.Color = new Core.Color(255, 204, 0, 255);
             light1.LabelOffset = new Vec2(0, 0);
             light1.Placement = new Placement(building, floor, room, null);
-            light1.PlanElementType = PlanElementType.Room;
+            light1.PlanElementType = PlanElementType.Rectangle;
             light1.IsRGB = false;
-            IRectangularShape linelight1 = ShapeFactory.CreateNewShape(ShapeType.Rectangular) as IRectangularShape;
+            IRectangularShape linelight1 = ShapeFactory.CreateNewShape(ShapeType.Rectangle) as IRectangularShape;
             linelight1.Vertex1 = new Vec2(144, 64);
             linelight1.Vertex2 = new Vec2(208, 192);
             light1.Shape = linelight1;

@@ -600,7 +600,7 @@ namespace DaliControl.Forms
 
             // Closing goes through the command manager. When Add returns false, the close is
             // cancelled and the flag reset, the same as for the identify lock.
-            IDiscreetCommand closeCommand = new CloseCommand();
+            ICommand closeCommand = new CloseCommand();
             if (!CommandManager.Instance.Add(closeCommand))
             {
                 e.Cancel = true;

@@ -24,7 +24,7 @@ namespace DaliControl.HelpMessageBox
 		/// <summary>
 		/// Shows an Error box without a cancel option and returns the box's dialog result.
 		/// </summary>
-		public static DialogResult Show(string caption, string message, string helpId)
+		public static DialogResult Show(string caption, string message, string helpId = null)
 		{ 
 			if (_mainForm == null)
 			{

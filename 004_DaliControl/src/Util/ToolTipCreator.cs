@@ -241,7 +241,7 @@ namespace DaliControl.Util {
     public static ToolTipControlInfo CreateToolTip(FunctionStructureTreeNode node) {
       ToolTipControlInfo info;
       FunctionStructureTreeNode functionNode = node;
-      if (functionNode.Function.FunctionCheckResults.Result == FunctionCheck.FunctionCheckError.NoError) {
+      if (functionNode.Function.FunctionCheckResults.Result == Core.FunctionCheck.FunctionCheckError.NoError) {
         info = new ToolTipControlInfo(node,
                                       String.Format(GetToolTip(functionNode.Function.FunctionTemplate), functionNode.Function.Name, functionNode.Function.FunctionTemplate.Name),
                                       String.Format(GetToolTipTitle(functionNode.Function.FunctionTemplate), functionNode.Function.Name, functionNode.Function.FunctionTemplate.Name, functionNode.Function.FunctionTemplate.Id));

@@ -1,6 +1,7 @@
 /*
- * Registers the program's own DevExpress bar and editor item kinds before the first form is
- * built. The program uses only the stock item kinds, so there is nothing to register.
+ * Registers the program's own DevExpress bar item kinds before the first form is built. The only
+ * one, BarCheckAndDropDownButton, is an ordinary BarButtonItem to the bar manager and needs no
+ * registration.
  */
 namespace DaliControl.Util.DXExtras
 {

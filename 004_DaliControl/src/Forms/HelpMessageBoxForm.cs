@@ -7,7 +7,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace DaliControl.HelpMessageBox
+namespace DaliControl.Forms
 {
     public class HelpMessageBoxForm : DevExpress.XtraEditors.XtraForm
     {
