@@ -75,7 +75,8 @@ namespace RalleLio.IntefaceImplementations
                 }
             }
             // Prüft das Project gegen das XmlSchma, falls es existiert.
-            xmldoc.Validate(ValidationHandler);
+            if (xmldoc.Schemas.Count > 0)
+                xmldoc.Validate(ValidationHandler);
 
             // The loop runs i = 0 through 50 inclusive, so a listener that never aborts is called
             // 51 times, each time with a maximum of 50.
@@ -151,7 +152,8 @@ namespace RalleLio.IntefaceImplementations
                 }
             }
             // Prüft das Project gegen das XmlSchma, falls es existiert.
-            xmldoc.Validate(ValidationHandler);
+            if (xmldoc.Schemas.Count > 0)
+                xmldoc.Validate(ValidationHandler);
 
 
             // The RealProject assignment after this block runs whether the loop finished, was
