@@ -28,7 +28,7 @@ using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.VirtualDevices.Commands;
-using DaliControl.Core.Resources.Commands;
+using DeletePlanElementCommand = DaliControl.Core.Resources.Commands.DeletePlanElementCommand;
 using DaliDevices = DaliControl.Core.Devices;
 using DaliDevicesCommands = DaliControl.Core.Devices.Commands;
 
