@@ -62,5 +62,62 @@ namespace DaliControl.Tests.Core
             Assert.Equal("Floor", RepositoryService.GetFloorRepository().Single().Name);
             Assert.Empty(RepositoryService.GetPlanElementRepository());
         }
+    
+        /// <summary>The projectfile part of a project, rewritten by edit and checksum-tagged again.</summary>
+        static string ProjectFile(Func<string, string> edit)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            new LoadAndSave().SaveProjectFile(file);
+            string text = File.ReadAllText(file);
+            File.WriteAllText(file, edit(text.Substring(0, text.Length - 20)));
+            uint checksum = 0;
+            Checksum.CalculateChecksum(file, ref checksum, HashOptions.WriteChecksum);
+            return file;
+        }
+
+        [Fact]
+        public void ProjectOfVersion102IsConvertedToTheCurrentTemplates()
+        {
+            var p = SampleProject.Build();
+            var coupler = p.AddDevice("id-Solrodor-VitDev-Button-Coupler_04-MulDev", p.Controller.Stubs[0].Children[0].Stubs[1], 300, 200);
+            string before = Describe();
+            string file = ProjectFile(text => text.Replace("Version=\"105\"", "Version=\"102\"")
+                .Replace("id-Solrodor-VitDev-Button-Coupler_04-MulDev-Channel_", "id-Solrodor-Button-Coupler-Channel_")
+                .Replace("id-Solrodor-VitDev-Button-Coupler_04-MulDev-PushButton-", "id-Solrodor-VirtDev-PushButton-")
+                .Replace("\"id-Solrodor-VitDev-Button-Coupler_04-MulDev\"", "\"id-Solrodor-Button-Coupler\""));
+            Assert.Contains("\"id-Solrodor-Button-Coupler\"", File.ReadAllText(file));
+
+            new LoadAndSave().LoadProjectFile(file);
+
+            Assert.Equal(before, Describe());
+            Assert.Contains("id-Solrodor-VitDev-Button-Coupler_04-MulDev-PushButton-D", Describe());
+        }
+
+        [Fact]
+        public void ChangedProjectFileIsRefused()
+        {
+            SampleProject.Build();
+            string file = ProjectFile(text => text);
+            File.WriteAllText(file, File.ReadAllText(file).Replace("Office", "Kitchen"));
+            Assert.Throws<FileChecksumErrorException>(() => new LoadAndSave().LoadProjectFile(file));
+        }
+
+        [Fact]
+        public void KnxProjectIsOpenedAsKnxProject()
+        {
+            SampleProject.New();
+            Project.Instance.Clear(ProjectType.Knx);
+            var floor = RepositoryService.GetFloorRepository()[0];
+            IVirtualDevice button;
+            foreach (var command in DaliControl.Core.VirtualDevices.Commands.AddVirtualDeviceProxyCommand.CreateDeviceWithSubdevices("Button",
+                DaliControl.Core.TemplateManager.TemplateManager.GetVirtualDeviceTemplateById("id-Knx-VirtDev-PushButton"), null, floor.Building, floor, new global::GeometryLib.Vec2(10, 10), out button, null))
+                SampleProject.Commands.Add(command);
+            string file = ProjectFile(text => text);
+            SampleProject.New();
+            new LoadAndSave().LoadProjectFile(file);
+
+            Assert.Equal(ProjectType.Knx, Project.Instance.ProjectType);
+            Assert.Equal("Button", RepositoryService.GetVirtualDeviceRepository().Single().Name);
+        }
     }
 }
