@@ -1,6 +1,11 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
+using DaliControl.Core.Project;
+using DaliControl.Core.TemplateManager;
+using DaliControl.Core.Util;
 using XmlLib;
 using XmlLibraryMappingFunctions;
 using XmlLibraryProject;
@@ -141,6 +146,38 @@ namespace DaliControl.Tests.Xml
             Assert.False(templates.IdDictionary.ContainsKey("gr1"));
             Assert.False(templates.IdDictionary.ContainsKey("sg1"));
             Assert.True(templates.IdDictionary.ContainsKey("vdt1"));
+        }
+
+        /// <summary>
+        /// TemplateManager loads the template library from the data folder and translates it by the
+        /// Languages entry that matches the UI culture.
+        /// </summary>
+        [Fact]
+        public void TemplateManager_TranslatesTemplatesByTheMatchingLanguage()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string file = Path.Combine(dir, "Mappings", TemplateManager.DefaultSolrodorMappingFileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, Templates);
+            uint hash = 0;
+            Checksum.CalculateChecksum(file, ref hash, HashOptions.WriteChecksum);
+            string dataDir = SearchPath.DataDir;
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                SearchPath.DataDir = dir;
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
+                TemplateManager.Init(ProjectType.SolrodorDali);
+                IVirtualDeviceTemplate template = TemplateManager.GetAvailableVirtualDeviceTemplates()[0];
+                Assert.Equal("Leuchte", template.Name);
+                Assert.Equal("Lights", template.VirtualDeviceGroup.Name);
+            }
+            finally
+            {
+                SearchPath.DataDir = dataDir;
+                Thread.CurrentThread.CurrentUICulture = culture;
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]
