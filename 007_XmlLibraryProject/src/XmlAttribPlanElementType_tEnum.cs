@@ -1,5 +1,5 @@
 /*
- * Stores the PlanElementType attribute as one of the enum values and converts it to and from
+ * Stores the PlanElementType attribute as one of eight enum values and converts it to and from
  * text by position in a parallel string array. The array order must match the enum declaration
  * order. For example, "Door" is at index 3, which converts to the value 3, Door, and Door converts
  * back through PlanElementType_tString[3]. Any text not found in the array becomes Point.
@@ -21,7 +21,7 @@ namespace XmlLibraryProject
         /// The position of each name must equal the numeric value of the matching enum member,
         /// because both conversions below index by that number.
         /// </summary>
-        private readonly string[] PlanElementType_tString = {"Point" , "Rectangle" , "Polygon" , "Door" , "Window" , "HelperLine" , "Circle" , "Ellipse" , "Room" , "Solid" , "Opaque" , "Real" , "AreaMark" , "EllipseLightFixture" , "PLAN_ELEMENT_TYPE_LIGHT_FIXTURE" };
+        private readonly string[] PlanElementType_tString = {"Point" , "Rectangle" , "Polygon" , "Door" , "Window" , "HelperLine" , "Circle" , "Ellipse" };
 
 
 		private PlanElementType_tEnumeration _ePlanElementType_t;
@@ -36,13 +36,6 @@ namespace XmlLibraryProject
 			HelperLine,
 			Circle,
 			Ellipse,
-			Room,
-			Solid,
-			Opaque,
-			Real,
-			AreaMark,
-			EllipseLightFixture,
-			PLAN_ELEMENT_TYPE_LIGHT_FIXTURE,
 		}
 
 		public override string[] GetEnumeration( )
@@ -53,7 +46,7 @@ namespace XmlLibraryProject
 		private string ConvertToString(PlanElementType_tEnumeration e)
 		{
 			// Casts the enum to its index. This relies on the members keeping their implicit
-			// values in declaration order.
+			// values 0 through 7.
 			return PlanElementType_tString[(int)e];
 		}
 
