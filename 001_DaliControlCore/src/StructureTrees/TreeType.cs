@@ -13,6 +13,12 @@ namespace DaliControl.Core.StructureTrees
     Functions,
     BusTopology,
 
+    // Trees the planning view and the tree control test for, which this program does not show
+    VDevicesWithLights,
+    GraphicsSelectionTree,
+    EmailTree,
+    TemplatesTree,
+
     // The names the program's forms use for the same trees
     Root = None,
     Virtual = None,
@@ -22,11 +28,9 @@ namespace DaliControl.Core.StructureTrees
     Structure = Rooms,
     StructureTreeView = Rooms,
     FloorplanningTree = Rooms,
-    GraphicsSelectionTree = Rooms,
     PlaceDevices = DeviceSelection,
     VirtualDevices = DeviceSelection,
     PlanElement = DeviceSelection,
-    TemplatesTree = DeviceSelection,
     Group = Groups,
     Grouping = Groups,
     GroupTree = Groups,
@@ -34,8 +38,6 @@ namespace DaliControl.Core.StructureTrees
     Function = Functions,
     SetFunctions = Functions,
     FunctionTreeView = Functions,
-    VDevicesWithLights = Functions,
-    EmailTree = Functions,
     Device = BusTopology,
     TreeTypeDevice = BusTopology,
     Identify = BusTopology,
