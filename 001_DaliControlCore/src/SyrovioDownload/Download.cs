@@ -434,7 +434,7 @@ namespace DaliControl.Core.SyrovioDownload
                                 }
                                 break;
                             }
-                        case XmlLibraryMappingFunctions.DeviceClass.ButtonInterface:
+                        case XmlLibraryMappingFunctions.DeviceClass.DaliBusController:
                             {
                                 // The button interface carries project-wide values, so its
                                 // attributes go onto the root element instead of a port.

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using DaliControl.Core.Devices;
+using DaliControl.Core.Devices.Commands;
+using DaliControl.Core.Repository;
+using DaliControl.Core.StructureTrees;
+using DaliControl.Core.StructureTrees.Nodes;
+using DaliControl.Core.SyrovioDownload;
+using DaliControl.Core.Util.Xml;
+using DaliControl.Core.VirtualDevices;
+using RenteLor;
+using Xunit;
+
+namespace DaliControl.Tests.Core
+{
+    [Collection("CoreProject")]
+    public class DownloadTests
+    {
+        static readonly string Schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Schemas", "SolrodorConfig01.xsd");
+
+        /// <summary>Reads in the controller's installation and links each found device to its planned one.</summary>
+        static SampleProject ReadInAndLink()
+        {
+            var p = SampleProject.Build();
+            var installation = new XmlDocument();
+            installation.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Core", "Installation.xml"));
+            bool notAllFound;
+            foreach (var command in CreateDeviceCommand.CreateDeviceWithSubdevices(installation, 0, "ctrl-1", "Controller",
+                new[] { SolrodorPortStatus.On, SolrodorPortStatus.On, SolrodorPortStatus.On, SolrodorPortStatus.On }, out notAllFound))
+            {
+                SampleProject.Commands.Add(command);
+            }
+            SampleProject.Commands.SetMarker("read in");
+            Assert.False(notAllFound);
+            foreach (var pair in new[] { Tuple.Create("B0-1", p.Ballast1), Tuple.Create("B0-2", p.Ballast2), Tuple.Create("C0-1", p.Sensor) })
+            {
+                var device = RepositoryService.GetDeviceRepository().Single(d => ((DaliDevice)d).SolrodorId == pair.Item1);
+                SampleProject.Commands.Add(new LinkVirtualDeviceToDeviceProxyCommand { Device = device, VirtualDevice = pair.Item2 });
+            }
+            SampleProject.Commands.SetMarker("link");
+            return p;
+        }
+
+        [Fact]
+        public void DownloadOfTheProjectIsValidAgainstTheSchema()
+        {
+            var p = ReadInAndLink();
+            Assert.Same(p.Ballast1, RepositoryService.GetDeviceRepository().Single(d => ((DaliDevice)d).SolrodorId == "B0-1").VirtualDevice);
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+
+            var download = new Download(dir, false);
+            Assert.True(download.StartDownload());
+
+            Assert.Empty(download.ErrorList);
+            int errors;
+            var written = XmlDocumentReaderAndValidator.ReadAndValidate(download.OutFileName, out errors, Schema);
+            Assert.NotNull(written);
+            Assert.Equal(0, errors);
+            Assert.Equal(2, written.SelectNodes("/SolrodorConfig/Group/Device").Count);
+            Assert.Single(written.SelectNodes("/SolrodorConfig/Function"));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void BusTopologyTreeShowsTheFoundDevicesUnderTheirPort()
+        {
+            var p = ReadInAndLink();
+            var tree = StructureTreeManager.Instance.GetTreeCreator(TreeType.BusTopology);
+            tree.Update();
+            var port0 = tree.GetRootNode().Children.Single().Children.First(n => n.DisplayText == "Port 0");
+            Assert.Equal(new[] { "Ballasts: B0-1, B0-2", "Couplers: C0-1" }, port0.Children.Select(stub => stub.DisplayText + ": " + string.Join(", ", stub.Children.Select(n => ((DaliDevice)((DeviceStructureTreeNode)n).Device).SolrodorId))));
+        }
+    }
+}
