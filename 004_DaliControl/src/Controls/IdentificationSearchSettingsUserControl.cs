@@ -95,6 +95,7 @@ namespace DaliControl.Controls
       _eventCaptions.Add((int)SensorEvent.DoublePress, SearchSettingsStrings.SensorEventDoublePress);
       _eventCaptions.Add((int)SensorEvent.SelectButtonIsPressed, SearchSettingsStrings.SensorEventSelectButtonIsPressed);
       _eventCaptions.Add((int)SensorEvent.Movement, SearchSettingsStrings.SensorEventMovement);
+      _eventCaptions.Add((int)SensorEvent.Area, SearchSettingsStrings.SensorEventArea);
     }
 
     public void UpdateData(object sender, EventArgs e)

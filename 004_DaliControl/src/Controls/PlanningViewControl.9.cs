@@ -108,7 +108,7 @@ namespace DaliControl.Controls
 
             var tools = AppDomain.CurrentDomain.GetAssemblies()
                 .Cast<System.Reflection.Assembly>()
-                .SelectMany(assembly => assembly.GetTypes().Cast<Type>(), (assembly, type) => new { assembly, type })
+                .SelectMany(assembly => LoadableTypes(assembly), (assembly, type) => new { assembly, type })
                 .Select(a => new
                 {
                     a,
@@ -342,6 +342,22 @@ namespace DaliControl.Controls
                         CurrentTool = e.Item.Tag as PlanningView.Tools.ITool;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// The types of the assembly that can be loaded; an assembly that names types of a missing
+        /// assembly (such as WPF under Mono) yields the others.
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(type => type != null);
             }
         }
 
