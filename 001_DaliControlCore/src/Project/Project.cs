@@ -225,7 +225,7 @@ namespace DaliControl.Core.Project {
             get { return filename; }
             set {
                 if(filename != value) {
-                    if(filename == null) throw new System.ArgumentNullException("value");
+                    if(value == null) throw new System.ArgumentNullException("value");
                     filename = value;
                     OnFilenameChanged();
                 }

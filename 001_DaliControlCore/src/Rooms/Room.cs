@@ -1,11 +1,13 @@
 /*
  * A room on the plan, drawn as a rectangle or a polygon. The plan elements placed in it (devices,
- * light fixtures, doors, windows) are those whose placement names this room; the doors and windows
- * on its edges depend on it and go when it is deleted, the other elements stay on the floor.
+ * light fixtures, doors, windows, helper lines) are those whose placement names this room; the doors
+ * and windows on its edges and the helper lines in it depend on it and go when it is deleted, the
+ * other elements stay on the floor.
  */
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DaliControl.Core.HelperLines;
 using DaliControl.Core.Repository;
 using DaliControl.Core.RoomWindows;
 using DaliControl.Core.Shapes;
@@ -43,7 +45,7 @@ namespace DaliControl.Core.Rooms
 
         public override IEnumerable<IPlanElement> GetDependentPlanElements()
         {
-            return GetPlanElements().Where(pe => pe is IRoomDoor || pe is IRoomWindow).ToList();
+            return GetPlanElements().Where(pe => pe is IRoomDoor || pe is IRoomWindow || pe is IHelperLine).ToList();
         }
 
         public override List<IPlanElement> ConnectedPlanElements

@@ -89,5 +89,24 @@ namespace DaliControl.Tests.Core
                 "      " + p.Ballast1.Name, "      " + p.Ballast2.Name, "  Ungrouped devices", "    " + ballast3.Name, ""),
                 Tree(tree.GetRootNode()));
         }
+    
+        [Fact]
+        public void DeletingARoomDeletesItsDoorWindowAndHelperLineAndLeavesTheRestOnTheFloor()
+        {
+            var p = SampleProject.Build();
+            var view = new PlanningViewStandIn(p);
+            CheckGeometry(p, view);
+
+            SampleProject.Commands.Add(new DeletePlanElementProxyCommand { PlanElements = new List<IPlanElement> { p.Room }, PlanningView = view, Silent = true });
+
+            var left = DaliControl.Core.Repository.RepositoryService.GetPlanElementRepository().ToList();
+            Assert.DoesNotContain(p.Room, left);
+            Assert.DoesNotContain(p.Door, left);
+            Assert.DoesNotContain(p.Window, left);
+            Assert.DoesNotContain(p.HelperLine, left);
+            Assert.Contains(p.LightFixture, left);
+            Assert.Null(p.LightFixture.Placement.Room);
+            Assert.Same(p.LightFixture, p.Ballast1.Placement.LightFixture);
+        }
     }
 }

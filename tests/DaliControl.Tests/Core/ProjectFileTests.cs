@@ -22,8 +22,8 @@ namespace DaliControl.Tests.Core
             lines.Add(Project.Instance.ProjectType + " " + string.Join(",", RepositoryService.GetBuildingRepository().Select(b => b.Id + ":" + b.Name)));
             lines.AddRange(RepositoryService.GetFloorRepository().Select(f => "floor " + f.Id + " " + f.Name + " in " + f.Building.Name));
             lines.AddRange(RepositoryService.GetPlanElementRepository().OrderBy(pe => pe.Id).Select(pe =>
-                pe.GetType().Name + " " + pe.Id + " " + pe.Name + " " + string.Join(";", (pe.Shape.GetVertices() ?? new ShapeVertex[0]).Select(v => v.Position.X + "/" + v.Position.Y))
-                + " in " + (ReferenceEquals(pe.Placement, null) ? "-" : pe.Placement.Floor.Name + "/" + (pe.Placement.Room == null ? "" : pe.Placement.Room.Name) + "/" + (pe.Placement.LightFixture == null ? "" : pe.Placement.LightFixture.Name))));
+                pe.GetType().Name + " " + pe.Id + " " + pe.Name + " " + string.Join(";", ((pe.Shape == null ? null : pe.Shape.GetVertices()) ?? new ShapeVertex[0]).Select(v => v.Position.X + "/" + v.Position.Y))
+                + " in " + (ReferenceEquals(pe.Placement, null) ? "-" : pe.Placement.Floor.Name + "/" + (pe.Placement.Room == null ? "" : pe.Placement.Room.Name) + "/" + (pe.Placement.LightFixture == null ? "" : pe.Placement.LightFixture.Name)) + " " + (pe.Placement as RoomDoorPlacement)));
             lines.AddRange(RepositoryService.GetVirtualDeviceRepository().OrderBy(d => d.Id).Select(d =>
                 "device " + d.Id + " " + d.VirtualDeviceTemplate.Id + " under " + (d.Parent == null ? "-" : d.Parent.Parent.Name + "." + d.Parent.StubTypeTemplate.Id)
                 + " " + string.Join(",", d.GetAttributes().Cast<IAttribute>().Select(a => a.ParameterTemplate.Id + "=" + d.GetAttributeValue(a)))));

@@ -1,5 +1,5 @@
 // Test helper: a project built the way the program's tools build it (commands through the
-// CommandManager): one room with a light fixture, a DALI controller with two ballasts in the
+// CommandManager): one room with a door, a window, a helper line and a light fixture, a DALI controller with two ballasts in the
 // fixture and a presence/brightness sensor, a group of the two ballasts and a switch function
 // with the group on its actuator stub and the presence channel on its on/off stub.
 using System;
@@ -13,11 +13,14 @@ using DaliControl.Core.Functions;
 using DaliControl.Core.Functions.Commands;
 using DaliControl.Core.Groups;
 using DaliControl.Core.Groups.Commands;
+using DaliControl.Core.HelperLines;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.PlanElements.Commands;
 using DaliControl.Core.Project;
 using DaliControl.Core.Repository;
+using DaliControl.Core.RoomDoors;
 using DaliControl.Core.Rooms;
+using DaliControl.Core.RoomWindows;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.TemplateManager;
 using DaliControl.Core.VirtualDevices;
@@ -37,6 +40,7 @@ namespace DaliControl.Tests.Core
         public IFloor Floor;
         public IRoom Room;
         public ILightFixture LightFixture;
+        public IPlanElement Door, Window, HelperLine;
         public IVirtualDevice Controller, Ballast1, Ballast2, Sensor;
         public IGroup Group;
         public IFunction Function;
@@ -91,6 +95,17 @@ namespace DaliControl.Tests.Core
             p.LightFixture.LightPoints.Resize(2);
             Commands.Add(new AddPlanElementCommand { NewPlanElement = p.LightFixture, ParentBuilding = p.Building });
             Commands.SetMarker("fixture");
+            p.Door = new RoomDoor { Placement = new RoomDoorPlacement(p.Building, p.Floor, p.Room, 0, 0.2, 0.4, RoomDoorOrientation.LeftIn) };
+            p.Window = new RoomWindow { Placement = new RoomDoorPlacement(p.Building, p.Floor, p.Room, 2, 0.5, 0.7, RoomDoorOrientation.RightOut) };
+            var line = (ILineShape)ShapeFactory.CreateNewShape(ShapeType.Line);
+            line.Start = new Vec2(300, 80);
+            line.End = new Vec2(300, 270);
+            p.HelperLine = new HelperLine { Name = "Line", Placement = new Placement(p.Building, p.Floor, p.Room), Shape = line };
+            foreach (var element in new[] { p.Door, p.Window, p.HelperLine })
+            {
+                Commands.Add(new AddPlanElementCommand { NewPlanElement = element, ParentBuilding = p.Building });
+            }
+            Commands.SetMarker("door, window, helper line");
 
             p.Controller = p.AddDevice("id-Solrodor-VirtDev-DaliProf", null, 424, 96);
             var port0 = p.Controller.Stubs[0].Children[0];
