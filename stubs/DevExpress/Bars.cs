@@ -526,6 +526,7 @@ namespace DevExpress.XtraBars
     {
         private BarManager manager;
         private bool layingOut;
+        private bool layoutAgain;
 
         public BarDockControl()
         {
@@ -543,15 +544,30 @@ namespace DevExpress.XtraBars
             Dock = side == BarDockStyle.Bottom ? DockStyle.Bottom : side == BarDockStyle.Left ? DockStyle.Left : side == BarDockStyle.Right ? DockStyle.Right : DockStyle.Top;
         }
 
-        /// <summary>Places the strips: rows by DockRow, left to right by DockCol; whole-row bars take the width.</summary>
+        /// <summary>
+        /// Places the strips: rows by DockRow, left to right by DockCol; whole-row bars take the width.
+        /// A resize that arrives while placing (the form docking this control anew after its height
+        /// changed) places them once more when it changed the width.
+        /// </summary>
         internal void LayoutBars()
         {
-            if (manager == null || layingOut)
+            if (manager == null)
                 return;
+            if (layingOut)
+            {
+                layoutAgain = true;
+                return;
+            }
             layingOut = true;
             try
             {
-                LayoutBarsCore();
+                int width;
+                do
+                {
+                    layoutAgain = false;
+                    width = Width;
+                    LayoutBarsCore();
+                } while (layoutAgain && Width != width);
             }
             finally
             {
