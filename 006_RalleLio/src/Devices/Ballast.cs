@@ -31,7 +31,10 @@ namespace RalleLio.Devices
       // null and the next line throws.
       PropertyDescriptor descriptor = TypeDescriptor.GetProperties(GetType())[propName];
       BrowsableAttribute attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
+      // The field is "browsable" in .NET Framework and the auto-property's backing field in Mono.
       System.Reflection.FieldInfo fieldInfo = attrib.GetType().GetField("browsable",
+              System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+          ?? attrib.GetType().GetField("<Browsable>k__BackingField",
               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
       // Overwrites the value stored in the attribute, so a grid that reads the descriptor
       // afterwards shows or hides the property to match.

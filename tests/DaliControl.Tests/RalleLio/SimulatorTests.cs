@@ -152,6 +152,35 @@ namespace DaliControl.Tests.RalleLio
         }
 
         [Fact]
+        public void Window_APropertyGridShowsTheBallastStateToEdit_AndDeviceType7RowsOnlyForSuchBallasts()
+        {
+            ISyrovioControllerDevice controller = LoadedController();
+            var categories = new Dictionary<string, List<string>>();
+            using (var grid = new PropertyGrid())
+            {
+                foreach (string id in new[] { "B0001", "B0002" })
+                {
+                    object ballast = controller.GetType().GetMethod("FindBallast").Invoke(controller, new object[] { id });
+                    ballast.GetType().GetMethod("SetBrowsability").Invoke(ballast, null);
+                    grid.SelectedObject = ballast;
+                    GridItem root = grid.SelectedGridItem;
+                    while (root.Parent != null)
+                        root = root.Parent;
+                    categories.Clear();
+                    foreach (GridItem category in root.GridItems)
+                    {
+                        categories[category.Label] = new List<string>();
+                        foreach (GridItem row in category.GridItems)
+                            categories[category.Label].Add(row.Label);
+                    }
+                    Assert.Equal(id == "B0002", categories.ContainsKey("Device type 7 settings"));
+                }
+            }
+            Assert.Contains("State", categories["Status"]);
+            Assert.Contains("Error", categories["Status"]);
+        }
+
+        [Fact]
         public void Download_MakesTheConfigurationTheInstallation_AndNeedsAProject()
         {
             ISyrovioControllerDevice controller = LoadedController();
