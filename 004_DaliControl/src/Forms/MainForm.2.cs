@@ -626,6 +626,10 @@ namespace DaliControl.Forms {
 					data = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, data);
 				}
 				Core.Util.SearchPath.DataDir = data;
+				// The choices the Develop menu stores take effect again at the next start.
+				CoreGlobals.ShowInvisibleItems |= Settings.Default.ShowInvisibleItems;
+				Globals.ShowDeveloperToolTips = Settings.Default.ShowDeveloperToolTips;
+				Core.Util.Info.DefaultProjectType = Settings.Default.DefaultProjectType;
 			}
 			catch (ConfigurationException ex) {
 				// A settings error hides the splash so the message box is visible, then asks the
@@ -656,8 +660,8 @@ namespace DaliControl.Forms {
 
 
 		private static void InitTemplates() {
-			// Sets up the template manager for the default project type.
-			Core.TemplateManager.TemplateManager.Init(Core.Util.Info.DefaultProjectType);
+			// Sets up the template manager for the SolrodorDali project type.
+			Core.TemplateManager.TemplateManager.Init(ProjectType.SolrodorDali);
 		}
 
 
