@@ -431,6 +431,15 @@ namespace DaliControl.Core.Project
                     _allLoadedElements.Add(stub.Id, stub);
                 }
 
+                // Device connections get their saved IDs, so the functions read later can link them.
+                foreach (XmlLib.ElementBase dc in xmlVDev.DeviceConnection.ElementList)
+                {
+                    var xmlDeviceConnection = (DeviceConnectionType)dc;
+                    var connection = virtualDevice.Connections.First(c => c.Template.Id == xmlDeviceConnection.Attributes.TemplateId.Value);
+                    connection.Id = xmlDeviceConnection.Attributes.Id.Value;
+                    _allLoadedElements.Add(connection.Id, connection);
+                }
+
                 //Attributes
                 {
                     IAttributed attr = virtualDevice;
@@ -673,6 +682,17 @@ namespace DaliControl.Core.Project
                     }
                 }
                 // create dynamic parameters after device stubs have been set
+                // Linking a function connection also links the device connection back to it.
+                foreach (XmlLib.ElementBase fc in xmlFunction.FunctionConnection.ElementList)
+                {
+                    var xmlFunctionConnection = (FunctionConnection1Type)fc;
+                    var connection = function.Connections.First(c => c.ConnectionTemplate.Id == xmlFunctionConnection.Attributes.TemplateId.Value);
+                    foreach (XmlLib.ElementBase vdc in xmlFunctionConnection.VirtualDeviceConnection.ElementList)
+                    {
+                        connection.VirtualDeviceConnections.Add((IVirtualDeviceConnection)_allLoadedElements[((VirtualDeviceConnectionType)vdc).Attributes.IdRef.Value]);
+                    }
+                }
+
                 DynamicParameterItems.DynamicParameterItemsUpdater.UpdateFunction(function, true);
 
                 //Attributes
@@ -875,6 +895,7 @@ namespace DaliControl.Core.Project
                     foreach (IVirtualDeviceConnection con in virtDev.Connections)
                     {
                         var deviceConnection = xmlVDev.AddNewDeviceConnection();
+                        deviceConnection.Attributes.Id.Value = con.Id;
                         deviceConnection.Attributes.TemplateId.Value = con.Template.Id;
                         foreach (IFunctionConnection stub in con.FunctionConnections)
                         {
