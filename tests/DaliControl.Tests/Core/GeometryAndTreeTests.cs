@@ -108,5 +108,21 @@ namespace DaliControl.Tests.Core
             Assert.Null(p.LightFixture.Placement.Room);
             Assert.Same(p.LightFixture, p.Ballast1.Placement.LightFixture);
         }
+    
+        [Fact]
+        public void DeviceTreeNestsDevicesInTheirStubsAndFunctionTreeShowsWhatIsConnected()
+        {
+            var p = SampleProject.Build();
+            var devices = StructureTreeManager.Instance.GetTreeCreator(TreeType.DeviceSelection);
+            devices.Update();
+            var functions = StructureTreeManager.Instance.GetTreeCreator(TreeType.Functions);
+            functions.Update();
+
+            var port0 = devices.GetRootNode().Children.Single().Children.Single().Children[0];
+            Assert.Equal(string.Join(Environment.NewLine, "Port 0", "  Ballasts", "    " + p.Ballast1.Name, "    " + p.Ballast2.Name,
+                "  Couplers", "    " + p.Sensor.Name, "      Presence", "      Brightness", ""), Tree(port0));
+            Assert.Equal(string.Join(Environment.NewLine, "Building", "  Lighting", "    " + p.Function.Name, "      Lights", "        " + p.Group.Name,
+                "      On", "      Off", "      On/Off", "        Presence", ""), Tree(functions.GetRootNode()));
+        }
     }
 }
