@@ -570,7 +570,7 @@ namespace DaliControl.Core.CommandInfrastructure
       int markerIndex = FindNextNearestMarker(nextCommand);
 
       int commandIndexFirst = nextCommand;
-      int commandIndexAfterMarker = (markerIndex == -1 || markerIndex >= markers.Count) ? commands.Count - 1 : markers[markerIndex].Index;
+      int commandIndexAfterMarker = (markerIndex == -1 || markerIndex >= markers.Count) ? commands.Count : markers[markerIndex].Index;
 
       // Because we don't know the state of the flags any more
       bool lastProjectModified = environment.CommandSystemProject.Modified;

@@ -62,7 +62,7 @@ namespace DaliControl.Core.Commands
 
             // Only a modified project triggers the question. Save queues a SaveFileCommand and
             // fails preparation if the manager rejects it, DontSave continues, and Cancel aborts;
-            // all three answers return straight from the switch.
+            // after Save and DontSave the project type is asked below.
             if (environment.CommandSystemProject.Modified)
                 switch (environment.ConfirmModified(DaliControl.Core.CommandInfrastructure.ConfirmModifiedReason.New))
                 {
@@ -71,14 +71,13 @@ namespace DaliControl.Core.Commands
                         {
                             return false;
                         }
-                        return true;
+                        break;
                     case DaliControl.Core.CommandInfrastructure.ConfirmModifiedResult.DontSave:
-                        return true;
+                        break;
                     case DaliControl.Core.CommandInfrastructure.ConfirmModifiedResult.Cancel:
                         return false;                    
                 }
-            // Reached when the project is unmodified or ConfirmModified returns any other value.
-            // The type chosen here is what Execute passes to Clear.
+            // Reached unless the user cancelled. The type chosen here is what Execute passes to Clear.
             _projectType = environment.ChooseProjectType();
             return true;
         }

@@ -101,9 +101,9 @@ namespace DaliControl.Core.FastConfigUtils
         }
 
         /// <summary>
-        /// Returns the device's grandparent when the grandparent's template GroupId differs from
-        /// the device's own. If the parent or grandparent is missing, or if the GroupId matches, it
-        /// logs an error and throws.
+        /// Climbs the device tree two levels at a time and returns the first ancestor whose template
+        /// GroupId differs from the device's own. If it reaches the top without one, it logs an
+        /// error and throws.
         /// </summary>
         private IVirtualDevice GetParentWithDifferentGroupId(IVirtualDevice device)
         {
@@ -116,12 +116,12 @@ namespace DaliControl.Core.FastConfigUtils
                     Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Error,  "no parent found {0}", device);
                     throw new Exception("no parent found");
                 }
-                retVal = device.Parent.Parent;
+                retVal = retVal.Parent.Parent;
                 if (retVal.VirtualDeviceTemplate.GroupId != currentGroupId)
                 {
                     return retVal;
                 }
-            } while (retVal.Parent == null);
+            } while (retVal.Parent != null);
             Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Error,  "no parent found {0}", device);
             throw new Exception("no parent found");
         }

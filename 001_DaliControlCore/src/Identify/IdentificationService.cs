@@ -135,10 +135,10 @@ namespace DaliControl.Core.Identify
             if (!BlinkingChainIdentification.Instance.IsStarted)
                 BlinkingChainIdentification.Instance.SyrovioControllerDevice = dev;
 
-            if (!BlinkingChainIdentification.Instance.IsStarted)
+            if (!OnOffIdentifyBallast.Instance.IsStarted)
                 OnOffIdentifyBallast.Instance.SyrovioControllerDevice = dev;
 
-            if (!BlinkingChainIdentification.Instance.IsStarted)
+            if (!OnOffIdentifySensor.Instance.IsStarted)
                 OnOffIdentifySensor.Instance.SyrovioControllerDevice = dev;
 
             

@@ -1,8 +1,8 @@
 /*
  * Creates a group from a group template as an undoable command. PrepareExecute builds the group
  * and names it, either from DefaultName without asking or from the template name after a rename
- * prompt that the user can cancel. Execute stores the group in the group repository and then
- * creates and stores one subgroup for each subgroup template. Unexecute removes the subgroups and
+ * prompt that the user can cancel, and creates one subgroup for each subgroup template. Execute
+ * stores the group and its subgroups in the group repository. Unexecute removes the subgroups and
  * then the group.
  */
 using XmlLibraryMappingFunctions;
@@ -97,12 +97,8 @@ namespace DaliControl.Core.Groups.Commands
         {
             IRepository<IGroupCommon> repository = RepositoryService.GetGroupRepository();
             repository.Add(_newGroup);
-            foreach (ISubGroupTemplate sgt in _groupTemplate.SubGroupTemplates)
+            foreach (ISubGroup subGroup in _newGroup.SubGroups)
             {
-                // Each subgroup is built from its template, the new group and the building, and it
-                // goes into the group's list and the repository.
-                ISubGroup subGroup = new SubGroup(sgt, _newGroup, this.Building);
-                _newGroup.SubGroups.Add(subGroup);
                 repository.Add(subGroup);
             }
         }
@@ -125,6 +121,12 @@ namespace DaliControl.Core.Groups.Commands
             // Requires GroupTemplate; CanExecute reports false while it or Building is null.
             _newGroup = new Group(GroupTemplate);
             _newGroup.Building = _building;
+            foreach (ISubGroupTemplate sgt in _groupTemplate.SubGroupTemplates)
+            {
+                // Each subgroup is built once from its template, the new group and the building,
+                // so a redo puts the same subgroups back.
+                _newGroup.SubGroups.Add(new SubGroup(sgt, _newGroup, this.Building));
+            }
 
             if (string.IsNullOrEmpty(DefaultName))
             {

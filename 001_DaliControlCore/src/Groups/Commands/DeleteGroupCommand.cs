@@ -84,8 +84,7 @@ namespace DaliControl.Core.Groups.Commands
 
         /// <summary>
         /// Adds an undo entry tagged with the sub group, removes the sub group from the Groups of
-        /// each device in _group.Children, and removes _group from the group repository. Execute
-        /// calls it after the group's own children have already been removed.
+        /// each of its devices, and removes the sub group from the group repository.
         /// </summary>
         private void DeleteSubGroup(ISubGroup subGroup)
         {
@@ -95,7 +94,7 @@ namespace DaliControl.Core.Groups.Commands
 
             undoInfo.subGroup = subGroup;
 
-            foreach (IVirtualDevice gwgroupElement in _group.Children)
+            foreach (IVirtualDevice gwgroupElement in subGroup.Children.ToArray())
             {
                 undoInfo.groupElements.Add(gwgroupElement);
                 gwgroupElement.Groups.Remove(subGroup);
@@ -103,7 +102,7 @@ namespace DaliControl.Core.Groups.Commands
 
             DaliControl.Core.Repository.IRepository<IGroupCommon> groupRepository = DaliControl.Core.Repository.RepositoryService.GetGroupRepository();
                     
-            groupRepository.Remove(_group);
+            groupRepository.Remove(subGroup);
 
         }
 
@@ -286,6 +285,7 @@ namespace DaliControl.Core.Groups.Commands
                 }
                 else
                 {
+                    groupRepository.Add(undoInfo.subGroup);
                     AddChildren(undoInfo.subGroup, undoInfo.groupElements);
                 }
             }
