@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using DaliControl.Core.Attributes.PP;
 using DaliControl.Core.CommandInfrastructure;
+using DaliControl.Core.Common;
 
 namespace DaliControl.Core.Attributes
 {
@@ -24,10 +25,9 @@ namespace DaliControl.Core.Attributes
     /// <summary>
     /// A name to show for an object, its symbol, and an event when the name changes.
     /// </summary>
-    public interface IDisplayName
+    public interface IDisplayName : ISymbolId
     {
         string DisplayName { get; }
-        string SymbolId { get; }
         event EventHandler DisplayNameChanged;
     }
 }

@@ -5,11 +5,19 @@ using DaliControl.Core.Interfaces;
 
 namespace DaliControl.Core.Common
 {
-    public interface ICommon : IEntity, IId, IUsedNames
+    public interface ICommon : IEntity, IId, IUsedNames, ISymbolId
     {
         string Name { get; set; }
-        string SymbolId { get; }
         bool CanRename { get; }
         bool CheckName(string name);
+    }
+
+    /// <summary>
+    /// The symbol an object is drawn with; shared by ICommon and IDisplayName, so an object that is
+    /// both has one SymbolId.
+    /// </summary>
+    public interface ISymbolId
+    {
+        string SymbolId { get; }
     }
 }
