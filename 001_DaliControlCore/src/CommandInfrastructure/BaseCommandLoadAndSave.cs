@@ -577,7 +577,7 @@ namespace DaliControl.Core.CommandInfrastructure {
             if(attr == null || attr.Value == "null") {
                 return null;
             }
-            var i = RepositoryService.GetElementById(attr.Value);
+            var i = (IId)RepositoryService.GetElementById(attr.Value);
             return i;
         }
 
