@@ -82,7 +82,7 @@ namespace DaliControl.Core.CommandInfrastructure
             {
                 return;
             }
-            IDCreator.CreateTestIds = false;
+            IDCreator.CreateTestIds = true;
             IDCreator.Reset();
 
             XmlDocument doc = new XmlDocument();
@@ -150,8 +150,8 @@ namespace DaliControl.Core.CommandInfrastructure
         
         private void InitCommandLogging()
         {
-            // Recording sets CreateTestIds to true, while replay sets it to false, and both reset
-            // IDCreator before use.
+            // Recording and replay both number the ids from a reset IDCreator, so the replay gives
+            // the objects the ids that the recorded commands refer to.
             IDCreator.CreateTestIds = true;
             IDCreator.Reset();
             XmlWriterSettings settings = new XmlWriterSettings();

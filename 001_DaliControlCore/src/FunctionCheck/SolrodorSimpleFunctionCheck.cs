@@ -52,10 +52,9 @@ namespace DaliControl.Core.FunctionCheck
 
             if (result2 != FunctionCheckError.NoError)
             {
-                // This replaces the flags gathered from the other stubs rather than ORing with
-                // them. Only in this case are the alternatives' messages shown. Attribute flags
-                // are added afterwards.
-                result = result2;
+                // Added to the flags gathered from the other stubs. Only in this case are the
+                // alternatives' messages shown. Attribute flags are added afterwards.
+                result |= result2;
                 errorMsgBuilder.Append(errorParameters.ToString());
             }
 

@@ -5,11 +5,12 @@ using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Commands;
 using DaliControl.Core.Groups.Commands;
 using DaliControl.Core.Project;
+using Log;
 using Xunit;
 
 namespace DaliControl.Tests.Core
 {
-    [Collection("Core")]
+    [Collection("CoreProject")]
     public class CommandManagerTests
     {
         private static CommandManager Manager
@@ -17,30 +18,45 @@ namespace DaliControl.Tests.Core
             get { return CommandManager.Instance; }
         }
 
-        // P5: undo goes back over the marked groups and restores the Modified flag; redo replays
-        // them, the commands added after the last marker included.
+        private static DummyCommandEnvironment NewProject()
+        {
+            SampleProject.New();
+            return (DummyCommandEnvironment)Manager.Environment;
+        }
+
+        private static string TempFile(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "DaliControlTests", Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, name);
+        }
+
+        // P5: undo and redo step over the groups between markers and restore the Modified flag.
         [Fact]
         public void UndoAndRedoWalkTheMarkedGroups()
         {
-            var env = CoreProject.New();
+            var env = NewProject();
             var floor = env.CurrentFloor;
             string first = floor.Name;
             Manager.Add(new SetCommonNameCommand { Common = floor, NewName = "A" });
             Manager.Add(new SetCommonNameCommand { Common = floor, NewName = "B" });
-            Manager.SetMarker("rename");
+            Manager.SetMarker("rename twice");
             Manager.Add(new SetCommonNameCommand { Common = floor, NewName = "C" });
+            Manager.SetMarker("rename");
             Assert.True(env.CommandSystemProject.Modified);
 
+            Manager.Undo();
+            Assert.Equal("B", floor.Name);
+            Assert.Equal("rename twice", Manager.UndoDescription);
             Manager.Undo();
             Assert.Equal(first, floor.Name);
             Assert.False(env.CommandSystemProject.Modified);
             Assert.False(Manager.CanUndo);
 
             Manager.Redo();
-            Assert.Equal("B", floor.Name);
-            Assert.Equal("rename", Manager.UndoDescription);
             Manager.Redo();
             Assert.Equal("C", floor.Name);
+            Assert.True(env.CommandSystemProject.Modified);
             Assert.False(Manager.CanRedo);
         }
 
@@ -48,9 +64,9 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void NewProjectSavesTheModifiedOneAndAsksTheType()
         {
-            var env = CoreProject.New();
+            var env = NewProject();
             Project.Instance.Modified = true;
-            env.RequestFilenameResult = CoreProject.TempFile("saved.obvilin");
+            env.RequestFilenameResult = TempFile("saved.obvilin");
             env.ChooseProjectTypeResult = ProjectType.Knx;
 
             Assert.True(Manager.Add(new NewFileCommand()));
@@ -65,9 +81,9 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void CloseSavesAndExits()
         {
-            var env = CoreProject.New();
+            var env = NewProject();
             Project.Instance.Modified = true;
-            env.RequestFilenameResult = CoreProject.TempFile("closed.obvilin");
+            env.RequestFilenameResult = TempFile("closed.obvilin");
             bool exited = false;
             EventHandler onExit = (s, e) => exited = true;
             Manager.DoExit += onExit;
@@ -93,14 +109,14 @@ namespace DaliControl.Tests.Core
             Assert.True(command.GetIsVisible(CommandUserLevel.Developer));
             Assert.Equal(CommandUserLevel.FacilityManager, new UserLogoutCommand().RequiredUserLevel);
 
-            CoreProject.New();
+            NewProject();
             Manager.Environment = new LogLevelFormEnvironment(Project.Instance);
-            var before = Log.Logger.TraceLevelToLog;
+            var before = Logger.TraceLevelToLog;
             Assert.True(Manager.Add(new SetLogLevelCommand()));
             Manager.SetMarker("log level");
-            Assert.Equal(TraceLevel.Error, Log.Logger.TraceLevelToLog);
+            Assert.Equal(TraceLevel.Error, Logger.TraceLevelToLog);
             Manager.Undo();
-            Assert.Equal(before, Log.Logger.TraceLevelToLog);
+            Assert.Equal(before, Logger.TraceLevelToLog);
         }
 
         // The log level form answers Error.

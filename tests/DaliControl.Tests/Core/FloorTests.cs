@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DaliControl.Tests.Core
 {
-    [Collection("Core")]
+    [Collection("CoreProject")]
     public class FloorTests
     {
         // P6: a new floor, named in the rename dialog, becomes the current floor; undo takes it
@@ -13,18 +13,20 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void AddedFloorBecomesCurrentUntilUndone()
         {
-            var env = CoreProject.New();
+            SampleProject.New();
+            var env = (DummyCommandEnvironment)SampleProject.Commands.Environment;
+            var building = env.CurrentFloor.Building;
             var first = env.CurrentFloor;
             env.RequestRenameResult = "Upstairs";
 
-            Assert.True(CommandManager.Instance.Add(new AddFloorCommand { ParentBuilding = CoreProject.Building }));
+            Assert.True(CommandManager.Instance.Add(new AddFloorCommand { ParentBuilding = building }));
             CommandManager.Instance.SetMarker("add floor");
             Assert.Equal("Upstairs", env.CurrentFloor.Name);
-            Assert.Equal(2, CoreProject.Building.GetFloors().Count());
+            Assert.Equal(2, building.GetFloors().Count());
 
             CommandManager.Instance.Undo();
             Assert.Same(first, env.CurrentFloor);
-            Assert.Single(CoreProject.Building.GetFloors());
+            Assert.Single(building.GetFloors());
         }
 
         // P6: deleting the current floor switches to another one; the last floor stays; undo
@@ -32,21 +34,23 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void DeletedFloorComesBackOnUndo()
         {
-            var env = CoreProject.New();
+            SampleProject.New();
+            var env = (DummyCommandEnvironment)SampleProject.Commands.Environment;
+            var building = env.CurrentFloor.Building;
             var first = env.CurrentFloor;
-            CommandManager.Instance.Add(new AddFloorCommand { ParentBuilding = CoreProject.Building });
+            CommandManager.Instance.Add(new AddFloorCommand { ParentBuilding = building });
             CommandManager.Instance.SetMarker("add floor");
             var second = env.CurrentFloor;
 
             Assert.True(CommandManager.Instance.Add(new DeleteFloorProxyCommand { Floor = second }));
             CommandManager.Instance.SetMarker("delete floor");
             Assert.Same(first, env.CurrentFloor);
-            Assert.Equal(new[] { first }, CoreProject.Building.GetFloors());
+            Assert.Equal(new[] { first }, building.GetFloors());
             Assert.False(CommandManager.Instance.Add(new DeleteFloorProxyCommand { Floor = first }));
 
             CommandManager.Instance.Undo();
             Assert.Same(second, env.CurrentFloor);
-            Assert.Equal(2, CoreProject.Building.GetFloors().Count());
+            Assert.Equal(2, building.GetFloors().Count());
         }
     }
 }

@@ -1,0 +1,55 @@
+using System.Linq;
+using DaliControl.Core.FunctionCheck;
+using DaliControl.Core.Functions.Commands;
+using DaliControl.Core.Groups.Commands;
+using DaliControl.Core.Repository;
+using DaliControl.Core.TemplateManager;
+using Xunit;
+
+namespace DaliControl.Tests.Core
+{
+    [Collection("CoreProject")]
+    public class FunctionTests
+    {
+        // P15: a function gets one stub per stub of its template; a group is connected to a stub
+        // once, the function check reports it while it is empty, and disconnecting is undoable.
+        [Fact]
+        public void GroupsAreConnectedToStubsAndChecked()
+        {
+            var p = SampleProject.Build();
+            Assert.Equal(p.Function.FunctionTemplate.Stubs.Select(s => s.Id), p.Function.Stubs.Select(s => s.StubTemplate.Id));
+            Assert.False(p.Function.FunctionCheckResults.Result.HasFlag(FunctionCheckError.ErrorEmptyGroupsConnected));
+            var add = new AddGroupCommand { Building = p.Building, GroupTemplate = TemplateManager.GetGroupTemplateById("id-SolrodorGenericGroup") };
+            SampleProject.Commands.Add(add);
+            var stub = p.Stub("ActuatorStub");
+
+            Assert.True(SampleProject.Commands.Add(new ConnectElementToFunctionStubCommand { FunctionStub = stub, Connectable = add.NewGroup }));
+            Assert.False(SampleProject.Commands.Add(new ConnectElementToFunctionStubCommand { FunctionStub = stub, Connectable = add.NewGroup }));
+            SampleProject.Commands.SetMarker("connect");
+            Assert.Contains(stub, add.NewGroup.FunctionConnections);
+            Assert.True(p.Function.FunctionCheckResults.Result.HasFlag(FunctionCheckError.ErrorEmptyGroupsConnected));
+
+            SampleProject.Commands.Add(new DisconnectGroupFromFunctionStubCommand { FunctionStub = stub, Group = add.NewGroup });
+            SampleProject.Commands.SetMarker("disconnect");
+            Assert.DoesNotContain(add.NewGroup, stub.Groups);
+            Assert.False(p.Function.FunctionCheckResults.Result.HasFlag(FunctionCheckError.ErrorEmptyGroupsConnected));
+
+            SampleProject.Commands.Undo();
+            Assert.Contains(add.NewGroup, stub.Groups);
+        }
+
+        // P15: deleting a function (confirmed) disconnects what its stubs held; undo restores both.
+        [Fact]
+        public void DeletedFunctionComesBackWithItsConnections()
+        {
+            var p = SampleProject.Build();
+            SampleProject.Commands.Add(new DeleteFunctionProxyCommand { Building = p.Building, Function = p.Function });
+            Assert.DoesNotContain(p.Function, RepositoryService.GetFunctionRepository());
+            Assert.Empty(p.Group.FunctionConnections);
+
+            SampleProject.Commands.Undo();
+            Assert.Contains(p.Function, RepositoryService.GetFunctionRepository());
+            Assert.Contains(p.Group, p.Stub("ActuatorStub").Groups);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Linq;
+using System.Threading;
+using System.Xml;
+using DaliControl.Core.Devices;
+using DaliControl.Core.Devices.Commands;
+using DaliControl.Core.Identify;
+using DaliControl.Core.Repository;
+using RenteLor;
+using Xunit;
+
+namespace DaliControl.Tests.Core
+{
+    [Collection("CoreProject")]
+    public class IdentificationTests
+    {
+        // P20: the ballasts read in from the controller (the RalleLio simulator with its sample
+        // installation) are switched on and off one at a time, keeping their controller while a
+        // session runs, and a ballast is found by binary search from the installer's answers.
+        [Fact]
+        public void ReadInBallastsAreSwitchedAndFoundByBinarySearch()
+        {
+            SampleProject.New();
+            var controller = DaliControl.Tests.RalleLio.SimulatorTests.LoadedController();
+            controller.Open();
+            var found = new XmlDocument();
+            found.LoadXml("<SolrodorConfig CreatorName='t' ProjectName='p' Date='2024-01-01T00:00:00'><Devices/></SolrodorConfig>");
+            controller.ConfigurationInitialize.SearchDevicesAndReadConfigurationFromDevices(found);
+            var ports = Enumerable.Range(0, controller.PortCount).Select(controller.PortStatus).ToArray();
+            bool notAllFound;
+            foreach (var command in CreateDeviceCommand.CreateDeviceWithSubdevices(found, 0, controller.Id, controller.Name, ports, out notAllFound))
+            {
+                SampleProject.Commands.Add(command);
+            }
+            SampleProject.Commands.SetMarker("read devices");
+            IdentificationService.SetControllerDevice(controller);
+            IdentificationService.InitAllDeviceLists();
+            var ballast = RepositoryService.GetDeviceRepository().OfType<DaliDevice>().Single(d => d.SolrodorId == "B0001");
+
+            var onOff = OnOffIdentifyBallast.Instance;
+            IdentificationService.SetSelectedDevice(ballast);
+            Assert.Same(ballast, onOff.SelectedDevice);
+            onOff.Start();
+            IdentificationService.SetControllerDevice(null);
+            Assert.Same(controller, onOff.SyrovioControllerDevice);
+            onOff.On();
+            Assert.Equal(254, Level(controller, "B0001"));
+            onOff.Off();
+            Assert.Equal(0, Level(controller, "B0001"));
+            onOff.Stop();
+            Assert.False(IdentificationService.IsStarted);
+            IdentificationService.SetControllerDevice(controller);
+
+            var search = BinarySearchIdentifyBallast.Instance;
+            var switched = new AutoResetEvent(false);
+            search.OnOffFinishedEvent += (s, e) => switched.Set();
+            search.Start();
+            while (search.IsStarted)
+            {
+                Assert.True(switched.WaitOne(5000));
+                if (Level(controller, "B0001") > 0) search.IsOn(); else search.IsOff();
+            }
+            Assert.Same(ballast, search.SelectedDevice);
+        }
+
+        private static int Level(ISyrovioControllerDevice controller, string id)
+        {
+            var status = new SyrovioBallastStatus(id, -1, SolrodorBallastError.NoError);
+            controller.Identify.ReadCurrentLevel(status);
+            return status.Level;
+        }
+    }
+}
