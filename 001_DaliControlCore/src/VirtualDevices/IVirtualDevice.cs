@@ -27,7 +27,16 @@ namespace DaliControl.Core.VirtualDevices
     OnlyDown,
     OnlyUp,
     RootOnly,
-    UpAndDown
+    UpAndDown,
+
+    // The names the program's forms use for the same directions
+    Up = OnlyUp,
+    TowardRoot = OnlyUp,
+    Parent = OnlyUp,
+    Down = OnlyDown,
+    Children = OnlyDown,
+    UpAndFlat = UpAndDown,
+    UserToBottom = Full
   }
 
   /// <summary>

@@ -41,39 +41,25 @@ namespace DaliControl.Controls
     using DevExpress.XtraEditors.Repository;
     using System.Linq;
     using DaliControl.Core.Repository;
-    using DaliControl.Core.Controls.PlanningView;
-    using DaliControl.Common.Util;
     using System.Windows.Media;
     using DaliControl.Core.Common;
     using DaliControl.Util;
-    using DaliControl.Core.Controls;
-    using DaliControl.Core.Functions.FunctionTest;
-    using DaliControl.Core.Controls.Log;
     using DaliControl.Core.Selections;
-    using DaliControl.Core.Controls.PlanningView.EditElements;
     using DaliControl.Core.Functions;
     using System.Timers;
-    using DaliControl.Core.Functions.SystemMonitoring;
     using DaliControl.Core.HelperLines;
     using DaliControl.Core.Commands;
-    using DaliControl.Core.HelperLines.Commands;
     using DaliControl.Core.LightFixtures.Commands;
-    using DaliControl.Core.Rooms.Commands;
-    using DaliControl.Core.RoomDoors.Commands;
-    using DaliControl.Core.RoomWindows.Commands;
     using DaliControl.Core.Buildings;
     using DaliControl.Core.Rooms;
     using DaliControl.Core.LightFixtures;
     using DaliControl.Core.RoomDoors;
     using DaliControl.Core.RoomWindows;
-    using DaliControl.Core.Buildings.Commands;
-    using DaliControl.Core.Configuration;
     using DaliControl.Controls.PlanningView.DrawElements;
     using DaliControl.Core.Floors;
     using DaliControl.Core.VirtualDevices;
     using DaliControl.Core.VirtualDevices.Commands;
     using DaliControl.Core.GeometryCheck;
-    using DaliControl.Core.Controls.GeometryCheck;
     using DaliControl.Core.Interfaces;
 
     #endregion
@@ -108,7 +94,7 @@ namespace DaliControl.Controls
                 if (planElement is IRoom)
                 {
                     var room = planElement as IRoom;
-                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.Building))
+                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.All))
                     {
                         effectiveSel.Add(element);
                     }
@@ -118,7 +104,7 @@ namespace DaliControl.Controls
                     // A light fixture adds what the building returns for its floor, its room and
                     // the fixture itself, again at Building visibility.
                     var lightFix = planElement as ILightFixture;
-                    foreach (var element in lightFix.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFix.Placement.Floor, lightFix.Placement.Room, lightFix, PlanElementVisibility.Building))
+                    foreach (var element in lightFix.Placement.Building.GetPlanElementsForFloorRoomAndLightFixture(lightFix.Placement.Floor, lightFix.Placement.Room, lightFix, PlanElementVisibility.All))
                     {
                         effectiveSel.Add(element);
                     }
@@ -136,7 +122,7 @@ namespace DaliControl.Controls
             // Without both a building and a floor this does nothing, not even a redraw.
             if (CurrentBuilding != null && CurrentFloor != null)
             {
-                foreach (var planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.Building))
+                foreach (var planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.All))
                 {
                     // Passing false suppresses the per-element position refresh and the per-device
                     // redraw, so a whole floor is handled with the single UpdateDrawing call
@@ -753,7 +739,7 @@ namespace DaliControl.Controls
                 if (planElement is IRoom)
                 {
                     var room = planElement as IRoom;
-                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.Building))
+                    foreach (var element in room.Placement.Building.GetPlanElementsForFloorAndRoom(room.Placement.Floor, room, PlanElementVisibility.All))
                     {
                         // The Contains check keeps an element that is already selected, such as a
                         // door picked alongside its room, from being added twice.

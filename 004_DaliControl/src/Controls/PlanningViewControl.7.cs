@@ -39,8 +39,6 @@ using DaliControl.Core.Selections;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Forms;
 using DaliControl.Util;
-using DaliControl.Controls.PlanningView.EditElements.LightFixtureEditElement;
-using DaliControl.Core.CommandInfrastructure.Attributes;
 using DaliControl.Core.Common;
 using GeometryLib;
 using DaliControl.Core.Shapes.Commands;
@@ -48,6 +46,7 @@ using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.Floors;
 using DaliControl.Core.GeometryCheck;
 using RectangleF=System.Drawing.RectangleF;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls
 {
@@ -337,7 +336,7 @@ namespace DaliControl.Controls
             bool roomsDoorWindowButtonsEnabled = CurrentBuilding != null && CurrentFloor != null &&
                                                  (
                                                      from planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor,
-                                                                                                                 PlanElementVisibility.ExcludeHidden).Cast<IPlanElement>()
+                                                                                                                 PlanElementVisibility.AllVisibleObjects).Cast<IPlanElement>()
                                                      select new { planElement, room = planElement as IRoom }).Where(
                                                          a => a.room != null).Select(a => a.room).Count() > 0;
 

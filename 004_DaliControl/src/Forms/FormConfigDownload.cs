@@ -86,9 +86,9 @@ namespace DaliControl.Forms
 			{
 				progressBarControl1.Properties.Minimum = 0;
 				progressBarControl1.Properties.Maximum = maxSteps;
-				// Determinate draws a solid bar; any other non-marquee style, such as the
-				// Indeterminate style used while collecting, draws a broken bar.
-				progressBarControl1.Properties.ProgressViewStyle = style == SyrovioProgressBarStyle.Determinate ? ProgressViewStyle.Solid : ProgressViewStyle.Broken;
+				// Continuous draws a solid bar; any other non-marquee style, such as the
+				// Blocks style used while collecting, draws a broken bar.
+				progressBarControl1.Properties.ProgressViewStyle = style == SyrovioProgressBarStyle.Continuous ? ProgressViewStyle.Solid : ProgressViewStyle.Broken;
 				progressBarControl1.Position = currentValue;
 			}
 			else
@@ -147,6 +147,11 @@ namespace DaliControl.Forms
 				lblProgressMessage.Text = (Resources.Forms.FormConfigDownload.CollectingElementsForDownload);
 				Thread threadCollectElements = new Thread(ThreadCollectElements);
 				threadCollectElements.Start();
+			}
+			else
+			{
+				// The chosen file is read, checked and handed to the device right away.
+				FinalizeCollectElements(null);
 			}
 		}
 
@@ -321,7 +326,7 @@ namespace DaliControl.Forms
 		private ProgressInfoResult download_ProgressInfo(int currentStep, int maxSteps, string functionName)
 		{
 			string msg = string.Format(Resources.Forms.FormConfigDownload.ProcessingFunction, functionName);
-			return Configuration_CompileAndLoadToDeviceProgressInfo(SyrovioProgressBarStyle.Indeterminate, currentStep, maxSteps, msg, true);
+			return Configuration_CompileAndLoadToDeviceProgressInfo(SyrovioProgressBarStyle.Blocks, currentStep, maxSteps, msg, true);
 		}
 
 
@@ -519,7 +524,7 @@ namespace DaliControl.Forms
 						errDescription = Resources.Forms.FormConfigDownload.SceneNotSelected;
 						break;
 
-					case SolrodorProjectError.UndefinedError:
+					case SolrodorProjectError.Undefined:
 						errDescription = Resources.Forms.FormConfigDownload.Undefined;
 						break;
 

@@ -13,7 +13,6 @@ using GeometryLib;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.Buildings;
-using DaliControl.Core.Buildings.Rooms;
 using DaliControl.Core;
 using DaliControl.Resources.Controls.PlanningView.Tools;
 using System.Drawing;
@@ -22,12 +21,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.CommandInfrastructure;
-using DaliControl.Core.CommandInfrastructure.Commands;
-using DaliControl.Core.CommandInfrastructure.Commands.DomCommands;
-using DaliControl.Core.CommandInfrastructure.Commands.PlanElementCommands;
 using DaliControl.Core.GeometryCheck;
-using DaliControl.Resources.DataBaseStrings;
-using DaliControl.Core.Helpers;
 using DaliControl.Util;
 using System.Diagnostics.Contracts;
 
@@ -72,7 +66,7 @@ namespace DaliControl.Controls.PlanningView.Tools {
 			if (e.Button == MouseButtons.Left) {
 				IEnumerable<IPlanElement> planElementsOnCurrentFloor = 
 					Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor,
-																				PlanElementVisibility.CurrentFloor);
+																				PlanElementVisibility.AllVisibleObjects);
 
 				HitTestInfo hitTestInfo =
 					Tool.PlanningView.CalcHitTestInfo(e.Location, 1f, HitTestFilterNoDoors);

@@ -9,39 +9,23 @@
 using System.Windows.Forms;
 using DaliControl.Core;
 using DaliControl.Core.CommandInfrastructure;
-using DaliControl.Core.Energies;
 using DaliControl.Core.GeometryCheck;
 using DaliControl.Core.Interfaces;
 using DaliControl.Core.LightFixtures.Commands;
-using DaliControl.Core.LogMessages;
-using DaliControl.Core.LogMessages.Commands;
-using DaliControl.Core.Placemarks;
-using DaliControl.Core.Placements;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.VirtualDevices.Commands;
-using DaliControl.Resources.Controls.PlanningView.Dialogs;
 using DaliControl.Util;
 using System;
 using GeometryLib;
-using DaliControl.Core.Controls.Properties;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Controls.Properties;
 using DaliControl.Core.PlanElements.Commands;
 using System.Windows.Forms.Integration;
 using DaliControl.Resources.Controls;
 using System.Collections.Generic;
 using DaliControl.Core.Rooms;
-using DaliControl.Core.DataStores;
-using DaliControl.Core.Controls;
-using DaliControl.Core.Placemarks.Commands;
 using DaliControl.Core.Names;
-using DaliControl.Controls.PlanningView.Components.Commands;
-using DaliControl.Controls.PlanningView.Components;
-using DaliControl.Core.LightChannels;
-using DaliControl.Core.ElementGroups;
-using DaliControl.Core.GeometryCheck.Invalidations;
 
 namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool.States
 {
@@ -121,7 +105,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool.States
                 Tool.PlanningView.CurrentBuilding,
                 Tool.PlanningView.CurrentFloor, 
                 pt,
-                out newVirtualDevice);
+                out newVirtualDevice, null);
 
             // With a counter of 3, three clicks place three devices; the third brings it to 0,
             // which resets and pops the tool below.

@@ -19,7 +19,6 @@ using DaliControl.Core.Selections.Commands;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
 using DaliControl.Core.VirtualDevices;
-using DaliControl.Core.VirtualDevices.ASM;
 using DaliControl.Util;
 #endregion
 
@@ -89,7 +88,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool.States
          // reached through several plan elements is set only once.
          Dictionary<RoomEditElement, bool> roomEditElements = new Dictionary<RoomEditElement, bool>();
 
-         foreach (IPlanElement planElement in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.Always))
+         foreach (IPlanElement planElement in Tool.PlanningView.CurrentBuilding.GetPlanElementsForFloor(Tool.PlanningView.CurrentFloor, PlanElementVisibility.AllVisibleObjects))
          {
             foreach (IEditElement editElement in Tool.PlanningView.PVDomTree.GetEditElementsForPlanElement(planElement))
             {
