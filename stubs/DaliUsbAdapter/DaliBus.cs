@@ -282,7 +282,7 @@ namespace DaliCommunication.Adapter.USB
 
 	/// <summary>
 	/// An input device: a push button coupler (plug and play type 1) with several buttons, or a
-	/// presence detector (type 2) with one channel.
+	/// presence detector (type 2) with one channel. Its LED is set from DTR0 and queried.
 	/// </summary>
 	public class Coupler : DaliDevice
 	{
@@ -324,6 +324,8 @@ namespace DaliCommunication.Adapter.USB
 					case 0xC7: return PlugAndPlayType;
 					case 0xC8: return 8;
 					case 0xC9: return 0;
+					case 0xC3: Led = Dtr0 != 0; return null;
+					case 0xC4: return Led ? 1 : 0;
 					case 0xD0: case 0xD1: return null;
 				}
 				return null;

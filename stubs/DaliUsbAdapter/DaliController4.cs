@@ -132,9 +132,12 @@ namespace DaliCommunication.Adapter.USB
 			return e;
 		}
 
+		/// <summary>
+		/// The controller's clock in hundredths of a second.
+		/// </summary>
 		private uint Time
 		{
-			get { return (uint)(DateTime.Now - started).TotalMilliseconds; }
+			get { return (uint)((DateTime.Now - started).TotalMilliseconds / 10); }
 		}
 
 		private void DaliEvent(byte[] e)

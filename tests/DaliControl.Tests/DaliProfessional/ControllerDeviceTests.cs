@@ -2,11 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Common.Panels;
 using System.Xml;
 using DaliCommunication.Adapter;
 using DaliCommunication.Adapter.USB;
+using DaliUnit.Professional;
 using Professional;
 using RenteLor;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace DaliControl.Tests.DaliProfessional
@@ -165,6 +170,147 @@ namespace DaliControl.Tests.DaliProfessional
                 device.Dispose();
                 entry.Dispose();
                 Directory.Delete(dir, true);
+            }
+        }
+
+        static string IdOf(XmlDocument doc, string xpath)
+        {
+            return ((XmlElement)doc.SelectSingleNode(xpath)).GetAttribute("Id");
+        }
+
+        [Fact]
+        public void SensorEventsReachTheProgramWhileReceiving()
+        {
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                device.Project = Search(device);
+                string button = IdOf(device.Project, "//Coupler[@Type='PushButton']");
+                string pir = IdOf(device.Project, "//Coupler[@Type='PirSensor']");
+                List<ISensorEventInfo> events = new List<ISensorEventInfo>();
+                device.Identify.SensorEvent += e => { lock (events) events.Add(e); };
+                device.Identify.StartEventReceiving();
+                DaliBus bus = SimulatedDevices.Devices[0].Bus;
+                // the codes of a push button, then the same code 0x01 from the presence detector
+                foreach (byte code in new byte[] { 0x01, 0x04, 0x08 })
+                    Assert.True(bus.Lines[0].Couplers[0].Raise(1, code));
+                Assert.True(bus.Lines[1].Couplers[0].Raise(1, 0x01));
+                for (int i = 0; i < 50 && events.Count < 4; i++)
+                    Thread.Sleep(100);
+                device.Identify.StopEventReceiving();
+                lock (events)
+                {
+                    Assert.Equal(new[] { "ShortPress", "LongPress", "DoublePress", "Movement" }, events.Select(e => e.Event.ToString()));
+                    Assert.Equal(new[] { button, button, button, pir }, events.Select(e => e.Id));
+                }
+            }
+            finally
+            {
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SensorLedIsSwitchedAndReadBack()
+        {
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                device.Project = Search(device);
+                string pir = IdOf(device.Project, "//Coupler[@Type='PirSensor']");
+                device.Identify.SetSensorLed(new SyrovioSensorStatus(pir, true, SolrodorSensorError.NoError));
+                Assert.True(SimulatedDevices.Devices[0].Bus.Lines[1].Couplers[0].Led);
+                SyrovioSensorStatus read = new SyrovioSensorStatus(pir, false, SolrodorSensorError.NoError);
+                device.Identify.ReadSensorLed(read);
+                Assert.True(read.LED);
+                device.Identify.SetSensorLed(new SyrovioSensorStatus(pir, false, SolrodorSensorError.NoError));
+                device.Identify.ReadSensorLed(read);
+                Assert.False(read.LED);
+            }
+            finally
+            {
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RelayStatesAreReadByTextCommandsAtOpen()
+        {
+            SimulatedDevices.Devices[0].Relays[2] = true;
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                RelaisContainer relays = ((DaliUnit_Professional_4P_4R)((SyrovioControllerDevice)device).DaliUnit).relaisContainer;
+                // the replies to "R n Query State" come in after the open
+                for (int i = 0; i < 50 && relays.GetElement(2).ToString() != "On"; i++)
+                    Thread.Sleep(100);
+                Assert.Equal(new[] { "Off", "Off", "On", "Off" }, Enumerable.Range(0, 4).Select(i => relays.GetElement(i).ToString()));
+            }
+            finally
+            {
+                SimulatedDevices.Devices[0].Relays[2] = false;
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ProjectTooLargeForTheControllerGivesACompileError()
+        {
+            // a controller with the small program memory (hardware 3: 250 steps)
+            SimulatedDevices.Devices[0].HardwareId = 3;
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                XmlDocument doc = Search(device);
+                string items = string.Concat(Enumerable.Range(0, 120).Select(i => "<ActionItem Id='I" + i + "' Action='" + (i % 2 == 0 ? "On" : "Off") + "' WaitTime='1'/>"));
+                XmlDocumentFragment function = doc.CreateDocumentFragment();
+                function.InnerXml = "<Group Id='G1' Name='Room'><Device IdRef='" + IdOf(doc, "//Port[@PortNumber='0']/Ballast") + "'/></Group>"
+                    + "<Function Id='F1' Name='Blink'><Group IdRef='G1'/><Coupler IdRef='" + IdOf(doc, "//Coupler[@Type='PushButton']") + "'/>"
+                    + "<Action Id='A1' Type='ShortPress' Name='Blink'>" + items + "</Action></Function>";
+                doc.DocumentElement.AppendChild(function);
+                device.Project = doc;
+                SimulatedDevices.Devices[0].ProgramRunning = false;
+                ISyrovioProjectError[] errors;
+                device.Configuration.CompileAndLoadToDevice(out errors);
+                SyrovioProjectError error = (SyrovioProjectError)Assert.Single(errors);
+                Assert.Equal(SolrodorProjectError.CompilationError, error.Error);
+                Assert.Contains("steps", error.Txt);
+                Assert.False(SimulatedDevices.Devices[0].ProgramRunning);
+            }
+            finally
+            {
+                SimulatedDevices.Devices[0].HardwareId = 4;
+                device.Dispose();
+                entry.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ServiceWindowShowsTheBusMonitor()
+        {
+            SyrovioConnectedControllerDevices entry;
+            ISyrovioControllerDevice device = Open(out entry);
+            try
+            {
+                device.Support.OpenServiceForm();
+                SyrovioForm form = Application.OpenForms.OfType<SyrovioForm>().Single();
+                Panel_DaliSpy spy = form.Controls.OfType<DockPanel>().Single().Contents.OfType<Panel_DaliSpy>().Single();
+                Assert.Equal(DockState.Document, spy.DockState);
+                Assert.NotEmpty(spy.Controls[0].Controls.OfType<ListView>().Single().Items);
+                device.Support.CloseServiceForm();
+                Assert.Empty(Application.OpenForms.OfType<SyrovioForm>());
+            }
+            finally
+            {
+                device.Dispose();
+                entry.Dispose();
             }
         }
     }
