@@ -14,7 +14,6 @@ using System.Drawing;
 using XmlLibraryMappingFunctions;
 using DaliControl.Core.Functions;
 using DaliControl.Core.Groups;
-using DaliControl.Core.Marker;
 using DaliControl.Core.Project;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
@@ -127,6 +126,14 @@ namespace DaliControl.Controls
 			{
 			this.RecreateElements();
 			this.Refresh();
+			}
+
+		/// <summary>
+		/// Text of the header above the three columns.
+		/// </summary>
+		internal static string TotalHeaderText
+			{
+			get { return FunctionElementSelectorControl_Base.TotalHeader; }
 			}
 
 		private static void groupsColumn_PerformMatch(object sender, PerformMatchEventArgs e)

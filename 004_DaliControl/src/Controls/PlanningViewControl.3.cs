@@ -14,50 +14,31 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using DaliControl.Controls.SolrodorControls.FloorPainting;
-using DaliControl.Controls.SolrodorControls.I18n;
 using DaliControl.Controls.PlanningView;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Controls.PlanningView.Painters;
 using DaliControl.Controls.PlanningView.Tools;
 using DaliControl.Controls.StructureTree;
 using DaliControl.Core;
-using DaliControl.Core.Actions;
 using DaliControl.Core.Buildings;
-using DaliControl.Core.Buildings.Commands;
 using DaliControl.Core.Common;
-using DaliControl.Core.Common.Commands;
 using DaliControl.Core.CommandInfrastructure;
-using DaliControl.Core.CommandInfrastructure.ServiceContainer;
 using DaliControl.Core.Devices;
 using DaliControl.Core.Devices.Commands;
-using DaliControl.Core.Devices.DeviceFilter;
 using DaliControl.Core.Floors;
 using DaliControl.Core.Floors.Commands;
 using DaliControl.Core.GeometryCheck;
 using DaliControl.Core.LightFixtures.Commands;
-using DaliControl.Core.Locations;
 using DaliControl.Core.PlanElements;
-using DaliControl.Core.PlanElements.Bundles;
-using DaliControl.Core.PlanElements.Bundles.Commands;
 using DaliControl.Core.PlanElements.Commands;
-using DaliControl.Core.PlanElements.Groups;
-using DaliControl.Core.PlanElements.Groups.Commands;
 using DaliControl.Core.Rooms;
-using DaliControl.Core.Rooms.Commands;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Shapes.Commands;
 using DaliControl.Core.StructureTrees;
 using DaliControl.Core.StructureTrees.Nodes;
-using DaliControl.Core.Sun;
-using DaliControl.Core.Sun.Commands;
 using DaliControl.Core.Selections;
 using DaliControl.Core.Selections.Commands;
-using DaliControl.Core.SelectionSupport;
 using DaliControl.Core.VirtualDevices;
 using DaliControl.Core.VirtualDevices.Commands;
-using DaliControl.Core.VirtualDevices.LineEMail;
-using DaliControl.Core.VirtualDevices.RuleBased;
 using DaliControl.Resources.Controls;
 using DaliControl.Util;
 using System.Collections.Generic;
@@ -451,7 +432,7 @@ namespace DaliControl.Controls
 
 								// A fresh point shape at the snapped drop position replaces the
 								// device's shape; its old geometry is not reused.
-								IPointShape pointShape = ((DaliControl.Core.Shapes.IPointShape)DaliControl.Core.Shapes.ShapeFactory.CreateNewShape(DaliControl.Core.Shapes.ShapeType.PointShape));
+								IPointShape pointShape = ((DaliControl.Core.Shapes.IPointShape)DaliControl.Core.Shapes.ShapeFactory.CreateNewShape(DaliControl.Core.Shapes.ShapeType.Point));
 								pointShape.Position = logicalMouseLocation;
 
 								// Setzen der shape.position auf die Mousedropposition

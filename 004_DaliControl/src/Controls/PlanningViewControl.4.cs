@@ -24,67 +24,34 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraLayout;
 using DevExpress.XtraPrinting;
 using GeometryLib;
-using RichDevUtils;
 using DaliControl.CommandInfrastructure;
 using DaliControl.Core;
-using DaliControl.Core.AssignmentReport;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Commands;
 using DaliControl.Core.Common;
-using DaliControl.Core.Configuration;
 using DaliControl.Core.Devices;
-using DaliControl.Core.DiagnosisScripts;
-using DaliControl.Core.DimmingLines;
-using DaliControl.Core.DriverConf;
-using DaliControl.Core.EmergencyLightingGroupAddress;
-using DaliControl.Core.Exception;
-using DaliControl.Core.Files;
-using DaliControl.Core.Geometry;
 using DaliControl.Core.Groups;
 using DaliControl.Core.Groups.Commands;
-using DaliControl.Core.SolrodorAddressBook;
 using DaliControl.Core.HelperLines;
-using DaliControl.Core.HelperLines.Commands;
-using DaliControl.Core.IdentifyLightFixture;
 using DaliControl.Core.LightFixtures;
 using DaliControl.Core.LightFixtures.Commands;
-using DaliControl.Core.Notification;
-using DaliControl.Core.SolrodorProject;
 using DaliControl.Core.PlanElements;
 using DaliControl.Core.PlanElements.Commands;
-using DaliControl.Core.Print;
 using DaliControl.Core.Repository;
 using DaliControl.Core.Rooms;
-using DaliControl.Core.Rooms.Commands;
 using DaliControl.Core.Selections;
 using DaliControl.Core.StructureTrees;
-using DaliControl.Core.Walls;
-using DaliControl.Core.Walls.Commands;
-using DaliControl.Core.Windows;
-using DaliControl.Core.Windows.Commands;
-using DaliControl.Core.Doors.Commands;
 using DaliControl.Util;
 using DaliControl.Forms;
 using DaliControl.Resources;
 using DaliControl.Controls.PlanningView;
 using DaliControl.Controls.PlanningView.Tools;
 using DaliControl.Controls.PlanningView.Tools.ArrowTool;
-using DaliControl.Controls.PlanningView.Tools.ConstructionTool;
-using DaliControl.Controls.PlanningView.Tools.DimmingLineTool;
 using DaliControl.Controls.PlanningView.Tools.DoorTool;
-using DaliControl.Controls.PlanningView.Tools.DynamicTextMoveTool;
 using DaliControl.Controls.PlanningView.Tools.HelperLineTool;
-using DaliControl.Controls.PlanningView.Tools.RoomTool;
 using DaliControl.Controls.PlanningView.Tools.WindowTool;
-using DaliControl.Controls.PlanningView.Tools.WallTool;
-using DaliControl.Controls.PlanningView.Tools.LightFixtureAssociationTool;
-using DaliControl.Controls.PlanningView.Tools.LightFixturePlacementTool;
 using DaliControl.Controls.PlanningView.EditElements;
-using DaliControl.Controls.PresentationModules;
-using GeometryLib.CanvasMath;
-using GeometryLib.CanvasMath.GeometryObjects;
-using DaliControl.QuickView;
 
 using DaliControl.Core.GeometryCheck;
 using DaliControl.Core.Selections.Commands;
@@ -492,7 +459,7 @@ namespace DaliControl.Controls
                 if (CurrentBuilding != null && CurrentFloor != null)
                 {
                     IEnumerable<IPlanElement> planElements =
-                        CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.Visible);
+                        CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.AllVisibleObjects);
 
                     // Undo can move elements, so the drag handles and labels of every visible
                     // element on the current floor are placed again from their model positions.
@@ -544,7 +511,7 @@ namespace DaliControl.Controls
 
             using (new UpdateLock(this))
             {
-                foreach (IPlanElement planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.Selected))
+                foreach (IPlanElement planElement in CurrentBuilding.GetPlanElementsForFloor(CurrentFloor, PlanElementVisibility.AllVisibleObjects))
                 {
                     UpdateDragHandleVisibilitiesForPlanElement(planElement);
                 
@@ -662,7 +629,7 @@ namespace DaliControl.Controls
 		{
 			// Only the debug edit-elements button depends on the user level. It is shown when the
 			// current level meets the admin requirement and hidden otherwise.
-			if (UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.UserLevel_Admin))
+			if (UserLevelChecks.RequiredUserLevelSatisfied(Globals.CurrentUserLevel, CommandUserLevel.Developer))
             {
                 barButtonItemDebugEditElements.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
 			}

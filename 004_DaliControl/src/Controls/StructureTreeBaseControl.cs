@@ -48,6 +48,7 @@ using DaliControl.Core.Rooms;
 using DaliControl.Core.Floors;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.LightFixtures;
+using Color = System.Drawing.Color;
 
 namespace DaliControl.Controls
 {
@@ -611,7 +612,7 @@ namespace DaliControl.Controls
 		/// </summary>
 		public void EnsureNodeVisible(BaseStructureTreeNode node)
 		{
-			if (!TreeList.IsNodeVisible(this.GetTreeListNodeBy(node)))
+			if (!treeList.IsNodeVisible(this.GetTreeListNodeBy(node)))
                 this.treeList.MakeNodeVisible(this.GetTreeListNodeBy(node));
 		}
 

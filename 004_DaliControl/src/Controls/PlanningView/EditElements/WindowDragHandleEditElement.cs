@@ -12,7 +12,6 @@ using DaliControl.Core.Common;
 using DaliControl.Controls.PlanningView.DrawElements;
 using GeometryLib;
 using DaliControl.Core.Shapes;
-using DaliControl.Core.Reports.Rooms;
 using DaliControl.Core.RoomDoors;
 using DaliControl.Core.Rooms;
 using DaliControl.Core;
@@ -61,9 +60,9 @@ namespace DaliControl.Controls.PlanningView.EditElements
             // returns without changes.
             switch (e.Reason)
             {
-                case CommonChangeReason.PropertyChanged:
+                case CommonChangeReason.Content:
                     break;
-                case CommonChangeReason.Update:
+                case CommonChangeReason.Geometry:
                     break;
                 default:
                     return;

@@ -23,19 +23,16 @@ using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
 using DaliControl.Core.Shapes;
 using DaliControl.Core.Names;
-using DaliControl.Core.ActivationGroups;
 using DaliControl.Controls.PlanningView.Tools.PolygonRoomTool;
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.PlanElements.Commands;
 using DaliControl.Core.Interfaces;
 using DaliControl.Core.Buildings;
 using DaliControl.Core.Selections;
-using DaliControl.Core.Placements.Commands;
 using System;
 using DaliControl.Core.Selections.Commands;
 using DaliControl.Core.Common;
 using DaliControl.Core.PlanElements;
-using DaliControl.Core.DevicePlacements.Commands;
 namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool {
     [Tool(
     		typeof(NewToolBitmaps),
@@ -107,9 +104,9 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool {
         	NewRoom = new Room();
         	NewRoom.Name = string.Empty;
         	NewRoom.Placement = new Placement(PlanningView.CurrentBuilding, PlanningView.CurrentFloor, null, null);
-        	NewRoom.PlanElementType = PlanElementType.Room;
+        	NewRoom.PlanElementType = PlanElementType.Polygon;
 
-        	IPolygonalShape polygon = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygonal);
+        	IPolygonalShape polygon = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygon);
         	NewRoom.Shape = polygon;
         	polygon.AddVertex(location);
         	polygon.AddVertex(location);
@@ -211,7 +208,7 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool {
         	if (CheckGeometry2(false, out gc)) {
         		// When new room is finished, build a new shape that does not contain the current free point
         		ShapeVertex[] vertices = NewRoom.Shape.GetVertices();
-        		IPolygonalShape newRoomShapeCopy = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygonal);
+        		IPolygonalShape newRoomShapeCopy = (IPolygonalShape) ShapeFactory.CreateNewShape(ShapeType.Polygon);
         		
             	// All vertices except the free point are copied, e.g. A, B, C plus a free point
             	// lying on A gives A, B, C.
