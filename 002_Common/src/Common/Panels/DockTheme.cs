@@ -46,7 +46,7 @@ namespace Common.Panels
 			public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane) { return new Caption(pane); }
 			public DockPaneStripBase CreateDockPaneStrip(DockPane pane) { return new Strip(pane); }
 			public AutoHideStripBase CreateAutoHideStrip(DockPanel panel) { return new AutoHideStrip(panel); }
-			public DockPanel.AutoHideWindowControl CreateAutoHideWindow(DockPanel panel) { return new DockPanel.AutoHideWindowControl(panel); }
+			public DockPanel.AutoHideWindowControl CreateAutoHideWindow(DockPanel panel) { return new AutoHideWindow(panel); }
 			public DockWindow CreateDockWindow(DockPanel dockPanel, DockState dockState) { return new Window(dockPanel, dockState); }
 			public SplitterBase CreateSplitterControl(ISplitterHost host) { return new Splitter(host); }
 			public DockPane.SplitterControlBase CreateSplitterControl(DockPane pane) { return new DockPane.SplitterControlBase(pane); }
@@ -60,6 +60,36 @@ namespace Common.Panels
 		{
 			public Window(DockPanel dockPanel, DockState dockState) : base(dockPanel, dockState)
 			{
+			}
+		}
+
+		/// <summary>
+		/// The window a hidden pane slides out in: the pane fills it, the splitter lies on the side
+		/// towards the middle of the DockPanel.
+		/// </summary>
+		private class AutoHideWindow : DockPanel.AutoHideWindowControl
+		{
+			public AutoHideWindow(DockPanel panel) : base(panel)
+			{
+			}
+
+			protected override void OnLayout(LayoutEventArgs levent)
+			{
+				switch (DockState)
+				{
+					case DockState.DockLeftAutoHide: m_splitter.Dock = DockStyle.Right; break;
+					case DockState.DockRightAutoHide: m_splitter.Dock = DockStyle.Left; break;
+					case DockState.DockTopAutoHide: m_splitter.Dock = DockStyle.Bottom; break;
+					case DockState.DockBottomAutoHide: m_splitter.Dock = DockStyle.Top; break;
+				}
+				Rectangle shown = DisplayingRectangle;
+				foreach (Control control in Controls)
+				{
+					DockPane pane = control as DockPane;
+					if (pane != null)
+						pane.Bounds = pane == ActivePane ? shown : new Rectangle(-shown.Width, shown.Y, shown.Width, shown.Height);
+				}
+				base.OnLayout(levent);
 			}
 		}
 
