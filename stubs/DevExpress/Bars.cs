@@ -551,7 +551,14 @@ namespace DevExpress.XtraBars
             layingOut = true;
             try
             {
-                LayoutBarsCore();
+                // A new height makes the parent dock this control again, which may change its width.
+                for (int pass = 0; pass < 3; pass++)
+                {
+                    int width = Width;
+                    LayoutBarsCore();
+                    if (Width == width)
+                        break;
+                }
             }
             finally
             {
@@ -778,7 +785,10 @@ namespace DevExpress.XtraBars
         internal virtual ToolStripItem CreateViewCore(BarItemLink link, LinkPlace place)
         {
             ToolStripItem view;
-            if (place == LinkPlace.Menu || place == LinkPlace.MainMenu)
+            BarBaseButtonItem button = this as BarBaseButtonItem;
+            bool toggles = button != null && button.Toggles;
+            // In a menu bar a button that stays down is shown as a pressed button.
+            if (place == LinkPlace.Menu || place == LinkPlace.MainMenu && !toggles)
                 view = new ToolStripMenuItem();
             else
                 view = new ToolStripButton();
