@@ -526,7 +526,6 @@ namespace DevExpress.XtraBars
     {
         private BarManager manager;
         private bool layingOut;
-        private bool layoutAgain;
 
         public BarDockControl()
         {
@@ -544,30 +543,22 @@ namespace DevExpress.XtraBars
             Dock = side == BarDockStyle.Bottom ? DockStyle.Bottom : side == BarDockStyle.Left ? DockStyle.Left : side == BarDockStyle.Right ? DockStyle.Right : DockStyle.Top;
         }
 
-        /// <summary>
-        /// Places the strips: rows by DockRow, left to right by DockCol; whole-row bars take the width.
-        /// A resize that arrives while placing (the form docking this control anew after its height
-        /// changed) places them once more when it changed the width.
-        /// </summary>
+        /// <summary>Places the strips: rows by DockRow, left to right by DockCol; whole-row bars take the width.</summary>
         internal void LayoutBars()
         {
-            if (manager == null)
+            if (manager == null || layingOut)
                 return;
-            if (layingOut)
-            {
-                layoutAgain = true;
-                return;
-            }
             layingOut = true;
             try
             {
-                int width;
-                do
+                // A new height makes the parent dock this control again, which may change its width.
+                for (int pass = 0; pass < 3; pass++)
                 {
-                    layoutAgain = false;
-                    width = Width;
+                    int width = Width;
                     LayoutBarsCore();
-                } while (layoutAgain && Width != width);
+                    if (Width == width)
+                        break;
+                }
             }
             finally
             {
@@ -794,7 +785,10 @@ namespace DevExpress.XtraBars
         internal virtual ToolStripItem CreateViewCore(BarItemLink link, LinkPlace place)
         {
             ToolStripItem view;
-            if (place == LinkPlace.Menu || place == LinkPlace.MainMenu)
+            BarBaseButtonItem button = this as BarBaseButtonItem;
+            bool toggles = button != null && button.Toggles;
+            // In a menu bar a button that stays down is shown as a pressed button.
+            if (place == LinkPlace.Menu || place == LinkPlace.MainMenu && !toggles)
                 view = new ToolStripMenuItem();
             else
                 view = new ToolStripButton();
