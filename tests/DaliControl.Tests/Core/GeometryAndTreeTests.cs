@@ -124,5 +124,21 @@ namespace DaliControl.Tests.Core
             Assert.Equal(string.Join(Environment.NewLine, "Building", "  Lighting", "    " + p.Function.Name, "      Lights", "        " + p.Group.Name,
                 "      On", "      Off", "      On/Off", "        Presence", ""), Tree(functions.GetRootNode()));
         }
+    
+        [Fact]
+        public void MovedRoomAndDeviceGoBackOnUndo()
+        {
+            var p = SampleProject.Build();
+            var oldShape = p.Room.Shape;
+            SampleProject.Commands.Add(new DaliControl.Core.Shapes.Commands.SetShapeCommand { PlanElement = p.Room, NewShape = SampleProject.Rectangle(100, 72, 380, 280) });
+            SampleProject.Commands.Add(new DaliControl.Core.Shapes.Commands.SetShapeVertexPositionCommand { PlanElement = p.Sensor, ShapeVertexIndex = 0, NewPosition = new Vec2(364, 256) });
+            SampleProject.Commands.SetMarker("move");
+            Assert.Equal(100, p.Room.GetBounds().X);
+            Assert.Equal(364, p.Sensor.GetBounds().X);
+
+            SampleProject.Commands.Undo();
+            Assert.Same(oldShape, p.Room.Shape);
+            Assert.Equal(424, p.Sensor.GetBounds().X);
+        }
     }
 }
