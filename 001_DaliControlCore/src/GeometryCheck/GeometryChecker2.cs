@@ -301,7 +301,7 @@ namespace DaliControl.Core.GeometryCheck
                 var lightFixture = kv.Value.BoundedWrapper.LightFixture;
 
                                 // test if placement has changed
-                if(placement != lightFixture.Placement)
+                if(!Equals(placement, lightFixture.Placement))
                 {
                     // Each change goes through the command manager, so it becomes an undoable
                     // command instead of being assigned directly.
@@ -320,7 +320,7 @@ namespace DaliControl.Core.GeometryCheck
                 var helperLine = kv.Value.BoundedWrapper.HelperLine;
 
                 // test if placement has changed
-                if (placement != helperLine.Placement)
+                if (!Equals(placement, helperLine.Placement))
                 {
                     var cmd = new SetPlanElementPlacementCommand();
                     cmd.PlanElement  = helperLine;
@@ -337,7 +337,7 @@ namespace DaliControl.Core.GeometryCheck
                 var device    = kv.Value.BoundedWrapper.Device2;
 
                 // test if placement has changed
-                if (placement != device.Placement)
+                if (!Equals(placement, device.Placement))
                 {
                     var cmd = new SetPlanElementPlacementCommand();
                     cmd.PlanElement  = device;

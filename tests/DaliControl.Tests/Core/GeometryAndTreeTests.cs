@@ -57,6 +57,9 @@ namespace DaliControl.Tests.Core
 
             Assert.Empty(view.Invalid);
             Assert.Same(p.LightFixture, p.Ballast1.Placement.LightFixture);
+            DaliControl.Core.Project.Project.Instance.Modified = false;
+            CheckGeometry(p, view);
+            Assert.False(DaliControl.Core.Project.Project.Instance.Modified);
             Assert.Same(p.Room, p.Sensor.Placement.Room);
             var tree = StructureTreeManager.Instance.GetTreeCreator(TreeType.Rooms);
             tree.Update();
