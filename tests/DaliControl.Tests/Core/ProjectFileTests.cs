@@ -39,14 +39,22 @@ namespace DaliControl.Tests.Core
             var p = SampleProject.Build();
             var levelMax = p.Ballast1.GetAttributes().GetAttributeByParameterTemplate("id-Solrodor-VirtDev-Ballast-DevType0-LevelMax");
             p.Ballast1.SetAttributeValue(levelMax, 200);
+            string image = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            File.WriteAllBytes(image, new byte[] { 137, 80, 78, 71 });
+            ((DaliControl.Core.CommandInfrastructure.DummyCommandEnvironment)SampleProject.Commands.Environment).RequestFilenameResult = image;
+            SampleProject.Commands.Add(new DaliControl.Core.Groups.Commands.SetBackgroundImageCommand { Floor = p.Floor });
+            string imageName = p.Floor.BackgroundImageFilename;
             string before = Describe();
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".obvilin");
 
             Project.Instance.Save(file);
             SampleProject.New();
+            File.Delete(Path.Combine(Info.ImageTempPath, imageName));
             Project.Instance.Load(file);
 
             Assert.Equal(before, Describe());
+            Assert.Equal(imageName, RepositoryService.GetFloorRepository().Single().BackgroundImageFilename);
+            Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(Path.Combine(Info.ImageTempPath, imageName)));
             Assert.Equal(10, RepositoryService.GetVirtualDeviceRepository().Count);
             Assert.Contains("LevelMax=200", Describe());
             Assert.Equal(file, Project.Instance.Filename);
