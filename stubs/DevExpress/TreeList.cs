@@ -622,40 +622,45 @@ namespace DevExpress.XtraTreeList
                     list = ((IEnumerable)dataSource).Cast<object>().ToList();
                 if (list == null)
                     return;
-                Dictionary<object, TreeListNode> byKey = new Dictionary<object, TreeListNode>();
-                List<KeyValuePair<object, object>> parents = new List<KeyValuePair<object, object>>();
-                foreach (object record in list)
+                List<object> records = list.Cast<object>().ToList();
+                List<object> keys = records.Select(r => FieldOf(r, KeyFieldName)).ToList();
+                HashSet<object> keySet = new HashSet<object>(keys.Where(k => k != null));
+                Dictionary<object, List<int>> children = new Dictionary<object, List<int>>();
+                List<int> roots = new List<int>();
+                for (int i = 0; i < records.Count; i++)
                 {
-                    object key = FieldOf(record, KeyFieldName);
-                    object parentKey = FieldOf(record, ParentFieldName);
-                    parents.Add(new KeyValuePair<object, object>(record, parentKey));
-                    if (key != null && !byKey.ContainsKey(key))
-                        byKey[key] = null;
+                    object parentKey = FieldOf(records[i], ParentFieldName);
+                    if (parentKey == null || !keySet.Contains(parentKey) || Equals(parentKey, keys[i]))
+                        roots.Add(i);
+                    else
+                    {
+                        List<int> siblings;
+                        if (!children.TryGetValue(parentKey, out siblings))
+                            children[parentKey] = siblings = new List<int>();
+                        siblings.Add(i);
+                    }
                 }
-                Dictionary<object, TreeListNode> nodeOf = new Dictionary<object, TreeListNode>();
-                AddRecords(null, parents, byKey, nodeOf);
+                AddRecords(nodes, roots, records, keys, children, new HashSet<int>());
             }
             finally
             {
                 EndUpdate();
             }
             TreeListNode again = focusedRecord != null ? AllNodes(nodes).FirstOrDefault(n => Equals(n.DataRecord, focusedRecord)) : null;
-            SetFocusedNode(again ?? nodes[0]);
+            SetFocusedNode(again ?? RowsList.FirstOrDefault());
         }
 
-        private void AddRecords(TreeListNode parent, List<KeyValuePair<object, object>> records, Dictionary<object, TreeListNode> byKey, Dictionary<object, TreeListNode> nodeOf)
+        /// <summary>Adds the records of the given indexes and, below each, the records whose parent key is its key.</summary>
+        private static void AddRecords(TreeListNodes target, List<int> indexes, List<object> records, List<object> keys, Dictionary<object, List<int>> children, HashSet<int> added)
         {
-            object parentKey = parent != null ? FieldOf(parent.DataRecord, KeyFieldName) : null;
-            foreach (KeyValuePair<object, object> record in records)
+            foreach (int index in indexes)
             {
-                bool isRoot = record.Value == null || !byKey.ContainsKey(record.Value) || Equals(record.Value, FieldOf(record.Key, KeyFieldName));
-                bool belongs = parent == null ? isRoot : !isRoot && Equals(record.Value, parentKey);
-                if (!belongs || nodeOf.ContainsKey(record.Key))
+                if (!added.Add(index))
                     continue;
-                TreeListNode node = (parent != null ? parent.Nodes : nodes).Add(record.Key);
-                nodeOf[record.Key] = node;
-                if (FieldOf(record.Key, KeyFieldName) != null)
-                    AddRecords(node, records, byKey, nodeOf);
+                TreeListNode node = target.Add(records[index]);
+                List<int> below;
+                if (keys[index] != null && children.TryGetValue(keys[index], out below))
+                    AddRecords(node.Nodes, below, records, keys, children, added);
             }
         }
 
