@@ -57,6 +57,9 @@ namespace DaliControl.Tests.Core
 
             Assert.Empty(view.Invalid);
             Assert.Same(p.LightFixture, p.Ballast1.Placement.LightFixture);
+            DaliControl.Core.Project.Project.Instance.Modified = false;
+            CheckGeometry(p, view);
+            Assert.False(DaliControl.Core.Project.Project.Instance.Modified);
             Assert.Same(p.Room, p.Sensor.Placement.Room);
             var tree = StructureTreeManager.Instance.GetTreeCreator(TreeType.Rooms);
             tree.Update();
@@ -88,6 +91,57 @@ namespace DaliControl.Tests.Core
             Assert.Equal(string.Join(Environment.NewLine, "Building", "  Light groups", "    " + p.Group.Name,
                 "      " + p.Ballast1.Name, "      " + p.Ballast2.Name, "  Ungrouped devices", "    " + ballast3.Name, ""),
                 Tree(tree.GetRootNode()));
+        }
+    
+        [Fact]
+        public void DeletingARoomDeletesItsDoorWindowAndHelperLineAndLeavesTheRestOnTheFloor()
+        {
+            var p = SampleProject.Build();
+            var view = new PlanningViewStandIn(p);
+            CheckGeometry(p, view);
+
+            SampleProject.Commands.Add(new DeletePlanElementProxyCommand { PlanElements = new List<IPlanElement> { p.Room }, PlanningView = view, Silent = true });
+
+            var left = DaliControl.Core.Repository.RepositoryService.GetPlanElementRepository().ToList();
+            Assert.DoesNotContain(p.Room, left);
+            Assert.DoesNotContain(p.Door, left);
+            Assert.DoesNotContain(p.Window, left);
+            Assert.DoesNotContain(p.HelperLine, left);
+            Assert.Contains(p.LightFixture, left);
+            Assert.Null(p.LightFixture.Placement.Room);
+            Assert.Same(p.LightFixture, p.Ballast1.Placement.LightFixture);
+        }
+    
+        [Fact]
+        public void DeviceTreeNestsDevicesInTheirStubsAndFunctionTreeShowsWhatIsConnected()
+        {
+            var p = SampleProject.Build();
+            var devices = StructureTreeManager.Instance.GetTreeCreator(TreeType.DeviceSelection);
+            devices.Update();
+            var functions = StructureTreeManager.Instance.GetTreeCreator(TreeType.Functions);
+            functions.Update();
+
+            var port0 = devices.GetRootNode().Children.Single().Children.Single().Children[0];
+            Assert.Equal(string.Join(Environment.NewLine, "Port 0", "  Ballasts", "    " + p.Ballast1.Name, "    " + p.Ballast2.Name,
+                "  Couplers", "    " + p.Sensor.Name, "      Presence", "      Brightness", ""), Tree(port0));
+            Assert.Equal(string.Join(Environment.NewLine, "Building", "  Lighting", "    " + p.Function.Name, "      Lights", "        " + p.Group.Name,
+                "      On", "      Off", "      On/Off", "        Presence", ""), Tree(functions.GetRootNode()));
+        }
+    
+        [Fact]
+        public void MovedRoomAndDeviceGoBackOnUndo()
+        {
+            var p = SampleProject.Build();
+            var oldShape = p.Room.Shape;
+            SampleProject.Commands.Add(new DaliControl.Core.Shapes.Commands.SetShapeCommand { PlanElement = p.Room, NewShape = SampleProject.Rectangle(100, 72, 380, 280) });
+            SampleProject.Commands.Add(new DaliControl.Core.Shapes.Commands.SetShapeVertexPositionCommand { PlanElement = p.Sensor, ShapeVertexIndex = 0, NewPosition = new Vec2(364, 256) });
+            SampleProject.Commands.SetMarker("move");
+            Assert.Equal(100, p.Room.GetBounds().X);
+            Assert.Equal(364, p.Sensor.GetBounds().X);
+
+            SampleProject.Commands.Undo();
+            Assert.Same(oldShape, p.Room.Shape);
+            Assert.Equal(424, p.Sensor.GetBounds().X);
         }
     }
 }

@@ -22,8 +22,8 @@ namespace DaliControl.Tests.Core
             lines.Add(Project.Instance.ProjectType + " " + string.Join(",", RepositoryService.GetBuildingRepository().Select(b => b.Id + ":" + b.Name)));
             lines.AddRange(RepositoryService.GetFloorRepository().Select(f => "floor " + f.Id + " " + f.Name + " in " + f.Building.Name));
             lines.AddRange(RepositoryService.GetPlanElementRepository().OrderBy(pe => pe.Id).Select(pe =>
-                pe.GetType().Name + " " + pe.Id + " " + pe.Name + " " + string.Join(";", (pe.Shape.GetVertices() ?? new ShapeVertex[0]).Select(v => v.Position.X + "/" + v.Position.Y))
-                + " in " + (ReferenceEquals(pe.Placement, null) ? "-" : pe.Placement.Floor.Name + "/" + (pe.Placement.Room == null ? "" : pe.Placement.Room.Name) + "/" + (pe.Placement.LightFixture == null ? "" : pe.Placement.LightFixture.Name))));
+                pe.GetType().Name + " " + pe.Id + " " + pe.Name + " " + string.Join(";", ((pe.Shape == null ? null : pe.Shape.GetVertices()) ?? new ShapeVertex[0]).Select(v => v.Position.X + "/" + v.Position.Y))
+                + " in " + (ReferenceEquals(pe.Placement, null) ? "-" : pe.Placement.Floor.Name + "/" + (pe.Placement.Room == null ? "" : pe.Placement.Room.Name) + "/" + (pe.Placement.LightFixture == null ? "" : pe.Placement.LightFixture.Name)) + " " + (pe.Placement as RoomDoorPlacement)));
             lines.AddRange(RepositoryService.GetVirtualDeviceRepository().OrderBy(d => d.Id).Select(d =>
                 "device " + d.Id + " " + d.VirtualDeviceTemplate.Id + " under " + (d.Parent == null ? "-" : d.Parent.Parent.Name + "." + d.Parent.StubTypeTemplate.Id)
                 + " " + string.Join(",", d.GetAttributes().Cast<IAttribute>().Select(a => a.ParameterTemplate.Id + "=" + d.GetAttributeValue(a)))));
@@ -39,14 +39,22 @@ namespace DaliControl.Tests.Core
             var p = SampleProject.Build();
             var levelMax = p.Ballast1.GetAttributes().GetAttributeByParameterTemplate("id-Solrodor-VirtDev-Ballast-DevType0-LevelMax");
             p.Ballast1.SetAttributeValue(levelMax, 200);
+            string image = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            File.WriteAllBytes(image, new byte[] { 137, 80, 78, 71 });
+            ((DaliControl.Core.CommandInfrastructure.DummyCommandEnvironment)SampleProject.Commands.Environment).RequestFilenameResult = image;
+            SampleProject.Commands.Add(new DaliControl.Core.Groups.Commands.SetBackgroundImageCommand { Floor = p.Floor });
+            string imageName = p.Floor.BackgroundImageFilename;
             string before = Describe();
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".obvilin");
 
             Project.Instance.Save(file);
             SampleProject.New();
+            File.Delete(Path.Combine(Info.ImageTempPath, imageName));
             Project.Instance.Load(file);
 
             Assert.Equal(before, Describe());
+            Assert.Equal(imageName, RepositoryService.GetFloorRepository().Single().BackgroundImageFilename);
+            Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(Path.Combine(Info.ImageTempPath, imageName)));
             Assert.Equal(10, RepositoryService.GetVirtualDeviceRepository().Count);
             Assert.Contains("LevelMax=200", Describe());
             Assert.Equal(file, Project.Instance.Filename);
