@@ -2,8 +2,8 @@
  * Binary-search identification tab (ballasts or sensors): drives an IBinarySearchIdentfication
  * instance handed in once through BinarySearchInstance. Start lights half of the candidate
  * devices; the installer answers with "On" or "Off" whether the wanted device is lit, until one
- * device is left as the selected device. "Device found" marks it identified and links it to the
- * single planned device selected in the plan. The search settings choose the port and whether
+ * device is left as the selected device and the search ends. "Device found" marks it identified
+ * and links it to the single planned device selected in the plan. The search settings choose the port and whether
  * only unidentified devices take part. Start and Stop take and release the main form's identify
  * lock; every event of the instance ends in EnableOrDisableControls.
  */
@@ -60,12 +60,30 @@ namespace DaliControl.Controls.Identify
                     _binarySearchIdentification.DeviceListChangedEvent += EnableOrDisableControls;
                     _binarySearchIdentification.SelectedChangedEvent += selectedDevice.DisplayDeviceData;
                     _binarySearchIdentification.SelectedChangedEvent += EnableOrDisableControls;
+                    _binarySearchIdentification.SelectedChangedEvent += SearchEnded;
                     _binarySearchIdentification.DisplayNameChangedEvent += selectedDevice.DisplayDeviceData;
                     _binarySearchIdentification.OnOffFinishedEvent += EnableOrDisableControls;
                     _binarySearchIdentification.AbortErrorEvent += Abort;
                     _binarySearchIdentification.RefreshTreeEvent += RefreshTree;
                     _binarySearchIdentification.RaiseDeviceListChangedEvent();
                 }
+            }
+        }
+
+        /// <summary>
+        /// The last answer ends the search by itself; the identify lock that Start took is then
+        /// released.
+        /// </summary>
+        private void SearchEnded(object sender, EventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(SearchEnded), sender, e);
+                return;
+            }
+            if (!_binarySearchIdentification.IsStarted && MainForm.Instance.IsIdentifyLocked)
+            {
+                MainForm.Instance.EndIdentifyLock();
             }
         }
 
@@ -78,10 +96,10 @@ namespace DaliControl.Controls.Identify
             }
             bool ready = _binarySearchIdentification != null && _binarySearchIdentification.SyrovioControllerDevice != null;
             bool started = ready && _binarySearchIdentification.IsStarted;
-            bool found = started && _binarySearchIdentification.SelectedDevice != null;
+            bool found = ready && _binarySearchIdentification.SelectedDevice != null;
             _btnStart.Enabled = ready && !started;
             _btnStop.Enabled = started;
-            _btnIsOn.Enabled = _btnIsOff.Enabled = started && !found;
+            _btnIsOn.Enabled = _btnIsOff.Enabled = started;
             _btnDeviceFound.Enabled = found;
             searchSettings.Enabled = ready && !started;
             if (ready)
