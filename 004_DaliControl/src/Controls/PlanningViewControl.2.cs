@@ -70,7 +70,7 @@ namespace DaliControl.Controls
             // A positive toolEventsLockCount mutes the tool without affecting the menu check
             // below. The WinForms arguments are converted to the handled form the tool methods
             // take.
-            if (CurrentTool != null && toolEventsLockCount == 0)
+            if (CurrentTool != null && toolEventsLockCount == 0 && !dragDropRunning)
                 CurrentTool.MouseUp(MouseEventArgs2HandledMouseEventArgs(e));
 
             // This test does not depend on the tool test above, so a right-click can open the menu

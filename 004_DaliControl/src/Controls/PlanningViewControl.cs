@@ -83,6 +83,17 @@ namespace DaliControl.Controls
     /// </summary>
     private int toolEventsLockCount;
 
+    // True while a tool's drag of plan elements runs. Mono's DoDragDrop keeps delivering the
+    // panel's mouse events during the drag; they must not reach the tool, whose state would
+    // otherwise start a second drag inside the first.
+    private bool dragDropRunning;
+
+    // The effect of a drop of the view's own drag onto the drawing panel, null while none has
+    // happened. Mono's DoDragDrop answers None even after such a drop was accepted.
+    private DragDropEffects? dropEffectOfOwnDrag;
+
+    private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
+
     /// <summary>
     /// The factory values give the initial colour and line width for rooms, light fixtures and
     /// lines; the non-factory fields below start equal to them.
@@ -388,8 +399,41 @@ namespace DaliControl.Controls
         this.panelControlDrawing.Focus();
 
       // Events arriving while undo or redo runs are dropped rather than queued.
-      if (this.CurrentTool != null && this.toolEventsLockCount == 0)
+      if (this.CurrentTool != null && this.toolEventsLockCount == 0 && !this.dragDropRunning)
         this.CurrentTool.MouseDown(MouseEventArgs2HandledMouseEventArgs(e));
+    }
+
+    /// <summary>
+    /// Runs the tools' drag of plan elements; the panel's mouse events stay away from the tool
+    /// until the drag has ended. The effect is the one the drop target accepted; a drop on the
+    /// drawing panel itself counts even where the platform reports None for it.
+    /// </summary>
+    internal new DragDropEffects DoDragDrop(object data, DragDropEffects allowedEffects)
+    {
+      this.dragDropRunning = true;
+      this.dropEffectOfOwnDrag = null;
+      try
+      {
+        DragDropEffects effect = base.DoDragDrop(data, allowedEffects);
+        // Under Mono the drop message of a drag inside the program may still be queued when
+        // DoDragDrop returns; it is waited for briefly while the drag state is still in place.
+        if (effect == DragDropEffects.None && !this.dropEffectOfOwnDrag.HasValue && isMono)
+        {
+          var waited = System.Diagnostics.Stopwatch.StartNew();
+          while (!this.dropEffectOfOwnDrag.HasValue && waited.ElapsedMilliseconds < 300)
+          {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+          }
+        }
+        if (effect == DragDropEffects.None && this.dropEffectOfOwnDrag.HasValue)
+          effect = this.dropEffectOfOwnDrag.Value & allowedEffects;
+        return effect;
+      }
+      finally
+      {
+        this.dragDropRunning = false;
+      }
     }
 
     private void panelControlDrawing_MouseMove(object sender, MouseEventArgs e)
@@ -411,7 +455,7 @@ namespace DaliControl.Controls
 
       // The tool receives the move first; the location is stored and the placement hint updated
       // afterwards, even while the tool lock is held.
-      if (this.CurrentTool != null && this.toolEventsLockCount == 0)
+      if (this.CurrentTool != null && this.toolEventsLockCount == 0 && !this.dragDropRunning)
         this.CurrentTool.MouseMove(MouseEventArgs2HandledMouseEventArgs(e));
 
       // Stored in panel pixel coordinates; it is not updated when the permission or floor checks
