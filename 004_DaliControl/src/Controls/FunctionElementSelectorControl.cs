@@ -267,6 +267,11 @@ namespace DaliControl.Controls
 
 		private void panelControl_MouseMove(object sender, MouseEventArgs e)
 			{
+			if (this.dragDropRunning)
+				{
+				return;
+				}
+
 			if (this.mouseIsDown)
 				{
 				// The offset from the press point is measured on each axis. Example: with a 4x4
@@ -327,7 +332,15 @@ namespace DaliControl.Controls
 						// DoDragDrop blocks until the drop completes or is cancelled, so the
 						// cleanup below runs after the drag. The panel may never see the MouseUp,
 						// which is why mouseIsDown is reset here.
-						this.DoDragDrop(dragDropData, DragDropEffects.Move);
+						this.dragDropRunning = true;
+						try
+							{
+							this.DoDragDrop(dragDropData, DragDropEffects.Move);
+							}
+						finally
+							{
+							this.dragDropRunning = false;
+							}
 						this.mouseIsDown = false;
 
 						// Clears the connection highlight requested on press and drops the hover
@@ -1058,6 +1071,10 @@ namespace DaliControl.Controls
 		/// Drag detection state shared by MouseDown, MouseMove and MouseUp.
 		/// </summary>
 		private bool mouseIsDown;
+
+		// True while this control's DoDragDrop runs. Mono still hands the panel a mouse move
+		// during the drag (when the drag lets go of the mouse); it must not start a second drag.
+		private bool dragDropRunning;
 		private Point startMouseLocation;
 		private bool active;
 		private PlanningViewControl _planningView;
