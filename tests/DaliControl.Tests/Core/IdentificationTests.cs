@@ -32,6 +32,7 @@ namespace DaliControl.Tests.Core
                 SampleProject.Commands.Add(command);
             }
             SampleProject.Commands.SetMarker("read devices");
+            Assert.False(notAllFound);
             IdentificationService.SetControllerDevice(controller);
             IdentificationService.InitAllDeviceLists();
             var ballast = RepositoryService.GetDeviceRepository().OfType<DaliDevice>().Single(d => d.SolrodorId == "B0001");
