@@ -15,11 +15,12 @@ namespace DaliControl.Tests.Core
     {
         // P20: the ballasts read in from the controller (the RalleLio simulator with its sample
         // installation) are switched on and off one at a time, keeping their controller while a
-        // session runs, and a ballast is found by binary search from the installer's answers.
+        // session runs, and a ballast is found by binary search from the installer's answers. The
+        // read-in links the found controller to the planned one, so found ballasts can be linked.
         [Fact]
         public void ReadInBallastsAreSwitchedAndFoundByBinarySearch()
         {
-            SampleProject.New();
+            var planned = SampleProject.Build();
             var controller = DaliControl.Tests.RalleLio.SimulatorTests.LoadedController();
             controller.Open();
             var found = new XmlDocument();
@@ -33,6 +34,7 @@ namespace DaliControl.Tests.Core
             }
             SampleProject.Commands.SetMarker("read devices");
             Assert.False(notAllFound);
+            Assert.NotNull(planned.Controller.Device);
             IdentificationService.SetControllerDevice(controller);
             IdentificationService.InitAllDeviceLists();
             var ballast = RepositoryService.GetDeviceRepository().OfType<DaliDevice>().Single(d => d.SolrodorId == "B0001");

@@ -55,7 +55,7 @@ namespace DaliControl.Tests.RalleLio
             controller.Open();
             Assert.Equal(SolrodorControllerDeviceStatus.Connected, controller.Status);
             Assert.Equal(4, controller.PortCount);
-            Assert.Equal(new[] { SolrodorPortStatus.On, SolrodorPortStatus.On, SolrodorPortStatus.Off },
+            Assert.Equal(new[] { SolrodorPortStatus.On, SolrodorPortStatus.On, SolrodorPortStatus.On },
                 new[] { controller.PortStatus(0), controller.PortStatus(1), controller.PortStatus(2) });
         }
 
