@@ -52,6 +52,17 @@ namespace RalleLio
             _gui = null;
             Form.CheckForIllegalCrossThreadCalls = false;
 
+            // Mono's X11 driver is not safe with a second GUI thread (its windows deadlock on a
+            // scroll and break the host's message loop), so there the window lives on the host's
+            // UI thread, the STA thread that asks for the controllers.
+            if (System.Type.GetType("Mono.Runtime") != null && Thread.CurrentThread.GetApartmentState() == ApartmentState.STA)
+            {
+                _gui = new SimulatorGUI();
+                SetOwner();
+                _gui.Show();
+                return;
+            }
+
             // The form is built on this thread rather than the caller's, so it belongs to this
             // thread's message loop, and Application.Run blocks here until the form closes.
             _thread = new Thread(() =>
