@@ -266,10 +266,10 @@ namespace DaliControl.Forms
                             Log.Logger.SLogByLine(TraceLevel.Error, "DaliControl\\Forms\\FormConfigUpload.cs", 224U, "FormConfigUpload", oex, "AlnoRa caught");
                             FinalizeUpload(oex);
                         }
-                        catch (Exception ex1)
+                        catch (Exception ex2)
                         {
-                            Log.Logger.SLogByLine(TraceLevel.Error, "DaliControl\\Forms\\FormConfigUpload.cs", 230U, "FormConfigUpload", ex1, "Exception caught");
-                            FinalizeUpload(ex1);
+                            Log.Logger.SLogByLine(TraceLevel.Error, "DaliControl\\Forms\\FormConfigUpload.cs", 230U, "FormConfigUpload", ex2, "Exception caught");
+                            FinalizeUpload(ex2);
                         }
                     });
 

@@ -284,7 +284,7 @@ namespace DaliControl.Forms
             if (!(structureTreeBaseControl.FocusedNode is FunctionStructureTreeNode))
             {
                 List<BaseStructureTreeNode> nodes = new List<BaseStructureTreeNode>();
-                GetAllNodesWhere(structureTreeBaseControl.RootNode, node => (node is FunctionStructureTreeNode), nodes);
+                GetAllNodesWhere(structureTreeBaseControl.RootNode, n => (n is FunctionStructureTreeNode), nodes);
                 // FirstOrDefault yields null when no function node exists, and nothing is then
                 // selected. OrderBy is stable, so on equal SortText the node met first in the walk
                 // wins.
