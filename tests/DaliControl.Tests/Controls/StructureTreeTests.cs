@@ -1,0 +1,95 @@
+// Jobs P13 to P15 and P17: the context menus and keys of the structure trees change the model
+// through undoable commands, and "new device" hands placing over to the planning view.
+using System.Linq;
+using DaliControl.Controls.PlanningView.Tools.NewDeviceTool;
+using DaliControl.Controls.PlanningView.Tools.RectangleRoomTool;
+using DaliControl.Core.Functions;
+using DaliControl.Core.Groups;
+using DaliControl.Core.Repository;
+using DaliControl.Core.Rooms;
+using DaliControl.Core.StructureTrees;
+using DaliControl.Core.StructureTrees.Nodes;
+using DaliControl.Core.VirtualDevices;
+using DaliControl.Forms;
+using DevExpress.XtraBars;
+using Xunit;
+using static DaliControl.Tests.Controls.ProgramWindow;
+
+namespace DaliControl.Tests.Controls
+{
+    [Collection("CoreProject")]
+    public class StructureTreeTests
+    {
+        private static T Node<T>(TreeType treeType) where T : BaseStructureTreeNode
+        {
+            return On(() =>
+            {
+                Trees.CurrentTreeType = treeType;
+                return Trees.GetTreeControl(treeType).RootNode.Children.OfType<T>().First();
+            });
+        }
+
+        private static void ClickFirst(string subItem)
+        {
+            BarSubItem menu = Field<BarSubItem>(Trees, subItem);
+            ClickItem(menu.ItemLinks[0].Item);
+        }
+
+        [Fact]
+        public void NewGroupFromTheGroupTreesMenuAddsAGroup()
+        {
+            New();
+            RightClick(Trees.GetTreeControl(TreeType.Groups), Node<GroupGroupStructureTreeNode>(TreeType.Groups));
+            ClickFirst("barSubItemNewGroup");
+            Assert.Single(RepositoryService.GetGroupRepository().OfType<IGroup>());
+            Undo();
+            Assert.Empty(RepositoryService.GetGroupRepository().OfType<IGroup>());
+        }
+
+        [Fact]
+        public void AddFunctionFromTheFunctionTreesMenuAddsAFunction()
+        {
+            New();
+            RightClick(Trees.GetTreeControl(TreeType.Functions), Node<FunctionTemplateGroupStructureTreeNode>(TreeType.Functions));
+            ClickFirst("barFunctionTreeAddFunctionSubItem");
+            Assert.Single(RepositoryService.GetFunctionRepository());
+            Undo();
+            Assert.Empty(RepositoryService.GetFunctionRepository());
+        }
+
+        [Fact]
+        public void NewDevicePushesTheNewDeviceToolWhichPlacesTheDeviceWhereClicked()
+        {
+            New();
+            RightClick(Trees.GetTreeControl(TreeType.DeviceSelection), Node<VirtualDeviceGroupStructureTreeNode>(TreeType.DeviceSelection));
+            ConfirmWhenOpen<FormAddDevice>();
+            ClickFirst("barSubItemNewDevice");
+            Assert.Same(NewDeviceTool.Instance, On(() => PlanView.CurrentTool));
+            int before = All<IVirtualDevice>().Length;
+            Click(200, 200);
+            Assert.True(All<IVirtualDevice>().Length > before);
+            Assert.NotSame(NewDeviceTool.Instance, On(() => PlanView.CurrentTool));
+            Undo();
+            Assert.Equal(before, All<IVirtualDevice>().Length);
+        }
+
+        [Fact]
+        public void DeleteKeyInTheRoomsTreeDeletesTheRoom()
+        {
+            New();
+            Use(RectangleRoomTool.Instance);
+            Drag(96, 96, 400, 304);
+            var tree = Trees.GetTreeControl(TreeType.Rooms);
+            var roomNode = On(() =>
+            {
+                Trees.CurrentTreeType = TreeType.Rooms;
+                return tree.RootNode.FindNodeByData(All<IRoom>().Single(), true);
+            });
+            On(() => tree.SetSelectedNode(roomNode));
+            TreeKey(tree, System.Windows.Forms.Keys.Delete);
+            Assert.Empty(All<IRoom>());
+            Undo();
+            Assert.Single(All<IRoom>());
+        }
+    }
+}
