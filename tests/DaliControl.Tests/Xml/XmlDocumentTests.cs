@@ -17,6 +17,7 @@ namespace DaliControl.Tests.Xml
     /// <summary>
     /// Job L3: the three typed documents load, resolve their ids and save back to the same XML.
     /// </summary>
+    [Collection("CoreProject")]
     public class XmlDocumentTests
     {
         const string Project =
