@@ -1,7 +1,7 @@
 /*
  * Writes the project's device list as an Excel 2007 workbook: a "Devices" sheet with one row per
- * planned device whose template is meant for the part list (name, order number, description,
- * floor, room) and a "Parts" sheet with one row per order number and the number of such devices.
+ * planned device whose template is meant for the part list (name, device type, order number,
+ * floor, room) and a "Parts" sheet with one row per device type and the number of such devices.
  * The user picks the file; cancelling returns false with no ExportException, a failed write
  * returns false and keeps the exception for the caller to show.
  */
@@ -41,7 +41,7 @@ namespace DaliControl.Util
                 Workbook workbook = new Workbook();
                 Worksheet devices = workbook.AppendWorksheet("Devices");
                 Worksheet parts = workbook.AppendWorksheet("Parts");
-                string[] header = { "Name", "Order number", "Description", "Floor", "Room" };
+                string[] header = { "Name", "Type", "Order number", "Floor", "Room" };
                 for (int column = 0; column < header.Length; column++)
                 {
                     devices.SetValue(column, 0, header[column]);
@@ -58,8 +58,8 @@ namespace DaliControl.Util
                         continue;
                     }
                     devices.SetValue(0, row, virtualDevice.Name);
-                    devices.SetValue(1, row, template.PartListOrderNumber ?? string.Empty);
-                    devices.SetValue(2, row, template.PartListDescription ?? string.Empty);
+                    devices.SetValue(1, row, template.Name);
+                    devices.SetValue(2, row, template.PartListOrderNumber ?? string.Empty);
                     if (virtualDevice.Placement != null)
                     {
                         devices.SetValue(3, row, virtualDevice.Placement.Floor != null ? virtualDevice.Placement.Floor.Name : string.Empty);
@@ -75,14 +75,14 @@ namespace DaliControl.Util
                     counts[template]++;
                 }
 
-                parts.SetValue(0, 0, "Order number");
-                parts.SetValue(1, 0, "Description");
+                parts.SetValue(0, 0, "Type");
+                parts.SetValue(1, 0, "Order number");
                 parts.SetValue(2, 0, "Count");
                 row = 1;
                 foreach (IVirtualDeviceTemplate template in templates)
                 {
-                    parts.SetValue(0, row, template.PartListOrderNumber ?? string.Empty);
-                    parts.SetValue(1, row, template.PartListDescription ?? string.Empty);
+                    parts.SetValue(0, row, template.Name);
+                    parts.SetValue(1, row, template.PartListOrderNumber ?? string.Empty);
                     parts.SetValue(2, row, counts[template]);
                     row++;
                 }

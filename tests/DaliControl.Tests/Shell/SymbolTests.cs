@@ -11,6 +11,7 @@ namespace DaliControl.Tests.Shell
     /// sits on, the hide condition over the target size, the grey effect, and the cache that must not
     /// answer for another parameter state or page mode.
     /// </summary>
+    [Collection("CoreProject")]
     public class SymbolTests
     {
         static Manager Load()
