@@ -358,11 +358,6 @@ namespace DaliControl.Controls
 		/// </summary>
 		private void panelControlDrawing_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			// A drop of the view's own drag is remembered for DoDragDrop, which hands it back to
-			// the tool where the platform reports no effect.
-			if (dragDropRunning)
-				dropEffectOfOwnDrag = e.Effect;
-
 			// Sind zur Zeit gerade irgendwelche Tool-Interaktionen mit der Maus aktiv?
 			if(toolEventsLockCount > 0)
 			{

@@ -190,6 +190,15 @@ namespace DaliControl.Controls
     {
       this.InitializeComponent();
 
+      // Subscribed after the designer's drop handler, so it sees the effect that handler leaves:
+      // a drop of the view's own drag is remembered for DoDragDrop, which hands it back to the
+      // tool where the platform reports no effect.
+      this.panelControlDrawing.DragDrop += (sender, e) =>
+      {
+        if (this.dragDropRunning)
+          this.dropEffectOfOwnDrag = e.Effect;
+      };
+
       this.InitializeImageCollectionBarImages();
 
       this.pvDomTree = new PVDomTree(this);
