@@ -1,65 +1,36 @@
 /*
- * Places doors on the walls of rooms and edits them through their drag handles. A door lies on one
- * edge of its room's polygon, between the fractions Start and End of that edge (RoomDoorPlacement),
- * and its orientation picks the hinge side and the swing side. Pressing on a wall starts a new door
- * there, dragging along the wall sets its width, and releasing adds it through undoable add,
- * placement and selection commands. The Start and End handles move one end along the wall, the
- * Move handle shifts the whole opening, and a click on the Flip handle turns the door to the next
- * orientation; each finished drag becomes one SetPlanElementPlacementCommand.
+ * Places doors on the walls of rooms and edits them through their drag handles (the drawing, the
+ * Start, End and Move handles and undo are BaseDoorWindowTool's). A door's orientation picks the
+ * hinge side and the swing side: a new door opens LeftIn, and a click on the Flip handle turns it
+ * to the next orientation through one SetPlanElementPlacementCommand.
  */
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.EditElements;
 using DaliControl.Core;
-using DaliControl.Core.CommandInfrastructure;
-using DaliControl.Core.PlanElements.Commands;
 using DaliControl.Core.RoomDoors;
-using DaliControl.Core.Rooms;
-using DaliControl.Core.Selections;
-using DaliControl.Core.Selections.Commands;
 using DaliControl.Resources.Controls.PlanningView.Tools;
 using DaliControl.Util;
 using GeometryLib;
 using DoorStrings = DaliControl.Resources.Controls.PlanningView.Tools.DoorTool;
+using DoorHandleId = DaliControl.Controls.PlanningView.EditElements.DoorDragHandleEditElement.DoorDragHandleId;
 
 namespace DaliControl.Controls.PlanningView.Tools.DoorTool
 {
     [Tool(typeof(NewToolBitmaps), "NewDoorTool", typeof(NewToolStrings), "NewDoorTool_Caption", typeof(NewToolStrings), "NewDoorTool_Tooltip", ToolGroupEnum.DoorTools, SortKey = "32 NewDoorTool", BeginGroup = false, HelpTopicName = "door_window_tool.htm")]
-    internal class DoorTool : BaseStateTool
+    internal class DoorTool : BaseDoorWindowTool
     {
         private static DoorTool instance;
 
         /// <summary>
-        /// The door being drawn; it is in the view tree as a preview but not yet in the model.
+        /// Set when the handle being dragged is the Flip handle.
         /// </summary>
-        private IRoomDoor newRoomDoor;
-
-        /// <summary>
-        /// The door last pressed on (body or handle); the context menu acts on it.
-        /// </summary>
-        private IRoomDoor selectedRoomDoor;
-
-        /// <summary>
-        /// Room edge under the pointer while idle, drawn in Theme.DoorToolCurrentLine.
-        /// </summary>
-        private RoomEditElement currentRoomEditElement;
-        private int currentLineIndex = -1;
-
-        private DoorDragHandleEditElement.DoorDragHandleId dragHandleId;
-        private RoomDoorPlacement dragStartPlacement;
-        private double dragStartPosition;
-
-        /// <summary>
-        /// Set just before the tool adds its own commands, so the Reset that follows them is skipped.
-        /// </summary>
-        private bool suppressReset;
+        private bool flipping;
 
         private DoorTool()
         {
             RegisterState(States.Default.Instance);
-            RegisterState(States.Drawing.Instance);
-            RegisterState(States.MoveDragHandle.Instance);
+            RegisterState(DoorWindowDrawing<DoorTool>.Instance);
+            RegisterState(DoorWindowMoveDragHandle<DoorTool>.Instance);
         }
 
         public static DoorTool Instance
@@ -74,287 +45,76 @@ namespace DaliControl.Controls.PlanningView.Tools.DoorTool
             }
         }
 
-        public override void Activate()
+        internal override IState DefaultState
         {
-            PlanningView.Cursor = CustomCursors.NewDoor_Default;
-            GotoState(States.Default.Instance);
+            get { return States.Default.Instance; }
         }
 
-        public override void Deactivate()
+        protected override Cursor DefaultCursor
         {
-            GotoState(null);
-            if (newRoomDoor != null)
-            {
-                CancelNewDoor();
-            }
-            selectedRoomDoor = null;
-            SetCurrentLine(null, -1);
+            get { return CustomCursors.NewDoor_Default; }
         }
 
-        public override void Reset()
+        protected override IPlanElement CreateElement()
         {
-            if (suppressReset)
-            {
-                suppressReset = false;
-                return;
-            }
-            if (newRoomDoor != null)
-            {
-                CancelNewDoor();
-            }
-            // The door may have gone with an undo.
-            if (selectedRoomDoor != null && !PlanningView.PVDomTree.Contains(selectedRoomDoor))
-            {
-                selectedRoomDoor = null;
-            }
-            GotoState(States.Default.Instance);
+            return new RoomDoor();
         }
 
-        public override void Draw(Graphics g)
+        protected override string AddMarker
         {
-            if (currentRoomEditElement == null || currentLineIndex < 0)
-            {
-                return;
-            }
-            Vec2[] points = currentRoomEditElement.Room.Shape.GetPolyPoints();
-            if (currentLineIndex >= points.Length)
-            {
-                return;
-            }
-            using (Pen pen = new Pen(Theme.DoorToolCurrentLine, 3))
-            {
-                g.DrawLine(pen, PlanningView.LogicalToPhysical(points[currentLineIndex]),
-                    PlanningView.LogicalToPhysical(points[(currentLineIndex + 1) % points.Length]));
-            }
+            get { return DoorStrings.AddDoor; }
         }
 
-        /// <summary>
-        /// Remembers the room edge under the pointer and repaints it.
-        /// </summary>
-        public void SetCurrentLine(RoomEditElement roomEditElement, int lineIndex)
+        protected override string MoveMarker
         {
-            if (roomEditElement == currentRoomEditElement && lineIndex == currentLineIndex)
-            {
-                return;
-            }
-            if (currentRoomEditElement != null)
-            {
-                currentRoomEditElement.Invalidate();
-            }
-            currentRoomEditElement = roomEditElement;
-            currentLineIndex = lineIndex;
-            if (currentRoomEditElement != null)
-            {
-                currentRoomEditElement.Invalidate();
-            }
-            if (PlanningView != null)
-            {
-                PlanningView.UpdateDrawing();
-            }
+            get { return DoorStrings.MoveDoor; }
         }
 
-        #region New door
-
-        public void StartNewDoor(RoomEditElement roomEditElement, int lineIndex, double position)
+        protected override void UpdatePosition(IEditElement editElement)
         {
-            IRoom room = roomEditElement.Room;
-            position = Clamp(position);
-            newRoomDoor = new RoomDoor();
-            newRoomDoor.Placement = new RoomDoorPlacement(room.Placement.Building, room.Placement.Floor, room,
-                lineIndex, position, position, RoomDoorOrientation.LeftIn);
-            dragStartPosition = position;
-            currentRoomEditElement = roomEditElement;
-            currentLineIndex = lineIndex;
-
-            PlanningView.PVDomTree.CreateAndAddEditElementsForPlanElement(newRoomDoor, PlanningView);
-            PlanningView.LockContextMenu();
-            RefreshDoor(newRoomDoor);
-        }
-
-        public void UpdateNewDoor(Vec2 logicalPosition)
-        {
-            RoomDoorPlacement placement = (RoomDoorPlacement)newRoomDoor.Placement;
-            double position = Clamp(currentRoomEditElement.GetPositionAlongLine(logicalPosition, placement.LineIndex));
-            newRoomDoor.Placement = new RoomDoorPlacement(placement.Building, placement.Floor, placement.Room, placement.LineIndex,
-                Math.Min(dragStartPosition, position), Math.Max(dragStartPosition, position), placement.Orientation);
-            RefreshDoor(newRoomDoor);
-        }
-
-        public void EndNewDoor()
-        {
-            IRoomDoor roomDoor = newRoomDoor;
-            RemovePreview();
-
-            RoomDoorPlacement placement = (RoomDoorPlacement)roomDoor.Placement;
-            // A press without a drag along the wall gives no opening and is dropped.
-            if (placement.End > placement.Start)
+            if (editElement is RoomDoorEditElement)
             {
-                using (new UpdateLock(PlanningView))
-                {
-                    suppressReset = true;
-                    AddPlanElementCommand addCommand = new AddPlanElementCommand();
-                    addCommand.NewPlanElement = roomDoor;
-                    addCommand.ParentBuilding = placement.Building;
-                    CommandManager.Instance.Add(addCommand);
-
-                    SetPlanElementPlacementCommand placementCommand = new SetPlanElementPlacementCommand();
-                    placementCommand.PlanElement = roomDoor;
-                    placementCommand.NewPlacement = placement.Clone() as Placement;
-                    CommandManager.Instance.Add(placementCommand);
-
-                    Select(roomDoor);
-                    CommandManager.Instance.SetMarker(DoorStrings.AddDoor);
-                }
+                ((RoomDoorEditElement)editElement).UpdatePosition();
             }
-            PlanningView.UpdateDrawing();
-        }
-
-        public void CancelNewDoor()
-        {
-            RemovePreview();
-            PlanningView.UpdateDrawing();
-        }
-
-        private void RemovePreview()
-        {
-            foreach (IEditElement editElement in PlanningView.PVDomTree.GetEditElementsForPlanElement(newRoomDoor))
+            else if (editElement is DoorDragHandleEditElement)
             {
-                editElement.Invalidate();
+                ((DoorDragHandleEditElement)editElement).UpdatePosition();
+                editElement.Visible = true;
             }
-            PlanningView.PVDomTree.Remove(newRoomDoor);
-            newRoomDoor = null;
-            PlanningView.UnlockContextMenu();
-        }
-
-        #endregion
-
-        #region Selecting and handles
-
-        /// <summary>
-        /// Makes the door the only element of the "Default" selection.
-        /// </summary>
-        public void Select(IRoomDoor roomDoor)
-        {
-            selectedRoomDoor = roomDoor;
-            ClearSelectionCommand clearCommand = new ClearSelectionCommand();
-            clearCommand.Selection = SelectionManager.Instance.Get("Default");
-            CommandManager.Instance.Add(clearCommand);
-
-            AddToSelectionCommand addCommand = new AddToSelectionCommand();
-            addCommand.Selection = SelectionManager.Instance.Get("Default");
-            addCommand.Selectables = new ISelectable[] { roomDoor };
-            CommandManager.Instance.Add(addCommand);
         }
 
         public void BeginHandleDrag(DoorDragHandleEditElement handle, Vec2 logicalPosition)
         {
-            selectedRoomDoor = handle.RoomDoorEditElement.RoomDoor;
-            dragHandleId = handle.Id;
-            dragStartPlacement = (RoomDoorPlacement)selectedRoomDoor.Placement;
-            currentRoomEditElement = handle.RoomDoorEditElement.RoomEditElement;
-            dragStartPosition = currentRoomEditElement.GetPositionAlongLine(logicalPosition, dragStartPlacement.LineIndex);
-        }
-
-        public void UpdateHandleDrag(Vec2 logicalPosition)
-        {
-            RoomDoorPlacement p = dragStartPlacement;
-            double position = Clamp(currentRoomEditElement.GetPositionAlongLine(logicalPosition, p.LineIndex));
-            double start = p.Start, end = p.End;
-            switch (dragHandleId)
-            {
-                case DoorDragHandleEditElement.DoorDragHandleId.Start:
-                    start = Math.Min(position, end);
-                    break;
-                case DoorDragHandleEditElement.DoorDragHandleId.End:
-                    end = Math.Max(position, start);
-                    break;
-                case DoorDragHandleEditElement.DoorDragHandleId.Move:
-                    // The opening keeps its width and stays on the wall.
-                    double delta = Math.Max(-start, Math.Min(1 - end, position - dragStartPosition));
-                    start += delta;
-                    end += delta;
-                    break;
-                default:
-                    return;
-            }
-            selectedRoomDoor.Placement = new RoomDoorPlacement(p.Building, p.Floor, p.Room, p.LineIndex, start, end, p.Orientation);
-            RefreshDoor(selectedRoomDoor);
+            flipping = handle.Id == DoorHandleId.Flip;
+            BeginHandleDrag(handle.RoomDoorEditElement.RoomDoor, handle.RoomDoorEditElement.RoomEditElement,
+                handle.Id == DoorHandleId.Start ? HandleDrag.Start
+                : handle.Id == DoorHandleId.End ? HandleDrag.End
+                : handle.Id == DoorHandleId.Move ? HandleDrag.Move : HandleDrag.None, logicalPosition);
         }
 
         /// <summary>
-        /// Puts the start placement back and adds the placement reached as an undoable command;
-        /// the Flip handle turns the door to the next orientation instead.
+        /// A release on the Flip handle turns the door to the next orientation instead of moving it.
         /// </summary>
-        public void EndHandleDrag()
+        public override void EndHandleDrag()
         {
-            RoomDoorPlacement p = (RoomDoorPlacement)selectedRoomDoor.Placement;
-            string marker = DoorStrings.MoveDoor;
-            if (dragHandleId == DoorDragHandleEditElement.DoorDragHandleId.Flip)
+            if (!flipping)
             {
-                p = new RoomDoorPlacement(p.Building, p.Floor, p.Room, p.LineIndex, p.Start, p.End,
-                    (RoomDoorOrientation)(((int)p.Orientation + 1) % 4));
-                marker = DoorStrings.FlipDoor;
-            }
-            selectedRoomDoor.Placement = dragStartPlacement;
-            RefreshDoor(selectedRoomDoor);
-            if (p == dragStartPlacement || p.End <= p.Start)
-            {
+                base.EndHandleDrag();
                 return;
             }
-            using (new UpdateLock(PlanningView))
-            {
-                suppressReset = true;
-                SetPlanElementPlacementCommand command = new SetPlanElementPlacementCommand();
-                command.PlanElement = selectedRoomDoor;
-                command.NewPlacement = p;
-                CommandManager.Instance.Add(command);
-                CommandManager.Instance.SetMarker(marker);
-            }
-        }
-
-        public void CancelHandleDrag()
-        {
-            selectedRoomDoor.Placement = dragStartPlacement;
-            RefreshDoor(selectedRoomDoor);
-        }
-
-        #endregion
-
-        /// <summary>
-        /// Recomputes the door's symbol and handles after its placement changed and repaints them.
-        /// </summary>
-        private void RefreshDoor(IRoomDoor roomDoor)
-        {
-            foreach (IEditElement editElement in PlanningView.PVDomTree.GetEditElementsForPlanElement(roomDoor))
-            {
-                editElement.Invalidate();
-                if (editElement is RoomDoorEditElement)
-                {
-                    ((RoomDoorEditElement)editElement).UpdatePosition();
-                }
-                else if (editElement is DoorDragHandleEditElement)
-                {
-                    ((DoorDragHandleEditElement)editElement).UpdatePosition();
-                    editElement.Visible = true;
-                }
-                editElement.Invalidate();
-            }
-            PlanningView.UpdateDrawing();
-        }
-
-        private static double Clamp(double position)
-        {
-            return Math.Max(0, Math.Min(1, position));
+            RoomDoorPlacement p = (RoomDoorPlacement)SelectedElement.Placement;
+            CommitHandleDrag(new RoomDoorPlacement(p.Building, p.Floor, p.Room, p.LineIndex, p.Start, p.End,
+                (RoomDoorOrientation)(((int)p.Orientation + 1) % 4)), DoorStrings.FlipDoor);
         }
 
         public IRoomDoor SelectedRoomDoor
         {
-            get { return selectedRoomDoor; }
+            get { return (IRoomDoor)SelectedElement; }
         }
 
         public IRoomDoor NewRoomDoor
         {
-            get { return newRoomDoor; }
+            get { return (IRoomDoor)NewElement; }
         }
     }
 }

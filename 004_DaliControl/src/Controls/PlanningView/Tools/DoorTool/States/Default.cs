@@ -50,9 +50,9 @@ namespace DaliControl.Controls.PlanningView.Tools.DoorTool.States
                     if (hit.EditElement is RoomEditElement && hit.RoomLineIndex >= 0)
                     {
                         Tool.SetCurrentLine(null, -1);
-                        Tool.StartNewDoor((RoomEditElement)hit.EditElement, hit.RoomLineIndex,
+                        Tool.StartNewElement((RoomEditElement)hit.EditElement, hit.RoomLineIndex,
                             ((RoomEditElement)hit.EditElement).GetPositionAlongLine(logMousePos, hit.RoomLineIndex));
-                        Tool.GotoState(Drawing.Instance);
+                        Tool.GotoState(DoorWindowDrawing<DoorTool>.Instance);
                     }
                     break;
                 case HitTestType.RoomDoor:
@@ -63,7 +63,7 @@ namespace DaliControl.Controls.PlanningView.Tools.DoorTool.States
                     break;
                 case HitTestType.RoomDoorDragHandle:
                     Tool.BeginHandleDrag((DoorDragHandleEditElement)hit.EditElement, logMousePos);
-                    Tool.GotoState(MoveDragHandle.Instance);
+                    Tool.GotoState(DoorWindowMoveDragHandle<DoorTool>.Instance);
                     break;
             }
         }

@@ -50,9 +50,9 @@ namespace DaliControl.Controls.PlanningView.Tools.WindowTool.States
                     if (hit.EditElement is RoomEditElement && hit.RoomLineIndex >= 0)
                     {
                         Tool.SetCurrentLine(null, -1);
-                        Tool.StartNewWindow((RoomEditElement)hit.EditElement, hit.RoomLineIndex,
+                        Tool.StartNewElement((RoomEditElement)hit.EditElement, hit.RoomLineIndex,
                             ((RoomEditElement)hit.EditElement).GetPositionAlongLine(logMousePos, hit.RoomLineIndex));
-                        Tool.GotoState(Drawing.Instance);
+                        Tool.GotoState(DoorWindowDrawing<WindowTool>.Instance);
                     }
                     break;
                 case HitTestType.RoomWindow:
@@ -63,7 +63,7 @@ namespace DaliControl.Controls.PlanningView.Tools.WindowTool.States
                     break;
                 case HitTestType.RoomWindowDragHandle:
                     Tool.BeginHandleDrag((WindowDragHandleEditElement)hit.EditElement, logMousePos);
-                    Tool.GotoState(MoveDragHandle.Instance);
+                    Tool.GotoState(DoorWindowMoveDragHandle<WindowTool>.Instance);
                     break;
             }
         }
