@@ -8,6 +8,7 @@
  */
 using System;
 using DaliControl.Core.Identify;
+using DaliControl.Forms;
 using DevExpress.XtraEditors;
 using IdentifyResources = DaliControl.Resources.Controls.Identify.IdentificationUserControlBase;
 
@@ -74,8 +75,26 @@ namespace DaliControl.Controls.Identify
                     _receiveEventIdentification.StartStopReceiveThreadFinished += EnableOrDisableControls;
                     _receiveEventIdentification.AbortErrorEvent += Abort;
                     _receiveEventIdentification.RefreshTreeEvent += RefreshTree;
+                    _receiveEventIdentification.RefreshTreeEvent += StopEnded;
                     _receiveEventIdentification.RaiseDeviceListChangedEvent();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Stop ends the session on a worker thread, after Stop has returned; the identify lock
+        /// that Start took is released once it has ended.
+        /// </summary>
+        private void StopEnded(object sender, EventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(StopEnded), sender, e);
+                return;
+            }
+            if (!_receiveEventIdentification.IsStarted && MainForm.Instance.IsIdentifyLocked)
+            {
+                MainForm.Instance.EndIdentifyLock();
             }
         }
 
