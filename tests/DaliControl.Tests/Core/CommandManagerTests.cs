@@ -18,12 +18,6 @@ namespace DaliControl.Tests.Core
             get { return CommandManager.Instance; }
         }
 
-        private static DummyCommandEnvironment NewProject()
-        {
-            SampleProject.New();
-            return (DummyCommandEnvironment)Manager.Environment;
-        }
-
         private static string TempFile(string name)
         {
             string dir = Path.Combine(Path.GetTempPath(), "DaliControlTests", Guid.NewGuid().ToString());
@@ -35,7 +29,7 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void UndoAndRedoWalkTheMarkedGroups()
         {
-            var env = NewProject();
+            var env = SampleProject.New();
             var floor = env.CurrentFloor;
             string first = floor.Name;
             Manager.Add(new SetCommonNameCommand { Common = floor, NewName = "A" });
@@ -64,7 +58,7 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void NewProjectSavesTheModifiedOneAndAsksTheType()
         {
-            var env = NewProject();
+            var env = SampleProject.New();
             Project.Instance.Modified = true;
             env.RequestFilenameResult = TempFile("saved.obvilin");
             env.ChooseProjectTypeResult = ProjectType.Knx;
@@ -81,7 +75,7 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void CloseSavesAndExits()
         {
-            var env = NewProject();
+            var env = SampleProject.New();
             Project.Instance.Modified = true;
             env.RequestFilenameResult = TempFile("closed.obvilin");
             bool exited = false;
@@ -109,7 +103,7 @@ namespace DaliControl.Tests.Core
             Assert.True(command.GetIsVisible(CommandUserLevel.Developer));
             Assert.Equal(CommandUserLevel.FacilityManager, new UserLogoutCommand().RequiredUserLevel);
 
-            NewProject();
+            SampleProject.New();
             Manager.Environment = new LogLevelFormEnvironment(Project.Instance);
             var before = Logger.TraceLevelToLog;
             Assert.True(Manager.Add(new SetLogLevelCommand()));

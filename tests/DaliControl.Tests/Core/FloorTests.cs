@@ -13,8 +13,7 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void AddedFloorBecomesCurrentUntilUndone()
         {
-            SampleProject.New();
-            var env = (DummyCommandEnvironment)SampleProject.Commands.Environment;
+            var env = SampleProject.New();
             var building = env.CurrentFloor.Building;
             var first = env.CurrentFloor;
             env.RequestRenameResult = "Upstairs";
@@ -34,8 +33,7 @@ namespace DaliControl.Tests.Core
         [Fact]
         public void DeletedFloorComesBackOnUndo()
         {
-            SampleProject.New();
-            var env = (DummyCommandEnvironment)SampleProject.Commands.Environment;
+            var env = SampleProject.New();
             var building = env.CurrentFloor.Building;
             var first = env.CurrentFloor;
             CommandManager.Instance.Add(new AddFloorCommand { ParentBuilding = building });

@@ -47,18 +47,20 @@ namespace DaliControl.Tests.Core
 
         public static CommandManager Commands { get { return CommandManager.Instance; } }
 
-        /// <summary>A new, empty project, as File > New leaves it.</summary>
-        public static void New()
+        /// <summary>A new, empty project, as File > New leaves it; gives the command environment the tests answer dialogs through.</summary>
+        public static DummyCommandEnvironment New()
         {
             ClassReferenceCreator.DaliLocation = AppDomain.CurrentDomain.BaseDirectory;
             if (Project.Instance == null)
             {
                 new Project(ProjectType.SolrodorDali);
             }
-            Commands.Environment = new DummyCommandEnvironment(Project.Instance);
+            var environment = new DummyCommandEnvironment(Project.Instance);
+            Commands.Environment = environment;
             Project.Instance.Clear(ProjectType.SolrodorDali);
             Commands.Clear();
-            Commands.Environment.CurrentFloor = RepositoryService.GetFloorRepository()[0];
+            environment.CurrentFloor = RepositoryService.GetFloorRepository()[0];
+            return environment;
         }
 
         public static IRectangularShape Rectangle(double x1, double y1, double x2, double y2)

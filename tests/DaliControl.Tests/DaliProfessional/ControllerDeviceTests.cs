@@ -24,9 +24,10 @@ namespace DaliControl.Tests.DaliProfessional
     [Collection("DaliProfessional")]
     public class ControllerDeviceTests
     {
-        static ISyrovioControllerDevice Open(out SyrovioConnectedControllerDevices entry)
+        /// <summary>Opens the controller, runs the test on it, and disposes it and the entry point.</summary>
+        static void WithDevice(Action<ISyrovioControllerDevice> test)
         {
-            entry = new SyrovioConnectedControllerDevices();
+            SyrovioConnectedControllerDevices entry = new SyrovioConnectedControllerDevices();
             entry.LogFileDirectory = null;
             ISyrovioControllerDevice[] devices;
             entry.GetConnectedControllerDevices(out devices);
@@ -35,7 +36,15 @@ namespace DaliControl.Tests.DaliProfessional
             // the controller reports the supply of its lines a moment after the open
             for (int i = 0; i < 50 && Enumerable.Range(0, 4).Any(p => devices[0].PortStatus(p) != SolrodorPortStatus.On); i++)
                 System.Threading.Thread.Sleep(100);
-            return devices[0];
+            try
+            {
+                test(devices[0]);
+            }
+            finally
+            {
+                devices[0].Dispose();
+                entry.Dispose();
+            }
         }
 
         static XmlDocument Search(ISyrovioControllerDevice device)
@@ -48,29 +57,20 @@ namespace DaliControl.Tests.DaliProfessional
         [Fact]
         public void ListOpenStatusPortsAndProject()
         {
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
-            try
+            WithDevice(device =>
             {
                 Assert.Equal("DP4-000001", device.Id);
                 Assert.Equal(SolrodorControllerDeviceStatus.Connected, device.Status);
                 Assert.Equal(4, device.PortCount);
                 Assert.Equal(SolrodorPortStatus.On, device.PortStatus(0));
                 Assert.Equal("SolrodorConfig", device.Project.DocumentElement.Name);
-            }
-            finally
-            {
-                device.Dispose();
-                entry.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void SearchAddressesAndReadsBallastsAndCouplers()
         {
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
-            try
+            WithDevice(device =>
             {
                 XmlDocument doc = Search(device);
                 XmlNodeList ballasts = doc.SelectNodes("//Ballast[@Found='true']");
@@ -81,20 +81,13 @@ namespace DaliControl.Tests.DaliProfessional
                 // the addresses are in the gear now
                 DaliLine lineA = SimulatedDevices.Devices[0].Bus.Lines[0];
                 Assert.Equal(new byte[] { 0, 1, 2 }, lineA.Gear.Select(g => g.ShortAddress).OrderBy(a => a));
-            }
-            finally
-            {
-                device.Dispose();
-                entry.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void CompileAndLoadStartsTheImageInTheController()
         {
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
-            try
+            WithDevice(device =>
             {
                 device.Project = Search(device);
                 DaliController4 controller = SimulatedDevices.Devices[0];
@@ -104,20 +97,13 @@ namespace DaliControl.Tests.DaliProfessional
                 Assert.True(errors == null || errors.Length == 0);
                 Assert.True(controller.ProgramRunning, controller.LastImageError);
                 Assert.Equal((byte)'O', controller.Memory[0]);
-            }
-            finally
-            {
-                device.Dispose();
-                entry.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void IdentifySetsAndReadsTheBallastLevel()
         {
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
-            try
+            WithDevice(device =>
             {
                 device.Project = Search(device);
                 string id = ((XmlElement)device.Project.SelectSingleNode("//Port[@PortNumber='2']/Ballast")).GetAttribute("Id");
@@ -126,12 +112,7 @@ namespace DaliControl.Tests.DaliProfessional
                 device.Identify.ReadCurrentLevel(read);
                 Assert.Equal(40, read.Level);
                 Assert.NotEqual(0, SimulatedDevices.Devices[0].Bus.Lines[2].Gear[0].Level);
-            }
-            finally
-            {
-                device.Dispose();
-                entry.Dispose();
-            }
+            });
         }
 
         [Fact]
@@ -141,34 +122,33 @@ namespace DaliControl.Tests.DaliProfessional
             Directory.CreateDirectory(dir);
             string bin = Path.Combine(dir, "dp4.bin");
             File.WriteAllBytes(bin, Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray());
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
             try
             {
-                // the .ofw is made by 002's own creation path from a .bin
-                Adapter_Base adapter = ((SyrovioControllerDevice)device).DaliUnit.adapter;
-                FirmwareEntry fe = new FirmwareEntry();
-                fe.versionMajor = 2;
-                fe.versionMinor = 14;
-                fe.comment = "test";
-                fe.idProduct = Firmware.Product.Professional;
-                fe.entryHW.Add(new FirmwareEntryHardware { idHw = Firmware.Hardware.Professional_4_Ports_256MB, fileNameBin = bin });
-                Assert.True(adapter.FirmwareFileCreateDataSet(fe));
-                string ofw = Path.Combine(dir, "dp4.ofw");
-                Assert.True(adapter.FirmwareFileCreateStart(ofw));
+                WithDevice(device =>
+                {
+                    // the .ofw is made by 002's own creation path from a .bin
+                    Adapter_Base adapter = ((SyrovioControllerDevice)device).DaliUnit.adapter;
+                    FirmwareEntry fe = new FirmwareEntry();
+                    fe.versionMajor = 2;
+                    fe.versionMinor = 14;
+                    fe.comment = "test";
+                    fe.idProduct = Firmware.Product.Professional;
+                    fe.entryHW.Add(new FirmwareEntryHardware { idHw = Firmware.Hardware.Professional_4_Ports_256MB, fileNameBin = bin });
+                    Assert.True(adapter.FirmwareFileCreateDataSet(fe));
+                    string ofw = Path.Combine(dir, "dp4.ofw");
+                    Assert.True(adapter.FirmwareFileCreateStart(ofw));
 
-                device.FirmwareUpdate.ReadFirmwareFile(ofw);
-                ISyrovioFirmwareInfo info;
-                device.FirmwareUpdate.FirmwareFileInfo(out info);
-                Assert.Equal(300, info.FirmwareUpdateSize);
-                device.FirmwareUpdate.DownloadFirmware();
-                Assert.Equal(14, SimulatedDevices.Devices[0].VersionMinor);
+                    device.FirmwareUpdate.ReadFirmwareFile(ofw);
+                    ISyrovioFirmwareInfo info;
+                    device.FirmwareUpdate.FirmwareFileInfo(out info);
+                    Assert.Equal(300, info.FirmwareUpdateSize);
+                    device.FirmwareUpdate.DownloadFirmware();
+                    Assert.Equal(14, SimulatedDevices.Devices[0].VersionMinor);
+                });
             }
             finally
             {
                 SimulatedDevices.Devices[0].VersionMinor = 12;
-                device.Dispose();
-                entry.Dispose();
                 Directory.Delete(dir, true);
             }
         }
@@ -181,9 +161,7 @@ namespace DaliControl.Tests.DaliProfessional
         [Fact]
         public void SensorEventsReachTheProgramWhileReceiving()
         {
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
-            try
+            WithDevice(device =>
             {
                 device.Project = Search(device);
                 string button = IdOf(device.Project, "//Coupler[@Type='PushButton']");
@@ -204,20 +182,13 @@ namespace DaliControl.Tests.DaliProfessional
                     Assert.Equal(new[] { "ShortPress", "LongPress", "DoublePress", "Movement" }, events.Select(e => e.Event.ToString()));
                     Assert.Equal(new[] { button, button, button, pir }, events.Select(e => e.Id));
                 }
-            }
-            finally
-            {
-                device.Dispose();
-                entry.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void SensorLedIsSwitchedAndReadBack()
         {
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
-            try
+            WithDevice(device =>
             {
                 device.Project = Search(device);
                 string pir = IdOf(device.Project, "//Coupler[@Type='PirSensor']");
@@ -229,33 +200,27 @@ namespace DaliControl.Tests.DaliProfessional
                 device.Identify.SetSensorLed(new SyrovioSensorStatus(pir, false, SolrodorSensorError.NoError));
                 device.Identify.ReadSensorLed(read);
                 Assert.False(read.LED);
-            }
-            finally
-            {
-                device.Dispose();
-                entry.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void RelayStatesAreReadByTextCommandsAtOpen()
         {
             SimulatedDevices.Devices[0].Relays[2] = true;
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
             try
             {
-                RelaisContainer relays = ((DaliUnit_Professional_4P_4R)((SyrovioControllerDevice)device).DaliUnit).relaisContainer;
-                // the replies to "R n Query State" come in after the open
-                for (int i = 0; i < 50 && relays.GetElement(2).ToString() != "On"; i++)
-                    Thread.Sleep(100);
-                Assert.Equal(new[] { "Off", "Off", "On", "Off" }, Enumerable.Range(0, 4).Select(i => relays.GetElement(i).ToString()));
+                WithDevice(device =>
+                {
+                    RelaisContainer relays = ((DaliUnit_Professional_4P_4R)((SyrovioControllerDevice)device).DaliUnit).relaisContainer;
+                    // the replies to "R n Query State" come in after the open
+                    for (int i = 0; i < 50 && relays.GetElement(2).ToString() != "On"; i++)
+                        Thread.Sleep(100);
+                    Assert.Equal(new[] { "Off", "Off", "On", "Off" }, Enumerable.Range(0, 4).Select(i => relays.GetElement(i).ToString()));
+                });
             }
             finally
             {
                 SimulatedDevices.Devices[0].Relays[2] = false;
-                device.Dispose();
-                entry.Dispose();
             }
         }
 
@@ -264,40 +229,37 @@ namespace DaliControl.Tests.DaliProfessional
         {
             // a controller with the small program memory (hardware 3: 250 steps)
             SimulatedDevices.Devices[0].HardwareId = 3;
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
             try
             {
-                XmlDocument doc = Search(device);
-                string items = string.Concat(Enumerable.Range(0, 120).Select(i => "<ActionItem Id='I" + i + "' Action='" + (i % 2 == 0 ? "On" : "Off") + "' WaitTime='1'/>"));
-                XmlDocumentFragment function = doc.CreateDocumentFragment();
-                function.InnerXml = "<Group Id='G1' Name='Room'><Device IdRef='" + IdOf(doc, "//Port[@PortNumber='0']/Ballast") + "'/></Group>"
-                    + "<Function Id='F1' Name='Blink'><Group IdRef='G1'/><Coupler IdRef='" + IdOf(doc, "//Coupler[@Type='PushButton']") + "'/>"
-                    + "<Action Id='A1' Type='ShortPress' Name='Blink'>" + items + "</Action></Function>";
-                doc.DocumentElement.AppendChild(function);
-                device.Project = doc;
-                SimulatedDevices.Devices[0].ProgramRunning = false;
-                ISyrovioProjectError[] errors;
-                device.Configuration.CompileAndLoadToDevice(out errors);
-                SyrovioProjectError error = (SyrovioProjectError)Assert.Single(errors);
-                Assert.Equal(SolrodorProjectError.CompilationError, error.Error);
-                Assert.Contains("steps", error.Txt);
-                Assert.False(SimulatedDevices.Devices[0].ProgramRunning);
+                WithDevice(device =>
+                {
+                    XmlDocument doc = Search(device);
+                    string items = string.Concat(Enumerable.Range(0, 120).Select(i => "<ActionItem Id='I" + i + "' Action='" + (i % 2 == 0 ? "On" : "Off") + "' WaitTime='1'/>"));
+                    XmlDocumentFragment function = doc.CreateDocumentFragment();
+                    function.InnerXml = "<Group Id='G1' Name='Room'><Device IdRef='" + IdOf(doc, "//Port[@PortNumber='0']/Ballast") + "'/></Group>"
+                        + "<Function Id='F1' Name='Blink'><Group IdRef='G1'/><Coupler IdRef='" + IdOf(doc, "//Coupler[@Type='PushButton']") + "'/>"
+                        + "<Action Id='A1' Type='ShortPress' Name='Blink'>" + items + "</Action></Function>";
+                    doc.DocumentElement.AppendChild(function);
+                    device.Project = doc;
+                    SimulatedDevices.Devices[0].ProgramRunning = false;
+                    ISyrovioProjectError[] errors;
+                    device.Configuration.CompileAndLoadToDevice(out errors);
+                    SyrovioProjectError error = (SyrovioProjectError)Assert.Single(errors);
+                    Assert.Equal(SolrodorProjectError.CompilationError, error.Error);
+                    Assert.Contains("steps", error.Txt);
+                    Assert.False(SimulatedDevices.Devices[0].ProgramRunning);
+                });
             }
             finally
             {
                 SimulatedDevices.Devices[0].HardwareId = 4;
-                device.Dispose();
-                entry.Dispose();
             }
         }
 
         [Fact]
         public void ServiceWindowShowsTheBusMonitor()
         {
-            SyrovioConnectedControllerDevices entry;
-            ISyrovioControllerDevice device = Open(out entry);
-            try
+            WithDevice(device =>
             {
                 device.Support.OpenServiceForm();
                 SyrovioForm form = Application.OpenForms.OfType<SyrovioForm>().Single();
@@ -306,12 +268,7 @@ namespace DaliControl.Tests.DaliProfessional
                 Assert.NotEmpty(spy.Controls[0].Controls.OfType<ListView>().Single().Items);
                 device.Support.CloseServiceForm();
                 Assert.Empty(Application.OpenForms.OfType<SyrovioForm>());
-            }
-            finally
-            {
-                device.Dispose();
-                entry.Dispose();
-            }
+            });
         }
     }
 }
