@@ -53,9 +53,13 @@ namespace DaliControl.Core.StructureTrees.Nodes
         public abstract string SymbolID { get; }
 
         /// <summary>
-        /// The object that identifies the node in a rebuilt tree (expanded state, focus).
+        /// The object that identifies the node in a rebuilt tree (expanded state, focus); the data
+        /// unless a node says otherwise.
         /// </summary>
-        public abstract object IdentifyingData { get; }
+        public virtual object IdentifyingData
+        {
+            get { return data; }
+        }
 
         public virtual string HelpContext
         {

@@ -37,10 +37,5 @@ namespace DaliControl.Core.StructureTrees.Nodes
         {
             get { return Building.SymbolId; }
         }
-
-        public override object IdentifyingData
-        {
-            get { return Data; }
-        }
     }
 }

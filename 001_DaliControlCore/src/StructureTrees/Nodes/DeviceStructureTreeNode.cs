@@ -51,10 +51,5 @@ namespace DaliControl.Core.StructureTrees.Nodes
         {
             get { return ((ICommon)Device).SymbolId; }
         }
-
-        public override object IdentifyingData
-        {
-            get { return Data; }
-        }
     }
 }

@@ -42,10 +42,5 @@ namespace DaliControl.Core.StructureTrees.Nodes
         {
             get { return DeviceStub.VirtualDeviceStubTemplate.SymbolId; }
         }
-
-        public override object IdentifyingData
-        {
-            get { return Data; }
-        }
     }
 }

@@ -47,10 +47,5 @@ namespace DaliControl.Core.StructureTrees.Nodes
         {
             get { return GroupGroup.HelpId; }
         }
-
-        public override object IdentifyingData
-        {
-            get { return Data; }
-        }
     }
 }

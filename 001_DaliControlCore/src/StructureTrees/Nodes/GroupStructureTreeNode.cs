@@ -47,10 +47,5 @@ namespace DaliControl.Core.StructureTrees.Nodes
         {
             get { return Group.GroupTemplate.GroupHelpId; }
         }
-
-        public override object IdentifyingData
-        {
-            get { return Data; }
-        }
     }
 }
