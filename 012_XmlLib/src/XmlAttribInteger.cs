@@ -20,7 +20,9 @@ namespace XmlLib
 
 		protected override void ConvertToValue(string value) 
 		{
-			_nValue = Convert.ToInt32(value, CultureInfo.InvariantCulture);
+			// An empty text (a device that reported no value) keeps the number as it is.
+			if (value != "")
+				_nValue = Convert.ToInt32(value, CultureInfo.InvariantCulture);
 		}
 		
 		protected override string ConvertValueToString() 

@@ -1,13 +1,9 @@
 // Job P20 in the program's window: the receive-events panel holds the identify lock only while its
 // session runs, on the RalleLio simulator's installation read in as Read in & identify reads it.
 using System;
-using System.Linq;
 using System.Reflection;
 using Control = System.Windows.Forms.Control;
-using System.Xml;
 using DaliControl.Controls.Identify;
-using DaliControl.Core.Devices.Commands;
-using DaliControl.Core.Identify;
 using Xunit;
 using static DaliControl.Tests.Controls.ProgramWindow;
 
@@ -33,21 +29,10 @@ namespace DaliControl.Tests.Controls
         public void StoppingTheSensorEventsReleasesTheIdentifyLock()
         {
             New();
-            var controller = DaliControl.Tests.RalleLio.SimulatorTests.LoadedController();
             On(() =>
             {
-                controller.Open();
-                var found = new XmlDocument();
-                found.LoadXml("<SolrodorConfig CreatorName='t' ProjectName='p' Date='2024-01-01T00:00:00'><Devices/></SolrodorConfig>");
-                controller.ConfigurationInitialize.SearchDevicesAndReadConfigurationFromDevices(found);
                 bool notAllFound;
-                foreach (var command in CreateDeviceCommand.CreateDeviceWithSubdevices(found, 0, controller.Id, controller.Name,
-                    Enumerable.Range(0, controller.PortCount).Select(controller.PortStatus).ToArray(), out notAllFound))
-                {
-                    Commands.Add(command);
-                }
-                IdentificationService.SetControllerDevice(controller);
-                IdentificationService.InitAllDeviceLists();
+                DaliControl.Tests.Core.IdentificationTests.ReadInTheSimulatedInstallation(out notAllFound);
             });
             var panel = Field<ReceiveSensorEventIdentification>(Form.IdentifyControl, "receiveSensorEventIdentification");
             var session = panel.ReceiveEventInstance;

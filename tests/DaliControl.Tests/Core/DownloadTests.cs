@@ -64,6 +64,20 @@ namespace DaliControl.Tests.Core
             Directory.Delete(dir, true);
         }
 
+        // P21 after a read-in from the RalleLio simulator, whose controller reports no fade times:
+        // their empty values leave the numbers as they are.
+        [Fact]
+        public void DownloadAfterAReadInFromTheSimulatorBuildsTheConfiguration()
+        {
+            SampleProject.Build();
+            bool notAllFound;
+            IdentificationTests.ReadInTheSimulatedInstallation(out notAllFound);
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            Assert.True(new Download(dir, false).StartDownload());
+            Directory.Delete(dir, true);
+        }
+
         [Fact]
         public void BusTopologyTreeShowsTheFoundDevicesUnderTheirPort()
         {

@@ -21,22 +21,10 @@ namespace DaliControl.Tests.Core
         public void ReadInBallastsAreSwitchedAndFoundByBinarySearch()
         {
             var planned = SampleProject.Build();
-            var controller = DaliControl.Tests.RalleLio.SimulatorTests.LoadedController();
-            controller.Open();
-            var found = new XmlDocument();
-            found.LoadXml("<SolrodorConfig CreatorName='t' ProjectName='p' Date='2024-01-01T00:00:00'><Devices/></SolrodorConfig>");
-            controller.ConfigurationInitialize.SearchDevicesAndReadConfigurationFromDevices(found);
-            var ports = Enumerable.Range(0, controller.PortCount).Select(controller.PortStatus).ToArray();
             bool notAllFound;
-            foreach (var command in CreateDeviceCommand.CreateDeviceWithSubdevices(found, 0, controller.Id, controller.Name, ports, out notAllFound))
-            {
-                SampleProject.Commands.Add(command);
-            }
-            SampleProject.Commands.SetMarker("read devices");
+            var controller = ReadInTheSimulatedInstallation(out notAllFound);
             Assert.False(notAllFound);
             Assert.NotNull(planned.Controller.Device);
-            IdentificationService.SetControllerDevice(controller);
-            IdentificationService.InitAllDeviceLists();
             var ballast = RepositoryService.GetDeviceRepository().OfType<DaliDevice>().Single(d => d.SolrodorId == "B0001");
 
             var onOff = OnOffIdentifyBallast.Instance;
@@ -63,6 +51,25 @@ namespace DaliControl.Tests.Core
                 if (Level(controller, "B0001") > 0) search.IsOn(); else search.IsOff();
             }
             Assert.Same(ballast, search.SelectedDevice);
+        }
+
+        /// <summary>Read in & identify on the RalleLio simulator with its sample installation; the found devices become the identification's devices.</summary>
+        internal static ISyrovioControllerDevice ReadInTheSimulatedInstallation(out bool notAllFound)
+        {
+            var controller = DaliControl.Tests.RalleLio.SimulatorTests.LoadedController();
+            controller.Open();
+            var found = new XmlDocument();
+            found.LoadXml("<SolrodorConfig CreatorName='t' ProjectName='p' Date='2024-01-01T00:00:00'><Devices/></SolrodorConfig>");
+            controller.ConfigurationInitialize.SearchDevicesAndReadConfigurationFromDevices(found);
+            var ports = Enumerable.Range(0, controller.PortCount).Select(controller.PortStatus).ToArray();
+            foreach (var command in CreateDeviceCommand.CreateDeviceWithSubdevices(found, 0, controller.Id, controller.Name, ports, out notAllFound))
+            {
+                SampleProject.Commands.Add(command);
+            }
+            SampleProject.Commands.SetMarker("read devices");
+            IdentificationService.SetControllerDevice(controller);
+            IdentificationService.InitAllDeviceLists();
+            return controller;
         }
 
         private static int Level(ISyrovioControllerDevice controller, string id)
