@@ -27,9 +27,12 @@ namespace DaliControl.Forms.Debug
         {
             treeView.BeginUpdate();
             treeView.Nodes.Clear();
-            foreach (TreeType treeType in new[] { TreeType.Rooms, TreeType.DeviceSelection, TreeType.Groups, TreeType.Functions, TreeType.BusTopology })
+            TreeType[] treeTypes = { TreeType.Rooms, TreeType.DeviceSelection, TreeType.Groups, TreeType.Functions, TreeType.BusTopology };
+            string[] names = { "Rooms", "DeviceSelection", "Groups", "Functions", "BusTopology" };
+            for (int i = 0; i < treeTypes.Length; i++)
             {
-                TreeNode typeNode = treeView.Nodes.Add(treeType.ToString());
+                TreeType treeType = treeTypes[i];
+                TreeNode typeNode = treeView.Nodes.Add(names[i]);
                 ITreeCreator creator = StructureTreeManager.Instance.GetTreeCreator(treeType);
                 if (creator != null && creator.GetRootNode() != null)
                 {
