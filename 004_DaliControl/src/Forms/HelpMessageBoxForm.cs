@@ -36,18 +36,23 @@ namespace DaliControl.Forms
                 Location = new Point(12, 12),
                 Size = new Size(32, 32)
             };
+            // The text's size is measured with word breaks at most 420 wide and given to the label
+            // as a fixed size; an auto-sized label with a maximum width does not wrap under Mono.
+            string messageText = message ?? string.Empty;
+            Size textSize = TextRenderer.MeasureText(messageText, Font, new Size(420, 0), TextFormatFlags.WordBreak);
+            textSize = new Size(Math.Min(420, textSize.Width) + 4, textSize.Height + 4);
             Label text = new Label
             {
-                Text = message ?? string.Empty,
+                Text = messageText,
                 Location = new Point(56, 12),
-                AutoSize = true,
-                MaximumSize = new Size(420, 0)
+                AutoSize = false,
+                Size = textSize
             };
             Controls.Add(icon);
             Controls.Add(text);
 
-            int width = Math.Max(320, text.PreferredWidth + 68);
-            int top = Math.Max(52, text.PreferredHeight + 24);
+            int width = Math.Max(320, textSize.Width + 68);
+            int top = Math.Max(52, textSize.Height + 24);
 
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Size = new Size(80, 24) };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Size = new Size(80, 24), Visible = bShowCancel };
