@@ -2,8 +2,11 @@
  * Holds the named mutex that keeps a second program instance from starting. The first instance
  * creates and owns it; a later one finds it taken and GotMutex is false. With multiple instances
  * allowed no mutex is taken and GotMutex is always true. Dispose releases the mutex.
+ * Under Mono a named mutex is seen by its own process only, so there the first instance also
+ * holds a lock on a file of the mutex's name in the user's local application data folder.
  */
 using System;
+using System.IO;
 using System.Threading;
 
 namespace DaliControl.Util
@@ -11,6 +14,7 @@ namespace DaliControl.Util
     internal sealed class SingleInstanceMutexHelper : IDisposable
     {
         private Mutex mutex;
+        private FileStream lockFile;
         private readonly bool gotMutex;
 
         public SingleInstanceMutexHelper(bool allowMultipleInstances)
@@ -22,7 +26,27 @@ namespace DaliControl.Util
             }
             bool createdNew;
             mutex = new Mutex(true, Globals.SingleInstanceMutexName, out createdNew);
-            gotMutex = createdNew;
+            gotMutex = createdNew && LockFile();
+        }
+
+        private bool LockFile()
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                return true;
+            }
+            string dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            Directory.CreateDirectory(dir);
+            lockFile = new FileStream(Path.Combine(dir, Globals.SingleInstanceMutexName + ".lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            try
+            {
+                lockFile.Lock(0, 1);
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         public bool GotMutex
@@ -40,6 +64,11 @@ namespace DaliControl.Util
                 }
                 mutex.Close();
                 mutex = null;
+            }
+            if (lockFile != null)
+            {
+                lockFile.Close();
+                lockFile = null;
             }
         }
     }
