@@ -49,7 +49,9 @@ namespace DaliControl.Core.Commands
 
         public override bool PrepareExecute(DaliControl.Core.CommandInfrastructure.ICommandEnvironment environment)
         {
-            // check for id's at first
+            // check for id's at first; they are drawn from the restarted sequence, as Execute
+            // restarts it, so no element made after the new project gets the building's id
+            IDCreator.Reset();
             if (String.IsNullOrEmpty(BuildingId))
             {
                 BuildingId = IDCreator.CreateId();
