@@ -21,7 +21,7 @@ namespace DaliControl.Tests.DaliProfessional
     /// (SyrovioConnectedControllerDevices -> ISyrovioControllerDevice), on the USB adapter stand-in.
     /// One controller may be open per process, so every test opens and disposes its own.
     /// </summary>
-    [Collection("DaliProfessional")]
+    [Collection("CoreProject")]
     public class ControllerDeviceTests
     {
         /// <summary>Opens the controller, runs the test on it, and disposes it and the entry point.</summary>

@@ -14,7 +14,7 @@ namespace DaliControl.Tests.DaliProfessional
     /// Job L7: 002's library level (frames, sequences, addressing, trace decoding) on a line of
     /// the adapter stand-in.
     /// </summary>
-    [Collection("DaliProfessional")]
+    [Collection("CoreProject")]
     public class LibraryTests
     {
         [Fact]
