@@ -25,7 +25,7 @@ namespace DaliControl.Tests.DaliProfessional
     public class ControllerDeviceTests
     {
         /// <summary>Opens the controller, runs the test on it, and disposes it and the entry point.</summary>
-        static void WithDevice(Action<ISyrovioControllerDevice> test)
+        internal static void WithDevice(Action<ISyrovioControllerDevice> test)
         {
             SyrovioConnectedControllerDevices entry = new SyrovioConnectedControllerDevices();
             entry.LogFileDirectory = null;
@@ -98,6 +98,28 @@ namespace DaliControl.Tests.DaliProfessional
                 Assert.True(controller.ProgramRunning, controller.LastImageError);
                 Assert.Equal((byte)'O', controller.Memory[0]);
             });
+        }
+
+        [Fact]
+        public void DownloadWritesTheBallastSettingsIntoTheGear()
+        {
+            ControlGear gear = SimulatedDevices.Devices[0].Bus.Lines[3].Gear[0];
+            try
+            {
+                WithDevice(device =>
+                {
+                    XmlDocument doc = Search(device);
+                    ((XmlElement)doc.SelectSingleNode("//Port[@PortNumber='3']/Ballast")).SetAttribute("LevelMax", "200");
+                    device.Project = doc;
+                    ISyrovioProjectError[] errors;
+                    device.Configuration.CompileAndLoadToDevice(out errors);
+                    Assert.Equal(200, gear.MaxLevel);
+                });
+            }
+            finally
+            {
+                gear.MaxLevel = 254;
+            }
         }
 
         [Fact]

@@ -1,9 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using DaliCommunication;
 using DaliCommunication.Adapter.USB;
 using DaliInputDevice;
+using DaliUnit.Professional;
+using Common;
 using Professional;
 using RenteLor;
 using Xunit;
@@ -11,7 +14,8 @@ using Xunit;
 namespace DaliControl.Tests.DaliProfessional
 {
     /// <summary>
-    /// Job L7: 002's library level (frames, sequences, addressing, trace decoding) on a line of
+    /// Job L7: 002's library level (frames, sequences, addressing, gear and input-device search and scan,
+    /// relays, trace decoding) on a line of
     /// the adapter stand-in.
     /// </summary>
     [Collection("CoreProject")]
@@ -71,6 +75,71 @@ namespace DaliControl.Tests.DaliProfessional
                 devices[0].Dispose();
                 entry.Dispose();
             }
+        }
+
+        /// <summary>Starts a search or scan and waits for its result.</summary>
+        static bool Finished(Func<ScanResultEventHandler, bool> start)
+        {
+            bool result = false;
+            ManualResetEvent done = new ManualResetEvent(false);
+            Assert.True(start(ok => { result = ok; done.Set(); }));
+            Assert.True(done.WaitOne(30000));
+            return result;
+        }
+
+        [Fact]
+        public void GearIsSearchedAndScannedAndInputDevicesAreSearched()
+        {
+            DaliLine lineA = SimulatedDevices.Devices[0].Bus.Lines[0];
+            byte couplerAddress = lineA.Couplers[0].ShortAddress;
+            for (byte i = 0; i < 3; i++)
+                lineA.Gear[i].ShortAddress = i;
+            lineA.Gear[1].MaxLevel = 200;
+            lineA.Couplers[0].ShortAddress = 5;
+            try
+            {
+                ControllerDeviceTests.WithDevice(device =>
+                {
+                    DaliUnit_Professional_4P_4R unit = (DaliUnit_Professional_4P_4R)((SyrovioControllerDevice)device).DaliUnit;
+                    DataItemDiscriptorList items = new DataItemDiscriptorList();
+                    items.AddItem("levelMax");
+                    items.AddItem("deviceType");
+                    // an empty container searches the line first, then reads the items of each gear
+                    Assert.True(Finished(done => unit.controlGearContainer.Scan(1, items, done)));
+                    Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(0, 4).Select(a => unit.controlGearContainer.GetDevice(0, (byte)a) != null));
+                    Assert.Equal(200, unit.controlGearContainer.GetDevice(0, 1).levelMax.Wert);
+                    Assert.Equal(6, unit.controlGearContainer.GetDevice(0, 2).deviceType.Wert);
+
+                    Assert.True(Finished(done => unit.inputDeviceContainer.Search(1, done)));
+                    Assert.NotNull(unit.inputDeviceContainer.GetDevice(0, 5));
+                    Assert.Null(unit.inputDeviceContainer.GetDevice(0, 4));
+                });
+            }
+            finally
+            {
+                lineA.Gear[1].MaxLevel = 254;
+                lineA.Couplers[0].ShortAddress = couplerAddress;
+            }
+        }
+
+        [Fact]
+        public void RelaysAreSwitchedByTextCommands()
+        {
+            ControllerDeviceTests.WithDevice(device =>
+            {
+                RelaisContainer relays = ((DaliUnit_Professional_4P_4R)((SyrovioControllerDevice)device).DaliUnit).relaisContainer;
+                bool[] states = SimulatedDevices.Devices[0].Relays;
+                relays.Close(1);
+                for (int i = 0; i < 50 && relays.GetElement(1).ToString() != "On"; i++)
+                    Thread.Sleep(100);
+                Assert.Equal("On", relays.GetElement(1).ToString());
+                Assert.True(states[1]);
+                relays.Open(1);
+                for (int i = 0; i < 50 && relays.GetElement(1).ToString() != "Off"; i++)
+                    Thread.Sleep(100);
+                Assert.Equal("Off", relays.GetElement(1).ToString());
+                Assert.False(states[1]);
+            });
         }
 
         [Fact]

@@ -22,10 +22,10 @@ using RenteLor;
 using Xunit;
 using static DaliControl.Tests.Controls.ProgramWindow;
 
-namespace DaliControl.Tests.DaliProfessional
+namespace DaliControl.Tests.Controls
 {
     [Collection("CoreProject")]
-    public class ProgramTests
+    public class DeviceDllTests
     {
         /// <summary>
         /// P21 as the download dialog runs it (the dialog itself checks against the schema beside the
