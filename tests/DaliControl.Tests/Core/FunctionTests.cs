@@ -38,6 +38,18 @@ namespace DaliControl.Tests.Core
             Assert.Contains(add.NewGroup, stub.Groups);
         }
 
+        // P15: the check passes once one of a function's inputs holds a sensor, and reports the
+        // connection count when none does.
+        [Fact]
+        public void FunctionCheckWantsOneConnectedInput()
+        {
+            var p = SampleProject.Build();
+            Assert.Equal(FunctionCheckError.NoError, p.Function.FunctionCheckResults.Result);
+            SampleProject.Commands.Undo();
+            Assert.Empty(p.Stub("SensorStubOnOff").VirtualDevices);
+            Assert.True(p.Function.FunctionCheckResults.Result.HasFlag(FunctionCheckError.ErrorIncorrectNumberOfStubConnections));
+        }
+
         // P15: deleting a function (confirmed) disconnects what its stubs held; undo restores both.
         [Fact]
         public void DeletedFunctionComesBackWithItsConnections()
