@@ -16,7 +16,7 @@ namespace DaliControl.Tests.RalleLio
     /// Simulator.Instance → GetConnectedControllerDevices → controller 0. The installation is the sample that
     /// ships beside the program (Data/Simulator/Installation.xml), set as the window's "Load Project" sets it.
     /// </summary>
-    [Collection("RalleLio")]
+    [Collection("CoreProject")]
     public class SimulatorTests
     {
         static readonly string InstallationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Simulator", "Installation.xml");
