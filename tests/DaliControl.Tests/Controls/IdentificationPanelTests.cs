@@ -45,5 +45,32 @@ namespace DaliControl.Tests.Controls
 
             Assert.False(On(() => Form.IsIdentifyLocked));
         }
+
+        // A sensor event that the user raises in the simulator window selects its coupler here.
+        [Fact]
+        public void ASensorEventRaisedInTheSimulatorWindowSelectsItsCoupler()
+        {
+            New();
+            var controller = On(() =>
+            {
+                bool notAllFound;
+                return DaliControl.Tests.Core.IdentificationTests.ReadInTheSimulatedInstallation(out notAllFound);
+            });
+            var panel = Field<ReceiveSensorEventIdentification>(Form.IdentifyControl, "receiveSensorEventIdentification");
+            var session = panel.ReceiveEventInstance;
+            Click(panel, "_btnStart");
+            try
+            {
+                WaitFor(() => session.IsReceiving && !session.ThreadRunning);
+                DaliControl.Tests.RalleLio.SimulatorTests.RaiseInSimulator(controller, "C0002", global::RalleLio.Devices.SimulatorSensorEvent.Movement);
+                WaitFor(() => session.SelectedDevice != null);
+                Assert.Equal("C0002", On(() => ((DaliControl.Core.Devices.DaliDevice)session.SelectedDevice).SolrodorId));
+            }
+            finally
+            {
+                Click(panel, "_btnStop");
+                WaitFor(() => !session.IsStarted && !Form.IsIdentifyLocked);
+            }
+        }
     }
 }
