@@ -1,7 +1,7 @@
 /*
  * Builds the sample projects for trying the DALI Professional controller: each clears the project
  * and plans one building and floor with rooms, light fixtures, the controller device and ballasts
- * on its first port (project 3 also a sensor coupler on the second port), groups the ballasts of a
+ * on its first port (project 3 also a sensor coupler), groups the ballasts of a
  * room, and runs the geometry check on the planning view. Devices are added through the same
  * commands the planning tools use, with a marker after each device.
  */
@@ -37,12 +37,12 @@ namespace DaliControl.Core.Project.TestProject
         /// <summary>One room, one light fixture, the controller and four ballasts in the fixture.</summary>
         public void CreateProjectDaliProf1()
         {
-            IVirtualDevice controller = Begin();
+            IVirtualDevice port0 = Begin();
             IRoom room = AddRoom("Room 1", 160, 72, 440, 280);
             AddLightFixture("Light fixture 1", room, 176, 96, 272, 256);
             for (int i = 0; i < 4; i++)
             {
-                AddDevice("Ballast " + (i + 1), "id-Solrodor-VirtDev-Ballast-DevType0", controller.Stubs[0], 192 + 24 * i, 112);
+                AddDevice("Ballast " + (i + 1), "id-Solrodor-VirtDev-Ballast-DevType0", port0.Stubs[0], 192 + 24 * i, 112);
             }
             End();
         }
@@ -50,29 +50,29 @@ namespace DaliControl.Core.Project.TestProject
         /// <summary>Two rooms with a light fixture and two ballasts each, one group per room.</summary>
         public void CreateProjectDaliProf2()
         {
-            IVirtualDevice controller = Begin();
+            IVirtualDevice port0 = Begin();
             for (int r = 0; r < 2; r++)
             {
                 int left = 160 + 320 * r;
                 IRoom room = AddRoom("Room " + (r + 1), left, 72, left + 280, 280);
                 AddLightFixture("Light fixture " + (r + 1), room, left + 16, 96, left + 112, 256);
                 AddGroup("Group " + (r + 1),
-                    AddDevice("Ballast " + (2 * r + 1), "id-Solrodor-VirtDev-Ballast-DevType0", controller.Stubs[0], left + 32, 112),
-                    AddDevice("Ballast " + (2 * r + 2), "id-Solrodor-VirtDev-Ballast-DevType0", controller.Stubs[0], left + 56, 112));
+                    AddDevice("Ballast " + (2 * r + 1), "id-Solrodor-VirtDev-Ballast-DevType0", port0.Stubs[0], left + 32, 112),
+                    AddDevice("Ballast " + (2 * r + 2), "id-Solrodor-VirtDev-Ballast-DevType0", port0.Stubs[0], left + 56, 112));
             }
             End();
         }
 
-        /// <summary>One room with two grouped ballasts and a sensor coupler on the second port.</summary>
+        /// <summary>One room with two grouped ballasts and a sensor coupler.</summary>
         public void CreateProjectDaliProf3()
         {
-            IVirtualDevice controller = Begin();
+            IVirtualDevice port0 = Begin();
             IRoom room = AddRoom("Room 1", 160, 72, 440, 280);
             AddLightFixture("Light fixture 1", room, 176, 96, 272, 256);
             AddGroup("Group 1",
-                AddDevice("Ballast 1", "id-Solrodor-VirtDev-Ballast-DevType0", controller.Stubs[0], 192, 112),
-                AddDevice("Ballast 2", "id-Solrodor-VirtDev-Ballast-DevType0", controller.Stubs[0], 216, 112));
-            AddDevice("Sensor coupler 1", "id-Solrodor-Sensor-Coupler", controller.Stubs[1], 424, 256);
+                AddDevice("Ballast 1", "id-Solrodor-VirtDev-Ballast-DevType0", port0.Stubs[0], 192, 112),
+                AddDevice("Ballast 2", "id-Solrodor-VirtDev-Ballast-DevType0", port0.Stubs[0], 216, 112));
+            AddDevice("Sensor coupler 1", "id-Solrodor-Sensor-Coupler", port0.Stubs[1], 424, 256);
             End();
         }
 
@@ -89,7 +89,8 @@ namespace DaliControl.Core.Project.TestProject
             floor.Building = building;
             RepositoryService.GetFloorRepository().Add(floor);
 
-            return AddDevice("DALI Professional 1", "id-Solrodor-VirtDev-DaliProf", null, 424, 96);
+            // The devices go on the controller's port 0, as a read-in puts the found ones there.
+            return AddDevice("DALI Professional 1", "id-Solrodor-VirtDev-DaliProf", null, 424, 96).Stubs[0].Children[0];
         }
 
         private void End()
