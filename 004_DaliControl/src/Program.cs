@@ -89,15 +89,18 @@ namespace DaliControl
             // the end.
             using (new InitTraceLogging(Path.Combine(Info.LogFileDir, "DaliControlTraceLog.txt"), Settings.Default.CreateTraceLogfile))
             {
+                // The last run's logs are archived before the log files are opened: under Mono an
+                // open log file is not kept from being deleted, and the run's log would be lost.
+                ClearLogfileDirectory clearLogDir = new ClearLogfileDirectory();
+                clearLogDir.ClearDirectory(Info.LogFileDir);
+
                 Program.InitializeLogging();
 
                 Trace.WriteLine("Start logging " + DateTime.Now.ToString("yyyy.MM.dd hh:mm:ss"));
                 Trace.Flush();
 
-                ClearLogfileDirectory clearLogDir = new ClearLogfileDirectory();
                 // The copy passes overwrite true, so a schema file left from an earlier run is
                 // replaced rather than raising an IOException.
-                clearLogDir.ClearDirectory(Info.LogFileDir);
                 // copy the xsd to the log file directory
                 File.Copy(Path.Combine(Application.StartupPath, "Data\\Schemas\\SolrodorConfig01.xsd"),
                         Path.Combine(Info.LogFileDir, "SolrodorConfig01.xsd"), true);

@@ -116,6 +116,9 @@ namespace DaliControl.Tests.Shell
             Assert.False(On(() => undo.Enabled));
             ClickItem(Field<BarItem>(PlanView, "barButtonItemAddFloor"));
             Assert.True(On(() => undo.Enabled));
+            // The item's tip tells what Undo would take back.
+            Assert.NotEmpty(Commands.UndoDescription);
+            Assert.Contains(Commands.UndoDescription, On(() => undo.SuperTip.Items.OfType<DevExpress.Utils.ToolTipItem>().Last().Text));
             Click("barButtonItemEditUndo");
             Assert.Single(RepositoryService.GetFloorRepository());
             Assert.True(On(() => redo.Enabled));
