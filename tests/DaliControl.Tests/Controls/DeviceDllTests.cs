@@ -1,6 +1,6 @@
 // Jobs D2 and D3 in the program's window (ProgramWindow, which connects DaliProfessionalModul.dll
 // as Program.Main does): the controller the program selects, read-in, identification, download
-// (the download dialog's steps) and the service window; then the fake controller of 014.
+// (the download dialog's steps), the service and developer windows; then the fake controller of 014.
 using System;
 using System.IO;
 using System.Linq;
@@ -93,14 +93,21 @@ namespace DaliControl.Tests.Controls
                 Assert.True(errors == null || errors.Length == 0);
                 Assert.True(device.ProgramRunning, device.LastImageError);
 
-                // P27: the service window with the bus monitor, through the program's own command
+                // P27: the service window with the bus monitor, then the developer window, through the program's own command
                 // environment (the level is set behind the login)
                 On(() => Commands.Environment = Field<ICommandEnvironment>(Window.Form, "commandEnvironment"));
                 Globals.CurrentUserLevel = CommandUserLevel.Service;
                 ClickItem(Field<BarItem>(Window.Form, "barButtonItemOpenSolrodorInterfacesDebugForm2"));
                 Assert.NotEmpty(On(() => Application.OpenForms.OfType<SyrovioForm>().Single().Controls.OfType<WeifenLuo.WinFormsUI.Docking.DockPanel>().Single()
                     .Contents.OfType<Panel_DaliSpy>().Single().Controls[0].Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().ToArray()));
+                string service = On(() => Application.OpenForms.OfType<SyrovioForm>().Single().Text);
                 ClickItem(Field<BarItem>(Window.Form, "barButtonItemCloseSolrodorInterfacesDebugForm2"));
+                Assert.Empty(On(() => Application.OpenForms.OfType<SyrovioForm>().ToArray()));
+                // and the developer window
+                Globals.CurrentUserLevel = CommandUserLevel.Developer;
+                ClickItem(Field<BarItem>(Window.Form, "barButtonItemOpenSolrodorInterfacesDebugForm1"));
+                Assert.NotEqual(service, On(() => Application.OpenForms.OfType<SyrovioForm>().Single().Text));
+                ClickItem(Field<BarItem>(Window.Form, "barButtonItemCloseSolrodorInterfacesDebugForm1"));
                 Assert.Empty(On(() => Application.OpenForms.OfType<SyrovioForm>().ToArray()));
             }
             finally
