@@ -25,8 +25,9 @@ namespace DaliCommunication.Adapter.USB
 		}
 
 		/// <summary>
-		/// Line A: three LED drivers and a push button coupler; line B: one switching device (type 7)
-		/// and a presence detector; lines C and D: one LED driver each. No device has a short address.
+		/// Line A: three LED drivers and a push button coupler (four buttons); line B: one switching
+		/// device (type 7) and a sensor coupler (presence and brightness); lines C and D: one LED
+		/// driver each. No device has a short address.
 		/// </summary>
 		public static DaliBus CreateDefault()
 		{
@@ -34,9 +35,9 @@ namespace DaliCommunication.Adapter.USB
 			Random random = new Random(4711);
 			for (int i = 0; i < 3; i++)
 				bus.Lines[0].Gear.Add(new ControlGear(random, 6));
-			bus.Lines[0].Couplers.Add(new Coupler(random, 1, 4));
+			AddCouplerModule(bus.Lines[0], random, 4008321496461UL, 1, 1, 1, 1);
 			bus.Lines[1].Gear.Add(new ControlGear(random, 7));
-			bus.Lines[1].Couplers.Add(new Coupler(random, 2, 1));
+			AddCouplerModule(bus.Lines[1], random, 4008321379269UL, 2, 3);
 			bus.Lines[2].Gear.Add(new ControlGear(random, 6));
 			bus.Lines[3].Gear.Add(new ControlGear(random, 6));
 			foreach (DaliLine line in bus.Lines)
@@ -46,6 +47,23 @@ namespace DaliCommunication.Adapter.USB
 					coupler.Send = frame => bus.OnSignal(owner.Port, frame);
 				}
 			return bus;
+		}
+
+		/// <summary>
+		/// A coupler module: one input device of each plug and play type, all with the module's GTIN
+		/// and serial number, told apart by their device index (memory bank 0, bytes 17 and 18).
+		/// </summary>
+		private static void AddCouplerModule(DaliLine line, Random random, ulong gtin, params byte[] types)
+		{
+			int first = line.Couplers.Count;
+			for (int i = 0; i < types.Length; i++)
+			{
+				Coupler coupler = new Coupler(random, types[i], 1, gtin);
+				Array.Copy(line.Couplers.Count > first ? line.Couplers[first].Bank0 : coupler.Bank0, 11, coupler.Bank0, 11, 4);
+				coupler.Bank0[17] = (byte)types.Length;
+				coupler.Bank0[18] = (byte)i;
+				line.Couplers.Add(coupler);
+			}
 		}
 
 		private void OnSignal(int port, byte[] frame)
@@ -281,8 +299,8 @@ namespace DaliCommunication.Adapter.USB
 	}
 
 	/// <summary>
-	/// An input device: a push button coupler (plug and play type 1) with several buttons, or a
-	/// presence detector (type 2) with one channel. Its LED is set from DTR0 and queried.
+	/// An input device: a push button (plug and play type 1), a presence detector (type 2) or a
+	/// brightness sensor (type 3). Its LED is set from DTR0 and queried.
 	/// </summary>
 	public class Coupler : DaliDevice
 	{
@@ -291,7 +309,7 @@ namespace DaliCommunication.Adapter.USB
 		public bool Led;
 		public Action<byte[]> Send;
 
-		public Coupler(Random random, byte plugAndPlayType, byte channels) : base(random, 4008321100000UL + plugAndPlayType)
+		public Coupler(Random random, byte plugAndPlayType, byte channels, ulong gtin) : base(random, gtin)
 		{
 			PlugAndPlayType = plugAndPlayType;
 			Channels = channels;

@@ -77,7 +77,10 @@ namespace DaliControl.Tests.DaliProfessional
                 Assert.Equal(6, ballasts.Count);
                 Assert.Equal(new[] { "0", "1", "2" }, doc.SelectNodes("//Port[@PortNumber='0']/Ballast/@Address").Cast<XmlNode>().Select(n => n.Value));
                 Assert.Equal("7#", ((XmlElement)doc.SelectSingleNode("//Port[@PortNumber='1']/Ballast")).GetAttribute("DeviceTypeInfo"));
-                Assert.Equal(new[] { "PushButton", "PirSensor" }, doc.SelectNodes("//Coupler/@Type").Cast<XmlNode>().Select(n => n.Value));
+                // a push button coupler of four buttons and a sensor coupler, each one device of its own
+                Assert.Equal(new[] { "PushButton", "PushButton", "PushButton", "PushButton", "BrightnessSensor", "PirSensor" }, doc.SelectNodes("//Coupler/@Type").Cast<XmlNode>().Select(n => n.Value));
+                Assert.Equal(new[] { "0", "1", "2", "3", "1", "0" }, doc.SelectNodes("//Coupler/@DeviceIndex").Cast<XmlNode>().Select(n => n.Value));
+                Assert.Equal(2, doc.SelectNodes("//CouplerDevice").Count);
                 // the addresses are in the gear now
                 DaliLine lineA = SimulatedDevices.Devices[0].Bus.Lines[0];
                 Assert.Equal(new byte[] { 0, 1, 2 }, lineA.Gear.Select(g => g.ShortAddress).OrderBy(a => a));

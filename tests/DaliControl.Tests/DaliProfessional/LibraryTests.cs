@@ -112,7 +112,7 @@ namespace DaliControl.Tests.DaliProfessional
 
                     Assert.True(Finished(done => unit.inputDeviceContainer.Search(1, done)));
                     Assert.NotNull(unit.inputDeviceContainer.GetDevice(0, 5));
-                    Assert.Null(unit.inputDeviceContainer.GetDevice(0, 4));
+                    Assert.Null(unit.inputDeviceContainer.GetDevice(0, 63));
                 });
             }
             finally
