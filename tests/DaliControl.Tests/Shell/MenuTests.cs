@@ -37,8 +37,17 @@ namespace DaliControl.Tests.Shell
     }
 
     [Collection("ProgramMenus")]
-    public class MenuTests
+    public class MenuTests : IDisposable
     {
+        /// <summary>
+        /// Each test leaves the window on a new project without the program's dialogs: a window
+        /// closed at the end of the run on a modified project would ask to save it and wait.
+        /// </summary>
+        public void Dispose()
+        {
+            New();
+        }
+
         static BarItem Item(string name)
         {
             return Field<BarItem>(Form, name);
