@@ -10,7 +10,7 @@ using DaliControl.Core.CommandInfrastructure;
 
 namespace DaliControl.Forms.Debug
 {
-    public class DebugCommandListForm : Form
+    public class DebugCommandListForm : DebugWindow
     {
         private readonly ListView listView;
 

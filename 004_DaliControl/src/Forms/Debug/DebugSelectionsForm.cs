@@ -7,7 +7,7 @@ using DaliControl.Core.Selections;
 
 namespace DaliControl.Forms.Debug
 {
-    public class DebugSelectionsForm : Form
+    public class DebugSelectionsForm : DebugWindow
     {
         private readonly TreeView treeView;
 

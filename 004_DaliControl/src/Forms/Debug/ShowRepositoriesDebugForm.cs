@@ -8,7 +8,7 @@ using DaliControl.Core.Project;
 
 namespace DaliControl.Forms.Debug
 {
-    public class ShowRepositoriesDebugForm : Form
+    public class ShowRepositoriesDebugForm : DebugWindow
     {
         private readonly TextBox textBox;
 

@@ -10,7 +10,7 @@ using DaliControl.Core.StructureTrees.Nodes;
 
 namespace DaliControl.Forms.Debug
 {
-    public class ShowStructureTreeDebugForm : Form
+    public class ShowStructureTreeDebugForm : DebugWindow
     {
         private readonly TreeView treeView;
 
