@@ -19,12 +19,11 @@ using DevExpress.XtraBars;
 using GeometryLib;
 using Xunit;
 using static DaliControl.Tests.Controls.ProgramWindow;
-using Dialogs = DaliControl.Tests.Shell.Dialogs;
 using Application = System.Windows.Forms.Application;
 
-namespace DaliControl.Tests.Controls
+namespace DaliControl.Tests.Shell
 {
-    [Collection("CoreProject")]
+    [Collection("ProgramMenus")]
     public class DevelopTests
     {
         static string NewFolder()
@@ -51,11 +50,13 @@ namespace DaliControl.Tests.Controls
             On(() => Commands.Environment = Field<ICommandEnvironment>(Form, "commandEnvironment"));
             var answered = Dialogs.Answer("Login", fill: dialog =>
             {
-                if (dialog is FormChangeUserRole)
+                if (!(dialog is FormChangeUserRole))
                 {
-                    Field<DevExpress.XtraEditors.RadioGroup>(dialog, "radioGroup1").SelectedIndex = 1;
-                    Field<DevExpress.XtraEditors.TextEdit>(dialog, "txtPwd").Text = "Developer";
+                    return false;
                 }
+                Field<DevExpress.XtraEditors.RadioGroup>(dialog, "radioGroup1").SelectedIndex = 1;
+                Field<DevExpress.XtraEditors.TextEdit>(dialog, "txtPwd").Text = "Developer";
+                return true;
             });
             Dialogs.Click(Item("barButtonItemOptionsLogin"));
             Assert.Equal("FormChangeUserRole", answered());
