@@ -66,7 +66,14 @@ namespace DaliControl.Symbols {
 								break;
 
 							case "xaml":
-								layer = ParseXamlLayer(baseDirectory, layerElem);
+								// Without WPF (Mono) the layer is left out and the symbol keeps its
+								// other layers.
+								try {
+									layer = ParseXamlLayer(baseDirectory, layerElem);
+								}
+								catch (TypeLoadException ex) {
+									Log.Logger.SLogByLine(TraceLevel.Error, ex, "xaml layer {0} left out", layerElem.GetAttribute("file"));
+								}
 								break;
                             
                             case "textdrawstyle":

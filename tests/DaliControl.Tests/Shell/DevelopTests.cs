@@ -252,5 +252,18 @@ namespace DaliControl.Tests.Shell
                 Assert.True(symbol.GetPixel(8, 8).A > 0, template.SymbolId);
             }
         }
+
+        [Fact]
+        public void SymbolWithAXamlLayerKeepsItsBitmapLayersWithoutWpf()
+        {
+            string dir = NewFolder();
+            string file = Path.Combine(dir, "Symbols.xml");
+            File.WriteAllText(file, @"<symbols xmlns='urn:obvilin:symbols:2.1'>
+  <symbol id='S'><bitmap file='Symbol.png'/><xaml file='S.xaml' fix='1 1 0 0'/></symbol>
+</symbols>");
+            var manager = new Symbols.Manager(file);
+            var symbol = manager.Get("S", new Symbols.ExtendedParameterObject(), Symbols.PageMode.SinglePage, false, new System.Drawing.Size(16, 16));
+            Assert.True(symbol.GetPixel(8, 8).A > 0);
+        }
     }
 }
