@@ -60,13 +60,14 @@ namespace DaliControl.Tests.Controls
             {
                 Assert.Equal("DALI Controller-4 DP4-000001", controller.Name + " " + controller.Id);
 
-                // P19: search the bus and create the found devices, as Read in & identify does
+                // P19: search the bus and create the found devices, as Read in & identify does;
+                // the couplers too, or the program says that not every device was found
+                bool notAllFound = true;
                 On(() =>
                 {
                     XmlDocument found = new XmlDocument();
                     found.LoadXml("<SolrodorConfig CreatorName='t' ProjectName='p' Date='2024-01-01T00:00:00'><Devices/></SolrodorConfig>");
                     controller.ConfigurationInitialize.SearchDevicesAndReadConfigurationFromDevices(found);
-                    bool notAllFound;
                     foreach (var command in CreateDeviceCommand.CreateDeviceWithSubdevices(found, 0, controller.Id, controller.Name,
                         Enumerable.Range(0, controller.PortCount).Select(controller.PortStatus).ToArray(), out notAllFound))
                         Commands.Add(command);
@@ -75,6 +76,7 @@ namespace DaliControl.Tests.Controls
                 });
                 DaliDevice[] ballasts = RepositoryService.GetDeviceRepository().OfType<DaliDevice>().Where(d => d.Name.StartsWith("LED") || d.Name.StartsWith("Ballast")).ToArray();
                 Assert.Equal(6, ballasts.Length);
+                Assert.False(notAllFound);
 
                 // P20: one ballast on and off
                 DaliDevice ballast = ballasts.Single(d => d.Name == "LED 4");
