@@ -67,6 +67,7 @@ namespace DaliControl.Controls
             InitializeTrees();
             CurrentTreeType = TreeType.Rooms;
             UpdateButtons();
+            BindSelection(null, SelectionManager.Instance.Get("Default"));
         }
 
         /// <summary>

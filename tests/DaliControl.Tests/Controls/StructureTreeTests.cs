@@ -1,6 +1,8 @@
 // Jobs P13 to P15 and P17: the context menus and keys of the structure trees change the model
-// through undoable commands, and "new device" hands placing over to the planning view.
+// through undoable commands, "new device" hands placing over to the planning view, and a click in
+// the plan focuses the element's tree node.
 using System.Linq;
+using DaliControl.Controls.PlanningView.Tools.ArrowTool;
 using DaliControl.Controls.PlanningView.Tools.NewDeviceTool;
 using DaliControl.Controls.PlanningView.Tools.RectangleRoomTool;
 using DaliControl.Core.Functions;
@@ -74,22 +76,22 @@ namespace DaliControl.Tests.Controls
         }
 
         [Fact]
-        public void DeleteKeyInTheRoomsTreeDeletesTheRoom()
+        public void DeleteKeyInTheRoomsTreeDeletesTheRoomClickedInThePlan()
         {
             New();
             Use(RectangleRoomTool.Instance);
-            Drag(96, 96, 400, 304);
+            Drag(96, 96, 304, 304);
+            Drag(400, 96, 600, 304);
+            Use(ArrowTool.Instance);
+            IRoom[] rooms = All<IRoom>();
             var tree = Trees.GetTreeControl(TreeType.Rooms);
-            var roomNode = On(() =>
-            {
-                Trees.CurrentTreeType = TreeType.Rooms;
-                return tree.RootNode.FindNodeByData(All<IRoom>().Single(), true);
-            });
-            On(() => tree.SetSelectedNode(roomNode));
+            On(() => Trees.CurrentTreeType = TreeType.Rooms);
+            Click(96, 200);
+            Assert.Same(rooms[0], On(() => tree.FocusedNode.DataAsPlanElement()));
             TreeKey(tree, System.Windows.Forms.Keys.Delete);
-            Assert.Empty(All<IRoom>());
+            Assert.Equal(new[] { rooms[1] }, All<IRoom>());
             Undo();
-            Assert.Single(All<IRoom>());
+            Assert.Equal(2, All<IRoom>().Length);
         }
     }
 }

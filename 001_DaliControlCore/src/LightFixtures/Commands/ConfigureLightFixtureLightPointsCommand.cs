@@ -53,6 +53,7 @@ namespace DaliControl.Core.LightFixtures.Commands
             // AssociatedEvg values are no longer reachable through LightPoints.
             _lightFixture.LightPoints.Resize(_newLightPointsCount);
             _lightFixture.IsRGB = _newIsRGB;
+            _lightFixture.IsDirty = true;
         }
 
         public override void Unexecute(ICommandEnvironment env)
@@ -61,6 +62,7 @@ namespace DaliControl.Core.LightFixtures.Commands
             // shrunk to 2 are back to 4 before the loop reassigns all four saved devices.
             _lightFixture.LightPoints.Resize(_oldLightPointsCount);
             _lightFixture.IsRGB = _oldIsRGB;
+            _lightFixture.IsDirty = true;
             for(int i = 0; i < _oldAssociatedVirtualDevices.Length; i++)
             {
                 _lightFixture.LightPoints[i].AssociatedEvg = _oldAssociatedVirtualDevices[i];
