@@ -303,6 +303,7 @@ namespace DaliControl.Forms
 
                group.DisplayId = 0;
                group.Name = "SolrodorGenericGroup 1";
+               group.Building = building;
 
                //Add group to repository
                RepositoryService.GetGroupRepository().Add(group);

@@ -187,6 +187,12 @@ namespace DaliControl.Tests.Shell
             Dialogs.Click(Item("barButtonItemChangeStates"));
             Assert.Equal("ColorEditForm", colours());
             Assert.All(devices, d => Assert.True(d.GetDeviceState().Error_General));
+
+            // The test project with a group saves.
+            string file = Path.Combine(NewFolder(), "disconnect.obvilin");
+            Dialogs.Click(Item("barButtonItemCreateTestProjectForDisconnectVirtualDeviceFromFunctionStubCommandTest"));
+            On(() => Project.Instance.Save(file, false));
+            Assert.True(File.Exists(file));
         }
 
         [Fact]

@@ -115,11 +115,12 @@ namespace DaliControl.Controls.Identify
     internal static class IdentifyPanelLayout
     {
         /// <summary>
-        /// Docks the parts one below the other, the first at the bottom.
+        /// Docks the parts one below the other, the first at the bottom; the panel scrolls.
         /// </summary>
-        public static void Stack(Control panel, params Control[] parts)
+        public static void Stack(ScrollableControl panel, params Control[] parts)
         {
             panel.SuspendLayout();
+            panel.AutoScroll = true;
             foreach (Control part in parts)
             {
                 part.Dock = DockStyle.Top;
