@@ -210,8 +210,8 @@ namespace DaliControl.Tests.Controls
                 .Invoke(tree, new object[] { new DragEventArgs(dataObject, 0, 0, 0, DragDropEffects.All, DragDropEffects.Move), target }));
         }
 
-        /// <summary>Waits for a dialog of the type to open on the window's thread and confirms it.</summary>
-        public static void ConfirmWhenOpen<TForm>() where TForm : Form
+        /// <summary>Waits for a dialog of the type to open on the window's thread, makes the user's entries (fill) and confirms it.</summary>
+        public static void ConfirmWhenOpen<TForm>(Action<TForm> fill = null) where TForm : Form
         {
             System.Threading.ThreadPool.QueueUserWorkItem(state =>
             {
@@ -222,7 +222,14 @@ namespace DaliControl.Tests.Controls
                     On(() => dialog = Application.OpenForms.OfType<TForm>().FirstOrDefault());
                     if (dialog != null)
                     {
-                        On(() => ((IButtonControl)dialog.AcceptButton).PerformClick());
+                        On(() =>
+                        {
+                            if (fill != null)
+                            {
+                                fill(dialog);
+                            }
+                            ((IButtonControl)dialog.AcceptButton).PerformClick();
+                        });
                         return;
                     }
                 }

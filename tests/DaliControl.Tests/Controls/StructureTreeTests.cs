@@ -1,6 +1,7 @@
 // Jobs P13 to P15 and P17: the context menus and keys of the structure trees change the model
 // through undoable commands, and "new device" hands placing over to the planning view.
 using System.Linq;
+using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.Tools.NewDeviceTool;
 using DaliControl.Controls.PlanningView.Tools.RectangleRoomTool;
 using DaliControl.Core.Functions;
@@ -69,6 +70,19 @@ namespace DaliControl.Tests.Controls
             Click(200, 200);
             Assert.True(All<IVirtualDevice>().Length > before);
             Assert.NotSame(NewDeviceTool.Instance, On(() => PlanView.CurrentTool));
+            // On the ballasts of a line, a count typed into the dialog places that many ballasts, one per click.
+            var tree = Trees.GetTreeControl(TreeType.DeviceSelection);
+            var ballasts = All<IVirtualDevice>().First(d => d.Parent != null).Stubs[0];
+            RightClick(tree, On(() => tree.RootNode.FindNodeByData(ballasts, true)));
+            ConfirmWhenOpen<FormAddDevice>(dialog => Field<Control>(dialog, "spinEditCount").Controls[0].Controls.OfType<TextBox>().Single().Text = "2");
+            ClickFirst("barSubItemNewDevice");
+            Click(300, 200);
+            Assert.Same(NewDeviceTool.Instance, On(() => PlanView.CurrentTool));
+            Click(400, 200);
+            Assert.Equal(2, All<IVirtualDevice>().Count(d => d.Parent == ballasts));
+            Assert.NotSame(NewDeviceTool.Instance, On(() => PlanView.CurrentTool));
+            Undo();
+            Undo();
             Undo();
             Assert.Equal(before, All<IVirtualDevice>().Length);
         }
