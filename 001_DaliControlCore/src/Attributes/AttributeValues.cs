@@ -31,7 +31,7 @@ namespace DaliControl.Core.Attributes
         {
             // Returns false without writing when the stored value Equals the new one, e.g. a
             // stored boxed true against true; a missing key always writes and returns true.
-            if (values.TryGetValue(attribute.ParameterTemplate.Id, out object oldValue) && oldValue.Equals(value))
+            if (values.TryGetValue(attribute.ParameterTemplate.Id, out object oldValue) && Equals(oldValue, value))
             {
                 return false;
             }
