@@ -50,7 +50,7 @@ namespace DaliControl.Core.Attributes
         /// </summary>
         public override bool IsValidValue(IAttributed attributed, object value)
         {
-            if (!enumMapping.ContainsKey((int)value))
+            if (!(value is int) || !enumMapping.ContainsKey((int)value))
                 return false;
 
             if (ParameterTemplate.ParameterType.EnumValue != null)
