@@ -74,6 +74,9 @@ namespace DaliControl.Core.Attributes.PP
             if (updatingVisibilityAndEnablednessLock > 0)
                 return;
 
+            if (attributed?.RootPP == null)
+                return;
+
             bool createdSetAttributeValueCommands;
             do
             {
@@ -462,8 +465,9 @@ namespace DaliControl.Core.Attributes.PP
 
         /// <summary>
         /// Children are evaluated before the node's own condition, because that condition receives
-        /// a view counting the children's Enabled and Visible flags. A node with a null condition
-        /// keeps the flags it already has.
+        /// a view counting the children's Enabled and Visible flags. The tab group keeps its flags
+        /// when it has no condition; a page, group or item without one is reset to enabled and
+        /// visible, because finalizing ANDs its parent's flags into it.
         /// </summary>
         private static void UpdateConditionsForPPTabGroup(IAttributed attributed, PPTabGroup ppTabGroup)
         {
@@ -487,7 +491,11 @@ namespace DaliControl.Core.Attributes.PP
                 UpdateConditionsForPPGroup(attributed, ppGroup, ppTabPage);
 
             if (ppTabPage.Condition == null)
+            {
+                ppTabPage.Enabled = true;
+                ppTabPage.Visible = true;
                 return;
+            }
 
             ppTabPage.Enabled = ppTabPage.Condition.IsEnabled(attributed, ppTabPage.GetIParameterPresentationBaseItem());
             ppTabPage.Visible = ppTabPage.Condition.IsVisible(attributed, ppTabPage.GetIParameterPresentationBaseItem());
@@ -502,7 +510,11 @@ namespace DaliControl.Core.Attributes.PP
                 UpdateConditionsForPPItem(attributed, ppItem, ppGroup);
 
             if (ppGroup.Condition == null)
+            {
+                ppGroup.Enabled = true;
+                ppGroup.Visible = true;
                 return;
+            }
 
             ppGroup.Enabled = ppGroup.Condition.IsEnabled(attributed, ppGroup.GetIParameterPresentationBaseItem());
             ppGroup.Visible = ppGroup.Condition.IsVisible(attributed, ppGroup.GetIParameterPresentationBaseItem());
@@ -516,7 +528,11 @@ namespace DaliControl.Core.Attributes.PP
         private static void UpdateConditionsForPPItem(IAttributed attributed, PPItem ppItem, PPGroup parentPPGroup)
         {
             if (ppItem.Conditions == null)
+            {
+                ppItem.Enabled = true;
+                ppItem.Visible = true;
                 return;
+            }
 
             ppItem.Enabled = ppItem.Conditions.Aggregate(true, (accu, condition) => accu && condition.IsEnabled(attributed, ppItem.Attribute));
             ppItem.Visible = ppItem.Conditions.Aggregate(true, (accu, condition) => accu && condition.IsVisible(attributed, ppItem.Attribute));
