@@ -85,11 +85,12 @@ namespace DaliControl.Core.Collections
         public K this[V _value]
         {
             get { return this.vToK[_value]; }
-            // Writes the key for the value _value: the new key's forward entry is removed before
-            // both maps are written.
+            // Writes the key for the value _value: the existing entries of _value and of the new key
+            // are removed from both maps before both maps are written.
             set
             {
-                this.kToV.Remove(value);
+                this.RemoveValue(_value);
+                this.Remove(value);
                 this.vToK[_value] = value;
                 this.kToV[value] = _value;
             }
@@ -105,6 +106,8 @@ namespace DaliControl.Core.Collections
         /// </summary>
         public void Add(K key, V value)
         {
+            Remove(key);
+            RemoveValue(value);
             kToV[key] = value;
             vToK[value] = key;
         }
@@ -149,9 +152,9 @@ namespace DaliControl.Core.Collections
         public V this[K key]
         {
             get { return kToV[key]; }
-            // Removes the reverse entry of the new value first, so it no longer points at another
-            // key, and then writes both directions.
-            set { vToK.Remove(value); kToV[key] = value; vToK[value] = key; }
+            // Removes the existing entries of the key and of the new value from both maps first, so
+            // neither points at another entry, and then writes both directions.
+            set { Remove(key); RemoveValue(value); kToV[key] = value; vToK[value] = key; }
         }
 
         #endregion
@@ -165,7 +168,15 @@ namespace DaliControl.Core.Collections
         public void Add(KeyValuePair<K, V> item)
         {
             ((ICollection<KeyValuePair<K, V>>)kToV).Add(item);
-            ((ICollection<KeyValuePair<V, K>>)vToK).Add(new KeyValuePair<V, K>(item.Value, item.Key));
+            try
+            {
+                ((ICollection<KeyValuePair<V, K>>)vToK).Add(new KeyValuePair<V, K>(item.Value, item.Key));
+            }
+            catch
+            {
+                kToV.Remove(item.Key);
+                throw;
+            }
         }
 
         public void Clear()
