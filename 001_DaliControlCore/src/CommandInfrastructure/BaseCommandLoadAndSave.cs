@@ -155,7 +155,7 @@ namespace DaliControl.Core.CommandInfrastructure {
                                 pss.PropertyInfo.SetValue(this, Convert.ChangeType(GetValueOfTextChild(node), pss.PropertyInfo.PropertyType), null);
                                 break;
                             case "System.String":
-                                pss.PropertyInfo.SetValue(this, Convert.ChangeType(GetValueOfTextChild(node), pss.PropertyInfo.PropertyType), null);
+                                pss.PropertyInfo.SetValue(this, Convert.ChangeType(node.InnerText, pss.PropertyInfo.PropertyType), null);
                                 break;
                             case "System.Int32[]":
                                 var values = new List<int>();
@@ -305,7 +305,7 @@ namespace DaliControl.Core.CommandInfrastructure {
                     propertySaveSet.PropertyInfo.SetValue(this, vd, null);
                     break;
                 case SaveMethod.Id:
-                    var id = GetValueOfTextChild(GetNodeByName(node, propertySaveSet.PropertyInfo.Name));
+                    var id = GetValueOfTextChild(node);
                     var vdRef = (IVirtualDevice)RepositoryService.GetElementById(id);
                     propertySaveSet.PropertyInfo.SetValue(this, vdRef, null);
                     break;
