@@ -187,6 +187,7 @@ namespace DaliControl.Core.CommandInfrastructure
 
         private void Instance_CommandExecuted(ICommand cmd)
         {
+            bool commandElementOpen = false;
             try
             {
                 // Commands without SaveAttribute are still written, but they are flagged both in
@@ -206,6 +207,7 @@ namespace DaliControl.Core.CommandInfrastructure
                     Log.Logger.SLogByLine(TraceLevel.Error, "command without save attribute found {0}", cmd.GetType().FullName);
                 }
                 _xmlWriter.WriteStartElement("Command");
+                commandElementOpen = true;
                 // These two values are exactly what ExecuteCommandFile passes to GetType and
                 // Assembly.Load when replaying.
                 _xmlWriter.WriteAttributeString("ClassPath", cmd.GetType().ToString());
@@ -219,12 +221,24 @@ namespace DaliControl.Core.CommandInfrastructure
                 cmd.Serialize(_xmlWriter);
 
                 _xmlWriter.WriteEndElement();
+                commandElementOpen = false;
             }
             catch (Exception ex)
             {
                 // Failures are logged and not rethrown, so recording never raises an exception
                 // into the command execution that fired the event.
                 Log.Logger.SLogByLine(TraceLevel.Error, ex, "exception in Instance_CommandExecuted");
+                if (commandElementOpen)
+                {
+                    try
+                    {
+                        _xmlWriter.WriteEndElement();
+                    }
+                    catch (Exception endEx)
+                    {
+                        Log.Logger.SLogByLine(TraceLevel.Error, endEx, "exception in Instance_CommandExecuted");
+                    }
+                }
             }
         }
     }
