@@ -118,9 +118,8 @@ namespace DaliControl.Core.Common
             {
                 // Assigning the same name again neither marks the object dirty nor raises an
                 // event.
-                if (name != value)
+                if (name != value && CheckName(value))
                 {
-                    CheckName(value);
                     name = value;
                     IsDirty = true;
                 }
