@@ -1133,6 +1133,10 @@ namespace DaliControl.Core.Devices.Commands
             List<ListBase> eleList = xmlDevice.ElementList;
             if (ReferenceEquals(eleList, null))
             {
+                if (changed)
+                {
+                    commands.Add(new UpdateDeviceXMLDataCommand(theDevice as DaliDevice, newConfigValues));
+                }
                 return;
             }
 
