@@ -30,7 +30,7 @@ namespace DaliControl.Core.Devices {
     }
 
     void _children_Removed(object sender, ListWithEventsEventArg<IDevice> e) {
-      e.Value.Parent = this ;
+      e.Value.Parent = null;
     }
 
     void _children_Added(object sender, ListWithEventsAddedEventArg<IDevice> e) {
