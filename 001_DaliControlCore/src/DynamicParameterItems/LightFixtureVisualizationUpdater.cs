@@ -69,7 +69,8 @@ namespace DaliControl.Core.DynamicParameterItems
                 }
             }
 
-            fixtureIntensity /= lightFixture.LightPoints.Count;
+            if (lightFixture.LightPoints.Count != 0)
+                fixtureIntensity /= lightFixture.LightPoints.Count;
             
             var white = new Color(255, 255, 255);
             var yellow = new Color(255, 255, 0);
