@@ -325,10 +325,10 @@ namespace DaliControl.Core.Functions
             // Check, if function has already virtual devices, and if a device is connected to the predefined stub
             // If not, search for an available role
             var matchingRoleMappings = (IEnumerable<IRoleMappingTemplate>)null;
-            // When this stub already has devices and the new device is linked elsewhere, only
-            // mappings for the device's current role are searched. In every other case, any
-            // mapping of its connection point set to one of this stub's roles is accepted.
-            if (VirtualDevices.Count() > 0)
+            // When the new device is linked elsewhere, only mappings for the device's current
+            // role are searched. In every other case, any mapping of its connection point set to
+            // one of this stub's roles is accepted.
+            if (VirtualDevices.Count() > 0 || device.FunctionConnections.Count > 0)
             {
                 if (device.FunctionConnections.Count > 0)
                 {
@@ -419,7 +419,7 @@ namespace DaliControl.Core.Functions
             // !! GROUPS ARE ALWAYS SINGLE USE!!
             // If not, search for an available role
             var matchingRoleMappings = (IEnumerable<IRoleMappingTemplate>)null;
-            if (Groups.Count() > 0)
+            if (Groups.Count() > 0 || groupCommon.FunctionConnections.Count > 0)
             {
                 if (groupCommon.FunctionConnections.Count > 0)
                 {
