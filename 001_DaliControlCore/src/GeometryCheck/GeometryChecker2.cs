@@ -975,6 +975,11 @@ namespace DaliControl.Core.GeometryCheck
                 // When no room contains the line, the room from the line's stored placement is
                 // used instead, so a dragged line is measured against the room it belonged to.
                 var room            = kv.Value.Placement.Room ?? kv.Value.BoundedWrapper.HelperLine.Placement.Room;
+                if (room == null)
+                {
+                    this.invalidHelperLines.Add(helperLine);
+                    continue;
+                }
                 var roomShape       = this.roomCheckData[room].Shape;
 
                 // test if helper line is outside of room
@@ -1413,8 +1418,8 @@ namespace DaliControl.Core.GeometryCheck
 
             var collisionParameters = BuildPolyCollisionParameters(lightFixture);
 
-            // The answer comes only from the rectangle and the fixture shape.
-            return lightFixtureShape.IntersectsBoundary(bounds);
+            // The answer comes from the rectangle, the fixture shape and the collision parameters.
+            return lightFixtureShape.IntersectsBoundary(bounds, collisionParameters);
         }
         #endregion
 
