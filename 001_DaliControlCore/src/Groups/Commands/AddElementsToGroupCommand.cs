@@ -198,7 +198,10 @@ namespace DaliControl.Core.Groups.Commands
                 // The form is told whether any device can still be added; if it returns false, the
                 // whole command is cancelled.
                 if (!env.DisplayAddGroupElementsWarningForm(problematicGroupElements, _unproblematicDevices.Count > 0))
+                {
+                    Project.Project.Instance.AllowMultipleGroupsPerEvg = _multipleEvgsPerGroupBefore;
                     return false;
+                }
             }
             return true;
         }
