@@ -1,7 +1,7 @@
 /*
- * Shows or hides a floor's background image. Execute writes Visible to the floor. Unexecute writes
- * the opposite of Visible rather than a remembered value, so undo gives back the earlier state
- * when the floor held the other value before the command ran.
+ * Shows or hides a floor's background image. Execute remembers the floor's current value and writes
+ * Visible to the floor. Unexecute writes the remembered value back, so undo gives back the earlier
+ * state.
  */
 using DaliControl.Core.CommandInfrastructure;
 using DaliControl.Core.Resources.Commands;
@@ -13,6 +13,8 @@ namespace DaliControl.Core.Groups.Commands
     public class SetBackgroundVisibilityCommand : BaseCommand
     {
         private bool visible;
+
+        private bool previousVisible;
 
         public bool Visible
         {
@@ -30,12 +32,13 @@ namespace DaliControl.Core.Groups.Commands
 
         public override void Execute(ICommandEnvironment env)
         {
+            previousVisible = floor.BackgroundImageVisible;
             floor.BackgroundImageVisible = visible;
         }
 
         public override void Unexecute(ICommandEnvironment env)
         {
-            floor.BackgroundImageVisible = !visible;
+            floor.BackgroundImageVisible = previousVisible;
         }
 
         public override string Description
