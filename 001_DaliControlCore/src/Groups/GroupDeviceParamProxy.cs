@@ -35,6 +35,7 @@ namespace DaliControl.Core.Groups
         public void UpdateProxy()
         {          
             Dictionary<DaliControl.Core.Attributes.IAttribute, int> count = new Dictionary<IAttribute, int>();
+            _ParameterPresentationDefinition = null;
             _childs = _group.Children;
             for (int i = 0; i < _childs.Count; i++)
             {
