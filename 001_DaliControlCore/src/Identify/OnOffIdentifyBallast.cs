@@ -40,6 +40,9 @@ namespace DaliControl.Core.Identify
             if (_selectedDevice == null || this._ISyrovioControllerDevice == null)
                 return;
 
+            if (_thread != null && _thread.IsAlive)
+                StopBlink();
+
             _thread = new Thread(
                 delegate()
                 {
