@@ -435,6 +435,7 @@ namespace DaliControl.Core.Identify
                 _stopThread = new Thread(new ThreadStart(
                 () =>
                 {
+                    _threadRunning = true;
                     try
                     {
                         Thread.CurrentThread.Name = "StopThreadInReceiveEvent";
