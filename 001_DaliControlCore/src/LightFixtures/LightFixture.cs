@@ -52,6 +52,7 @@ namespace DaliControl.Core.LightFixtures {
         public LightFixture(LightFixture other)
             : base(other) {
             planElementType = other.planElementType;
+            isRGB = other.isRGB;
             // Only the count is taken from the original, so device associations are not carried
             // into the copy.
             lightPoints = new LightPoints(this, other.lightPoints);
