@@ -160,8 +160,9 @@ namespace DaliControl.Core.MinMaxCalculations
             else
             {
                 // Without a default text, the default is the computed minimum, so it follows
-                // MinValue's attribute or type lookup.
-                fromAttribute = (T)MinValue(attributed, param);
+                // MinValue's attribute or type lookup; a null minimum gives fallbackDefaultValue.
+                var min = MinValue(attributed, param);
+                fromAttribute = Object.ReferenceEquals(min, null) ? fallbackDefaultValue : (T)min;
             }
             return fromAttribute;
         }
