@@ -39,6 +39,10 @@ namespace DaliControl.Core.ParameterConditions
                 {
                     Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Error, @"DaliControl.Core\ParameterConditions\ParamterNotZero.cs", 42, "ParameterNotZero", ex, "InvalidCastException caught");
                 }
+                catch (System.FormatException ex)
+                {
+                    Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Error, @"DaliControl.Core\ParameterConditions\ParamterNotZero.cs", 42, "ParameterNotZero", ex, "FormatException caught");
+                }
             }
 
             // Also reached with an empty parameter list.
