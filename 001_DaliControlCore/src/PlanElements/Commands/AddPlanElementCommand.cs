@@ -101,7 +101,7 @@ namespace DaliControl.Core.PlanElements.Commands
         public override string Description
         {
             // Falls back to a fixed text when the resource lookup gives null.
-            get { return CommonCommandResources.AddPlanElementCommand_Description ?? "SetCommonNameCommand_Description"; }
+            get { return CommonCommandResources.AddPlanElementCommand_Description ?? "AddPlanElementCommand_Description"; }
         }
     }
 }
