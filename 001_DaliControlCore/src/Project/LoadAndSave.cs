@@ -152,6 +152,9 @@ namespace DaliControl.Core.Project
             // A fresh map per load, so IDs from an earlier load cannot resolve references in this
             // one.
             _allLoadedElements = new Dictionary<string, IId>();
+            _bundleVirtualDeviceIdList.Clear();
+            _bundleGroupIdList.Clear();
+            _boundleDeviceList.Clear();
 
             //  PlausiCheck
             _allLoadedElements.Clear();
