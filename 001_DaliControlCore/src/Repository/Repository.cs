@@ -37,7 +37,7 @@ namespace DaliControl.Core.Repository
         {
             // A lazy query over the live list that yields entities whose own flag is set;
             // enumerating it while the store changes throws.
-            return from T entity in entities where entity.IsDirty select entity;
+            return from T entity in entities where entity != null && entity.IsDirty select entity;
         }
         /// <summary>
         /// Bereitstellung der hinzugefügten Objekte
@@ -168,8 +168,8 @@ namespace DaliControl.Core.Repository
 
         public void Clear()
         {
-            foreach (var item in entities) { item.IsDirtyChanged -= new EventHandler<DirtableEventArgs>(item_IsDirtyChanged); }
-            this.removedEntities.AddRange(entities);
+            foreach (var item in entities) { if (item != null) { item.IsDirtyChanged -= new EventHandler<DirtableEventArgs>(item_IsDirtyChanged); } }
+            this.removedEntities.AddRange(entities.Where(e => e != null));
             foreach (var item in entities) { addedEntities.Remove(item); }
             this.entities.Clear();
             // Resetting nextId lets DisplayIds start again at 0 for entities added afterwards.
