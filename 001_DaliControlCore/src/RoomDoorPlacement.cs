@@ -47,7 +47,7 @@ namespace DaliControl.Core {
 		public override bool Equals(object obj) {
 			if (!(obj is RoomDoorPlacement))
 				return false;
-			return base.Equals(obj as RoomDoorPlacement);
+			return this.Equals(obj as RoomDoorPlacement);
 		}
 
 		/// <summary>
