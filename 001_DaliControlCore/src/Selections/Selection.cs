@@ -34,10 +34,17 @@ namespace DaliControl.Core.Selections {
 			get { return this.selectablesOrdered[index]; }
 			set {
 				// Assigning the same object is a no-op and raises nothing. Otherwise the old item
-				// leaves the set, the new one enters it at the same list position, and Changed
-				// carries the new item.
+				// leaves the set, the new one enters it at the old item's list position (any entry
+				// it already had elsewhere is dropped first), and Changed carries the new item.
 				if (!object.ReferenceEquals(this.selectablesOrdered[index], value)) {
 					this.selectables.Remove(this.selectablesOrdered[index]);
+					if (this.selectables.Contains(value)) {
+						var otherIndex = this.selectablesOrdered.IndexOf(value);
+						this.selectablesOrdered.RemoveAt(otherIndex);
+						if (otherIndex < index) {
+							index--;
+						}
+					}
 					this.selectablesOrdered[index] = value;
 					this.selectables.Add(this.selectablesOrdered[index]);
 					this.OnChanged(this.selectablesOrdered[index]);
