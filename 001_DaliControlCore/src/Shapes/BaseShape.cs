@@ -19,10 +19,10 @@ namespace DaliControl.Core.Shapes {
 		}
 
 		/// <summary>
-		/// Uses the object's default hash rather than any of the values compared in EqualsCore.
+		/// Uses only the runtime type, which equal shapes always share, rather than any of the values compared in EqualsCore.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return this.GetType().GetHashCode();
 		}
 
 		public event EventHandler<VertexChangedEventArgs> VertexChanged;
@@ -56,6 +56,8 @@ namespace DaliControl.Core.Shapes {
 		/// Only matching types reach EqualsCore.
 		/// </summary>
 		public bool Equals(IShape other) {
+			if (other == null)
+				return false;
 			if (other.GetType() != this.GetType())
 				return false;
 			return this.EqualsCore(other);
