@@ -392,10 +392,10 @@ namespace DaliControl.Core.SyrovioDownload
                         case XmlLibraryMappingFunctions.DeviceClass.Coupler:
                         case XmlLibraryMappingFunctions.DeviceClass.Coupler16Ch:
                             {
-                                // Coupler devices are looked up by Id here, while the sensor
-                                // branch below looks them up by SolrodorId; AddCouplerDeviceAttributes
-                                // stores SolrodorId as the element id.
-                                CouplerDeviceType couplerDevice = GetCouplerDeviceFromSolrodorConfig(daliDevice.Id);
+                                // Coupler devices are looked up by SolrodorId here, as in the sensor
+                                // branch below; AddCouplerDeviceAttributes stores SolrodorId as the
+                                // element id.
+                                CouplerDeviceType couplerDevice = GetCouplerDeviceFromSolrodorConfig(daliDevice.SolrodorId);
                                 if (couplerDevice == null)
                                 {
                                     AddPort(daliDevice.SolrodorPort);
@@ -1052,9 +1052,8 @@ namespace DaliControl.Core.SyrovioDownload
             // actuator groups
             if (actuatorGroups != null)
             {
-                // CheckAndAddGroup resets the flag it gets at the start, so after this loop the
-                // flag reflects only the last actuator group processed, whatever value was passed
-                // in.
+                // CheckAndAddGroup only ever sets the flag, so after this loop it is true if the
+                // passed-in value was true or any actuator group processed added actuators.
                 for (int i = 0; i < actuatorGroups.Length; i++)
                 {
                     IGroupCommon actuatorGroup = actuatorGroups[i];
@@ -1224,8 +1223,8 @@ namespace DaliControl.Core.SyrovioDownload
                     if (group.GroupType == Groups.GroupType.Group)
                     {
                         uint nActuatorError = 0;
-                        // Because the flag is reset on each call, an empty last group clears the
-                        // flag even if an earlier group added actuators.
+                        // The flag is only ever set by each call, so one group that added
+                        // actuators is enough.
                         CheckAndAddGroup(functionType, group, ref bActuatorAdded, ref nActuatorError);
                         nActuatorsInError += nActuatorError;
                         bGroupAdded = true;
@@ -2153,17 +2152,17 @@ namespace DaliControl.Core.SyrovioDownload
         private void CheckAndAddGroup(FunctionType functionType, IGroupCommon group, ref bool bActuatorAdded,
             ref uint actuatorError)
         {
-            // Both outputs are reset, so the caller's earlier values are overwritten on every
-            // call.
+            // The error count is reset on every call, while the actuator flag is only set, so
+            // the caller keeps the result of earlier groups.
             actuatorError = 0;
-            bActuatorAdded = false;
+            bool bGroupActuatorAdded = false;
             GroupType groupType = GetGroupFromSolrodorConfig(group.Id);
             if (groupType != null)
             {
                 Log.Logger.SLogByLine(TraceLevel.Info, LogSourceFile, 1763, "Download", "Group already added: " + group.Id);
                 // A reused group adds no new actuator errors, so errors are reported only by the
                 // first function that used the group.
-                bActuatorAdded = groupType.Device.Count > 0;
+                bGroupActuatorAdded = groupType.Device.Count > 0;
             }
             else
             {
@@ -2182,20 +2181,24 @@ namespace DaliControl.Core.SyrovioDownload
                     }
                     else
                     {
-                        bActuatorAdded = true;
+                        bGroupActuatorAdded = true;
                     }
                 }
                 // A group whose devices all failed stays out of the tree, and its id is checked
                 // again by the next function that uses it.
-                if (bActuatorAdded)
+                if (bGroupActuatorAdded)
                 {
                     _solrodorConfig.Group.Add(groupType);
                 }
             }
             // With a null function element the group is stored but not referenced.
-            if (bActuatorAdded && functionType != null)
+            if (bGroupActuatorAdded && functionType != null)
             {
                 functionType.AddNewGroup().Attributes.IdRef.Value = groupType.Attributes.Id.Value;
+            }
+            if (bGroupActuatorAdded)
+            {
+                bActuatorAdded = true;
             }
         }
 
@@ -2260,7 +2263,7 @@ namespace DaliControl.Core.SyrovioDownload
                     {
                         // A whole coupler device is only checked for presence; it adds nothing to
                         // either container.
-                        if (GetCouplerDeviceFromSolrodorConfig(virtualDevice.Device.Id) == null)
+                        if (GetCouplerDeviceFromSolrodorConfig(daliDevice.SolrodorId) == null)
                         {
                             Log.Logger.SLogByLine(TraceLevel.Error, LogSourceFile, 1860, "Download", "Coupler device not found in SolrodorConfig: " + daliDevice.Id);
                             return false;
