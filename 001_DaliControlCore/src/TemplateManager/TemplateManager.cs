@@ -101,6 +101,10 @@ namespace DaliControl.Core.TemplateManager
 						throw new ArgumentOutOfRangeException("pType");
 				}
 				_devTemplates = null;
+				_devTemplateMappings = null;
+				_roleMappingTemplates = null;
+				_roles = null;
+				_cpsTemplates = null;
 				var xmlDocument = new XmlDocument();
 
 				// The checksum is checked before the XML is parsed, so a file that fails the check
