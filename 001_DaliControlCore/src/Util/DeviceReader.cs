@@ -174,8 +174,8 @@ namespace DaliControl.Core.Util
             }
 
             // release previous if existing
-            if (prevDeviceReader != null && prevDeviceReader._EntryPoint != null)
-                prevDeviceReader._EntryPoint.Dispose();
+            if (prevDeviceReader != null)
+                prevDeviceReader.Dispose();
 
             return true;
         }
@@ -235,6 +235,7 @@ namespace DaliControl.Core.Util
             {
                 if (device != null)
                     device.Dispose();
+                _primaryDevice = null;
                 success = false;
                 // AlnoRa carry their own user text and help id. Any other exception
                 // falls through to the generic handler below, which uses a fixed help id.
@@ -245,6 +246,7 @@ namespace DaliControl.Core.Util
             {
                 if (device != null)
                     device.Dispose();
+                _primaryDevice = null;
                 success = false;
                 CommandManager.Instance.Environment.HelpMessage(ex.Message, helpID: @"DeviceOpenFailedHelpID");
                 Log.Logger.SLogByLine(TraceLevel.Error, @"DaliControl.Core\Util\DeviceReader.cs", 140, "DeviceReader", ex, ex.Message);
