@@ -88,8 +88,9 @@ namespace DaliControl.Core.Util
             {
                 using (FileStream finput = new FileStream(sFilePath, FileMode.Open, FileAccess.Read, FileShare.Read, 10000))
                 {
-                    // A file shorter than 20 bytes makes Seek throw an IOException, which none of
-                    // the handlers below catches.
+                    // A file shorter than 20 bytes cannot hold a tag.
+                    if (finput.Length < 20)
+                        return false;
                     finput.Seek(-20, SeekOrigin.End);
                     StreamReader sr = new StreamReader(finput);
 
