@@ -259,14 +259,20 @@ namespace DaliControl.Core.Util.XmlLanguages
 
             if (obj.GenericAttributes != null)
             {
+                foreach (XmlAttribBase oIdAtt in obj.GenericAttributes.ListOfAttributes)
+                {
+                    if ((oIdAtt.SchemaTypeString == "ID" || oIdAtt.SchemaTypeString == "xs:ID") && oIdAtt.StringValue != null)
+                    {
+                        id = oIdAtt.StringValue;
+                    }
+                }
                 foreach (XmlAttribBase oAtt in obj.GenericAttributes.ListOfAttributes)
                 {
                     // ID
                     if (oAtt.SchemaTypeString == "ID" || oAtt.SchemaTypeString == "xs:ID")
                     {
-                        // id holds only ID attributes already seen in this loop. A translatable
-                        // attribute listed before the ID attribute is looked up with an empty id,
-                        // so its key starts with "-", for example "-Text".
+                        // id is taken from the attribute list before this loop, so a translatable
+                        // attribute listed before the ID attribute is still looked up with its id.
                         if (oAtt.StringValue != null)
                         {
                             id = oAtt.StringValue;
