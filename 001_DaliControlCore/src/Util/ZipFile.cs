@@ -139,6 +139,7 @@ namespace DaliControl.Core.Util
 
                         // FileMode.Create overwrites a file of the same name left in the temp
                         // directory.
+                        Directory.CreateDirectory(Path.GetDirectoryName(FullPath(source)));
                         using ( var target = new FileStream(FullPath(source), FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite))
                         {
                             Tools.CopyStream(part.GetStream(), target);
@@ -147,10 +148,17 @@ namespace DaliControl.Core.Util
                 }
                 catch (Exception e)
                 {
-                    // Tries a non-recursive delete of the temp directory, logs the original error,
-                    // and throws a general exception that carries only the archive path.
-                    Directory.Delete(_tempDir);
+                    // Logs the original error, deletes the extracted files and then tries a
+                    // non-recursive delete of the temp directory, and throws a general exception
+                    // that carries only the archive path.
                     Logger.SLogByLine(TraceLevel.Error, e, "Corrupt zip file {0}", zipFile);
+                    try
+                    {
+                        CleanUp(true);
+                    }
+                    catch (Exception)
+                    {
+                    }
                     throw new Exception("Corrupt zip file: " + _zipFile);
                 }
             }
@@ -174,17 +182,26 @@ namespace DaliControl.Core.Util
             Package package = Package.Open(zipFileName, FileMode.Create, FileAccess.ReadWrite);
 
             // Add one parts for each file
-            foreach (string file in _lFiles)
+            try
             {
-                // Each relative name becomes a part URI, so "project.xml" is stored as
-                // "/project.xml", which Extract strips back to the same name. Every part gets the
-                // content type "text/plain".
-                Uri part = new Uri(file, UriKind.Relative);
-                PackagePart mypackagepart = package.CreatePart(PackUriHelper.CreatePartUri(part), "text/plain", CompressionOption.Normal);
-                using (FileStream myfile = new FileStream(FullPath(file), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                foreach (string file in _lFiles)
                 {
-                    Tools.CopyStream(myfile, mypackagepart.GetStream());
+                    // Each relative name becomes a part URI, so "project.xml" is stored as
+                    // "/project.xml", which Extract strips back to the same name. Every part gets the
+                    // content type "text/plain".
+                    Uri part = new Uri(file, UriKind.Relative);
+                    PackagePart mypackagepart = package.CreatePart(PackUriHelper.CreatePartUri(part), "text/plain", CompressionOption.Normal);
+                    using (FileStream myfile = new FileStream(FullPath(file), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    {
+                        Tools.CopyStream(myfile, mypackagepart.GetStream());
+                    }
                 }
+            }
+            catch
+            {
+                package.Close();
+                File.Delete(zipFileName);
+                throw;
             }
 
             // Close the package
@@ -251,6 +268,9 @@ namespace DaliControl.Core.Util
                 try
                 {
                     File.Delete(FullPath(file));
+                    // Subfolders that Extract created are removed once they are empty.
+                    for (string dir = Path.GetDirectoryName(file); !string.IsNullOrEmpty(dir) && !Directory.EnumerateFileSystemEntries(FullPath(dir)).Any(); dir = Path.GetDirectoryName(dir))
+                        Directory.Delete(FullPath(dir));
                 }
                 catch (Exception e)
                 {
