@@ -139,8 +139,8 @@ namespace DaliControl.Core.VirtualDevices.Commands
         /// For each stub class with MinStubCount above zero, every parent stub of that class gets
         /// MinStubCount children made from its first possible child template. For example,
         /// MinStubCount 2 with two matching stubs gives four children. Each child is then expanded
-        /// the same way, depth first. The display-id counter is passed by value, so each recursive
-        /// call goes on from its own copy.
+        /// the same way, depth first. The display-id counter is passed by value, so after each
+        /// recursive call it is advanced by the number of devices that call added.
         /// </summary>
         private static void CreateSubDevices(int? overrideDisplayId, IVirtualDevice parentDevice, IBuilding building, IFloor floor, Vec2 position, List<ICommand> commands, ref IVirtualDevice visibleInPlanDevice)
         {
@@ -212,7 +212,12 @@ namespace DaliControl.Core.VirtualDevices.Commands
                                 (newVirtualDevice.Shape as IPointShape).Position = position;
                             }
 
+                            int commandCountBefore = commands.Count;
                             CreateSubDevices(overrideDisplayId, newVirtualDevice, building, floor, position, commands, ref visibleInPlanDevice);
+                            if (overrideDisplayId != null)
+                            {
+                                overrideDisplayId += commands.Count - commandCountBefore;
+                            }
                         }
 
                     }
