@@ -492,7 +492,7 @@ namespace DaliControl.Core.VirtualDevices
                 // The error is logged with this device's identity before the exception is thrown,
                 // so callers must be ready for the exception.
                 _log.LogByLine(System.Diagnostics.TraceLevel.Error, @"DaliControl.Core\VirtualDevices\VirtualDevice.cs",
-                    303, "no role found - Parent({0}) Id({1})", Parent.Id, Id);
+                    303, "no role found - Parent({0}) Id({1})", Parent != null ? (object)Parent.Id : null, Id);
                 throw new Exception("no role found");
             }
 
