@@ -86,16 +86,17 @@ namespace Bralatix
                 return false;
             }
 
-            dlgSendAllResult = dlgResult;
-
-            sendAllResult = true;
-            sendAllResultCounter = 2;
             // If Send refuses (no image, busy, or the size query cannot start), nothing is
             // prepared and the caller gets false with no callback.
             if (Send(daliUnit.adapter, progress, 0, new DlgConfigurationResult(SendAllResult_Binary)) != TypeConfigurationError.NoError)
             {
                 return false;
             }
+
+            dlgSendAllResult = dlgResult;
+
+            sendAllResult = true;
+            sendAllResultCounter = 2;
             
             // Progress channel 2 is used for the bus sequences; channel 0 is used by the image
             // write.
@@ -113,7 +114,10 @@ namespace Bralatix
             
             if(ok == true)
             {
-                StartSendReadyDeviceConfiguration();
+                if ((StartSendReadyDeviceConfiguration() == false) && (dlgSendAllResult != null))
+                {
+                    dlgSendAllResult(false, TypeConfigurationError.Unknown);
+                }
             }
             else
             {
@@ -417,9 +421,10 @@ namespace Bralatix
                 sendPersistentVariablesProgress.SetStepCount(sendPersistentVariablesProgressChannel, (uint)persistentVariablesConfigContainer.Count);
             }
 
-            // True here means no valid entry was found or the first package was not accepted, and
-            // the transfer finishes at once with success; false means a package is on its way and
-            // SendPersistVariableResult continues.
+            // True here means no valid entry was found, and the transfer finishes at once with
+            // success; false means a package is on its way and SendPersistVariableResult
+            // continues, or the package was not accepted and the transfer already finished with
+            // failure.
             if (SendPersistVariableNext() == true)
             {
                 SendPersistVariableFinished(true);
@@ -429,9 +434,9 @@ namespace Bralatix
         }
         /// <summary>
         /// Skips to the next entry whose address and value are both valid, sends it and returns
-        /// false. Returns true when the list is exhausted or the adapter does not accept the
-        /// package, so the caller must finish. The index advances past every examined entry,
-        /// including invalid ones.
+        /// false. Returns true when the list is exhausted, so the caller must finish; if the
+        /// adapter does not accept the package, the transfer is finished with failure here and
+        /// false is returned. The index advances past every examined entry, including invalid ones.
         /// </summary>
         public bool SendPersistVariableNext()
         {
@@ -474,7 +479,8 @@ namespace Bralatix
             {
                 return false;
             }
-            return true;
+            SendPersistVariableFinished(false);
+            return false;
         }
         /// <summary>
         /// Reply handler: a reply whose first byte does not echo the 0x07 command ends the transfer
@@ -617,14 +623,14 @@ namespace Bralatix
                 return false;
             }
             
-            dlgSendAllResult = dlgResult;      
-                        
-            sendAllResult = true;
-            sendAllResultCounter = 2;
             if (Send(daliUnit.adapter, progress, 0, new DlgConfigurationResult(this.SendAllResult1)) != TypeConfigurationError.NoError)
             {
                 return false;
             }
+            dlgSendAllResult = dlgResult;
+
+            sendAllResult = true;
+            sendAllResultCounter = 2;
             SendDeviceConfiguration(daliUnit.daliPortContainer, progress, 2, new SendResultEventHandler(this.SendAllResult3));
 
             return true;
