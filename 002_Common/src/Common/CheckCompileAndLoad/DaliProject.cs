@@ -486,6 +486,7 @@ namespace Common.CheckCompileAndLoad
 		/// </summary>
 		public static void Transfer( DaliUnit_Base daliUnit )
 		{
+			state = MarkType.INVALID;
 			try
 			{
 				Transfer( cmdList, daliUnit );
@@ -523,15 +524,14 @@ namespace Common.CheckCompileAndLoad
 					cfg.ProfessionalEnable( daliUnit );
 				}
 				// After a cancel or a finish at the reset or event-list mark, the event string is
-				// cleared, closing commands are appended, and the whole cmdList is sent again from
-				// its first item.
+				// cleared, closing commands are appended, and the cancel command list is sent.
 				switch( state )
 				{
 					case MarkType.CONTROLLER_RESET:
 					case MarkType.CONTROLLER_EVENTLIST_SET:
 						ClearEventList();
 						FinalizeCmdList();
-						Transfer( daliUnit );
+						Transfer( cmdOnCancelList, daliUnit );
 						break;
 					default:
 						break;
@@ -1008,12 +1008,13 @@ namespace Common.CheckCompileAndLoad
 		}
 
 		/// <summary>
-		/// Applies only when the configuration has no AM entries or no units; it then clears
+		/// Applies only when no configuration is stored or it has no AM entries or no units; it then clears
 		/// eventLst, so Stop writes only the terminator.
 		/// </summary>
 		private static void SetPlugAndPlayMode( DaliUnit_Base daliUnit )
 		{
-			if( 0 == cfg.AmList.Count ||
+			if( null == cfg ||
+				0 == cfg.AmList.Count ||
 				0 == cfg.unitList.Units.Count )
 			{
 				eventLst = "";
