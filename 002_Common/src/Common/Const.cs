@@ -591,7 +591,7 @@ namespace Common
         public const string Cmd_Description_228_1 = "Device Emergency: Start Duration Test";
         public const string Cmd_Description_229_1 = "Device Emergency: Stop Test";
         public const string Cmd_Description_230_1 = "Device Emergency: Reset Function Test Done Flag";
-        public const string Cmd_Description_231_1 = "Device Emergency: Reset Function Test Done Flag";
+        public const string Cmd_Description_231_1 = "Device Emergency: Reset Duration Test Done Flag";
         public const string Cmd_Description_232_1 = "Device Emergency: Reset Lamp Time";
         public const string Cmd_Description_233_1 = "Device Emergency: Store DTR As Emergency Level";
         public const string Cmd_Description_234_1 = "Device Emergency: Store Test Delay Timing High Byte";
@@ -1889,7 +1889,7 @@ namespace Common
         public const int DALI_Coupler_C_QueryPlugAndPlayType = 153;
         public const int DALI_Coupler_C_QueryResolution = 155;
         public const int DALI_Coupler_C_QueryContentDtr1 = 156;
-        public const int DALI_Coupler_C_QueryContentDtr2 = 156;
+        public const int DALI_Coupler_C_QueryContentDtr2 = 157;
         public const int DALI_Coupler_C_QueryLockTime = 159;
         /// <summary>
         /// 187 is 1011 1011, the first byte that Cmd_HelpBitMask_10269 gives for Query Short
@@ -1958,9 +1958,9 @@ namespace Common
         /// </summary>
         public const int DALI_C_QueryGroups_0_7 = 192;
         public const int DALI_C_QueryGroups_8_15 = 193;
-        public const int DALI_C_QueryRandomAddressLow = 194;
+        public const int DALI_C_QueryRandomAddressLow = 196;
         public const int DALI_C_QueryRandomAddressMid = 195;
-        public const int DALI_C_QueryRandomAddressHigh = 196;
+        public const int DALI_C_QueryRandomAddressHigh = 194;
         public const int DALI_C_ReadMemoryLocation = 197;
         /// <summary>
         /// DALI_C_Terminate (256) and DALI_Terminate (161) name the same command, one as a table
@@ -2028,7 +2028,7 @@ namespace Common
         /// <summary>
         /// These codes run consecutively from 193 to 209. QueryInputValueHigh (193) and
         /// QueryInputValueLow (194) share values with DALI_C_QueryGroups_8_15 and
-        /// DALI_C_QueryRandomAddressLow, so the number alone does not tell which kind of device is
+        /// DALI_C_QueryRandomAddressHigh, so the number alone does not tell which kind of device is
         /// addressed.
         /// </summary>
         public const int DALI_C_CHN_QueryInputValueLow = 194;
