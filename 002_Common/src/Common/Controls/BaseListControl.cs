@@ -712,14 +712,14 @@ namespace Common.Controls {
 		/// </summary>
 		public bool DeleteSelectItem() {
 			// The selected element is deleted through the container. If the returned index is
-			// below the container's Count, the row at that index is selected; the result is true
-			// whenever the index is not -1.
+			// below the container's Count, the element now at that index is selected when it is
+			// shown; the result is true whenever the index is not -1.
 			if (container != null) {
 				Element elem = SelectElement;
 				if (elem != null) {
 					int ret = container.Delete(elem);
 					if (ret != -1 && ret < container.Count) {
-						listView.Items[ret].Selected = true;
+						SelectElement = container.container[ret];
 					}
 					if (ret != -1)
 						return true;
