@@ -151,7 +151,7 @@ namespace Common.Controls {
 			return string.Empty;
 		}
 		public object xGetData(string name) {
-			int i = this.GetDataIndex(name);
+			int i = this.GetNameIndex(name);
 			if (i != -1) {
 				return lst[i].Data;
 			}
