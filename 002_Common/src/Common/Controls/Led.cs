@@ -369,7 +369,7 @@ namespace Common.Controls
 				alpha = (int) Math.Max(alpha, 0);
 						
 				double d_alpha = ((double) (alpha-100d)) / 100d; 
-				if (d_alpha > 100) 
+				if (d_alpha > 0) 
 				{
 					background = 255;
 					d_alpha = 1-d_alpha;
