@@ -127,7 +127,7 @@ namespace Common
 			
 			if( dali >= 254)
 			{
-				return 100;
+				return 255;
 			}
 			double value = Math.Pow(10, ((dali -1) / 84.33333333333333) - 1);
 			value = value * 255 / 100;
