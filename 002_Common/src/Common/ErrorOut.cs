@@ -85,10 +85,11 @@ namespace Common {
 
     public infoException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
       : base(info, context) {
-      // Reads back the same two keys that GetObjectData writes; the key strings must stay
+      // Reads back the same three keys that GetObjectData writes; the key strings must stay
       // identical in both places.
       errorTime = info.GetDateTime("ErrorTime");
       detailedMessage = info.GetString("DetailedMessage");
+      messageType = (MsgType)info.GetInt32("MessageType");
     }
 
     public infoException(string message, string detailed, MsgType msgType)
@@ -112,6 +113,7 @@ namespace Common {
       base.GetObjectData(info, context);
       info.AddValue("ErrorTime", this.errorTime);
       info.AddValue("DetailedMessage", this.detailedMessage);
+      info.AddValue("MessageType", (int)this.messageType);
     }
   }
 
