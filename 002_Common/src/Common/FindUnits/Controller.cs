@@ -135,6 +135,7 @@ namespace Common.FindUnits
                 item.RandomizeCounter = 0;
                 // Routes each port's step events into DelegateStepFunction, which moves the run
                 // from search to scan, then to read, then to completion.
+                item.DelegateStep -= new Step(DelegateStepFunction);
                 item.DelegateStep += new Step(DelegateStepFunction);
                 item.SearchBallasts();
             }
@@ -166,6 +167,7 @@ namespace Common.FindUnits
             foreach (Port item in ports)
             {
                 item.RandomizeCounter = 0;
+                item.DelegateStep -= new Step(DelegateStepFunction);
                 item.DelegateStep += new Step(DelegateStepFunction);
                 item.SearchCouplers();
             }
@@ -336,15 +338,15 @@ namespace Common.FindUnits
 
                 if (fu.type == DataType.Ballast)
                 {
-                    if(u.physMinlevel != -1)
+                    if(fu.physicalMinimumLevel.Valid)
                         u.physMinlevel = fu.physicalMinimumLevel.Wert;
-                    if(u.maxLevel != -1)
+                    if(fu.maxLevel.Valid)
                         u.maxLevel = fu.maxLevel.Wert;
-                    if(u.minLevel != -1)
+                    if(fu.minLevel.Valid)
                         u.minLevel = fu.minLevel.Wert;
-                    if(u.systemFailureLevel != -1)
+                    if(fu.systemFailureLevel.Valid)
                         u.systemFailureLevel = fu.systemFailureLevel.Wert;
-                    if(u.powerOnLevel != -1)
+                    if(fu.powerOnLevel.Valid)
                         u.powerOnLevel = fu.powerOnLevel.Wert;
                 }
                 else
@@ -433,6 +435,7 @@ namespace Common.FindUnits
         private void ReadThreadStartFunction(System.Object sender)
         {
             ResultType result = ResultType.Continue;
+            bool failed = false;
             try
             {
                 ThreadEx t = (ThreadEx)sender;
@@ -449,16 +452,17 @@ namespace Common.FindUnits
             }
             catch
             {
+                failed = true;
             }
             finally
             {
-                // A port result other than Continue stops the whole search. An exception leaves
-                // the last result unchanged, so it stops the search only if a port had already
-                // returned something else.
-                if (result != ResultType.Continue)
+                // A port result other than Continue, or an exception, stops the whole search.
+                if (failed || result != ResultType.Continue)
                     this.Stop();
 
-                readerThread.Terminate = true;
+                // Stop clears readerThread when it runs on this thread.
+                if (readerThread != null)
+                    readerThread.Terminate = true;
             }
         }
 
@@ -469,6 +473,7 @@ namespace Common.FindUnits
         private void ScanThreadStartFunction(System.Object sender)
         {
             ResultType result = ResultType.Continue;
+            bool failed = false;
             try
             {
                 ThreadEx t = (ThreadEx)sender;
@@ -484,13 +489,15 @@ namespace Common.FindUnits
             }
             catch
             {
+                failed = true;
             }
             finally
             {
-                if (result != ResultType.Continue)
+                if (failed || result != ResultType.Continue)
                     this.Stop();
 
-                scanThread.Terminate = true;
+                if (scanThread != null)
+                    scanThread.Terminate = true;
             }
         }
     }
