@@ -325,13 +325,13 @@ namespace Common.FindUnits
                     // Bytes 3 to 8 are read big-endian into page0GTIN, just like the bank 0 GTIN
                     // above.
                     long page0GTIN = 0;
-                    for (int loop = 3; loop <= 8; loop++)
+                    for (int loop = 3; (loop <= 8) && (memoryByteArray2.Length > 17); loop++)
                     {
                         page0GTIN <<= 8;
                         page0GTIN += memoryByteArray2[loop].Wert;
                     }
                     // When all six GTIN bytes are 0xFF, no channels are registered.
-                    if (page0GTIN != 0xFFFFFFFFFFFFL)
+                    if ((memoryByteArray2.Length > 17) && (page0GTIN != 0xFFFFFFFFFFFFL))
                     {
                         // The serial here joins eight parts, bytes 9 to 16, with "-". Every
                         // channel receives this same value.
