@@ -83,11 +83,13 @@ namespace Common.FindUnits
                 string what2Log = DateTime.Now.ToString("o") + ";" + port.ToString() + ";" + String.Format(format, what);
                 // FileStream benutzen
                 // dann findet ein OS-Flush jedesmal statt
-                FileStream fs = new FileStream(LogPathDirectory + FindUnitsGlobals.LogPathName, FileMode.Append);
-                // The file is opened in Append mode, which creates it if missing, and is closed
-                // after each call, so every line reaches the file before Logging returns.
-                fs.Write(Encoding.UTF8.GetBytes(what2Log), 0, Encoding.UTF8.GetByteCount(what2Log));
-                fs.Close();
+                using (FileStream fs = new FileStream(LogPathDirectory + FindUnitsGlobals.LogPathName, FileMode.Append))
+                {
+                    // The file is opened in Append mode, which creates it if missing, and is closed
+                    // after each call, so every line reaches the file before Logging returns.
+                    fs.Write(Encoding.UTF8.GetBytes(what2Log), 0, Encoding.UTF8.GetByteCount(what2Log));
+                    fs.Close();
+                }
             }
         }
 
