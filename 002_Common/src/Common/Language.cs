@@ -60,7 +60,7 @@ namespace Common
             container.Add(new LanguageItem("fadeTime", "Fade Time", "Fade Time"));
             container.Add(new LanguageItem("fadeRate", "Fade Rate", "Fade Rate"));
             container.Add(new LanguageItem("group0_7", "Group 0-7", "Gruppe 0-7"));
-            container.Add(new LanguageItem("group8_15", "Group 8-15", "Gruppe 8-7"));
+            container.Add(new LanguageItem("group8_15", "Group 8-15", "Gruppe 8-15"));
             container.Add(new LanguageItem("group0_7", "Group 0-7", "Gruppe 0-7"));
             container.Add(new LanguageItem("groups", "Groups", "Gruppen"));
 
