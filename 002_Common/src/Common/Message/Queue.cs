@@ -49,21 +49,25 @@ namespace Common.Message
         {
             Queue q = null;
 
-            // If the name is already registered, Add throws an ArgumentException, which is
-            // swallowed. The finally block then returns the existing queue, and the instance built
-            // for this call is dropped.
+            // If the name is already registered, the existing queue is returned and no new
+            // instance is built for this call.
             try 
             {
                 lock (m_queuesLock)
                 {
-                    m_queues.Add(name, new Queue(name));
+                    if (!m_queues.TryGetValue(name, out q))
+                        m_queues.Add(name, q = new Queue(name));
                 }
             }
             catch (ArgumentException)
             { }
             finally
             {
-                q = m_queues[name];
+                lock (m_queuesLock)
+                {
+                    if (null == q)
+                        q = m_queues[name];
+                }
             }
 
             return q;
