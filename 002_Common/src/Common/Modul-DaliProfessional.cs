@@ -242,7 +242,15 @@ namespace Common
 
 		public int AddAt(int pos, Element item)
 		{
-			return Add(item, TypeMessageFilter.All);
+			bool isNew = (container == null) || (container.Contains(item) == false);
+			int index = Add(item, TypeMessageFilter.All);
+			if (isNew && (index >= 0) && (pos >= 0) && (pos < index) && (container[index] == item))
+			{
+				container.RemoveAt(index);
+				container.Insert(pos, item);
+				index = pos;
+			}
+			return index;
 		}
 
 
