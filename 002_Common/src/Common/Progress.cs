@@ -131,6 +131,7 @@ namespace Common
                     catch
                     {
                     }
+                    timeOutTimer = null;
                 }
                 prozent = 100;
             }
@@ -249,7 +250,7 @@ namespace Common
                     maxStep = maxStep + progressChannel[i].stepCount;
                 }
 
-                this.UpdateProgress(curStep * 100.0 / maxStep);
+                this.UpdateProgress(maxStep == 0 ? 100 : curStep * 100.0 / maxStep);
             }
         }
 
