@@ -28,7 +28,7 @@ namespace Common
         }
 
         /// <summary>
-        /// None always passes. With checkAll, the stored rights must equal right exactly; otherwise
+        /// None always passes. With checkAll, the stored rights must contain every flag of right; otherwise
         /// one shared flag is enough. For example, right A|B against stored rights A fails with
         /// checkAll but passes without it.
         /// </summary>
@@ -39,7 +39,7 @@ namespace Common
             {
                 if (checkAll)
                 {
-                    ret = (val == right);
+                    ret = ((val & right) == right);
                 }
                 else
                 {
