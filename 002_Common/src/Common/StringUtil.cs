@@ -246,8 +246,8 @@ namespace Common
 			{
 				byte b = byteArray[i];
 				sb.Append(b.ToString("X2"));
-				// Bytes above 20 show as their character in the text column, all others as '.'.
-				if (b > 20) chars.Append((char)b);
+				// Bytes from 0x20 up show as their character in the text column, all others as '.'.
+				if (b > 0x1F) chars.Append((char)b);
 				else chars.Append( '.');
 
 				// A row closes when the array index's low four bits are all set. Rows therefore
@@ -426,10 +426,9 @@ namespace Common
 		public void SetByForm( System.Windows.Forms.Form form )
 		{
 			// normale größe der Form ist erforderlich
-			if (form.WindowState == FormWindowState.Minimized)
+			if (form.WindowState != FormWindowState.Normal)
 			{
-				// A minimized form's restored bounds are stored; a maximized form's own bounds are
-				// stored as they are.
+				// A minimized or maximized form's restored bounds are stored.
 				location = form.RestoreBounds.Location;
 				size = form.RestoreBounds.Size;
 			}
