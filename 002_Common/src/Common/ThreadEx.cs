@@ -54,9 +54,9 @@ namespace Common
 			try
 			{
 				parThread = new ThreadEx(parStart);
-				parThread.Priority = priority;
 				parThread.data = data;
 				parThread.Start();
+				parThread.Priority = priority;
 			}
 			catch(Exception )
 			{
@@ -282,6 +282,7 @@ namespace Common
 					if (mutex.WaitOne(timeout, false))
 					{
 						mutex.ReleaseMutex();
+						mutex.Close();
 					}
 					else
 					{
@@ -289,6 +290,7 @@ namespace Common
 						// is awaited once more so the abort can reach Run's finally.
 						thread.GetThread.Abort();
 						if (mutex.WaitOne(timeout, false)) mutex.ReleaseMutex();
+						mutex.Close();
 
 					}
 				}
