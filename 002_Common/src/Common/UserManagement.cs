@@ -35,6 +35,9 @@ namespace Common
 			out System.IntPtr phToken
 			);
 
+		[DllImport("KERNEL32.DLL")]
+		private static extern bool CloseHandle(System.IntPtr hObject);
+
 		public static bool Contains(string user)
 		{
 			List<string> l = new List<string>(l_users);
@@ -56,6 +59,10 @@ namespace Common
 				return LogonUser(user, domain, password, 2, 0, out handle);
 			}
 			catch {}
+			finally
+			{
+				if (handle != System.IntPtr.Zero) CloseHandle(handle);
+			}
 			return false;
 		}
 	}
