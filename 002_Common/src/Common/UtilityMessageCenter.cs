@@ -37,24 +37,21 @@ namespace Common
 
         public ChangeMessage()
         {
-            this.index = indexCounter;
-            indexCounter++;
+            this.index = Interlocked.Increment(ref indexCounter) - 1;
         }
 
         public ChangeMessage(Element element, TypeMessage type)
         {
             this.element = element;
             this.type = type;
-            this.index = indexCounter;
-            indexCounter++;
+            this.index = Interlocked.Increment(ref indexCounter) - 1;
         }
 
         public ChangeMessage(Element element, String name)
         {
             this.element = element;
             this.name = name;
-            index = indexCounter;
-            indexCounter++;
+            index = Interlocked.Increment(ref indexCounter) - 1;
         }
 
         public ChangeMessage(Element element, TypeMessage type, String name)
@@ -62,14 +59,13 @@ namespace Common
             this.element = element;
             this.type = type;
             this.name = name;
-            this.index = indexCounter;
-            indexCounter++;
+            this.index = Interlocked.Increment(ref indexCounter) - 1;
         }
 
         /// <summary>
         /// Copies type, element, name and source but not the listener or the chain, so the copy
         /// must be bound to a listener again before it can be delivered. It gets a new index, and
-        /// jumps becomes 1 because it is incremented on the fresh object.
+        /// jumps becomes one more than the source's count.
         /// </summary>
         public ChangeMessage(ChangeMessage message)
         {
@@ -77,9 +73,8 @@ namespace Common
             this.element = message.element;
             this.name = message.name;
             this.source = message.source;
-            this.jumps++;
-            this.index = indexCounter;
-            indexCounter++;
+            this.jumps = (byte)(message.jumps + 1);
+            this.index = Interlocked.Increment(ref indexCounter) - 1;
         }
 
         public bool ExistListener()
@@ -274,9 +269,13 @@ namespace Common
                     {
                         if (sendMessageQueue.queue[i].changeMessageListener.number == message.changeMessageListener.number)
                         {
-                            chainMessage.chain = sendMessageQueue.queue[i];
+                            if (!IsInChain(message, chainMessage, sendMessageQueue.queue[i]))
+                            {
+                                chainMessage.chain = sendMessageQueue.queue[i];
+                                chainMessage = chainMessage.chain;
+                                chainMessage.chain = null;
+                            }
                             sendMessageQueue.queue.RemoveAt(i);
-                            chainMessage = chainMessage.chain;
                         }
                         else
                         {
@@ -294,6 +293,18 @@ namespace Common
             catch
             {
             }
+        }
+
+        private static bool IsInChain(ChangeMessage first, ChangeMessage last, ChangeMessage candidate)
+        {
+            for (ChangeMessage m = first; m != null; m = (m == last) ? null : m.chain)
+            {
+                if (m == candidate)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
