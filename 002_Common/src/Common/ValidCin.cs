@@ -92,8 +92,8 @@ namespace Common
 		}
 		public void Parse(string s)
 		{
-			// All flags are cleared first, and the values are stored through Wert, which keeps the
-			// flags. After parsing, the bytes therefore hold new values but report invalid.
+			// All flags are cleared first, and the values are stored through ValidWert, which also
+			// sets the flags. After parsing, the bytes that were read hold new values and report valid.
 			Valid = false;
 			// A null string, a string that is too short or a non-hex pair throws and ends parsing
 			// silently. Bytes already read keep their new values.
@@ -108,7 +108,7 @@ namespace Common
 					// were.
 					b = s.Substring(3 * i, 2);
 					byte value = byte.Parse(b, System.Globalization.NumberStyles.HexNumber);
-					this.data[7 - i].Wert = value;
+					this.data[7 - i].ValidWert = value;
 					if (i < 7)
 					{
 						b = s.Substring(3 * i + 2, 1);
