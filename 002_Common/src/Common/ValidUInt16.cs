@@ -128,6 +128,7 @@ namespace Common
 					}
 					break;
 				case TypeReply.Timeout:
+					wert = 0;
 					break;
 				case TypeReply.Invalid:
 					validState = TypeValidState.Invalid;
