@@ -168,7 +168,9 @@ namespace Common
 			Color c = defaultColor;
 			try
 			{
-				argb = this.ReadAttrInt(localName, 0);
+				string argb_string = null;
+				this.ReadAttrString(localName, ref argb_string);
+				argb = Int32.Parse(argb_string);
 				byte a = (byte)(argb >> 24);
 				byte r = (byte)(argb >> 16);
 				byte g = (byte)(argb >> 8);
