@@ -719,6 +719,7 @@ namespace DaliCommunication.Adapter
 					
 					s.Append(", Value: ");
 					s.Append((short)((address & 0xffff0000) >> 16));
+					s.Append("]");
 					
 					return s.ToString();
 				default:
