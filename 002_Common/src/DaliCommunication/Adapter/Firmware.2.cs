@@ -439,11 +439,11 @@ namespace DaliCommunication.Adapter
         /// </summary>
         public void ReadFromFile(string fileName)
         {
+            Common.XmlReader xmlReader = new Common.XmlReader();
             try
             {
                 this.Reset();
 
-                Common.XmlReader xmlReader = new Common.XmlReader();
                 XmlMode xmlMode = XmlMode.Crypt;
 
                 if (System.IO.File.Exists(fileName))
@@ -483,6 +483,10 @@ namespace DaliCommunication.Adapter
             }
             catch(Exception ex)
             {
+                if (xmlReader.Xml != null && xmlReader.Xml.ReadState != System.Xml.ReadState.Closed)
+                {
+                    xmlReader.Xml.Close();
+                }
                 throw ex;
             }
 
@@ -620,7 +624,7 @@ namespace DaliCommunication.Adapter
                         {
                             receiveIndex++;
 
-                            byte index;
+                            int index;
                             // Compares every echoed byte with the image; bytes past receiveSize
                             // are padding and are skipped. A mismatch switches to Error, which
                             // stops further Data packets below.
