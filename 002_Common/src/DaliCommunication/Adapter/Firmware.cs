@@ -122,11 +122,13 @@ namespace DaliCommunication.Adapter
 				{
 					Directory.CreateDirectory(dir);
 				}
-				FileStream file = new FileStream(fileName, FileMode.CreateNew, FileAccess.Write, FileShare.Write);
-				BinaryWriter writer = new BinaryWriter(file);
-				writer.Write(this.buffer);
-				writer.Flush();
-				writer.Close();
+				using (FileStream file = new FileStream(fileName, FileMode.CreateNew, FileAccess.Write, FileShare.Write))
+				{
+					BinaryWriter writer = new BinaryWriter(file);
+					writer.Write(this.buffer);
+					writer.Flush();
+					writer.Close();
+				}
 			}
 			catch {}
 		}
