@@ -161,6 +161,7 @@ namespace DaliCommunication
       if (newAddress == 0xff)
       {
         state.Wert = (byte) TypeAddressingState.WaitUser;
+        return false;
       }
 
       state.Wert = (byte) TypeAddressingState.SetShortAddress;
