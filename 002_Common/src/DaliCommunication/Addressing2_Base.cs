@@ -217,6 +217,7 @@ namespace DaliCommunication
 						// A device that holds a short address of its own has it cleared with 255;
 						// it is reported but not added to the list.
 						if (resultEventHandler != null) resultEventHandler(daliPort.port,TypeAddressingResult.ErrorMoreThan64BallastClearShortAddress, readShortAddress, searchAddress);
+						state = TypeAddressingState2.SetShortAddress;
 						return SendSetShortAddressSequence(255);
 					}
 					else
@@ -383,7 +384,7 @@ namespace DaliCommunication
 						// left.
 						if (scanAddress < 64)
 						{
-							addrInfo = new AddressingDaliDevice2(scanAddress);
+							addrInfo = GetDaliDeviceByShortAddress(scanAddress);
 							if (addrInfo != null)
 							{
 								if (addrInfo.multi)
