@@ -35,6 +35,7 @@ namespace DaliCommunication
                 dataItemList.list.Add(new DataItemDiscriptor("randomMid"));
                 dataItemList.list.Add(new DataItemDiscriptor("randomLow"));
                 dataItemList.list.Add(new DataItemDiscriptor("multi", 75));
+                dataItemList.list.Add(new DataItemDiscriptor("found"));
             }
         }
 
@@ -67,7 +68,7 @@ namespace DaliCommunication
             dataItems.Add(this.multi);
 
             this.found = new ValidBool(dataItemList.GetDataItemByName("found"), this);
-            dataItems.Add(this.multi);
+            dataItems.Add(this.found);
 
         }
 
