@@ -1169,7 +1169,7 @@ namespace DaliCommunication
             StringObject so=GetDataItemStringObject(new DataItemDiscriptor("data"));
             if (so != null)
             {
-                return group.ToString() + " 0x" + so.text;
+                return group.ToString() + " " + so.text;
             }
             return group.ToString();
         }
