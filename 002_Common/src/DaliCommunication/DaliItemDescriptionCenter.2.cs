@@ -34,7 +34,7 @@ namespace DaliCommunication
                 daliItemDescriptionContainer.Add(new DaliItemDescriptionItem(
                      TypeCmdNr.Cmd_ArcPower,
                      "Arc Power", GearDeviceType.All,
-                    "Direct Arc Power Control", "", TypeCmdGroup.ArcPowerControl, TypeCmdSubGroup.IndirectArcPowerControl, TypeCmdMode.None,
+                    "Direct Arc Power Control", "", TypeCmdGroup.ArcPowerControl, TypeCmdSubGroup.DirectArcPowerControl, TypeCmdMode.None,
                     "Level = {0} (0x{0:X}, {1})", "", TypeCmdReplyFormat.Nothing,
                     "", "",
                     allAccess));
@@ -52,7 +52,7 @@ namespace DaliCommunication
                 daliItemDescriptionContainer.Add(new DaliItemDescriptionItem(
                     TypeCmdNr.Cmd_0,
                      "", GearDeviceType.All,
-                    "Off", "", TypeCmdGroup.ArcPowerControl, TypeCmdSubGroup.DirectArcPowerControl, TypeCmdMode.None,
+                    "Off", "", TypeCmdGroup.ArcPowerControl, TypeCmdSubGroup.IndirectArcPowerControl, TypeCmdMode.None,
                     "", "", TypeCmdReplyFormat.Nothing,
                     Common.Const.Cmd_Help_000, "YAAA AAA1 0000 0000",
                     allAccess));
@@ -1448,8 +1448,8 @@ namespace DaliCommunication
                     TypeCmdNr.Cmd_272,
                     "", GearDeviceType.All,
                     "Enable Device Type", "", TypeCmdGroup.DeviceType, TypeCmdSubGroup.ExtendedSpecial, TypeCmdMode.None,
-                    "Type = {0}", Common.Const.Cmd_Help_272, TypeCmdReplyFormat.Nothing,
-                    "", "1100 0001 XXXX XXXX",
+                    "Type = {0}", "", TypeCmdReplyFormat.Nothing,
+                    Common.Const.Cmd_Help_272, "1100 0001 XXXX XXXX",
                     allAccess));
 
                 // 273
@@ -1457,8 +1457,8 @@ namespace DaliCommunication
                     TypeCmdNr.Cmd_273,
                     "", GearDeviceType.All,
                     "Set Data Transfer Register 1 (DTR1)", "", TypeCmdGroup.Special, TypeCmdSubGroup.ExtendedSpecial, TypeCmdMode.None,
-                    "DTR1 = {0} (0x{0:X})", Common.Const.Cmd_Help_273, TypeCmdReplyFormat.Nothing,
-                    "", "1100 0011 XXXX XXXX",
+                    "DTR1 = {0} (0x{0:X})", "", TypeCmdReplyFormat.Nothing,
+                    Common.Const.Cmd_Help_273, "1100 0011 XXXX XXXX",
                     allAccess));
 
                 // 274
@@ -1466,8 +1466,8 @@ namespace DaliCommunication
                     TypeCmdNr.Cmd_274,
                     "", GearDeviceType.All,
                     "Set Data Transfer Register 2 (DTR2)", "", TypeCmdGroup.Special, TypeCmdSubGroup.ExtendedSpecial, TypeCmdMode.None,
-                    "DTR2 = {0} (0x{0:X})", Common.Const.Cmd_Help_274, TypeCmdReplyFormat.Nothing,
-                    "", "1100 0101 XXXX XXXX",
+                    "DTR2 = {0} (0x{0:X})", "", TypeCmdReplyFormat.Nothing,
+                    Common.Const.Cmd_Help_274, "1100 0101 XXXX XXXX",
                     allAccess));
 
                 // 275
