@@ -201,7 +201,7 @@ namespace DaliCommunication
 					actualPort = (DaliPort)container[i];
 					actualPort.SendDaliEvent(daliEventCopy, dlgAnswer);
 				}
-				return false;
+				return true;
 			}
 		}
 
