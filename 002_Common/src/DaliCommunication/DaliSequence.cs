@@ -222,9 +222,9 @@ namespace DaliCommunication
                             break;
                         sequence[i].SetAnswer(i, daliSequenceStep);
                     }
-                    // Done once param_1 + param_0 + 1 reaches the item count. For example, a block
+                    // Done once param_1 + param_0 reaches the item count. For example, a block
                     // with param_1 = 0 and param_0 = 5 answers a sequence of five items.
-                    if (daliSequenceStep.param_1 + daliSequenceStep.param_0 + 1 >= sequence.Count)
+                    if (daliSequenceStep.param_1 + daliSequenceStep.param_0 >= sequence.Count)
                     {
                         try
                         {
