@@ -46,6 +46,10 @@ namespace DaliCommunication
         /// one start.
         /// </summary>
         private bool sendingIsReady;
+        /// <summary>
+        /// True from the first sequence being sent until Finished; blocks a new start.
+        /// </summary>
+        private bool isSending;
 
 
         public List<DaliSequence> container = new List<DaliSequence>();
@@ -139,8 +143,8 @@ namespace DaliCommunication
                             if (elc.ActualChainItem.IsOnlyRoot())
                                 return (false);
                         }
-                        itemIndex = 0;
                     }
+                    itemIndex = 0;
                 }
                 // itemIndex moves on after each call, and the element reads it through
                 // GetItemName.
@@ -149,7 +153,7 @@ namespace DaliCommunication
 
                 // Once the list is used up, the chain moves on and itemIndex goes back to -1 so
                 // the next element can be set up.
-                if (itemIndex >= list.Count)
+                if (list == null || itemIndex >= list.Count)
                 {
                     if (!elc.ActualChainItem.Down() && !elc.ActualChainItem.Up())
                     {
@@ -168,7 +172,7 @@ namespace DaliCommunication
         /// </summary>
         public bool MakeSendReady(DaliPortContainer daliPortContainer, Progress progress, byte progressChannel, SendResultEventHandler dlgResult)
         {
-            if (sendIndex > 0 || container.Count == 0)
+            if (sendIndex > 0 || isSending || container.Count == 0)
                 return (false);
             daliPort = (DaliPort)daliPortContainer.GetElement(port);
             if (daliPort != null)
@@ -185,6 +189,7 @@ namespace DaliCommunication
                     }
                     // Registering the handler every time is balanced by Finished, which removes it
                     // when sending ends.
+                    this.progress.OnCancelProgress -= dlgCancelProgressEventHandler;
                     this.progress.OnCancelProgress += dlgCancelProgressEventHandler;
                     // The progress channel count grows so this channel exists; channel 3 needs a
                     // Size of at least 4.
@@ -212,11 +217,25 @@ namespace DaliCommunication
                 sendingIsReady = false;
                 DaliSequence daliSequence = container[sendIndex];
                 daliSequence.dlgResult = new DaliSequenceResultEventHandler(DaliSequenceResultHandler);
-                return (daliPort.SendSequence(daliSequence));
+                return (SendFirstSequence(daliSequence));
             }
             return (false);
         }
 
+
+        /// <summary>
+        /// Sends the first sequence. A refusal finishes the container and is reported by the
+        /// return value only, not by the owner's callback.
+        /// </summary>
+        private bool SendFirstSequence(DaliSequence daliSequence)
+        {
+            isSending = true;
+            if (daliPort.SendSequence(daliSequence))
+                return (true);
+            this.dlgResult = null;
+            Finished(false, TypeSequenceResult.UnknownError);
+            return (false);
+        }
 
         /// <summary>
         /// Does the same preparation as MakeSendReady and then sends the first sequence at once.
@@ -224,7 +243,7 @@ namespace DaliCommunication
         /// </summary>
         public bool Send(DaliPortContainer daliPortContainer, Progress progress, byte progressChannel, SendResultEventHandler dlgResult)
         {
-            if (sendIndex > 0 || container.Count == 0)
+            if (sendIndex > 0 || isSending || container.Count == 0)
                 return (false);
             daliPort = (DaliPort)daliPortContainer.GetElement(port);
             if (daliPort != null)
@@ -246,7 +265,7 @@ namespace DaliCommunication
                 }
                 DaliSequence daliSequence = container[sendIndex];
                     daliSequence.dlgResult = new DaliSequenceResultEventHandler(DaliSequenceResultHandler);
-                    return (daliPort.SendSequence(daliSequence));
+                    return (SendFirstSequence(daliSequence));
             }
             return (false);
         }
@@ -260,6 +279,8 @@ namespace DaliCommunication
         public void DaliSequenceResultHandler(byte port, TypeSequenceResult result, DaliSequence s)
         {
             bool retVal = false;
+            if (!isSending)
+                return;
             // A deferred cancel takes effect here, between sequences, rather than at the moment it
             // was requested.
             if (flagCancel)
@@ -307,6 +328,7 @@ namespace DaliCommunication
                 progress.OnCancelProgress -= dlgCancelProgressEventHandler;
             }
             sendIndex = 0;
+            isSending = false;
         }
 
         /// <summary>
