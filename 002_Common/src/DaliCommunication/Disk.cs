@@ -71,6 +71,7 @@ namespace DaliCommunication
 			{
 				this.progress.SetStepFinished(0);
 				this.progress.OnCancelProgress -= dlgCancelProgressEventHandler;
+				this.progress = null;
 			}
 			if (this.dlgDiskResult != null)
 			{
@@ -181,8 +182,8 @@ namespace DaliCommunication
 
 			for (int i = 0; i < tmpLength; i++)
 			{
-				if ((i + tmpAddress) > data.Length) { return; }
-				if (data[i + tmpAddress] != package[i + 7]) { return; }
+				if ((i + (tmpAddress - address)) >= data.Length) { Finished(false, TypeDiskError.WriteWrongAnswer); return; }
+				if (data[i + (tmpAddress - address)] != package[i + 7]) { Finished(false, TypeDiskError.WriteWrongAnswer); return; }
 			}
 
 			actualAdressOffset += tmpLength;
@@ -272,8 +273,8 @@ namespace DaliCommunication
 
 			for (int i = 0; i < tmpLength; i++)
 			{
-				if ((i + tmpAddress) > data.Length) { return; }
-				data[i + tmpAddress] = package[i + 7];
+				if ((i + (tmpAddress - address)) >= data.Length) { return; }
+				data[i + (tmpAddress - address)] = package[i + 7];
 			}
 
 			this.actualAdressOffset += tmpLength;
