@@ -252,10 +252,11 @@ namespace DaliCommunication
 
       for (int i = 0; i < tempCount; i++)
       {
-        // The echoed bytes are checked against data before advancing, with the reply address used
-        // directly as the index into data.
-        if (i + tempAddress >= data.Length || i + 7 >= package.Length || data[i + tempAddress] != package[i + 7])
+        // The echoed bytes are checked against data before advancing, with the reply address minus
+        // the base address used as the index into data.
+        if (tempAddress < address || i + tempAddress - address >= data.Length || i + 7 >= package.Length || data[i + tempAddress - address] != package[i + 7])
         {
+          Finished(false, TypeConfigurationError.WriteWrongAnswer);
           return;
         }
       }
@@ -369,13 +370,14 @@ namespace DaliCommunication
 
       for (int i = 0; i < tempCount; i++)
       {
-        if (i + tempAddress >= data.Length || i + 7 >= package.Length)
+        if (tempAddress < address || i + tempAddress - address >= data.Length || i + 7 >= package.Length)
         {
+          Finished(false, TypeConfigurationError.ReadWrongAnswer);
           return;
         }
 
-        // Copies the returned bytes into data at the address the reply names.
-        data[i + tempAddress] = package[i + 7];
+        // Copies the returned bytes into data at the offset of the address the reply names.
+        data[i + tempAddress - address] = package[i + 7];
       }
 
       actualAdressOffset += tempCount;
