@@ -221,6 +221,11 @@ namespace DaliCommunication
                     case TypeQueryDataItemResult.Ok:
                         if (!NextElement())
                         {
+                            if (list.Count <= itemIndex)
+                            {
+                                // NextElement has already finished the scan
+                                return;
+                            }
                             itemIndex++;
                             if (progress != null)
                             {
