@@ -1677,8 +1677,9 @@ namespace DaliControlGear
                     }
                     else
                     {
-                        // Without a valid reply, only the six yes/no flags and levelPowerOn take
-                        // the reply value, and every other item keeps its old value.
+                        // Without a valid reply, only the seven yes/no flags take the reply value,
+                        // levelPowerOn records the reply type, and every other item keeps its old
+                        // value.
                         switch (daliItem.cmdNr)
                         {
                             case TypeCmdNr.Cmd_QueryControlGearPresent:
@@ -1699,8 +1700,11 @@ namespace DaliControlGear
                             case TypeCmdNr.Cmd_QueryMissingShortAddress:
                                 missingShortAddress.Reply = daliItem.reply;
                                 break;
+                            case TypeCmdNr.Cmd_QueryPowerFailure:
+                                powerFailure.Reply = daliItem.reply;
+                                break;
                             case TypeCmdNr.Cmd_QueryPowerOnLevel:
-                                levelPowerOn.ValidWert = daliItem.reply;
+                                levelPowerOn.ClearSetReplay(daliItem.ReplyType, daliItem.reply);
                                 break;
                         }
                     }
