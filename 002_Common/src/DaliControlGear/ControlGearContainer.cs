@@ -157,11 +157,14 @@ namespace DaliControlGear
 			// the structure can still be built.
 			if (this.Count == 0)
 			{
-				// Only when the level below this container lies within 1..deepMax and the class
-				// description has not been built yet.
-				if (deep - 1 <= deepMax && deep - 1 > 0 && ControlGear.dataItemList == null)
+				// Only when the level below this container lies within 1..deepMax; the class
+				// description is built once if it does not exist yet.
+				if (deep - 1 <= deepMax && deep - 1 > 0)
 				{
-					ControlGear.InitClass();
+					if (ControlGear.dataItemList == null)
+					{
+						ControlGear.InitClass();
+					}
 					list.AddList(ControlGear.dataItemList);
 				}
 			}
@@ -253,6 +256,7 @@ namespace DaliControlGear
 			else
 			{
                 this.progress.Finished();
+                this.progress.OnCancelProgress -= this.dlgSearchCancelProgressEventHandler;
 			}
 			return false;
 		}
