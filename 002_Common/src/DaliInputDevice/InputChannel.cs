@@ -304,6 +304,7 @@ namespace DaliInputDevice
                     SendChangeMessage("resolution");
                     SendChangeMessage("configurationFeature");
                     SendChangeMessage("signalMode");
+                    SendChangeMessage("inTheLoop");
                     break;
                 default:
                     break;
@@ -729,10 +730,13 @@ namespace DaliInputDevice
                     break;
                 case "realInputValue":
                 case "realInputValueProzent":
-                    // The input value is taken from replies 0 and 1 whatever UserIndex is, because
-                    // ScanStep always puts the two input value commands first.
-                    this.inputValue.ClearSetReplayHigh(sequence.GetReplyType(0), sequence.GetReplyValue(0), false);
-                    this.inputValue.SetReplayLow(sequence.GetReplyType(1), sequence.GetReplyValue(1));
+                    // The input value is taken from replies 0 and 1 unless only the version query
+                    // was sent, because ScanStep otherwise puts the two input value commands first.
+                    if (scanManager.UserIndex != 1)
+                    {
+                        this.inputValue.ClearSetReplayHigh(sequence.GetReplyType(0), sequence.GetReplyValue(0), false);
+                        this.inputValue.SetReplayLow(sequence.GetReplyType(1), sequence.GetReplyValue(1));
+                    }
                     // Reply 2 exists only when ScanStep appended the resolution query, which it
                     // did only while the resolution was invalid and the version known.
                     switch (scanManager.UserIndex)
