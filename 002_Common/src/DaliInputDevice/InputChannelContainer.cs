@@ -260,6 +260,7 @@ namespace DaliInputDevice
 			progress.SetStepCount(0,searchStepCount);
 			progress.Start();
 			searchCancel=false;
+			searchRunning=true;
 
 
 			byte deviceNr=0;
@@ -279,7 +280,9 @@ namespace DaliInputDevice
 			// search ends at once without calling the result callback.
 			if (daliPortContainer.SendDaliSequence(daliSequence,portMask)==0) 
 			{
+				searchRunning=false;
 				progress.Finished();
+				progress.OnCancelProgress-=dlgSearchCancelProgressEventHandler;
 				return false;
 			}
 			return true;
@@ -287,6 +290,7 @@ namespace DaliInputDevice
 
 		//Event vom User 
 		private bool searchCancel=false;
+		private bool searchRunning=false;
 		/// <summary>
 		/// With inAnyCase the search ends immediately; otherwise only a flag is set, and the next
 		/// reply batch ends the search.
@@ -295,6 +299,7 @@ namespace DaliInputDevice
 		{
 			if (inAnyCase)
 			{
+				searchCancel=true;
 				SearchFinished(false);
 			}
 			else
@@ -426,6 +431,11 @@ namespace DaliInputDevice
 		/// </summary>
 		private void SearchFinished(bool ok)
 		{
+			if (!searchRunning)
+			{
+				return;
+			}
+			searchRunning=false;
 			progress.Finished();
 			if (searchResult!=null)
 			{
