@@ -105,7 +105,7 @@ namespace DaliUnit.Professional
 			DaliUnit_Professional_4P_4R p = (DaliUnit_Professional_4P_4R) GetUserByXmlName("DaliUnitProfessional_4P_4R");
             if (p!=null && p.adapter!=null)
             {
-                p.adapter.SendTextMessage(text);
+                return p.adapter.SendTextMessage(text);
             }
 			return false;
 		}
