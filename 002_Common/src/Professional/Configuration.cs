@@ -192,6 +192,8 @@ namespace Professional
                         }
                         foreach (unitInRoomCoupler item in am.Couplers)
                         {
+                            if (item.coupler == null)
+                                continue;
                             r.UnitAdd(item.coupler.name);
 
                             // An enabled coupler that sends events may belong to only one mapping.
@@ -388,7 +390,7 @@ namespace Professional
             {
                 foreach (unitInRoomCoupler coupler in item.Couplers)
                 {
-                    if (coupler.coupler.name == parCouplerName)
+                    if (coupler.coupler != null && coupler.coupler.name == parCouplerName)
                     {
                         count++;
                         break;
@@ -998,6 +1000,7 @@ namespace Professional
 
                 rName = this.amList[parIndex].room;
                 this.amList.RemoveAt(parIndex);
+                done = true;
             }
 
             if (rName.Length != 0)
@@ -1878,8 +1881,14 @@ namespace Professional
                 if (File.Exists(fileName))
                 {
                     reader.Open(fileName, XmlMode.None, "");
-                    loaded = LoadConfigurationNew(reader, parConfigType, parDaliUnit);
-                    reader.Xml.Close();
+                    try
+                    {
+                        loaded = LoadConfigurationNew(reader, parConfigType, parDaliUnit);
+                    }
+                    finally
+                    {
+                        reader.Xml.Close();
+                    }
                 }
             }
             catch (System.Exception e)
