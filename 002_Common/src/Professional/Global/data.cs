@@ -381,7 +381,7 @@ namespace Professional.Global
          // the caller.
          List<daliCmdEntry> cmdLst = new List<daliCmdEntry>();
          cmdLst.Add(parCmd);
-         SendDaliCmdLst(cmdLst, parPort, parWait);
+         di = SendDaliCmdLst(cmdLst, parPort, parWait);
          return (di);
       }
 
@@ -548,6 +548,8 @@ namespace Professional.Global
             Add_SiemensObvilinPushButtonCoupler();
             Add_DaliProfessionalPushButtonCoupler();
             Add_GlassTouch_6T();
+            Add_GlassTouch_6TR();
+            Add_GlassTouch_12T();
             Add_SiemensObvilinDaliSensorCoupler();
             Add_DaliProSensorCoupler();
             Add_EBusDaliGateWay();
