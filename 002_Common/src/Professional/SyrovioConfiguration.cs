@@ -285,6 +285,7 @@ namespace Professional
             // run does not cut this run short.
             m_bCancel = false;
             m_bTerminate = false;
+            error = null;
             queue.Clear();
 
 
