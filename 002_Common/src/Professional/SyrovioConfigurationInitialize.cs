@@ -425,6 +425,7 @@ namespace Professional
             }
             catch (Exception)
             {
+                Finalize();
             }
 
             return bReturn;
@@ -594,7 +595,7 @@ namespace Professional
 		        foreach (KeyValuePair<byte, List<FoundUnit>> kvp in results[DataType.Couplers])
 			        controller.Merge(kvp.Value, cfg);
 
-                FileStream file;
+                FileStream file = null;
 
                 // The unfiltered copy is written only when a log directory is configured, and any
                 // failure while writing it is ignored.
@@ -608,7 +609,11 @@ namespace Professional
                         cfg.SaveConfigurationNew(file, Configuration.ConfigType.CommonTool, parent.DaliUnit);
                         file.Close();
                     }
-                    catch (Exception) { }
+                    catch (Exception)
+                    {
+                        if (file != null)
+                            file.Close();
+                    }
                 }
 
                 try
@@ -1081,6 +1086,7 @@ namespace Professional
             finally
             {
                 stream.Close();
+                busy = false;
                 // A recorded bus error is raised from the finally block, so it takes the place of
                 // any exception already propagating. The port number becomes a letter: 0 gives 'A'
                 // and 2 gives 'C'.
