@@ -52,6 +52,9 @@ namespace Professional
         /// </summary>
         private static Int32 connectCount = 0;
 
+        /// <summary>true while this instance holds one of the counted connections</summary>
+        private bool isCounted = false;
+
         #endregion
 
         public Configuration Cfg
@@ -256,6 +259,7 @@ namespace Professional
 
                             // ok client is connected
                             ConnectCount++;
+                            isCounted = true;
                         }
                     }
                 }
@@ -302,7 +306,11 @@ namespace Professional
             }
 
             // ok we have one less client connected
-            ConnectCount = Math.Max(0, ConnectCount - 1);
+            if (isCounted)
+            {
+                ConnectCount = Math.Max(0, ConnectCount - 1);
+                isCounted = false;
+            }
 
             // no device is open anymore?
             if (ConnectCount == 0)
