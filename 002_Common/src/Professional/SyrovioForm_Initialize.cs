@@ -38,10 +38,11 @@ namespace Professional
     #region Work with WindowsStates
 
     /// <summary>
-    /// Closing is always cancelled, so the close button leaves the form open.
+    /// Closing by the user is always cancelled, so the close button leaves the form open.
     /// </summary>
     private void SyrovioForm_FormClosing(object sender, FormClosingEventArgs e) {
-      e.Cancel = true;
+      if (e.CloseReason == CloseReason.UserClosing)
+        e.Cancel = true;
     }
 
     private void SyrovioForm_Load(object sender, EventArgs e) {
@@ -49,7 +50,8 @@ namespace Professional
         twManager.ShowPanels();
         twManager.AddMenu(button_PanelsSet);
         twManager.ActivatePanelById("Panel_Spy");
-      } catch (Exception) {
+      } catch (Exception ex) {
+        MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
     }
 
