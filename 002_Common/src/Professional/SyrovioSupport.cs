@@ -52,7 +52,7 @@ namespace Professional
         {
             if (((parent != null) 
                         && (parent.DaliUnit != null) 
-                        && (this.form == null)))
+                        && ((this.form == null) || this.form.IsDisposed)))
             {
                 this.type = type;
                 this.form = new SyrovioForm(parent.DaliUnit, type);
