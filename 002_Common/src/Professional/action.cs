@@ -180,7 +180,7 @@ namespace Professional
         /// <summary>
         /// Checks every step and returns the state of the action. errorList is cleared first. On
         /// success it ends with exactly one ActionValid entry; otherwise it holds one entry for
-        /// each step checked while the state was not Valid. isRegulated is reset here and then set
+        /// each step that did not pass its own checks. isRegulated is reset here and then set
         /// by regulated On or Toggle steps. parCfg and parActionMapping matter only for
         /// StoreSetPointValue and may be null.
         /// </summary>
@@ -192,8 +192,8 @@ namespace Professional
             int num2 = 0;
             int waitTime = 0;
             string txt = "";
-            // Shared across all steps: once a step sets NotValid or NotAssigned, nothing later in
-            // the loop sets it back to Valid.
+            // Checked per step; a step that passes gets back the earlier state, so once a step
+            // sets NotValid or NotAssigned, the action does not return to Valid.
             ActionState valid = ActionState.Valid;
             // Resource name for the current entry's text. The branches overwrite it before it is
             // looked up.
@@ -208,6 +208,8 @@ namespace Professional
                     // A fresh error entry for each step, so entries already added to errorList are
                     // not changed.
                     item = new SyrovioProjectError();
+                    ActionState priorState = valid;
+                    valid = ActionState.Valid;
                     waitTime = 0;
                     // Only SingleAction steps are checked. Other types, such as Oel, add no wait
                     // and raise no error.
@@ -386,6 +388,10 @@ namespace Professional
                     if (valid != ActionState.Valid)
                     {
                         errorList.Add(item);
+                    }
+                    else
+                    {
+                        valid = priorState;
                     }
                 }
                 // A valid action gets one summary entry, so callers always find at least one entry
