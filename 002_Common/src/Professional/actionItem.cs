@@ -455,11 +455,11 @@ namespace Professional {
                 int num12 = parActionMapping.RegulationSettings.RegulationGeometryFactor & professionalRegulation.maskRegulationGeometryFactor;
                 int num14 = reader.ReadAttrInt("RegulationDaylightCorrection", num12);
                 parActionMapping.RegulationSettings.RegulationGeometryFactor = num14 & professionalRegulation.maskRegulationGeometryFactor;
-                // A stored 0 leaves the sensor result and arc power untouched. Otherwise the low
-                // 16 bits become the sensor result and the bits from 16 up become the arc power,
-                // so 13107500 gives 300 and 200.
-                int num15 = reader.ReadAttrInt("RegulationParam1", num14);
-                if (num15 == 0)
+                // A stored 0 or -1, or a missing attribute, leaves the sensor result and arc power
+                // untouched. Otherwise the low 16 bits become the sensor result and the bits from
+                // 16 up become the arc power, so 13107500 gives 300 and 200.
+                int num15 = reader.ReadAttrInt("RegulationParam1", 0);
+                if (num15 == 0 || num15 == -1)
                     return;
                 parActionMapping.RegulationSettings.RegulationSensorResult = (ushort) (num15 & (int) ushort.MaxValue);
                 parActionMapping.RegulationSettings.RegulationArcPower255Prozent = (ushort) ((num15 & -65536) >> 16);
