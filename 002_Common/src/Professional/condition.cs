@@ -4,7 +4,7 @@
  * added, it appends two Switch items for it, one for the Off state and one for the On state.
  * Repeated switches and other coupler types are ignored. The writer emits a Condition element only
  * for the Syrovio config type. The reader replaces the items with the ConditionItem children it
- * finds before an Action end tag.
+ * finds before the Condition end tag.
  */
 using System;
 using System.Collections.Generic;
@@ -137,9 +137,8 @@ namespace Professional
               break;
 
             case System.Xml.XmlNodeType.EndElement:
-              // The loop ends at an Action end tag rather than the Condition end tag, so the
-              // reader is left after the enclosing Action element.
-              if (reader.Name == "Action")
+              // The loop ends at the Condition end tag, so the reader is left on that end tag.
+              if (reader.Name == "Condition")
               {
                 endReached = true;
               }
