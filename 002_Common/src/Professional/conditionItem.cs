@@ -98,6 +98,8 @@ namespace Professional
       reader.ReadAttrString("Id", ref id, id);
       // A missing Type attribute falls back to 0, which is None.
       type = (ConditionType)reader.ReadAttrEnum("Type", typeof(ConditionType), 0);
+      couplerStateClear = (CouplerEvent)reader.ReadAttrEnum("EventStateClear", typeof(CouplerEvent), (int)couplerStateClear);
+      couplerStateSet = (CouplerEvent)reader.ReadAttrEnum("EventStateSet", typeof(CouplerEvent), (int)couplerStateSet);
       reader.ReadAttrString("Coupler", ref couplerId, couplerId);
       // The coupler is replaced by whatever the configuration returns for the stored id, including
       // for an empty id.
