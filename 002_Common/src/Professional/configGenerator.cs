@@ -1677,6 +1677,7 @@ namespace Professional
                                                         evetString      += CreateCmdString( string.Format( "PirActivate( {0}[] )", usedBallastsList[j].GetVarName( usedballasts.VarType.BallastList)), indent, 1);
 
                                                         itemDelay      -= lastPirLightOn - currentDelaySum;
+                                                        currentDelaySum     = lastPirLightOn;
 
                                                         pirActivateFound    = true;
                                                     }
@@ -2572,7 +2573,7 @@ namespace Professional
                     // The address is encoded as 1 + 2·address, so address 5 gives 11; the sensor
                     // below uses the same form.
                     tmpInt = 1 + ((refBallast.Address) << 1);
-                    tmpCmd = string.Format("Send2Byte( {0:D}, {1:D}, {2:D}, {3:D} )", refBallast.Port, tmpInt, 160, 1, 4);
+                    tmpCmd = string.Format("Send2Byte( {0:D}, {1:D}, {2:D}, {3:D} )", refBallast.Port, tmpInt, 160, 4);
                     cmdString += CreateCmdString(tmpCmd, indent, 1);
 
                     addTrace = true;
