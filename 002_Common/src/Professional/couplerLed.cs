@@ -159,11 +159,14 @@ namespace Professional
             led = GetSwitchingLed(parSerial, parPort, parAddress, parMode);
             if (led != null)
             {
-                ledIndex = GetIndex(led);
-                if (ledIndex != -1)
+                lock (ledQueueLocker)
                 {
-                    this.SwitchLedOff(led);
-                    ledOnList.RemoveAt(ledIndex);
+                    ledIndex = GetIndex(led);
+                    if (ledIndex != -1)
+                    {
+                        this.SwitchLedOff(led);
+                        ledOnList.RemoveAt(ledIndex);
+                    }
                 }
             }
 
@@ -181,11 +184,14 @@ namespace Professional
             led = GetSwitchingLed(parSerial, parPort, parAddress, parMode);
             if (led != null)
             {
-                ledIndex = GetIndex(led);
-                if (ledIndex == -1)
+                lock (ledQueueLocker)
                 {
-                    this.SwitchLedOn(led);
-                    ledOnList.Add(led);
+                    ledIndex = GetIndex(led);
+                    if (ledIndex == -1)
+                    {
+                        this.SwitchLedOn(led);
+                        ledOnList.Add(led);
+                    }
                 }
             }
 
