@@ -398,8 +398,8 @@ namespace Professional
 
         /// <summary>
         /// A group is written under the port of its first unit. All its members go into one
-        /// CouplerDevice whose header comes from that first unit. The returned flag is raised only
-        /// by port -1 members of groups written in this call.
+        /// CouplerDevice whose header comes from that first unit. The returned flag is raised by
+        /// port -1 members of groups written in this call, or by any group whose first unit has port -1.
         /// </summary>
         private bool WriteCoupler(XmlTextWriterEx writer, Configuration.ConfigType parConfigType, int parPort, Dictionary<string, List<unit>> parCouplers, DaliUnit_Base daliUnit)
         {
@@ -408,6 +408,10 @@ namespace Professional
             {
                 if (kvp.Value.Count > 0)
                 {
+                    if (kvp.Value[0].Port == -1)
+                    {
+                        no_port = true;
+                    }
                     if (kvp.Value[0].Port == parPort)
                     {
                         writer.WriteStartElement("CouplerDevice");
