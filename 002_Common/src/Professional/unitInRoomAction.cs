@@ -151,7 +151,7 @@ namespace Professional
             // Any exception while reading Flag is caught, and flag then keeps its previous value.
             try
             {
-                reader.ReadAttrInt("Flag", ref act, act);
+                reader.ReadAttrInt("Flag", ref act, (int)flag);
                 flag = (Modes)act;
             }
             catch { }
