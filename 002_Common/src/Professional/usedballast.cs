@@ -69,6 +69,7 @@ namespace Professional
       {
         usedBallastsList.Add(parUnit);
         usedBallastsMask |= 1ul << parUnit.Address;
+        result = true;
       }
 
       return (result);
