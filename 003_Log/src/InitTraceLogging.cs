@@ -106,6 +106,7 @@ namespace Log
             if (_listener != null)
             {
                 Trace.Listeners.Remove(_listener);
+                _listener.Flush();
             }
             if (_stream != null)
             {
