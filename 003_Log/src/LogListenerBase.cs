@@ -97,7 +97,7 @@ namespace Log
                         {
                             sb.Append("exception in CreateMessage " + ex);
                             sb.Append("    ");
-                            sb.Append(o.ToString());
+                            sb.Append(o);
                         }
                     }
                 }
@@ -108,7 +108,7 @@ namespace Log
                     foreach (object o in lm.Args)
                     {
                         sb.Append("    ");
-                        sb.Append(o.ToString());
+                        sb.Append(o);
                     }
                 }
             }
