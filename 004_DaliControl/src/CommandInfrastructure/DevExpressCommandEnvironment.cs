@@ -322,8 +322,10 @@ namespace DaliControl.CommandInfrastructure
                         lastRememberedDirectories[context] = selected.DirectoryName;
                     }
                     filename = dialog.FileName;
+                    dialog.Dispose();
                     return true;
                 }
+                dialog.Dispose();
                 filename = null;
                 return false;
             }
@@ -354,6 +356,7 @@ namespace DaliControl.CommandInfrastructure
                         lastRememberedDirectories[context] = selected.DirectoryName;
                     }
                     filename = dialog.FileName;
+                    dialog.Dispose();
                     if (context == "projects")
                     {
                         // Only the file name part is stored, so "C:\Plans\site.prj" is saved as
@@ -362,6 +365,7 @@ namespace DaliControl.CommandInfrastructure
                     }
                     return true;
                 }
+                dialog.Dispose();
                 filename = null;
                 // Cancelling a project save clears the stored name, so the next project save
                 // dialog starts blank.
@@ -515,6 +519,7 @@ namespace DaliControl.CommandInfrastructure
                     FormFirmwareDownload firmwareDownloadForm = new FormFirmwareDownload(firmwareUpdate,
                         FormFirmwareDownload.FormUsage.Download);
                     firmwareDownloadForm.ShowDialog();
+                    firmwareDownloadForm.Dispose();
                 }
             }
         }
@@ -531,6 +536,7 @@ namespace DaliControl.CommandInfrastructure
                     FormFirmwareDownload firmwareDownloadForm = new FormFirmwareDownload(firmwareUpdate,
                         FormFirmwareDownload.FormUsage.DispayVersion);
                     firmwareDownloadForm.ShowDialog();
+                    firmwareDownloadForm.Dispose();
                 }
             }
         }
@@ -569,6 +575,7 @@ namespace DaliControl.CommandInfrastructure
         {
             FormChangeUserRole changeUserRole = new FormChangeUserRole();
             changeUserRole.ShowDialog();
+            changeUserRole.Dispose();
             MainForm.Instance.SetWorkflowVisibility();
         }
 
