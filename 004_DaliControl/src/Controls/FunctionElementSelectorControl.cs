@@ -1000,6 +1000,11 @@ namespace DaliControl.Controls
 
 		protected override void Dispose(bool disposing)
 			{
+			if (disposing)
+				{
+				CommandManager.Instance.MarkerSet -= this.CommandManager_MarkerSet;
+				Project.Instance.LoadedOrCleared -= this.Project_LoadedOrCleared;
+				}
 			if (disposing && this.components != null)
 				{
 				this.components.Dispose();
