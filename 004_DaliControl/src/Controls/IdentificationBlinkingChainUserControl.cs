@@ -164,7 +164,7 @@ namespace DaliControl.Controls
             if (spinEditBlinkIntervalSelectedBallast.Enabled)
             {
                 spinEditChangeIntervalSelectedBallast.Properties.MinValue = _blinkingChainIdentification.BlinkInterval;
-                spinEditBlinkIntervalSelectedBallast.Properties.MaxValue = _blinkingChainIdentification.ChangeInterval;
+                spinEditBlinkIntervalSelectedBallast.Properties.MaxValue = Math.Min(_blinkingChainIdentification.ChangeInterval, 10);
             }
             else
             {
@@ -210,7 +210,7 @@ namespace DaliControl.Controls
             if (spinEditBlinkIntervalSelectedBallast.Enabled)
             {
                 spinEditChangeIntervalSelectedBallast.Properties.MinValue = _blinkingChainIdentification.BlinkInterval;
-                spinEditBlinkIntervalSelectedBallast.Properties.MaxValue = _blinkingChainIdentification.ChangeInterval;
+                spinEditBlinkIntervalSelectedBallast.Properties.MaxValue = Math.Min(_blinkingChainIdentification.ChangeInterval, 10);
             }
             else
             {
