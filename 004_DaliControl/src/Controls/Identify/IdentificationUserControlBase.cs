@@ -108,6 +108,7 @@ namespace DaliControl.Controls.Identify
                     IdentifyResources.NoUserRights,
                     IdentifyResources.ConnectDeviceWithVirtualDevice,
                     "ConnectNotPossibleId");
+                return successfull;
             }
 
             //suche das ausgewählte planelement 
@@ -171,6 +172,10 @@ namespace DaliControl.Controls.Identify
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                IdentificationService.ControllerChanged -= EnableOrDisableControls;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
