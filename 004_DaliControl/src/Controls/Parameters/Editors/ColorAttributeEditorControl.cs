@@ -151,7 +151,6 @@ namespace DaliControl.Controls.Parameters.Editors
 			OnEditValueChanged();
 
 			inWheelColorPickerControl1_CurrentColorUpdate = false;
-			this.Parent.BackColor= Color.Red;
 		}
 
 		#region HSB SpinEditors
@@ -405,11 +404,11 @@ namespace DaliControl.Controls.Parameters.Editors
 		/// </summary>
 		private Core.Color HSBToCoreColor(HSB hsb)
 		{
-			// The byte casts truncate, so a channel of 127.9 becomes 127 here while the spin edit
-			// shows 128.
+			// The channels are rounded like the spin edits, so a channel of 127.9 becomes 128 here
+			// as the spin edit shows.
 			RGB rgb = hsb.ToRGB();
 			// The fourth argument is always 255, whatever colour was last set.
-			return new Core.Color((byte)rgb.Red, (byte)rgb.Green, (byte)rgb.Blue, 255);
+			return new Core.Color((byte)Math.Round(rgb.Red), (byte)Math.Round(rgb.Green), (byte)Math.Round(rgb.Blue), 255);
 		}
 
 		/// <summary>
