@@ -238,7 +238,8 @@ namespace DaliControl.Controls.Parameters.Editors {
 
     object IAttributeEditorControl.EditValue {
       get {
-        return (EditValue as ComboBoxEditItem).Value;
+        ComboBoxEditItem selectedItem = EditValue as ComboBoxEditItem;
+        return selectedItem != null ? selectedItem.Value : null;
       }
       // Selects the first item whose enumerant equals the value. When none matches, SelectedItem
       // becomes null and the selection is cleared. The flag lets the change pass the access check
