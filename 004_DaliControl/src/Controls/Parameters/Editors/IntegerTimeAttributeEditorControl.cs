@@ -161,7 +161,7 @@ namespace DaliControl.Controls.Parameters.Editors {
         }
         this.minValue = value;
         if ((int)this.EditValue < minValue) {
-          this.EditValue = SecondsToDateTime(minValue);
+          this.EditValue = minValue;
         }
       }
     }
@@ -182,7 +182,7 @@ namespace DaliControl.Controls.Parameters.Editors {
         }
         this.maxValue = value;
         if ((int)this.EditValue > maxValue) {
-          this.EditValue = SecondsToDateTime(maxValue);
+          this.EditValue = maxValue;
         }
       }
     }
