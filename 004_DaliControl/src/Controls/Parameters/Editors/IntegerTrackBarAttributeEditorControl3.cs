@@ -84,8 +84,8 @@ namespace DaliControl.Controls.Parameters.Editors
         }
 
         /// <summary>
-        /// Requires EditValue to be non-null when the trackbar reports a change, because the label
-        /// is filled by calling ToString on it.
+        /// Shows the editor's value in the label when the trackbar reports a change, or an empty
+        /// label for null.
         /// </summary>
         private void trackBarControl_EditValueChanged(object sender, EventArgs e)
         {
@@ -95,7 +95,8 @@ namespace DaliControl.Controls.Parameters.Editors
             }
 
             // Update label.
-            labelControlValue.Text = ((IAttributeEditorControl)this).EditValue.ToString();
+            object newValue = ((IAttributeEditorControl)this).EditValue;
+            labelControlValue.Text = (newValue != null) ? newValue.ToString() : string.Empty;
 
             // Notify that the value has been changed.
             inUpdatingEditValue = true;
