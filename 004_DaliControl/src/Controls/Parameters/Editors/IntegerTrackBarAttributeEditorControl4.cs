@@ -42,7 +42,7 @@ namespace DaliControl.Controls.Parameters.Editors
         private int minValue;
         /// <summary>
         /// The last value written to both controls; the EditValue setter compares against it to
-        /// drop repeats. It starts at 0, so a first write of 0 changes nothing and raises nothing.
+        /// drop repeats. It starts at 0, so a repeat is dropped only once the trackbar holds a value.
         /// </summary>
         private int editValue;
         private bool isForcedDisabled;
@@ -293,7 +293,7 @@ namespace DaliControl.Controls.Parameters.Editors
                 // the round trip when a control's handler feeds back the value just written.
                 // Example: moving the trackbar to 7 caches 7, writes 7 to both controls with the
                 // flag set, and notifies once.
-                if (this.editValue == newValue)
+                if (this.editValue == newValue && trackBarControl.EditValue != null)
                 {
                     return;
                 }
