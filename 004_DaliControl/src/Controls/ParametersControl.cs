@@ -317,9 +317,9 @@ namespace DaliControl.Controls
 		/// <summary>
 		/// Rebuilds part of the layout after the dynamic items of a group were regenerated, but
 		/// only when the update concerns the object currently shown. The group's layout is found
-		/// through PPItemUtils, and its parent layout group is emptied. The presentation group is
-		/// then built again into that parent, and CreateLayoutGroupFromPP registers it anew in
-		/// _ppToLayout and PPItemUtils.
+		/// through PPItemUtils, and its parent layout group is emptied. Every presentation group of
+		/// that tab page is then built again into that parent, and CreateLayoutGroupFromPP
+		/// registers each anew in _ppToLayout and PPItemUtils.
 		/// </summary>
 		private void DynamicParameterItemsUpdater_UpdateFinished(object sender, UpdateFinishedEventArgs e)
 		{
@@ -330,7 +330,10 @@ namespace DaliControl.Controls
 
 				parentParentControlGroup.Clear();
 
-				CreateLayoutGroupFromPP(parentParentControlGroup, e.PPGroup);
+				foreach (PPGroup ppGroup in ((PPTabPage)parentParentControlGroup.Tag).Groups)
+				{
+					CreateLayoutGroupFromPP(parentParentControlGroup, ppGroup);
+				}
 			}
 		}
 
@@ -491,9 +494,9 @@ namespace DaliControl.Controls
 					labelControlSelectedObjectName.Text = (_selectedObject != null ? ((IDisplayName)_selectedObject).DisplayName : string.Empty);
 				}
 
-				// With no selection, the root gets a single centered, disabled message label
-				// instead of tabs.
-				if (selectedObj == null)
+				// With no selection, or no presentation tree, the root gets a single centered,
+				// disabled message label instead of tabs.
+				if (selectedObj == null || selectedObj.RootPP == null)
 				{
 					LabelControl labelCtrl = new LabelControl();
 					labelCtrl.AutoSizeMode = LabelAutoSizeMode.Vertical;
@@ -936,14 +939,13 @@ namespace DaliControl.Controls
 		{
 			Control editorControl = CreateEditorControlCore(attribute, editor, auxProperties, itemName);
 
-			// Help settings are applied to the panel itself rather than to the editor. Each new
-			// editor therefore overwrites the panel's keyword with its own help context, or with
+			// Help settings are applied to each editor, with its own help context, or with
 			// the generic one if it has none.
 			if (editorControl != null && _helpProvider != null)
 			{
-				_helpProvider.SetHelpNavigator(this, HelpNavigator.Topic);
-				_helpProvider.SetHelpKeyword(this, string.IsNullOrEmpty(helpContext) ? _genericHelpContext : helpContext);
-				_helpProvider.SetShowHelp(this, true);
+				_helpProvider.SetHelpNavigator(editorControl, HelpNavigator.Topic);
+				_helpProvider.SetHelpKeyword(editorControl, string.IsNullOrEmpty(helpContext) ? _genericHelpContext : helpContext);
+				_helpProvider.SetShowHelp(editorControl, true);
 			}
 
 			return editorControl;
@@ -1939,6 +1941,17 @@ namespace DaliControl.Controls
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				CommandManager.Instance.BeforeUndo -= CommandManager_BeforeUndo;
+				CommandManager.Instance.AfterUndo -= CommandManager_AfterUndo;
+				CommandManager.Instance.BeforeRedo -= CommandManager_BeforeRedo;
+				CommandManager.Instance.AfterRedo -= CommandManager_AfterRedo;
+				CommandManager.Instance.MarkerSet -= CommandManager_MarkerSet;
+				DynamicParameterItemsUpdater.UpdateFinished -= DynamicParameterItemsUpdater_UpdateFinished;
+				PPCreator.EnabledVisibleFinalized -= PPCreator_EnabledVisibleFinalized;
+				Project.Instance.BeforeLoadOrClear -= Project_BeforeLoadOrClear;
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
