@@ -43,7 +43,7 @@ namespace DaliControl.Controls.PlanningView.DrawElements
         IVirtualDevice _visibleDevice = device.GetVirtualDeviceGroup(TraverseGroupTreeDirection.TowardRoot).FirstOrDefault(a => a.VisibleInPlan);
         if (_visibleDevice == null)
           return new RectangleD(0, 0, 0, 0);
-        RectangleD _bounds = device.GetBounds();        
+        RectangleD _bounds = _visibleDevice.GetBounds();        
         foreach (var _connectedPlanElement in device.ConnectedPlanElements)
         {
           if (_visibleDevice.Placement != null)
@@ -132,13 +132,15 @@ namespace DaliControl.Controls.PlanningView.DrawElements
     /// </summary>
     private SizeF DrawFloorLabel(Graphics g, string Text, float X, float Y)
     {
-      System.Drawing.Font _font = new Font(PlanningView.Font.Name, PlanningView.Font.SizeInPoints, PlanningView.Font.Style);
-      SizeF _itemLabelSize = g.MeasureString(Text, _font);
-      float _labelWidth = _itemLabelSize.Width + 10f;
-      float _labelHeight = _itemLabelSize.Height + 10f;
-      g.FillRectangle(Theme.DeviceConnectionLineFloorLabelBrush, X, Y, _labelWidth, _labelHeight);
-      g.DrawString(Text, _font, Theme.DeviceConnectionLineFloorLabelTextBrush, X + _FloorLabelTextMarginX, Y + _FloorLabelTextMarginY);
-      return new SizeF(_labelWidth, _labelHeight);
+      using (System.Drawing.Font _font = new Font(PlanningView.Font.Name, PlanningView.Font.SizeInPoints, PlanningView.Font.Style))
+      {
+        SizeF _itemLabelSize = g.MeasureString(Text, _font);
+        float _labelWidth = _itemLabelSize.Width + 10f;
+        float _labelHeight = _itemLabelSize.Height + 10f;
+        g.FillRectangle(Theme.DeviceConnectionLineFloorLabelBrush, X, Y, _labelWidth, _labelHeight);
+        g.DrawString(Text, _font, Theme.DeviceConnectionLineFloorLabelTextBrush, X + _FloorLabelTextMarginX, Y + _FloorLabelTextMarginY);
+        return new SizeF(_labelWidth, _labelHeight);
+      }
     }
   }
 }
