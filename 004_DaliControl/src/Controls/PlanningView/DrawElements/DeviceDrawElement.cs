@@ -95,7 +95,7 @@ namespace DaliControl.Controls.PlanningView.DrawElements
 
             // Saved before translating and put back at the end so the offset does not carry over
             // to later draw elements; the early returns above leave the transform untouched.
-            Matrix transformBackup = g.Transform.Clone();
+            Matrix transformBackup = g.Transform;
 
             // The offset is snapped to the placement raster in logical coordinates and mapped
             // back, so symbols sit on the grid at any zoom.
@@ -210,8 +210,10 @@ namespace DaliControl.Controls.PlanningView.DrawElements
             colorMat.Matrix33 = alpha / 255.0f * (selected ? (textColor.A / 255.0f) : 1.0f);
             imageAttr.SetColorMatrix(colorMat);
             g.DrawImage(bmp, deviceEditElement.RectangleFToRectangle(bounds), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, imageAttr);
+            imageAttr.Dispose();
 
             g.Transform = transformBackup;
+            transformBackup.Dispose();
         }
 
         #endregion
