@@ -84,7 +84,10 @@ namespace DaliControl.Controls.PlanningView.DrawElements
                             // The leading space is both measured and drawn, so the centering
                             // includes it.
                             SizeF textSize = g.MeasureString(" " + planElement.Name, font);
-                            g.DrawString(" " + planElement.Name, font, new SolidBrush(textColor), new PointF(rect.X + (rect.Width - textSize.Width) / 2, rect.Y + (rect.Height - textSize.Height) / 2));
+                            using (SolidBrush textBrush = new SolidBrush(textColor))
+                            {
+                                g.DrawString(" " + planElement.Name, font, textBrush, new PointF(rect.X + (rect.Width - textSize.Width) / 2, rect.Y + (rect.Height - textSize.Height) / 2));
+                            }
                             g.TextRenderingHint = oldHint;
                         }
                     }
