@@ -466,20 +466,22 @@ namespace DaliControl.Controls.PlanningView.DrawElements
       var size = new Size((int)(PlanningView.ZoomFactor.Factor * 16.0f), (int)(PlanningView.ZoomFactor.Factor * 16.0f));
       Bitmap symbolBitmap = Manager.Instance.Get(symbolId, parameterObject, PageMode.SinglePage, false, size);
 
-      var imageAttributes = new ImageAttributes();
-      var colorMatrix = new ColorMatrix();
-      // Only Matrix33 differs from identity. Setting it to alpha/255 multiplies each pixel's own
-      // alpha, so transparent parts of the symbol stay transparent while the rest fades and the
-      // color channels pass through unchanged.
-      colorMatrix.Matrix00 = colorMatrix.Matrix11 = colorMatrix.Matrix22 = colorMatrix.Matrix33 = colorMatrix.Matrix44 = 1.0f;
-      colorMatrix.Matrix33 = (float)((float)alpha / 255.0f);
-      imageAttributes.SetColorMatrix(colorMatrix);
+      using (var imageAttributes = new ImageAttributes())
+      {
+        var colorMatrix = new ColorMatrix();
+        // Only Matrix33 differs from identity. Setting it to alpha/255 multiplies each pixel's own
+        // alpha, so transparent parts of the symbol stay transparent while the rest fades and the
+        // color channels pass through unchanged.
+        colorMatrix.Matrix00 = colorMatrix.Matrix11 = colorMatrix.Matrix22 = colorMatrix.Matrix33 = colorMatrix.Matrix44 = 1.0f;
+        colorMatrix.Matrix33 = (float)((float)alpha / 255.0f);
+        imageAttributes.SetColorMatrix(colorMatrix);
 
-      // The destination is the logical device rectangle converted to pixels and rounded to integer
-      // coordinates by the planning view.
-      Rectangle destRectangle = PlanningView.RectangleFToRectangle(PlanningView.LogicalToPhysical(imageRect));
+        // The destination is the logical device rectangle converted to pixels and rounded to integer
+        // coordinates by the planning view.
+        Rectangle destRectangle = PlanningView.RectangleFToRectangle(PlanningView.LogicalToPhysical(imageRect));
 
-      g.DrawImage(symbolBitmap, destRectangle, 0, 0, symbolBitmap.Width, symbolBitmap.Height, GraphicsUnit.Pixel, imageAttributes);
+        g.DrawImage(symbolBitmap, destRectangle, 0, 0, symbolBitmap.Width, symbolBitmap.Height, GraphicsUnit.Pixel, imageAttributes);
+      }
     }
 
     /// <summary>
