@@ -145,9 +145,9 @@ namespace DaliControl.Controls.PlanningView.EditElements
             float snapLeft = PlanningView.SnapToIntCoord(left);
             float snapTop = PlanningView.SnapToIntCoord(top);
             // The right and bottom edges are snapped from the snapped corner plus the size, and
-            // the width and height are measured from the unsnapped left and top.
-            float width = PlanningView.SnapToIntCoord(snapLeft + extWidth) - left;
-            float height = PlanningView.SnapToIntCoord(snapTop + extHeight) - top;
+            // the width and height are measured from the snapped left and top.
+            float width = PlanningView.SnapToIntCoord(snapLeft + extWidth) - snapLeft;
+            float height = PlanningView.SnapToIntCoord(snapTop + extHeight) - snapTop;
             return new RectangleF(snapLeft, snapTop, width, height);
         }
 
