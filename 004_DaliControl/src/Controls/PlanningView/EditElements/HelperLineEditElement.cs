@@ -53,6 +53,10 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
 		public override bool IsHitByRect(RectangleD clickRect, float tolerance, bool filledRooms)
 		{
+			if (!this.Visible)
+			{
+				return false;
+			}
 			// The click rectangle is converted to pixels first, so the tolerance is applied in
 			// screen units at every zoom level.
 			System.Drawing.RectangleF clickRectPhys = this.PlanningView.LogicalToPhysical(clickRect);
