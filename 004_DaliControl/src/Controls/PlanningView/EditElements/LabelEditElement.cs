@@ -242,8 +242,8 @@ namespace DaliControl.Controls.PlanningView.EditElements
 			// The font scale follows zoom but is clamped to 0.25 through 4. For example, zoom 8
 			// gives 4 and zoom 0.1 gives 0.25.
 			float fontScaling = Math.Max(0.25f, Math.Min(4, PlanningView.ZoomFactor.Factor));
-			Font font = new Font(this.PlanningView.Font.Name, this.PlanningView.Font.SizeInPoints * fontScaling, PlanningView.Font.Style);
 			SizeF stringSize;
+			using (Font font = new Font(this.PlanningView.Font.Name, this.PlanningView.Font.SizeInPoints * fontScaling, PlanningView.Font.Style))
 			using (Graphics graphics = PlanningView.CreateGraphics())
 			{
 				// A leading space widens the measured text by one space.
