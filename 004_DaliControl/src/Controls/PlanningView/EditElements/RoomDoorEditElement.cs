@@ -159,19 +159,19 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
         public override bool IsHitByRect(RectangleD clickRect, float tolerance, bool filledRooms)
         {
-            // The cheap rejection against the bounds runs before the geometry is recomputed.
-            if (!Bounds.IntersectsWith(clickRect))
-                return false;
-
-            DoorGeometry geometry = CalcDoorGeometry(roomDoor, this.PlanningView, roomEditElement);
-            RoomDoorPlacement placement = roomDoor.Placement as RoomDoorPlacement;
-            
-
             // The tolerance is added in pixels and the rectangle is then converted back, so the
             // margin stays the same on screen at any zoom.
             RectangleF physicalClickRect = PlanningView.LogicalToPhysical(clickRect);
             physicalClickRect.Inflate(tolerance, tolerance);
             RectangleD logicalClickRect = PlanningView.PhysicalToLogical(physicalClickRect);
+
+            // The cheap rejection against the bounds runs before the geometry is recomputed.
+            if (!Bounds.IntersectsWith(logicalClickRect))
+                return false;
+
+            DoorGeometry geometry = CalcDoorGeometry(roomDoor, this.PlanningView, roomEditElement);
+            RoomDoorPlacement placement = roomDoor.Placement as RoomDoorPlacement;
+            
 
             // The circle test accepts the whole disk; the two half-plane tests below cut it down
             // to the quarter the leaf sweeps through.
