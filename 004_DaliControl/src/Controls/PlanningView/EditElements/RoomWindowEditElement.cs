@@ -96,19 +96,19 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
         public override bool IsHitByRect(RectangleD clickRect, float tolerance, bool filledRooms)
         {
-            // The cheap rejection against the bounds runs before the geometry is recomputed.
-            if (!Bounds.IntersectsWith(clickRect))
-                return false;
-
-            WindowGeometry geometry = CalcWindowGeometry(roomWindow, this.PlanningView, roomEditElement);
-            RoomDoorPlacement placement = roomWindow.Placement as RoomDoorPlacement;
-            
-
             RectangleF physicalClickRect = PlanningView.LogicalToPhysical(clickRect);
             physicalClickRect.Inflate(tolerance, tolerance);
             // The tolerance is added in pixels, so the margin stays the same on screen at any
             // zoom.
             RectangleD logicalClickRect = PlanningView.PhysicalToLogical(physicalClickRect);
+
+            // The cheap rejection against the bounds runs before the geometry is recomputed.
+            if (!Bounds.IntersectsWith(logicalClickRect))
+                return false;
+
+            WindowGeometry geometry = CalcWindowGeometry(roomWindow, this.PlanningView, roomEditElement);
+            RoomDoorPlacement placement = roomWindow.Placement as RoomDoorPlacement;
+            
 
             //convert logicalClickRect to physical space before line hit test:
             //otherwise the hit test snakes because of offset rounding errors
