@@ -477,11 +477,10 @@ namespace DaliControl.Controls.PlanningView
         }
 
         /// <summary>
-        /// For every triple of consecutive vertices, adds one when the cross product of the two
-        /// edges is positive and subtracts one when it is negative. A negative total is treated as
-        /// counter-clockwise; a positive total or a tie, including all-collinear points, returns
-        /// false. Example: (0,0), (1,0), (1,1), (0,1) give z = 1 at all four turns, a total of 4,
-        /// so false.
+        /// Sums the cross product of each pair of consecutive vertices, which gives twice the
+        /// signed area. A negative total is treated as counter-clockwise; a positive total or
+        /// zero, including all-collinear points, returns false. Example: (0,0), (1,0), (1,1),
+        /// (0,1) give a total of 2, so false.
         /// </summary>
         private static bool HasCounterClockwiseWindingOrder(Vec2[] p)
         {
@@ -493,13 +492,8 @@ namespace DaliControl.Controls.PlanningView
             for (var i = 0; i < n; i++)
             {
                 int j = (i + 1) % n;
-                int k = (i + 2) % n;
-                double z = (p[j].X - p[i].X) * (p[k].Y - p[j].Y);
-                z -= (p[j].Y - p[i].Y) * (p[k].X - p[j].X);
-                if (z < 0.0)
-                    convexity -= 1.0;
-                else if (z > 0.0)
-                    convexity += 1.0;
+                double z = p[i].X * p[j].Y - p[j].X * p[i].Y;
+                convexity += z;
             }
             if (convexity > 0)
                 return false;
