@@ -78,11 +78,14 @@ namespace DaliControl.Controls.PlanningView.Tools {
 			State = nextState;
 		}
 		/// <summary>
-		/// Only records the target; each event method applies it after the current state's handler
-		/// finishes.
+		/// Records the target; each event method applies it after the current state's handler
+		/// finishes. With no current state yet, the target applies at once.
 		/// </summary>
 		public void GotoState(IState state) {
 			nextState = state;
+			if (State == null) {
+				State = state;
+			}
 		}
 		
 		/// <summary>
