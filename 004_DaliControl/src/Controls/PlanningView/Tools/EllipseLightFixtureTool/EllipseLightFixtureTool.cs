@@ -347,10 +347,14 @@ namespace DaliControl.Controls.PlanningView.Tools.EllipseLightFixtureTool
                             // cancel.
                             NewLightFixture = null;
                         }
-                    }
 
-                    // Releases the context menu lock taken in BeginNewLightFixture.
-                    PlanningView.UnlockContextMenu();
+                        // Releases the context menu lock taken in BeginNewLightFixture.
+                        PlanningView.UnlockContextMenu();
+                    }
+                    else
+                    {
+                        this.CancelNewLightFixture();
+                    }
                 }
                 else
                 {
