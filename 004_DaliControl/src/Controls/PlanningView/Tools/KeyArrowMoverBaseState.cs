@@ -194,7 +194,7 @@ namespace DaliControl.Controls.PlanningView.Tools
                                     CommandManager.Instance.SetMarker(DaliControl.Resources.Controls.PlanningView.Tools.NewRectangleRoomTool2.MoveSelectedRoomsCommandDescription_Plural);
                                 }
                             }
-                            else
+                            else if (Tool.PlanningView.PlanElementsMover != null)
                             {
 
                                 // A failed check reverts the preview: the old and new areas are
