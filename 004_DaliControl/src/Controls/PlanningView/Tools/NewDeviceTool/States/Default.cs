@@ -139,7 +139,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool.States
                         CommandManager.Instance.Add(addSelectionCommand);
                     }
                     // Layout new LightPoints
-                    if (newVirtualDevice.Placement.LightFixture != null)
+                    if (newVirtualDevice != null && newVirtualDevice.Placement.LightFixture != null)
                     {
                         LightPointLayouter.LayoutLightPoints(new DaliControl.Core.LightFixtures.ILightFixture[] { newVirtualDevice.Placement.LightFixture });
                     }
