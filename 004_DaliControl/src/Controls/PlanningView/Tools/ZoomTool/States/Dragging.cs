@@ -92,6 +92,10 @@ namespace DaliControl.Controls.PlanningView.Tools.ZoomTool.States
          Tool.PlanningView.UpdateDrawing();
 
          RectangleD zoomRect = r;
+         if (zoomRect.Width == 0 && zoomRect.Height == 0)
+         {
+            return;
+         }
          RectangleD viewRect = Tool.PlanningView.GetVisiblePlanBounds();
 
          double sz1 = zoomRect.Width / zoomRect.Height;
