@@ -35,7 +35,8 @@ namespace DaliControl.Controls.PlanningView
 
     public override int GetHashCode()
     {
-      return this.factor.GetHashCode();
+      // Equality within epsilon is not transitive, so no value-based hash can stay consistent with it.
+      return 0;
     }
 
     public float Factor
@@ -46,11 +47,27 @@ namespace DaliControl.Controls.PlanningView
     public static bool operator ==(ZoomFactor a, ZoomFactor b)
     {
       // Factors closer than epsilon count as equal, so 0.500001 and 0.5 match.
+      if (ReferenceEquals(a, b))
+      {
+        return true;
+      }
+      if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+      {
+        return false;
+      }
       return (Math.Abs(a.factor - b.factor) < epsilon);
     }
 
     public static bool operator !=(ZoomFactor a, ZoomFactor b)
     {
+      if (ReferenceEquals(a, b))
+      {
+        return false;
+      }
+      if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+      {
+        return true;
+      }
       return (Math.Abs(a.factor - b.factor) > epsilon);
     }
 
