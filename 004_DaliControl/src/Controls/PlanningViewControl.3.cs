@@ -112,7 +112,7 @@ namespace DaliControl.Controls
 					if(nodePVDevice != null)
 					{
 						// Node ziehen: Virtuelle Geräte aus dem StructureTree können auf beliebige Grundrisse gezogen werden
-						if((nodePVDevice.VirtualDevice.VisibleInPlan)&&(nodePVDevice.VirtualDevice.Placement.Floor != this.CurrentFloor))
+						if((nodePVDevice.VirtualDevice.VisibleInPlan)&&(nodePVDevice.VirtualDevice.Placement != null)&&(nodePVDevice.VirtualDevice.Placement.Floor != this.CurrentFloor))
 						{
 							// Returning here skips the real-device preview logic below, so no
 							// preview device is created for virtual-device nodes.
