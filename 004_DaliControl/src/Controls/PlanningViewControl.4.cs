@@ -951,9 +951,10 @@ namespace DaliControl.Controls
             if (visiblePlanBounds.Contains(planElementBounds))
                 return;
 
-            // Otherwise passes ScrollTo the vector from the visible area's centre to the element's
-            // centre.
-            ScrollTo(planElementBounds.GetCenter() - visiblePlanBounds.GetCenter());
+            // Otherwise moves the visible area's top-left by the vector from the visible area's
+            // centre to the element's centre.
+            var offset = planElementBounds.GetCenter() - visiblePlanBounds.GetCenter();
+            ScrollTo(new Vec2(visiblePlanBounds.X + offset.X, visiblePlanBounds.Y + offset.Y));
         }
 
         public void ScrollTo(Vec2 position)
