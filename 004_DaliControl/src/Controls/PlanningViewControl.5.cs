@@ -685,6 +685,7 @@ namespace DaliControl.Controls
                             break;
                         }
                     }
+                    editElement = null;
                 }
             }
 
