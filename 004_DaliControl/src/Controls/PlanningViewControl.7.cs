@@ -117,6 +117,8 @@ namespace DaliControl.Controls
             // height, so bounds the floor already has survive an image swap.
             if (floor.BackgroundImageFilename != d.filename)
             {
+                if (d.image != null)
+                    d.image.Dispose();
                 d.image = string.IsNullOrEmpty(floor.BackgroundImageFilename) ? null : LoadBackgroundImage(floor.BackgroundImageFilename);
                 d.filename = floor.BackgroundImageFilename;
                 RectangleD b = floor.BackgroundImageBounds;
