@@ -57,6 +57,43 @@ namespace DaliControl.Controls
                 contextPlanElement = selectedPlanElements[0];
             }
 
+            if (CurrentTool == DoorTool.Instance)
+            {
+                // The filter returns true for every room door except the one the door tool is
+                // creating, and false for all other edit elements.
+                exclusionDelegate = editElement =>
+                {
+                    RoomDoorEditElement roomDoorEditElement = editElement as RoomDoorEditElement;
+                    if (roomDoorEditElement != null)
+                    {
+                        if (roomDoorEditElement.RoomDoor == DoorTool.Instance.NewRoomDoor)
+                        {
+                            return false;
+                        }
+                        return true;
+                    }
+                    return false;
+                };
+            }
+            else if (CurrentTool == WindowTool.Instance)
+            {
+                // Same rule as for doors: it matches existing room windows and lets the window
+                // under construction and every other element through.
+                exclusionDelegate = editElement =>
+                {
+                    RoomWindowEditElement roomWindowEditElement = editElement as RoomWindowEditElement;
+                    if (roomWindowEditElement != null)
+                    {
+                        if (roomWindowEditElement.RoomWindow == WindowTool.Instance.NewRoomWindow)
+                        {
+                            return false;
+                        }
+                        return true;
+                    }
+                    return false;
+                };
+            }
+
             HitTestInfo hitTestInfo = CalcHitTestInfo(e.Location, DaliControl.Controls.PlanningView.Tools.ClickTolerance.Tolerance, exclusionDelegate);
             if (hitTestInfo.Type != HitTestType.None)
             {
@@ -78,22 +115,6 @@ namespace DaliControl.Controls
                 {
                     contextPlanElement = DoorTool.Instance.SelectedRoomDoor;
                 }
-
-                // The filter returns true for every room door except the one the door tool is
-                // creating, and false for all other edit elements.
-                exclusionDelegate = editElement =>
-                {
-                    RoomDoorEditElement roomDoorEditElement = editElement as RoomDoorEditElement;
-                    if (roomDoorEditElement != null)
-                    {
-                        if (roomDoorEditElement.RoomDoor == DoorTool.Instance.NewRoomDoor)
-                        {
-                            return false;
-                        }
-                        return true;
-                    }
-                    return false;
-                };
             }
             else if (CurrentTool == WindowTool.Instance)
             {
@@ -101,22 +122,6 @@ namespace DaliControl.Controls
                 {
                     contextPlanElement = WindowTool.Instance.SelectedRoomWindow;
                 }
-
-                // Same rule as for doors: it matches existing room windows and lets the window
-                // under construction and every other element through.
-                exclusionDelegate = editElement =>
-                {
-                    RoomWindowEditElement roomWindowEditElement = editElement as RoomWindowEditElement;
-                    if (roomWindowEditElement != null)
-                    {
-                        if (roomWindowEditElement.RoomWindow == WindowTool.Instance.NewRoomWindow)
-                        {
-                            return false;
-                        }
-                        return true;
-                    }
-                    return false;
-                };
             }
 
             if (contextPlanElement != null)
@@ -560,7 +565,8 @@ namespace DaliControl.Controls
 
         public void UnbindSelection(object bindingPoint)
         {
-            // Releases the main selection for a null point or the highlight selection for
+            // Releases the main selection for a null point, the connections selection for
+            // "FunctionSelectionConnections" or the highlight selection for
             // "FunctionSelectionHighlight"; every other point throws.
             string bindingPointAsString = bindingPoint as string;
             if (bindingPoint == null)
@@ -570,6 +576,14 @@ namespace DaliControl.Controls
                     boundSelection.Changed -= new EventHandler<SelectionChangedEventArgs>(boundSelection_Changed);
                 }
                 boundSelection = null;
+            }
+            else if (bindingPointAsString == "FunctionSelectionConnections")
+            {
+                if (boundFunctionSelectionConnections != null)
+                {
+                    boundFunctionSelectionConnections.Changed -= new EventHandler<SelectionChangedEventArgs>(boundFunctionSelectionConnections_Changed);
+                }
+                boundFunctionSelectionConnections = null;
             }
             else if (bindingPointAsString == "FunctionSelectionHighlight")
             {
