@@ -153,7 +153,7 @@ namespace DaliControl.Controls
                     Manager = barManager,
                     Caption = toolAttribute.CaptionText,
                     ImageIndex = imageIndex,
-                    ButtonStyle = BarButtonStyle.DropDown,
+                    ButtonStyle = BarButtonStyle.Check,
                     GroupIndex = tool.Attribute.GroupKey == ToolGroupEnum.Default_Group_Id ? 1 : (int)tool.Attribute.GroupKey * safetyMargin,
                     Category = barManager.Categories["Werkzeuge"],
                     AllowAllUp = false,
