@@ -208,27 +208,18 @@ namespace DaliControl.Controls
       // Each Before hook raises the tool lock and each After hook lowers it, so the pair must stay
       // balanced; CommandManager_UnExecuted then runs after both undo and redo to refresh the
       // view.
-      CommandManager.Instance.BeforeUndo += (sender, e) =>
+      CommandManager.Instance.BeforeUndo += this.CommandManager_BeforeUndoOrRedo;
+      CommandManager.Instance.AfterUndo += this.CommandManager_AfterUndoOrRedo;
+      CommandManager.Instance.BeforeRedo += this.CommandManager_BeforeUndoOrRedo;
+      CommandManager.Instance.AfterRedo += this.CommandManager_AfterUndoOrRedo;
+      this.Disposed += (sender, e) =>
       {
-        this.BeginUpdate();
-        this.toolEventsLockCount++;
-      };
-      CommandManager.Instance.AfterUndo += (sender, e) =>
-      {
-        this.EndUpdate();
-        this.toolEventsLockCount--;
-        CommandManager_UnExecuted(sender, e);
-      };
-      CommandManager.Instance.BeforeRedo += (sender, e) =>
-      {
-        this.BeginUpdate();
-        this.toolEventsLockCount++;
-      };
-      CommandManager.Instance.AfterRedo += (sender, e) =>
-      {
-        this.EndUpdate();
-        this.toolEventsLockCount--;
-        CommandManager_UnExecuted(sender, e);
+        CommandManager.Instance.BeforeUndo -= this.CommandManager_BeforeUndoOrRedo;
+        CommandManager.Instance.AfterUndo -= this.CommandManager_AfterUndoOrRedo;
+        CommandManager.Instance.BeforeRedo -= this.CommandManager_BeforeUndoOrRedo;
+        CommandManager.Instance.AfterRedo -= this.CommandManager_AfterUndoOrRedo;
+        CommandManager.Instance.MarkerSet -= this.CommandManager_MarkerSet;
+        LightFixtureVisualizationUpdater.LightFixtureVisualizationUpdateCompleted -= this.LightFixtureVisualizationUpdater_LightFixtureVisualizationUpdateCompleted;
       };
       CommandManager.Instance.MarkerSet += this.CommandManager_MarkerSet;
 
@@ -262,6 +253,19 @@ namespace DaliControl.Controls
       // bitmap; the transparent back colour leaves only that bitmap visible.
       this.panelControlDrawing.DoubleBuffered = false;
       this.panelControlDrawing.BackColor = Color.Transparent;
+    }
+
+    private void CommandManager_BeforeUndoOrRedo(object sender, EventArgs e)
+    {
+      this.BeginUpdate();
+      this.toolEventsLockCount++;
+    }
+
+    private void CommandManager_AfterUndoOrRedo(object sender, EventArgs e)
+    {
+      this.EndUpdate();
+      this.toolEventsLockCount--;
+      CommandManager_UnExecuted(sender, e);
     }
 
     private bool _IsUserScrolling;
