@@ -101,6 +101,10 @@ namespace DaliControl.Controls
         /// changes made by code or by selection subscribers raise no further events.
         /// </summary>
         private bool inFocusedNodeChanged;
+        /// <summary>
+        /// Styled fonts made while custom drawing, reused across paints and disposed with the control.
+        /// </summary>
+        private readonly Dictionary<Tuple<string, float, FontStyle>, Font> customDrawFonts = new Dictionary<Tuple<string, float, FontStyle>, Font>();
 
         public StructureTreeBaseControl(TreeType treeType)
         {
@@ -487,7 +491,14 @@ namespace DaliControl.Controls
                 // nothing while painting.
                 if (e.Appearance.Font.Style != eventArgs.Style)
                 {
-                    e.Appearance.Font = new Font(e.Appearance.Font, eventArgs.Style);
+                    var fontKey = Tuple.Create(e.Appearance.Font.Name, e.Appearance.Font.SizeInPoints, eventArgs.Style);
+                    Font styledFont;
+                    if (!this.customDrawFonts.TryGetValue(fontKey, out styledFont))
+                    {
+                        styledFont = new Font(e.Appearance.Font, eventArgs.Style);
+                        this.customDrawFonts[fontKey] = styledFont;
+                    }
+                    e.Appearance.Font = styledFont;
                 }
             }
         }
@@ -1281,6 +1292,12 @@ namespace DaliControl.Controls
 		if (disposing && (components != null)) 
 		{
 			components.Dispose();
+		}
+		if (disposing)
+		{
+			foreach (Font styledFont in customDrawFonts.Values)
+				styledFont.Dispose();
+			customDrawFonts.Clear();
 		}
 		base.Dispose(disposing);
 	}
