@@ -299,7 +299,7 @@ namespace DaliControl.Controls
             // The New Group submenu is emptied and rebuilt on every opening, between BeginUpdate
             // and EndUpdate.
             barSubItemNewGroup.BeginUpdate();
-            barSubItemNewGroup.ItemLinks.Clear();
+            ClearSubItemLinks(barSubItemNewGroup);
             bool anythingAdded = false;
 
             var availableGroupTemplates = TemplateManager.GetAvailableGroupTemplates();
@@ -445,7 +445,7 @@ namespace DaliControl.Controls
 
             bool anythingAdded = false;
             barSubItemNewDevice.BeginUpdate();
-            barSubItemNewDevice.ItemLinks.Clear();
+            ClearSubItemLinks(barSubItemNewDevice);
             // Matching templates are collected first so they can be sorted before any menu item is
             // created.
             List<IVirtualDeviceTemplate> buttonCommandList = new List<IVirtualDeviceTemplate>();
@@ -575,6 +575,20 @@ namespace DaliControl.Controls
             // ExtendedParameterObject.
             buttonItem.Glyph = SymbolImageCollectionCache.Instance.Get(virtualDeviceTemplate.SymbolId, bothStates);
             barSubItemNewDevice.ItemLinks.Add(buttonItem);
+        }
+
+        /// <summary>
+        /// Empties the submenu and removes and disposes the items its links pointed to.
+        /// </summary>
+        private void ClearSubItemLinks(BarSubItem subItem)
+        {
+            List<BarItem> oldItems = subItem.ItemLinks.Cast<BarItemLink>().Select(link => link.Item).ToList();
+            subItem.ItemLinks.Clear();
+            foreach (BarItem oldItem in oldItems)
+            {
+                barManager.Items.Remove(oldItem);
+                oldItem.Dispose();
+            }
         }
 
 
