@@ -120,6 +120,9 @@ namespace DaliControl.Controls
 			renameCommand.Common = (deviceStructureTreeNode != null) ? deviceStructureTreeNode.Device : null;
 			renameCommand.Enabled = e.TreeNode != null && e.TreeNode.CanEditName;
 
+			barCheckItemDeviceIsLinked.Visibility = BarItemVisibility.Never;
+			barCheckItemDeviceIsLinked.Checked = false;
+
 			if (e.TreeNode is DeviceStructureTreeNode)
 			{
 				var sNode = (DeviceStructureTreeNode)e.TreeNode;
