@@ -296,11 +296,15 @@ namespace DaliControl.Controls
                 return;
             if (e.Node == null)
                 return;
+            if (MainForm.Instance.IsIdentifyLocked)
+                return;
             // Stays null for floors and unhandled node kinds, so the plan element delete runs only
             // for rooms, fixtures and devices.
             IPlanElement planElementToRemove = null;
             if (e.Node is FloorStructureTreeNode)
             {
+                if (!UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(DeleteFloorProxyCommand))))
+                    return;
                 FloorStructureTreeNode floorNode = (FloorStructureTreeNode)e.Node;
                 DeleteFloorProxyCommand deleteFloorCommand = new DeleteFloorProxyCommand();
                 deleteFloorCommand.Floor = floorNode.Floor;
@@ -325,6 +329,8 @@ namespace DaliControl.Controls
             }
             if (planElementToRemove != null)
             {
+                if (!UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(DeletePlanElementProxyCommand))))
+                    return;
                 DeletePlanElementProxyCommand deletePlanElementCommand = new DeletePlanElementProxyCommand();
                 // The proxy command receives a list with the single element of the pressed node.
                 deletePlanElementCommand.PlanElements = new List<IPlanElement> { planElementToRemove };
