@@ -78,6 +78,7 @@ namespace DaliControl.Controls
             set
             {
                 readOnly = value;
+                this.Refresh();
             }
         }
 
@@ -446,6 +447,7 @@ namespace DaliControl.Controls
                     switch (i)
                     {
                         case 0:
+                        case 6:
                             r = brightness;
                             g = t;
                             b = p;
