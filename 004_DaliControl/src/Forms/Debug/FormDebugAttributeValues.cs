@@ -1,7 +1,7 @@
 /*
  * Builds one grid row per attribute of an IAttributed object, with the attribute's id, name and
  * declared data type, its current value and the runtime type name of that value. Initialize
- * replaces the grid's data source on every call, and closing only hides the form, so one instance
+ * replaces the grid's data source on every call, and closing by the user only hides the form, so one instance
  * can be refilled and shown again.
  */
 using System.Windows.Forms;
@@ -23,6 +23,8 @@ namespace DaliControl.Forms.Debug
         {
             // Cancelling the close keeps the form and its grid alive, so the same instance can be
             // initialized and shown again.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             Hide();
         }
