@@ -46,6 +46,8 @@ namespace DaliControl.Forms
         Bitmap backgroundPatternImage;
         bool showBackgroundPattern = false;
 
+        Font fontStylePreviewFont;
+
         public DebugSymbolBrowser()
         {
             InitializeComponent();
@@ -160,6 +162,9 @@ namespace DaliControl.Forms
 
             // draw preview 
             g.DrawImage(b, new Point(10, 10));
+            // Single-page renderings without layers belong to the symbol manager's cache.
+            if (pageMode == PageMode.TwoPages || showIndividualLayers)
+                b.Dispose();
         }
 
         private void simpleButtonReload_Click(object sender, EventArgs e)
@@ -197,10 +202,11 @@ namespace DaliControl.Forms
 
         private void checkEditShowLayers_CheckedChanged(object sender, EventArgs e)
         {
-            // Only the panel height depends on this flag here; the layer count comes from the
-            // selected definition.
+            // The panel height, the rendering and the separator ticks depend on this flag; the
+            // layer count comes from the selected definition.
             showIndividualLayers = checkEditShowLayers.Checked;
             UpdatePanelShowSymbolsHeight();
+            panelControlShowSymbols.Refresh();
         }
 
 
@@ -313,7 +319,10 @@ namespace DaliControl.Forms
 
             // Builds a new font from the current one, keeping its family and size and changing
             // only the style.
-            labelControlTextRenderingStylePreview.Appearance.Font = new Font(labelControlTextRenderingStylePreview.Appearance.Font, fs);
+            Font previousFont = fontStylePreviewFont;
+            fontStylePreviewFont = new Font(labelControlTextRenderingStylePreview.Appearance.Font, fs);
+            labelControlTextRenderingStylePreview.Appearance.Font = fontStylePreviewFont;
+            if (previousFont != null) previousFont.Dispose();
             labelControlTextRenderingStylePreview.Appearance.ForeColor = color;
         }
 
@@ -396,6 +405,8 @@ namespace DaliControl.Forms
                     bitmap.Save(saveFileDialog.FileName);
                 }
             }
+            if (checkEditTwoPageMode.Checked || showIndividualLayers)
+                bitmap.Dispose();
         }
 
     }
