@@ -44,6 +44,7 @@ namespace DaliControl.Forms
 		private void FormAddDevice_Load(object sender, EventArgs e)
 		{
 			_textEditMaxDevices.Text = _maxDeviceCount.ToString();
+			UpdateButtons();
 		}
 		#endregion
 
@@ -51,7 +52,7 @@ namespace DaliControl.Forms
 
 		private void UpdateButtons()
 		{
-			// Reevaluated only when the name text changes.
+			// Reevaluated when the dialog loads and when the name text changes.
 			simpleButtonOk.Enabled = ( CheckValidName( NewName ) );
 		}
 
