@@ -228,10 +228,27 @@ namespace DaliControl.Forms
                 for ( int i = Math.Max( 10, numLightPointsAssociated ); i >= 0; i-- )
                 {
                     if ( lightFixtureEditElement.UpdateLightPointPositions( i ) )
+                    {
+                        this.RestoreLightPointPositions( lightFixtureEditElement );
                         return i;
+                    }
                 }
+                this.RestoreLightPointPositions( lightFixtureEditElement );
             };
             return 10;
+        }
+
+        /// <summary>
+        /// Lays the positions out again for the previewed count, or for the element's own count
+        /// when no preview is active.
+        /// </summary>
+        private void RestoreLightPointPositions( LightFixtureEditElement lightFixtureEditElement )
+        {
+            var overrideCount = lightFixtureEditElement.NumLightPointsOverride;
+            if ( overrideCount != null )
+                lightFixtureEditElement.UpdateLightPointPositions( overrideCount.Value );
+            else
+                lightFixtureEditElement.UpdateLightPointPositions();
         }
 
 		#endregion
