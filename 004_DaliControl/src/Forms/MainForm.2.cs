@@ -429,8 +429,9 @@ namespace DaliControl.Forms {
 				// The online check is repeated because this branch only opens the dialog; when the
 				// controller is offline here the view has already been reverted.
 				if (device != null && device.Status == RenteLor.SolrodorControllerDeviceStatus.Connected) {
-					DaliControl.Forms.FormConfigDownload form = new DaliControl.Forms.FormConfigDownload(device);
-					form.ShowDialog(this);
+					using (DaliControl.Forms.FormConfigDownload form = new DaliControl.Forms.FormConfigDownload(device)) {
+						form.ShowDialog(this);
+					}
 				}
 				break;
 			case WorkflowView.Visualize:
