@@ -5,6 +5,7 @@ using DaliControl.Core.Devices;
 using DaliControl.Core.Devices.Commands;
 using DaliControl.Core.Identify;
 using DaliControl.Core.Repository;
+using RalleLio.Devices;
 using RenteLor;
 using Xunit;
 
@@ -53,10 +54,27 @@ namespace DaliControl.Tests.Core
             Assert.Same(ballast, search.SelectedDevice);
         }
 
-        /// <summary>Read in & identify on the RalleLio simulator with its sample installation; the found devices become the identification's devices.</summary>
-        internal static ISyrovioControllerDevice ReadInTheSimulatedInstallation(out bool notAllFound)
+        // P20: a coupler channel whose settings changed on the bus since the last read-in gets the
+        // new settings when it is read in again.
+        [Fact]
+        public void ReadingInAgainTakesTheChangedSettingsOfACouplerChannel()
         {
-            var controller = DaliControl.Tests.RalleLio.SimulatorTests.LoadedController();
+            SampleProject.Build();
+            bool notAllFound;
+            var controller = ReadInTheSimulatedInstallation(out notAllFound);
+            var channel = RepositoryService.GetDeviceRepository().OfType<DaliDevice>().Single(d => d.SolrodorId == "C0001");
+            var installation = ((ISyrovioControllerDeviceSimulator)controller).RealProject;
+            ((XmlElement)installation.SelectSingleNode("//*[@Id='C0001']")).SetAttribute("FeatureId", "7");
+            ((ISyrovioControllerDeviceSimulator)controller).RealProject = installation;
+
+            ReadInTheSimulatedInstallation(out notAllFound, controller);
+            Assert.Equal("7", channel.SolrodorConfigValues["FeatureId"]);
+        }
+
+        /// <summary>Read in & identify on the RalleLio simulator with its sample installation; the found devices become the identification's devices.</summary>
+        internal static ISyrovioControllerDevice ReadInTheSimulatedInstallation(out bool notAllFound, ISyrovioControllerDevice controller = null)
+        {
+            controller = controller ?? DaliControl.Tests.RalleLio.SimulatorTests.LoadedController();
             controller.Open();
             var found = new XmlDocument();
             found.LoadXml("<SolrodorConfig CreatorName='t' ProjectName='p' Date='2024-01-01T00:00:00'><Devices/></SolrodorConfig>");
