@@ -1,7 +1,11 @@
 using System.Linq;
+using DaliControl.Core;
+using DaliControl.Core.DynamicParameterItems;
 using DaliControl.Core.FunctionCheck;
 using DaliControl.Core.Functions.Commands;
 using DaliControl.Core.Groups.Commands;
+using DaliControl.Core.LightFixtures;
+using DaliControl.Core.PlanElements.Commands;
 using DaliControl.Core.Repository;
 using DaliControl.Core.TemplateManager;
 using Xunit;
@@ -62,6 +66,21 @@ namespace DaliControl.Tests.Core
             SampleProject.Commands.Undo();
             Assert.Contains(p.Function, RepositoryService.GetFunctionRepository());
             Assert.Contains(p.Group, p.Stub("ActuatorStub").Groups);
+        }
+
+        // P15: while a function is shown on the plan, a light fixture without light points is
+        // tinted white like any fixture the function does not drive.
+        [Fact]
+        public void FixtureWithoutLightPointsIsWhiteWhileAFunctionIsShown()
+        {
+            var p = SampleProject.Build();
+            var fixture = new LightFixture { Name = "Empty", Placement = new Placement(p.Building, p.Floor, p.Room), Shape = SampleProject.Rectangle(320, 96, 420, 200) };
+            fixture.LightPoints.Resize(0);
+            SampleProject.Commands.Add(new AddPlanElementCommand { NewPlanElement = fixture, ParentBuilding = p.Building });
+            LightFixtureVisualizationUpdater.FunctionBeingVisualized = p.Function;
+            LightFixtureVisualizationUpdater.Update();
+            LightFixtureVisualizationUpdater.FunctionBeingVisualized = null;
+            Assert.Equal(new Color(255, 255, 255), fixture.VisualizationColor);
         }
     }
 }
