@@ -4,10 +4,13 @@ using System.Linq;
 using System.Xml;
 using DaliControl.Core.Devices;
 using DaliControl.Core.Devices.Commands;
+using DaliControl.Core.Functions.Commands;
+using DaliControl.Core.Groups.Commands;
 using DaliControl.Core.Repository;
 using DaliControl.Core.StructureTrees;
 using DaliControl.Core.StructureTrees.Nodes;
 using DaliControl.Core.SyrovioDownload;
+using DaliControl.Core.TemplateManager;
 using DaliControl.Core.Util.Xml;
 using DaliControl.Core.VirtualDevices;
 using RenteLor;
@@ -61,6 +64,28 @@ namespace DaliControl.Tests.Core
             Assert.Equal(0, errors);
             Assert.Equal(2, written.SelectNodes("/SolrodorConfig/Group/Device").Count);
             Assert.Single(written.SelectNodes("/SolrodorConfig/Function"));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void FunctionKeepsItsActuatorsWhenItsLastGroupHasNoFoundDevice()
+        {
+            var p = ReadInAndLink();
+            var unlinked = p.AddDevice("id-Solrodor-VirtDev-Ballast-DevType0", p.Controller.Stubs[0].Children[0].Stubs[0], 240, 112);
+            var addGroup = new AddGroupCommand { Building = p.Building, GroupTemplate = TemplateManager.GetGroupTemplateById("id-SolrodorGenericGroup") };
+            SampleProject.Commands.Add(addGroup);
+            var addMembers = new AddElementsToGroupCommand { GroupCommon = addGroup.NewGroup };
+            addMembers.AddGroupElement(unlinked);
+            SampleProject.Commands.Add(addMembers);
+            SampleProject.Commands.Add(new ConnectElementToFunctionStubCommand { FunctionStub = p.Stub("ActuatorStub"), Connectable = addGroup.NewGroup });
+            SampleProject.Commands.SetMarker("second group");
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+
+            var download = new Download(dir, false);
+            Assert.True(download.StartDownload());
+
+            Assert.Equal(new[] { Download.FunctionError.AddingActuatorError.ToString() }, download.ErrorList.Select(e => e[1]).ToArray());
             Directory.Delete(dir, true);
         }
 
