@@ -38,6 +38,9 @@ namespace DaliControl.Core.Identify
             if (_selectedDevice == null || this._ISyrovioControllerDevice == null || !_isStarted)
                 return;
 
+            if (_thread != null && _thread.IsAlive)
+                StopBlink();
+
             _thread = new Thread(
                 delegate()
                 {
