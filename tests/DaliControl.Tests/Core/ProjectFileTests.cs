@@ -63,6 +63,26 @@ namespace DaliControl.Tests.Core
         }
 
         [Fact]
+        public void ProjectWithAPartInASubfolderOpens()
+        {
+            SampleProject.Build();
+            string before = Describe();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".obvilin");
+            Project.Instance.Save(file);
+            using (var package = System.IO.Packaging.Package.Open(file, FileMode.Open))
+            {
+                var part = package.CreatePart(new Uri("/notes/readme.txt", UriKind.Relative), "text/plain");
+                using (var stream = part.GetStream()) stream.WriteByte(65);
+            }
+            SampleProject.New();
+
+            Project.Instance.Load(file);
+
+            Assert.Equal(before, Describe());
+            File.Delete(file);
+        }
+
+        [Fact]
         public void NewProjectHasOneBuildingWithOneFloor()
         {
             SampleProject.New();
