@@ -110,14 +110,14 @@ namespace Common.FindUnits
             FindUnitsGlobals.LogPathName = DateTime.Now.ToString("yyyy_MM_dd-HH_mm_ss") + string.Format("_Syrovio{0}.csv", "SearchBallasts");
             if (DaliGlobals.LogPathDirectory.Length > 0)
             {
-                FileStream LoggingStream;
                 // FileMode.Create overwrites any file with the same name. The file gets only the
                 // semicolon-separated header row "Time;DALI-Line;Message;".
-                LoggingStream = new FileStream(DaliGlobals.LogPathDirectory + FindUnitsGlobals.LogPathName, FileMode.Create);
-                char Delimiter = ';';
-                string LogData = "Time" + Delimiter + "DALI-Line" + Delimiter + "Message" + Delimiter + Environment.NewLine;
-                LoggingStream.Write(Encoding.UTF8.GetBytes(LogData), 0, Encoding.UTF8.GetByteCount(LogData));
-                LoggingStream.Close();
+                using (FileStream LoggingStream = new FileStream(DaliGlobals.LogPathDirectory + FindUnitsGlobals.LogPathName, FileMode.Create))
+                {
+                    char Delimiter = ';';
+                    string LogData = "Time" + Delimiter + "DALI-Line" + Delimiter + "Message" + Delimiter + Environment.NewLine;
+                    LoggingStream.Write(Encoding.UTF8.GetBytes(LogData), 0, Encoding.UTF8.GetByteCount(LogData));
+                }
             }
 
             // Stops the worker threads of an earlier run before the ports are reset, so a running
@@ -148,12 +148,12 @@ namespace Common.FindUnits
                 // Unlike SearchBallasts, the coupler log name is only set when a log directory is
                 // configured.
                 FindUnitsGlobals.LogPathName = DateTime.Now.ToString("yyyy_MM_dd-HH_mm_ss") + string.Format("_Syrovio{0}.csv", "SearchCouplers");
-                FileStream LoggingStream;
-                LoggingStream = new FileStream(DaliGlobals.LogPathDirectory + FindUnitsGlobals.LogPathName, FileMode.Create);
-                char Delimiter = ';';
-                string LogData = "Time" + Delimiter + "DALI-Line" + Delimiter + "Message" + Delimiter + Environment.NewLine;
-                LoggingStream.Write(Encoding.UTF8.GetBytes(LogData), 0, Encoding.UTF8.GetByteCount(LogData));
-                LoggingStream.Close();
+                using (FileStream LoggingStream = new FileStream(DaliGlobals.LogPathDirectory + FindUnitsGlobals.LogPathName, FileMode.Create))
+                {
+                    char Delimiter = ';';
+                    string LogData = "Time" + Delimiter + "DALI-Line" + Delimiter + "Message" + Delimiter + Environment.NewLine;
+                    LoggingStream.Write(Encoding.UTF8.GetBytes(LogData), 0, Encoding.UTF8.GetByteCount(LogData));
+                }
             }
 
             if (scanThread != null)
