@@ -161,5 +161,16 @@ namespace DaliControl.Tests.DaliProfessional
             Assert.Equal(2, coupler.channel);
             Assert.Equal(17, coupler.cmdValue);
         }
+
+        [Fact]
+        public void SixteenBitReplyWithoutHighByteKeepsOnlyTheLowByte()
+        {
+            // stored as InputChannel stores a reply pair: the high byte query timed out, the low byte answered
+            ValidUInt16 value = new ValidUInt16();
+            value.ValidWert = 0x1234;
+            value.ClearSetReplayHigh(TypeReply.Timeout, 0, false);
+            value.SetReplayLow(TypeReply.Value, 0x56);
+            Assert.Equal(0x56, value.Wert);
+        }
     }
 }
