@@ -51,6 +51,7 @@ namespace DaliControlGear
 		/// Ueber searchCancel kann die aktuelle Suche nach Geraeten abgebrochen werden
 		/// </summary>
 		bool searchCancel;
+		bool searchRunning;
 		/// <summary>
 		/// Blocks answered so far and the total expected; each selected line gives eight blocks of
 		/// eight addresses.
@@ -230,6 +231,7 @@ namespace DaliControlGear
 			this.progress.SetStepCount(0, this.searchStepCount);
 			this.progress.Start();
 			searchCancel = false;
+			searchRunning = true;
 			/* Query Control Gear: 0xA!
 			 * Das Geraet antwortet mit seiner kurzen Adresse.
 			 * Jedes Geraet kann den Befehl sehen der wird in der 2. Runde abgefragt.
@@ -255,6 +257,7 @@ namespace DaliControlGear
 			}
 			else
 			{
+                this.searchRunning = false;
                 this.progress.Finished();
                 this.progress.OnCancelProgress -= this.dlgSearchCancelProgressEventHandler;
 			}
@@ -265,6 +268,7 @@ namespace DaliControlGear
 		{
 			if (inAnyCase)
 			{
+				this.searchCancel = true;
 				this.SearchFinished(false);
 			}
 			else
@@ -366,6 +370,11 @@ namespace DaliControlGear
 		/// </summary>
 		private void SearchFinished(bool ok)
 		{
+			if (!this.searchRunning)
+			{
+				return;
+			}
+			this.searchRunning = false;
 			this.progress.Finished();
 			if (this.searchResult != null)
 			{
