@@ -145,6 +145,7 @@ namespace DaliInputDevice
     }
 
     bool searchCancel;
+    bool searchRunning;
     uint searchActualStep;
     uint searchStepCount;
     ScanResultEventHandler searchResult;
@@ -174,6 +175,7 @@ namespace DaliInputDevice
       progress.Start();
 
       searchCancel = false;
+      searchRunning = true;
 
       // The first block covers addresses 0 to 7. The tag holds the block's first address so that
       // the result handler knows which addresses the eight replies belong to.
@@ -189,7 +191,9 @@ namespace DaliInputDevice
 
       if ( daliPortContainer.SendDaliSequence ( daliSequence, portMask ) != 0 ) return true;
 
+      searchRunning = false;
       progress.Finished();
+      progress.OnCancelProgress -= this.dlgSearchCancelProgressEventHandler;
 
       return false;
     }
@@ -200,8 +204,8 @@ namespace DaliInputDevice
     /// </summary>
     public void SearchCancel(  bool inAnyCase )
     {
+      searchCancel = true;
       if ( inAnyCase ) SearchFinished ( false );
-      else  searchCancel = true;
     }
 
     /// <summary>
@@ -279,6 +283,8 @@ namespace DaliInputDevice
 
     private void SearchFinished ( bool ok )
     {
+      if ( !searchRunning ) return;
+      searchRunning = false;
       progress.Finished();
 
       // During Scan this callback is StartScanAfterSearch, which continues into the scan on
