@@ -273,7 +273,7 @@ namespace DaliCommunication
 
 			for (int i = 0; i < tmpLength; i++)
 			{
-				if ((i + (tmpAddress - address)) >= data.Length) { return; }
+				if ((i + (tmpAddress - address)) >= data.Length) { Finished(false, TypeDiskError.ReadWrongAnswer); return; }
 				data[i + (tmpAddress - address)] = package[i + 7];
 			}
 

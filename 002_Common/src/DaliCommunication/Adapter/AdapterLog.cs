@@ -394,7 +394,7 @@ namespace DaliCommunication.Adapter
 					s.Append("Query Size]");
 					return s.ToString();
 				default:
-					s.Append("Error");
+					s.Append("Error]");
 					return s.ToString();
 			}
 			s.Append("Address: ");
