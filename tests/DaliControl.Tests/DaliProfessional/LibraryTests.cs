@@ -123,6 +123,33 @@ namespace DaliControl.Tests.DaliProfessional
         }
 
         [Fact]
+        public void ScanOfALineReportsItsEndOnce()
+        {
+            ControlGear gear = SimulatedDevices.Devices[0].Bus.Lines[3].Gear[0];
+            byte shortAddress = gear.ShortAddress;
+            gear.ShortAddress = 0;
+            try
+            {
+                ControllerDeviceTests.WithDevice(device =>
+                {
+                    DaliUnit_Professional_4P_4R unit = (DaliUnit_Professional_4P_4R)((SyrovioControllerDevice)device).DaliUnit;
+                    DataItemDiscriptorList items = new DataItemDiscriptorList();
+                    items.AddItem("levelMax");
+                    int reports = 0;
+                    ManualResetEvent done = new ManualResetEvent(false);
+                    Assert.True(unit.controlGearContainer.Scan(8, items, ok => { Interlocked.Increment(ref reports); done.Set(); }));
+                    Assert.True(done.WaitOne(30000));
+                    Thread.Sleep(500);
+                    Assert.Equal(1, reports);
+                });
+            }
+            finally
+            {
+                gear.ShortAddress = shortAddress;
+            }
+        }
+
+        [Fact]
         public void RelaysAreSwitchedByTextCommands()
         {
             ControllerDeviceTests.WithDevice(device =>
