@@ -150,6 +150,21 @@ namespace DaliControl.Tests.DaliProfessional
         }
 
         [Fact]
+        public void CancelledSearchOnAllLinesReportsOnce()
+        {
+            ControllerDeviceTests.WithDevice(device =>
+            {
+                InputChannelContainer channels = ((DaliUnit_Professional_4P_4R)((SyrovioControllerDevice)device).DaliUnit).inputChannelContainer;
+                List<bool> reports = new List<bool>();
+                Assert.True(channels.Search(0xF, ok => { lock (reports) reports.Add(ok); }));
+                channels.Progress.CancelAction();
+                Thread.Sleep(2000);
+                lock (reports)
+                    Assert.Equal(new[] { false }, reports);
+            });
+        }
+
+        [Fact]
         public void RelaysAreSwitchedByTextCommands()
         {
             ControllerDeviceTests.WithDevice(device =>
