@@ -165,6 +165,22 @@ namespace DaliControl.Tests.DaliProfessional
         }
 
         [Fact]
+        public void AnswerBlockCompletesTheSequenceOnlyWithTheLastReply()
+        {
+            List<TypeSequenceResult> results = new List<TypeSequenceResult>();
+            DaliSequence sequence = new DaliSequence((port, result, s) => results.Add(result));
+            for (byte level = 160; level < 163; level++)
+                sequence.AddTwoByteCommand(0x01, level);
+            // as the adapter sends them: type, port, count, first index, 0, 0, then type and value per reply
+            byte block = (byte)TypeDaliSequenceStepType.AnswerBlock, value = (byte)Common.TypeReply.Value;
+            Assert.False(sequence.SetAnswer(new DaliSequenceStep(new byte[] { block, 0, 2, 0, 0, 0, value, 100, value, 254 }, 0)));
+            Assert.Empty(results);
+            Assert.True(sequence.SetAnswer(new DaliSequenceStep(new byte[] { block, 0, 1, 2, 0, 0, value, 1 }, 0)));
+            Assert.Equal(TypeSequenceResult.Ok, Assert.Single(results));
+            Assert.Equal(1, sequence.GetReplyValue(2));
+        }
+
+        [Fact]
         public void RelaysAreSwitchedByTextCommands()
         {
             ControllerDeviceTests.WithDevice(device =>
