@@ -322,11 +322,12 @@ namespace Professional
             RegulationGeometryFactor = (int)(iVal & maskRegulationGeometryFactor);
 
             // read param1 for special mode
-            iVal = reader.ReadAttrInt("RegulationParam1", iVal);
-            // A zero Param1 leaves both fields unchanged. For 8126764 the low 16 bits give 300 and
-            // the high 16 bits give 124; the & with 0xFFFF0000 is done in long arithmetic, so a
-            // packed value whose top bit makes iVal negative still yields its upper 16 bits.
-            if (0 != iVal)
+            iVal = reader.ReadAttrInt("RegulationParam1", 0);
+            // A zero or -1 Param1, or a missing one, leaves both fields unchanged. For 8126764 the
+            // low 16 bits give 300 and the high 16 bits give 124; the & with 0xFFFF0000 is done in
+            // long arithmetic, so a packed value whose top bit makes iVal negative still yields its
+            // upper 16 bits.
+            if (0 != iVal && -1 != iVal)
             {
                 RegulationSensorResult = (ushort)(iVal & 0xFFFF);
                 RegulationArcPower255Prozent = (ushort)((iVal & 0xFFFF0000) >> 16);
