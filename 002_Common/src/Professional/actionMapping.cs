@@ -79,7 +79,7 @@ namespace Professional
       bool result = false;
       foreach (unitInRoomCoupler couplerElem in couplers)
       {
-        if (couplerElem != null)
+        if (couplerElem != null && couplerElem.coupler != null)
         {
           if (string.Compare(couplerElem.coupler.name, parCoupler, true) == 0)
           {
@@ -396,7 +396,7 @@ namespace Professional
 
       foreach (unitInRoomCoupler coupElem in Couplers)
       {
-        if (coupElem.coupler.isPir())
+        if (coupElem.coupler != null && coupElem.coupler.isPir())
         {
           if (coupElem.coupler.state == unit.unitState.Enabled)
           {
