@@ -295,5 +295,32 @@ namespace DaliControl.Tests.DaliProfessional
                 Assert.Empty(Application.OpenForms.OfType<SyrovioForm>());
             });
         }
+
+        [Fact]
+        public void CouplerEntryWithoutADeviceIsSkippedByLoadAndDownload()
+        {
+            WithDevice(device =>
+            {
+                XmlDocument found = Search(device);
+                byte[][] images = new byte[2][];
+                for (int k = 0; k < 2; k++)
+                {
+                    // the second time the function also names a coupler that is not among the devices
+                    XmlDocument doc = (XmlDocument)found.Clone();
+                    XmlDocumentFragment function = doc.CreateDocumentFragment();
+                    function.InnerXml = "<Group Id='G1' Name='Room'><Device IdRef='" + IdOf(doc, "//Port[@PortNumber='0']/Ballast") + "'/></Group>"
+                        + "<Function Id='F1' Name='Switch'><Group IdRef='G1'/>" + (k == 1 ? "<Coupler IdRef='removed'/>" : "")
+                        + "<Coupler IdRef='" + IdOf(doc, "//Coupler[@Type='PushButton']") + "'/>"
+                        + "<Action Id='A1' Type='ShortPress' Name='On'><ActionItem Id='I1' Action='On'/></Action></Function>";
+                    doc.DocumentElement.AppendChild(function);
+                    device.Project = doc;
+                    Array.Clear(SimulatedDevices.Devices[0].Memory, 0, SimulatedDevices.Devices[0].Memory.Length);
+                    ISyrovioProjectError[] errors;
+                    device.Configuration.CompileAndLoadToDevice(out errors);
+                    images[k] = (byte[])SimulatedDevices.Devices[0].Memory.Clone();
+                }
+                Assert.Equal(images[0], images[1]);
+            });
+        }
     }
 }
