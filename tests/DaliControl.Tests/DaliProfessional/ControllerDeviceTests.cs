@@ -322,5 +322,28 @@ namespace DaliControl.Tests.DaliProfessional
                 Assert.Equal(images[0], images[1]);
             });
         }
+
+        [Fact]
+        public void RegulationOfAFunctionSurvivesTheProjectRoundTrip()
+        {
+            WithDevice(device =>
+            {
+                XmlDocument doc = Search(device);
+                string ballast = IdOf(doc, "//Port[@PortNumber='0']/Ballast");
+                XmlDocumentFragment function = doc.CreateDocumentFragment();
+                function.InnerXml = "<Group Id='G1' Name='Room'><Device IdRef='" + ballast + "'/></Group>"
+                    + "<Function Id='F1' Name='Regulation'><Group IdRef='G1'/><Coupler IdRef='" + IdOf(doc, "//Coupler[@Type='PushButton']") + "'/>"
+                    + "<Action Id='A1' Type='ShortPress' Name='Regulate'><ActionItem Id='I1' Action='On' Type='Regulation' ReferenceBallast='" + ballast
+                    + "' Sensor='" + IdOf(doc, "//Coupler[@Type='BrightnessSensor']") + "' RegulationDaylightCorrection='5'/></Action></Function>";
+                doc.DocumentElement.AppendChild(function);
+                device.Project = doc;
+                // the project as the device writes it (no sensor result and arc power yet: RegulationParam1 -1) is loaded again
+                device.Project = device.Project;
+                professionalRegulation regulation = ((SyrovioControllerDevice)device).Cfg.AmList[0].RegulationSettings;
+                Assert.Equal(5, regulation.RegulationGeometryFactor);
+                Assert.Equal(0, regulation.RegulationSensorResult);
+                Assert.Equal(0, regulation.RegulationArcPower255Prozent);
+            });
+        }
     }
 }
