@@ -345,5 +345,26 @@ namespace DaliControl.Tests.DaliProfessional
                 Assert.Equal(0, regulation.RegulationArcPower255Prozent);
             });
         }
+
+        [Fact]
+        public void DownloadAfterACancelledOneReportsNoError()
+        {
+            WithDevice(device =>
+            {
+                device.Project = Search(device);
+                bool cancel = true;
+                string upload = Common.Resource.GetString("IDS_Upload");
+                // the user cancels the first download while it uploads
+                device.Configuration.CompileAndLoadToDeviceProgressInfo += (style, current, maximum, message, cancelPossible) =>
+                    cancel && message == upload ? ProgressInfoResult.Cancel : ProgressInfoResult.Continue;
+                ISyrovioProjectError[] errors;
+                device.Configuration.CompileAndLoadToDevice(out errors);
+                Assert.Equal(SolrodorProjectError.UploadError, ((SyrovioProjectError)Assert.Single(errors)).Error);
+                cancel = false;
+                device.Configuration.CompileAndLoadToDevice(out errors);
+                Assert.Null(errors);
+                Assert.True(SimulatedDevices.Devices[0].ProgramRunning);
+            });
+        }
     }
 }
