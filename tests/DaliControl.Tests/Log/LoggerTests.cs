@@ -21,6 +21,8 @@ namespace DaliControl.Tests.Log
             {
                 Logger.SLogByLine(TraceLevel.Error, "Test.cs", 12, "Module", "broken {0}", 42);
                 Logger.SLogByLine(TraceLevel.Info, "Test.cs", 13, "Module", "chatter");
+                // An argument that is null does not keep the message out of the file.
+                Logger.SLogByLine(TraceLevel.Error, "Test.cs", 14, "Module", "no answer from", "port 1", null);
                 Logger.Close();
             }
             finally
@@ -30,6 +32,7 @@ namespace DaliControl.Tests.Log
             string text = File.ReadAllText(path);
             Assert.Contains("broken 42", text);
             Assert.DoesNotContain("chatter", text);
+            Assert.Contains("no answer from", text);
         }
 
         // L3/L4: an existing log file becomes name.old.ext; an error writes the buffered messages
