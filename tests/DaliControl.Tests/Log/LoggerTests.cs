@@ -35,6 +35,19 @@ namespace DaliControl.Tests.Log
             Assert.Contains("no answer from", text);
         }
 
+        // The trace log file holds what was traced once the program closes it.
+        [Fact]
+        public void TraceLogHoldsTheTracedTextAfterDispose()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "DaliControlTests", "trace-" + System.Guid.NewGuid() + ".txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (new InitTraceLogging(path, true))
+            {
+                Trace.WriteLine("project closed");
+            }
+            Assert.Contains("project closed", File.ReadAllText(path));
+        }
+
         // L3/L4: an existing log file becomes name.old.ext; an error writes the buffered messages
         // that led to it (the oldest dropped past the limit) into the error file.
         [Fact]
