@@ -359,6 +359,10 @@ namespace DaliControl.Controls
             if (e.Node == null) 
                 return;
 
+            if (MainForm.Instance.IsIdentifyLocked ||
+                !UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(DeleteGroupCommand))))
+                return;
+
             if (e.Node is GroupStructureTreeNode)
             {
                 GroupStructureTreeNode gsn = (GroupStructureTreeNode)e.Node;
@@ -603,6 +607,10 @@ namespace DaliControl.Controls
                 return;
 
             if (e.Node == null) 
+                return;
+
+            if (MainForm.Instance.IsIdentifyLocked ||
+                !UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(DeletePlanElementProxyCommand))))
                 return;
 
             VirtualDeviceStructureTreeNode gsn = e.Node as VirtualDeviceStructureTreeNode;
