@@ -506,12 +506,15 @@ namespace DaliControl.Controls
 
 			if (e.Node == null) return;
 
+			if (Forms.MainForm.Instance.IsIdentifyLocked) return;
+
 			var testNodeFunction = e.Node as FunctionStructureTreeNode;
 			var testNodeGroup = e.Node as FunctionTreeGroupStructureTreeNode;
 			var testNodeVirtualDevice = e.Node as FunctionTreeVirtualDeviceStructureTreeNode;
 
 			if (testNodeFunction != null)
 			{
+				if (!UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(DeleteFunctionProxyCommand)))) return;
 				IFunction function = ((FunctionStructureTreeNode)e.Node).Function;
 				IRepository<IBuilding> repository = RepositoryService.GetBuildingRepository();
 				// As in the context menu, the function is deleted from the first building in the
@@ -523,6 +526,7 @@ namespace DaliControl.Controls
 			}
 			else if (testNodeGroup != null)
 			{
+				if (!UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(DisconnectGroupFromFunctionStubCommand)))) return;
 				IGroupCommon groupCommon = ((FunctionTreeGroupStructureTreeNode)e.Node).GroupCommon;
 				IFunctionStub functionStub = (e.Node.Parent as FunctionStubStructureTreeNode).FunctionStub;
 				CommandManager.Instance.Add(new DisconnectGroupFromFunctionStubCommand
@@ -531,6 +535,7 @@ namespace DaliControl.Controls
 			}
 			else if (testNodeVirtualDevice != null)
 			{
+				if (!UserLevelChecks.RequiredUserLevelSatisfied(RequiredCommandUserLevelService.GetRequiredCommandUserLevel(typeof(DisconnectVirtualDeviceFromFunctionStubCommand)))) return;
 				IVirtualDevice virtualDevice = ((FunctionTreeVirtualDeviceStructureTreeNode)e.Node).Device;
 				IFunctionStub functionStub = (e.Node.Parent as FunctionStubStructureTreeNode).FunctionStub;
 				CommandManager.Instance.Add(new DisconnectVirtualDeviceFromFunctionStubCommand
