@@ -2,7 +2,7 @@
  * Flattens the property-page tree of a root, its tab pages, their groups and the groups' items
  * into a flat list of Node rows. The rows are linked by Index and ParentIndex, which the tree list
  * rebuilds into a hierarchy. Each Node reads its PPBase whenever a property is fetched, so the
- * displayed state is never copied. Closing only hides the form, so Initialize can refill the same
+ * displayed state is never copied. Closing by the user only hides the form, so Initialize can refill the same
  * instance.
  */
 using System.Collections.Generic;
@@ -28,6 +28,8 @@ namespace DaliControl.Forms.Debug
 
         private void FormDebugPP_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             Hide();
         }
