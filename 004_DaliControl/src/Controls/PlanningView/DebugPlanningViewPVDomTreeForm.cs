@@ -1,7 +1,7 @@
 /*
  * Keeps one debug window that shows the planning view's element tree in a WPF control hosted
  * through an ElementHost. The window is created lazily on the first read of Instance. FillTree
- * passes each new tree to the hosted control. Closing only hides the window, so the same instance,
+ * passes each new tree to the hosted control. Closing by the user only hides the window, so the same instance,
  * and the tree it shows, stays in use for the rest of the run.
  */
 namespace DaliControl.Controls.PlanningView {
@@ -37,6 +37,8 @@ namespace DaliControl.Controls.PlanningView {
 		/// again.
 		/// </summary>
 		private void DebugPlanningViewEditElementsForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			this.Hide();
 			e.Cancel = true;
 		}
