@@ -344,9 +344,11 @@ namespace DaliControl.Forms
         /// </summary>
         private void barButtonItem2_ItemClick_1(object sender, ItemClickEventArgs e)
         {
-            FormConfigDownload frm = new FormConfigDownload(DeviceReader.Instance.GetPrimaryDevice());
-            frm.OpenImportFileDialog = true;
-            frm.ShowDialog(this);
+            using (FormConfigDownload frm = new FormConfigDownload(DeviceReader.Instance.GetPrimaryDevice()))
+            {
+                frm.OpenImportFileDialog = true;
+                frm.ShowDialog(this);
+            }
         }
 
         /// <summary>
@@ -373,9 +375,11 @@ namespace DaliControl.Forms
         /// </summary>
         private void barButtonItem2_ItemClick_2(object sender, ItemClickEventArgs e)
         {
-            FormConfigDownload frm = new FormConfigDownload(DeviceReader.Instance.GetPrimaryDevice());
-            frm.OpenImportFileDialog = true;
-            frm.ShowDialog(this);
+            using (FormConfigDownload frm = new FormConfigDownload(DeviceReader.Instance.GetPrimaryDevice()))
+            {
+                frm.OpenImportFileDialog = true;
+                frm.ShowDialog(this);
+            }
         }
 
         #region Test Projects
