@@ -136,6 +136,19 @@ namespace DaliControl.Tests.Controls
         }
 
         [Fact]
+        public void ZoomToolDragBackToItsStartLeavesTheZoom()
+        {
+            New();
+            On(() => PlanView.ZoomFactor = new DaliControl.Controls.PlanningView.ZoomFactor(1f));
+            Use(ZoomTool.Instance);
+            Press(96, 96);
+            Move(256, 208);
+            Move(96, 96);
+            Release(96, 96);
+            Assert.Equal(1f, On(() => PlanView.ZoomFactor.Factor));
+        }
+
+        [Fact]
         public void LineColourOfTheSelectionIsSetAndUndone()
         {
             IRoom room = TwoRooms()[0];
