@@ -107,5 +107,27 @@ namespace DaliControl.Tests.Controls
             Undo();
             Assert.Equal(2, All<IRoom>().Length);
         }
+
+        [Fact]
+        public void DeleteKeyInTheRoomsTreeDeletesNothingWhileIdentifyIsLocked()
+        {
+            New();
+            Use(RectangleRoomTool.Instance);
+            Drag(96, 96, 304, 304);
+            Use(ArrowTool.Instance);
+            var tree = Trees.GetTreeControl(TreeType.Rooms);
+            On(() => Trees.CurrentTreeType = TreeType.Rooms);
+            Click(96, 200);
+            On(() => ProgramWindow.Form.BeginIdentifyLock());
+            try
+            {
+                TreeKey(tree, System.Windows.Forms.Keys.Delete);
+            }
+            finally
+            {
+                On(() => ProgramWindow.Form.EndIdentifyLock());
+            }
+            Assert.Single(All<IRoom>());
+        }
     }
 }
