@@ -1302,11 +1302,13 @@ namespace Professional
             if (SyrovioControllerDevice.LogFileDirectory.Length != 0)
             {
                 // Append string to logfile:
-                logfile = new FileStream(SyrovioControllerDevice.LogFileDirectory + logname, FileMode.Append);
-                // The UTF-8 byte count is computed separately to match the encoded array, because
-                // a character can take more than one byte.
-                logfile.Write(Encoding.UTF8.GetBytes(str), 0, Encoding.UTF8.GetByteCount(str));
-                logfile.Close();
+                using (logfile = new FileStream(SyrovioControllerDevice.LogFileDirectory + logname, FileMode.Append))
+                {
+                    // The UTF-8 byte count is computed separately to match the encoded array, because
+                    // a character can take more than one byte.
+                    logfile.Write(Encoding.UTF8.GetBytes(str), 0, Encoding.UTF8.GetByteCount(str));
+                    logfile.Close();
+                }
             }
         }
 
