@@ -438,8 +438,10 @@ namespace DaliControl.Forms
             var lightFixtureRepository = RepositoryService.GetLightFixtureRepository();
             foreach (ILightFixture lightFixture in lightFixtureRepository)
             {
-                ColorEditForm form = new ColorEditForm();
-                form.ShowDialog();
+                using (ColorEditForm form = new ColorEditForm())
+                {
+                    form.ShowDialog();
+                }
             }
         }
 
@@ -562,8 +564,10 @@ namespace DaliControl.Forms
         /// </summary>
         DialogResult ShowHelpMessageBoxFunc(string caption, string message, string helpId, HelpMessageBoxForm.MessageBoxType type, bool bShowCancel)
         {
-            HelpMessageBoxForm helpMessageBoxForm = new HelpMessageBoxForm( caption,  message,  helpId,  type,  bShowCancel);
-            return helpMessageBoxForm.ShowDialog(this);
+            using (HelpMessageBoxForm helpMessageBoxForm = new HelpMessageBoxForm( caption,  message,  helpId,  type,  bShowCancel))
+            {
+                return helpMessageBoxForm.ShowDialog(this);
+            }
         }
 
         #endregion commandManager_
