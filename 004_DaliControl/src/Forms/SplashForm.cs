@@ -216,6 +216,7 @@ namespace DaliControl.Forms
 				{
 					// Windows Forms needs an STA thread. The UI culture is copied so the splash
 					// loads the same localized resources as the caller.
+					splashFormCreated = false;
 					splashThread = new Thread(delegate()
 					{
 						instance = new SplashForm();
