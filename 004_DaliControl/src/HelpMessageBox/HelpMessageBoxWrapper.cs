@@ -28,8 +28,8 @@ namespace DaliControl.HelpMessageBox
 		{ 
 			if (_mainForm == null)
 			{
-				var helpMessageBoxForm = new HelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Error, false);
-				return helpMessageBoxForm.ShowDialog();
+				using (var helpMessageBoxForm = new HelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Error, false))
+					return helpMessageBoxForm.ShowDialog();
 			}
 			return _mainForm.InvokeHelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Error, false);
 		}
@@ -37,8 +37,8 @@ namespace DaliControl.HelpMessageBox
 		{
 			if (_mainForm == null)
 			{
-				var helpMessageBoxForm = new HelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Info, false);
-				return helpMessageBoxForm.ShowDialog();
+				using (var helpMessageBoxForm = new HelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Info, false))
+					return helpMessageBoxForm.ShowDialog();
 			}
 			return _mainForm.InvokeHelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Info, false);
 		}
@@ -49,8 +49,8 @@ namespace DaliControl.HelpMessageBox
 		{
 			if (_mainForm == null)
 			{
-				var helpMessageBoxForm = new HelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Info, true);
-				return helpMessageBoxForm.ShowDialog();
+				using (var helpMessageBoxForm = new HelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Info, true))
+					return helpMessageBoxForm.ShowDialog();
 			}
 			return _mainForm.InvokeHelpMessageBoxForm(caption, message, helpId, HelpMessageBoxForm.MessageBoxType.Info, true);
 		}
