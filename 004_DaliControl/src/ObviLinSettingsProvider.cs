@@ -63,6 +63,7 @@ namespace DaliControl
             }
             catch(Exception e)
             { 
+                Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Error, e, "saving the user settings failed");
             }
 
         }
@@ -89,7 +90,7 @@ namespace DaliControl
         {
             if (!IsUserScopedProperty(setting))
             {
-                return setting.DefaultValue.ToString();
+                return (setting.DefaultValue != null) ? setting.DefaultValue.ToString() : "";
             }
 
             String ret = "";
