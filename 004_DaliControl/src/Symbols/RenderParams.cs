@@ -61,7 +61,9 @@ namespace DaliControl.Symbols
 
         public object Clone()
         {
-            return new RenderParams(parameterObject, definition, pageMode, targetSize2);
+            RenderParams clone = new RenderParams(parameterObject, definition, pageMode, targetSize2);
+            clone.showIndividualLayers = showIndividualLayers;
+            return clone;
         }
     }
 }
