@@ -36,6 +36,7 @@ namespace DaliControl.Symbols
                     g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
                     g.DrawImage(bmp, new Rectangle(0, 0, renderParams.TargetSize2.Width, renderParams.TargetSize2.Height));
                 }
+                bmp.Dispose();
                 bmp = retBmp;
             }
             return bmp;
