@@ -91,7 +91,7 @@ namespace ExprLib
                     typeof(object),
                     new Type[] { typeof(Dictionary<string, object>) },
                     runnerType);
-            method.DefineParameter(0, ParameterAttributes.In, "values");
+            method.DefineParameter(1, ParameterAttributes.In, "values");
 
             ILGenerator il = method.GetILGenerator();
 
