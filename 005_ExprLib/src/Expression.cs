@@ -114,7 +114,7 @@ namespace ExprLib
 
             foreach (PropertyInfo pi in varObjectType.GetProperties())
             {
-                if (pi.CanRead)
+                if (pi.CanRead && pi.GetIndexParameters().Length == 0)
                 {
                     Type exprType;
                     System.Type fieldType = pi.PropertyType;
