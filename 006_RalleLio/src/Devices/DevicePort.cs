@@ -115,13 +115,16 @@ namespace RalleLio.Devices
             {
                 // Status reads and writes take the controller lock so they cannot interleave with
                 // list changes made under the same lock.
+                if (LockObj != null)
                 lock(LockObj)
                 {
                     return _solrodorPortStatus;
                 }
+                return _solrodorPortStatus;
             }
             set
             {
+                if (LockObj != null)
                 lock(LockObj)
                 {
                     _solrodorPortStatus = value;
