@@ -34,7 +34,8 @@ namespace RalleLio.Devices
                         DevicePort port = ports[i];
                         // The array position i, not DevicePort.PortNumber, becomes the row's Port
                         // value: with ports {A, B}, B's devices show Port 1.
-                        port.FillGridViewDeviceList(this, device.DeviceIndex, i);
+                        if (port != null)
+                            port.FillGridViewDeviceList(this, device.DeviceIndex, i);
                     }
                 }
             }
