@@ -99,7 +99,7 @@ namespace RalleLio
 
         public void Show()
         {
-            if(_gui != null)
+            if(_gui != null && _gui.IsDisposed)
             {
                 CreateThreadedForm();
             }
@@ -118,7 +118,7 @@ namespace RalleLio
         delegate void SetDataSourceDelegate(GridViewDeviceList data);
         public void SetDataSource(GridViewDeviceList data)
         {
-            if (_gui != null)
+            if (_gui != null && _gui.IsHandleCreated)
             {
                 // From another thread this calls the same method again through Invoke, which
                 // blocks until it runs on the form's thread, where InvokeRequired is false and the
@@ -133,7 +133,7 @@ namespace RalleLio
         delegate void ClearGuiListDelegate();
         public void ClearGuiList()
         {
-            if (_gui != null)
+            if (_gui != null && _gui.IsHandleCreated)
             {
                 // The null argument array matches the parameterless delegate.
                 if (_gui.InvokeRequired)
@@ -146,7 +146,7 @@ namespace RalleLio
         delegate void RefreshDelegate();
         public void RefreshGrids()
         {
-            if (_gui != null)
+            if (_gui != null && _gui.IsHandleCreated)
             {
                 if (_gui.InvokeRequired)
                     _gui.Invoke(new RefreshDelegate(RefreshGrids), null);
