@@ -109,7 +109,8 @@ namespace RalleLio
         {
             get
             {
-                return _gui != null && _gui.Visible;
+                // A form still being built on its thread counts, so it is not built twice.
+                return _gui == null || !_gui.IsDisposed;
             }
         }
 
