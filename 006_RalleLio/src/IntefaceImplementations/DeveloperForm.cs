@@ -39,6 +39,7 @@ namespace RalleLio.IntefaceImplementations
             {
                 _textBoxFileToReturnOnSearchDevices.Text = dlg.FileName;
             }
+            dlg.Dispose();
         }
 
         #endregion
