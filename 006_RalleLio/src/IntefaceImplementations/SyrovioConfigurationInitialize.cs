@@ -74,7 +74,7 @@ namespace RalleLio.IntefaceImplementations
                 // this device's real project.
                 DoProgress(0, 100, Resources.SearchMergeCopyDoc, false);
 
-                CopyXml(config, _device.RealProject);
+                if (config != null) CopyXml(config, _device.RealProject);
 
                 DoProgress(100, 100, Resources.SearchMergeCopyDoc, false);
             }
