@@ -183,11 +183,13 @@ namespace RalleLio.IntefaceImplementations
             System.Threading.Thread.Sleep(50);
             // Each read replaces the previously loaded image.
             _firmware = new MemoryStream();
-            FileStream fstr = new FileStream(sFilePath, FileMode.Open, FileAccess.Read);
-            // Under .NET Framework 3.5, Stream has no CopyTo of its own, so this call binds to the
-            // Stream-to-MemoryStream extension below, the closest match for a MemoryStream target.
-            fstr.CopyTo(_firmware);
-            fstr.Close();
+            using (FileStream fstr = new FileStream(sFilePath, FileMode.Open, FileAccess.Read))
+            {
+                // Under .NET Framework 3.5, Stream has no CopyTo of its own, so this call binds to the
+                // Stream-to-MemoryStream extension below, the closest match for a MemoryStream target.
+                fstr.CopyTo(_firmware);
+                fstr.Close();
+            }
             if (_fileFirmwareInfo == null)
             {
                 _fileFirmwareInfo = new SyrovioFirmwareInfo();
