@@ -118,9 +118,10 @@ namespace RalleLio
         {
             if (_innerSimulator != null)
             {
-                // The inner singleton is reset, but this field keeps the old object, so later
-                // calls on this Simulator still go to it rather than to a newly created one.
+                // The inner singleton is reset and this field is cleared, so later calls on this
+                // Simulator fetch a newly created one.
                 _innerSimulator.Cleanup();
+                _innerSimulator = null;
             }
         }
 
@@ -135,7 +136,9 @@ namespace RalleLio
         {
             if (!_isDisposed)
             {
-                DisposeCore();
+                // The shared inner singleton may still be in use elsewhere, so it is not disposed
+                // from the finalizer thread.
+                _isDisposed = true;
             }
         }
 
