@@ -265,7 +265,7 @@ namespace RalleLio
             try
             {
                 gridView1.ClearGrouping();
-                if (this.gridView1.Columns != null && this.gridView1.Columns.Count >= 3)
+                if (this.gridView1.Columns != null && this.gridView1.Columns.Count >= 4)
                 {
                     // Groups by the first four columns in column order, giving nested group levels
                     // 0 to 3. FocusedRowChanged maps a level back through GroupedColumns and acts
@@ -582,8 +582,8 @@ namespace RalleLio
                                 stat = Math.Min(255, stat);
                                 Int32 rgbval = (Int32)stat;
 
-                                System.Drawing.Brush brush = new System.Drawing.SolidBrush(Color.FromArgb(255 - rgbval, 255 - rgbval, 255));
-                                e.Graphics.FillRectangle(brush, e.Bounds);
+                                using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(Color.FromArgb(255 - rgbval, 255 - rgbval, 255)))
+                                    e.Graphics.FillRectangle(brush, e.Bounds);
 
                                 e.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
                                 // Text turns white from 200 up, where the fill is dark blue.
@@ -600,8 +600,8 @@ namespace RalleLio
                                 // true, so the grid draws no text over it.
                                 Int32 rgbval = (dev as Devices.Coupler).Status;
 
-                                System.Drawing.Brush brush = new System.Drawing.SolidBrush(Color.FromArgb(255 - rgbval, rgbval , 0 ));
-                                e.Graphics.FillRectangle(brush, e.Bounds);
+                                using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(Color.FromArgb(255 - rgbval, rgbval , 0 )))
+                                    e.Graphics.FillRectangle(brush, e.Bounds);
                                 e.Handled = true;
                             }
                         }
