@@ -73,9 +73,13 @@ namespace ExcelAccess
                     throw new ArgumentException("A sheet with this name already exists.");
                 }
             }
-            // Any of the characters / * : [ ] in the name throws an ArgumentException before
-            // anything is added.
-            foreach (char c in "/*:[]")
+            // A name longer than 31 characters, or any of the characters / * : [ ] \ ? in the
+            // name, throws an ArgumentException before anything is added.
+            if (name.Length > 31)
+            {
+                throw new ArgumentException("The worksheet name " + name + " is longer than 31 characters.");
+            }
+            foreach (char c in "/*:[]\\?")
             {
                 if (name.Contains(Convert.ToString(c)))
                 {
