@@ -108,6 +108,7 @@ namespace XmlLib
 				// Every attribute on the element must match a declared one by Name, or by
 				// prefix:Name when a prefix is declared. Namespace declarations arrive as
 				// attributes too, so they must be declared or reading throws.
+				if (ListOfAttributes != null)
 				foreach (XmlAttribBase attr in ListOfAttributes)
 				{
 					if (string.IsNullOrEmpty(attr.Prefix))
