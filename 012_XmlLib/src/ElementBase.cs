@@ -552,12 +552,12 @@ namespace XmlLib
         }
 
         /// <summary>
-        /// Reads structured content from the DOM. Comments are subtracted from the child count up
-        /// front, and only elements accepted by a list raise the found count, so the two match only
-        /// when every non-comment child is an accepted element. Example:
+        /// Reads structured content from the DOM. Comments and text are subtracted from the child
+        /// count up front, and only elements accepted by a list raise the found count, so the two
+        /// match only when every non-comment, non-text child is an accepted element. Example:
         /// &lt;a&gt;&lt;!--c--&gt;&lt;b/&gt;&lt;b/&gt;&lt;/a&gt; with a list accepting b gives 3
-        /// minus 1 = 2 expected and 2 found, so it returns; adding a text child makes 3 expected
-        /// against 2 found, and the method throws.
+        /// minus 1 = 2 expected and 2 found, so it returns; adding a text child keeps 2 expected,
+        /// and the text goes to the element value, which throws when there is no value holder.
         /// </summary>
         private void LoadTypedElements(XmlElement element)
 		{
@@ -569,7 +569,7 @@ namespace XmlLib
 
 		    foreach (XmlNode node in element.ChildNodes)
 		    {
-		        if (node.NodeType == XmlNodeType.Comment)
+		        if (node.NodeType == XmlNodeType.Comment || node.NodeType == XmlNodeType.Text)
 		            --elementCount;
 		    }
 		    
