@@ -179,7 +179,7 @@ namespace XmlLibraryMappingFunctions
         _cpsp = new ICPSParameterTemplate[iCnt];
 
         int i = 0;
-        foreach(Parameter3Type pt in Parameter.ElementList)
+        foreach(Parameter2Type pt in Parameter.ElementList)
         {
           _cpsp[i++] = pt;
         }

@@ -103,7 +103,7 @@ namespace XmlLibraryMappingFunctions {
         }
     } // End of class
 
-    public class Parameter2Type : CustomElementBase {
+    public class Parameter2Type : CustomElementBase, ICPSParameterTemplate {
         #region Constructor
 
         public Parameter2Type()
@@ -137,6 +137,22 @@ namespace XmlLibraryMappingFunctions {
             get { return (Parameter2TypeAttributeList)_attributeList; }
             set { _attributeList = value; }
         }
+        #endregion
+
+        #region ICPSParameterTemplate Members
+
+        public string Id {
+            get { return Attributes.Id.Value; }
+        }
+
+        public string Name {
+            get { return Attributes.Name.Value; }
+        }
+
+        public IParameterTypeDefinition ParamterType {
+            get { return (IParameterTypeDefinition)IdDictionary[Attributes.ParameterTypeIdRef.Value]; }
+        }
+
         #endregion
     }
 }
