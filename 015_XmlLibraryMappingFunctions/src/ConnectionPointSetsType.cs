@@ -72,10 +72,10 @@ namespace XmlLibraryMappingFunctions
     {
       get
       {
-        // A non-null array, even an empty one, is returned as is. Example: with two sets, the
-        // first read copies items 0 and 1 into a new array of length 2, and later reads return
-        // that same array even if more sets were added since.
-        if (_listIConnectionPointSet != null)
+        // A non-null array, even an empty one, is returned as is while its length matches the
+        // list. Example: with two sets, the first read copies items 0 and 1 into a new array of
+        // length 2, and later reads rebuild it once more sets have been added since.
+        if (_listIConnectionPointSet != null && _listIConnectionPointSet.Length == _listConnectionPointSetType.Count)
         {
           return _listIConnectionPointSet;
         }
