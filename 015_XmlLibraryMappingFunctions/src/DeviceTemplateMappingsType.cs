@@ -63,10 +63,10 @@ namespace XmlLibraryMappingFunctions
       {
          get
          {
-            // The array is filled once, from the list's count and items at the first read, and the
-            // same array is returned on every later read, so its length is the count at that
-            // moment. For example, with three mappings it holds list items 0 to 2 in list order.
-            if (_listIDeviceTemplateMapping != null)
+            // The array is filled from the list's count and items, and the same array is returned
+            // on later reads while its length still matches the count; otherwise it is filled again.
+            // For example, with three mappings it holds list items 0 to 2 in list order.
+            if (_listIDeviceTemplateMapping != null && _listIDeviceTemplateMapping.Length == _listDeviceTemplateMappingType.Count)
             {
                return _listIDeviceTemplateMapping;
             }
