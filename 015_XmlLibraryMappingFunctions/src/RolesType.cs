@@ -73,13 +73,12 @@ namespace XmlLibraryMappingFunctions
 		{
 			get 
 			{
-				if (_listIRoleTemplate != null)
+				if (_listIRoleTemplate != null && _listIRoleTemplate.Length == _listRoleType.Count)
 				{
 					return _listIRoleTemplate;
 				}
-				// Built once from the list as it stands at the first read and returned unchanged
-				// afterwards. With three roles at that point the array has length 3, even if
-				// AddNewRole is called later.
+				// Built from the list as it stands at the read and rebuilt whenever the number
+				// of roles has changed since, for example after AddNewRole is called.
 				_listIRoleTemplate = new IRoleTemplate[_listRoleType.Count];
 				for (int j=0;j<_listRoleType.Count;j++)
 				{
