@@ -194,13 +194,13 @@ namespace XmlLibraryMappingFunctions
 		{
 			get
 			{
-				if (_roles != null)
+				if (_roles != null && _roles.Length == this.Role.Count)
 				{
 					return _roles;
 				}
-				// Sized from Role.Count, filled in ElementList order, then kept. With two roles at
-				// the first read the array has length 2 and stays that way if AddNewRole is called
-				// later. The foreach casts each entry to IFunctionTemplateRole, so every entry
+				// Sized from Role.Count, filled in ElementList order, then kept. It is rebuilt when
+				// Role.Count no longer matches its length, so a role added by AddNewRole appears on
+				// the next read. The foreach casts each entry to IFunctionTemplateRole, so every entry
 				// must implement it.
 				_roles = new IFunctionTemplateRole[this.Role.Count];
 				int i=0;
