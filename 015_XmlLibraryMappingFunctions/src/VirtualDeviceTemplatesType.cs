@@ -2,8 +2,8 @@
  * Represents the element that holds the virtual device templates. Both constructors create one
  * typed child list for the "VirtualDeviceTemplate" elements and make it the only entry of the
  * inherited element list. New templates are appended through that list. DeviceTemplates copies the
- * list's items into an interface array on its first read and returns that cached array on every
- * later read.
+ * list's items into an interface array on its first read and returns that cached array on
+ * later reads while the list's count is unchanged.
  */
 using System.Collections.Generic;
 using XmlLib;
@@ -14,8 +14,8 @@ namespace XmlLibraryMappingFunctions
 	{
 		protected VirtualDeviceTemplateTypeList _listVirtualDeviceTemplateType;
 		/// <summary>
-		/// This is null until DeviceTemplates is first read, and nothing in this class clears it.
-		/// Templates added after that first read therefore do not appear in the returned array.
+		/// This is null until DeviceTemplates is first read, which rebuilds it once the list's count
+		/// has changed, so templates added after that first read appear in the returned array.
 		/// </summary>
 		private IVirtualDeviceTemplate[] _listIVirtualDeviceTemplate;
 
@@ -59,7 +59,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			get 
 			{
-				if (_listIVirtualDeviceTemplate != null)
+				if (_listIVirtualDeviceTemplate != null && _listIVirtualDeviceTemplate.Length == _listVirtualDeviceTemplateType.Count)
 				{
 					return _listIVirtualDeviceTemplate;
 				}
