@@ -50,6 +50,7 @@ namespace DaliControl.Symbols
                     {
                         g.DrawImage(bitmap, target);
                     }
+                    bitmap.Dispose();
                 }
             }
             return result;
