@@ -172,7 +172,9 @@ namespace RalleLio
 		{
 			if (!_isDisposed)
 			{
-				DisposeCore();
+				// The shared singleton may already be a newer simulator, so it is not reset
+				// from the finalizer thread.
+				_isDisposed = true;
 			}
 		}
 
