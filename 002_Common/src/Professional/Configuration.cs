@@ -677,8 +677,12 @@ namespace Professional
             try
             {
                 OelData oelData = new OelData();
-                if (oelData != null && connectedUnit != null && connectedUnit.adapter != null)
-                    oelData.ReadAndStart(connectedUnit.adapter, null);
+                // The answer is waited for: left outstanding, it would reach the callback of the
+                // next configuration command (the stop of a download) as that command's answer.
+                System.Threading.ManualResetEvent started = new System.Threading.ManualResetEvent(false);
+                if (oelData != null && connectedUnit != null && connectedUnit.adapter != null
+                    && oelData.ReadAndStart(connectedUnit.adapter, delegate { started.Set(); }))
+                    started.WaitOne(1000);
             }
             catch
             {
