@@ -20,6 +20,9 @@ using static DaliControl.Tests.Controls.ProgramWindow;
 using static DaliControl.Tests.Shell.Dialogs;
 
 [assembly: TestCollectionOrderer("DaliControl.Tests.Shell.ProgramMenusCollection", "DaliControl.Tests")]
+// One collection at a time: Mono 6.8 crashes its test host now and then when several threads
+// compile their first test methods at once (native crash in RuntimeMethodInfo.InternalInvoke).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace DaliControl.Tests.Shell
 {
