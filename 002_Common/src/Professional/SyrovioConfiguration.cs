@@ -623,8 +623,7 @@ namespace Professional
 							{
                                 throw new Exception(Common.Resource.GetString("E_StartingProcess"));
 							}
-							// Blocks until one of the callbacks, or ProgressUpload on cancel, sets
-							// uploadFinished.
+							// Blocks until one of the callbacks sets uploadFinished.
 							uploadFinished.WaitOne();
 						}
 
@@ -805,13 +804,14 @@ namespace Professional
                 if (oc != null)
                 {
                     // Scales percent by 10 and rounds to even, so 42.35 percent gives 423.5, which
-                    // rounds to 424 on a scale of 1000. A Cancel result records the error and sets
-                    // Finished to end the worker's wait.
+                    // rounds to 424 on a scale of 1000. A Cancel result records the error; the
+                    // worker's wait is ended by the upload's own last callback, which sees the
+                    // cancel. Ended here, the upload went on and its last callback ended the wait
+                    // of the next upload before that one's ballast settings were written.
                     if (oc.Delegation(DaliProject.DelegateType.UpdateProgress, System.Convert.ToInt32(Math.Round(percent * 10))) == ResultType.Cancel)
                     {
                         // Upload canceled
                         oc.error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString("UploadCanceledUnstable"));
-                        oc.Finished.Set();
                     }
                 }
             }
