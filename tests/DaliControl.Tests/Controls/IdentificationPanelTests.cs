@@ -41,7 +41,7 @@ namespace DaliControl.Tests.Controls
             WaitFor(() => session.IsReceiving && !session.ThreadRunning);
             Assert.True(On(() => Form.IsIdentifyLocked));
             Click(panel, "_btnStop");
-            WaitFor(() => !session.IsStarted && !Form.IsIdentifyLocked);
+            WaitFor(() => !session.IsStarted && !session.ThreadRunning && !Form.IsIdentifyLocked);
 
             Assert.False(On(() => Form.IsIdentifyLocked));
         }
@@ -69,7 +69,7 @@ namespace DaliControl.Tests.Controls
             finally
             {
                 Click(panel, "_btnStop");
-                WaitFor(() => !session.IsStarted && !Form.IsIdentifyLocked);
+                WaitFor(() => !session.IsStarted && !session.ThreadRunning && !Form.IsIdentifyLocked);
             }
         }
     }
