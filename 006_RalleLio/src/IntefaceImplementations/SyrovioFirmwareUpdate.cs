@@ -188,7 +188,6 @@ namespace RalleLio.IntefaceImplementations
                 // Under .NET Framework 3.5, Stream has no CopyTo of its own, so this call binds to the
                 // Stream-to-MemoryStream extension below, the closest match for a MemoryStream target.
                 fstr.CopyTo(_firmware);
-                fstr.Close();
             }
             if (_fileFirmwareInfo == null)
             {
