@@ -283,9 +283,14 @@ namespace Professional
         {
             // The flags and the queue are reset so that a cancel or stale message from an earlier
             // run does not cut this run short.
-            m_bCancel = false;
+            // Cancel and error are cleared together under cancelLock, where a late progress
+            // callback of the earlier run checks the flag before it writes its error.
+            lock (cancelLock)
+            {
+                m_bCancel = false;
+                error = null;
+            }
             m_bTerminate = false;
-            error = null;
             queue.Clear();
 
 
@@ -811,7 +816,9 @@ namespace Professional
                     if (oc.Delegation(DaliProject.DelegateType.UpdateProgress, System.Convert.ToInt32(Math.Round(percent * 10))) == ResultType.Cancel)
                     {
                         // Upload canceled
-                        oc.error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString("UploadCanceledUnstable"));
+                        lock (oc.cancelLock)
+                            if (oc.m_bCancel)
+                                oc.error = new SyrovioProjectError(SolrodorProjectError.UploadError, "", Common.Resource.GetString("UploadCanceledUnstable"));
                     }
                 }
             }
