@@ -670,7 +670,7 @@ namespace DaliControl.Core.CommandInfrastructure
     {
       // Only attributes declared on the command's own type count, because inherit is false; a type
       // without ImmediateAttribute is recorded normally.
-      ImmediateAttribute a = (ImmediateAttribute)command.GetType().GetCustomAttributes(typeof(ImmediateAttribute), false).Cast<ImmediateAttribute>().FirstOrDefault();
+      ImmediateAttribute a = command.GetType().GetCustomAttributes(typeof(ImmediateAttribute), false).Cast<ImmediateAttribute>().FirstOrDefault();
       if (a == null)
       {
         return false;
@@ -685,7 +685,7 @@ namespace DaliControl.Core.CommandInfrastructure
     {
       // Same lookup as above: inherited attributes are ignored, and a missing attribute means the
       // project gets marked modified.
-      SuppressProjectModifyAttribute a = (SuppressProjectModifyAttribute)command.GetType().GetCustomAttributes(typeof(SuppressProjectModifyAttribute), false).Cast<SuppressProjectModifyAttribute>().FirstOrDefault();
+      SuppressProjectModifyAttribute a = command.GetType().GetCustomAttributes(typeof(SuppressProjectModifyAttribute), false).Cast<SuppressProjectModifyAttribute>().FirstOrDefault();
       if (a == null)
       {
         return false;

@@ -273,7 +273,7 @@ namespace DaliControl.Core.Project
                 IFloor floor = new Floor(xmlFloor.Attributes.Name.Value);
 
                 floor.Id = xmlFloor.Attributes.Id.Value;
-                floor.Building = (DaliControl.Core.Buildings.IBuilding)_allLoadedElements[xmlFloor.Attributes.BuildingIdRef.Value] as DaliControl.Core.Buildings.IBuilding;
+                floor.Building = (DaliControl.Core.Buildings.IBuilding)_allLoadedElements[xmlFloor.Attributes.BuildingIdRef.Value];
                 floor.BackgroundImageFilename = xmlFloor.Attributes.BackgroundImageFilename.Value;
                 // Reads the first Rectangle child; four zeros come back as RectangleD.Empty
                 // through LoadRectangle.
@@ -475,7 +475,7 @@ namespace DaliControl.Core.Project
 
                 // The stored enum value decides the concrete class; a DALI device reads the first
                 // DaliDevice child element.
-                var deviceType = (XmlAttribDeviceType)xmlDevice.Attributes.DeviceType.Value;
+                var deviceType = xmlDevice.Attributes.DeviceType.Value;
                 if (deviceType == XmlAttribDeviceType.DaliDevice)
                 {
                     var xmlDaliDevice = xmlDevice.DaliDevice[0];

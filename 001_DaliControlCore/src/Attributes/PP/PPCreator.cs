@@ -180,7 +180,7 @@ namespace DaliControl.Core.Attributes.PP
                 LayoutInfo = new PPLayoutInfo
                 {
                     RelativeTo = null,
-                    RelativeToDirection = parameterTabGroup != null ? (RelativeToDirection)ToDirection(parameterTabGroup.Direction) : RelativeToDirection.Right,
+                    RelativeToDirection = parameterTabGroup != null ? ToDirection(parameterTabGroup.Direction) : RelativeToDirection.Right,
                     MinimumSize = parameterTabGroup != null ? ToSize(parameterTabGroup.MinimumSize) : new PPSize(0, 0),
                     MaximumSize = parameterTabGroup != null ? ToSize(parameterTabGroup.MaximumSize) : new PPSize(0, 0)
                 },
