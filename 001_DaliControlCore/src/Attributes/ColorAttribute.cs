@@ -60,8 +60,7 @@ namespace DaliControl.Core.Attributes
                     outB >= 0 && outB <= 255 &&
                     outA >= 0 && outA <= 255)
                 {
-                    Color dummy = new Color((byte)outR, (byte)outG, (byte)outB, (byte)outA);
-                    return dummy;
+                    return new Color((byte)outR, (byte)outG, (byte)outB, (byte)outA);
                 }
             }
             // Reached for a wrong part count, an unparsable part or an out-of-range component.

@@ -577,8 +577,7 @@ namespace DaliControl.Core.CommandInfrastructure {
             if(attr == null || attr.Value == "null") {
                 return null;
             }
-            var i = (IId)RepositoryService.GetElementById(attr.Value);
-            return i;
+            return RepositoryService.GetElementById(attr.Value);
         }
 
         #endregion

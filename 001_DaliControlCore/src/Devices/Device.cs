@@ -331,8 +331,7 @@ namespace DaliControl.Core.Devices
 
 		public object GetAttributeValue(IAttribute attribute)
 		{
-			object attrValue = _attributeValues2.GetValue(attribute);
-			return attrValue;
+			return _attributeValues2.GetValue(attribute);
 		}
 
 		/// <summary>

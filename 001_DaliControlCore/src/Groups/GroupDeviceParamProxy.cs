@@ -71,9 +71,7 @@ namespace DaliControl.Core.Groups
                         }
                         else
                         {
-                            var thedict = count;
-
-                            KeyValuePair<DaliControl.Core.Attributes.IAttribute, int> dictattr = thedict.Where(thedictattr => { return thedictattr.Key.ParameterTemplate.Id == attr.ParameterTemplate.Id; } ).FirstOrDefault<KeyValuePair<Core.Attributes.IAttribute, int>>();
+                            KeyValuePair<DaliControl.Core.Attributes.IAttribute, int> dictattr = count.Where(thedictattr => { return thedictattr.Key.ParameterTemplate.Id == attr.ParameterTemplate.Id; } ).FirstOrDefault<KeyValuePair<Core.Attributes.IAttribute, int>>();
                             if (dictattr.Key != null)
                             {
                                 count[dictattr.Key] += 1;

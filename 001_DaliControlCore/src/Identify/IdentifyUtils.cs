@@ -36,8 +36,7 @@ namespace DaliControl.Core.Identify
             }
             // Returns the first child of the first stub. The cast gives null when that child is
             // not a DaliDevice, and no error is raised in that case.
-            DaliDevice dev = daliDevice.Stubs[0].Children[0] as DaliDevice;
-            return dev;
+            return daliDevice.Stubs[0].Children[0] as DaliDevice;
         }
     }
 }

@@ -30,8 +30,7 @@ namespace DaliControl.Core.Shapes {
 		#region implemented abstract members of BaseShape
 
 		public override ShapeVertex[] GetVertices() {
-			var tmp = new[] { new ShapeVertex(this, 0, ShapeVertexMovementConstraint.None) };
-			return tmp;
+			return new[] { new ShapeVertex(this, 0, ShapeVertexMovementConstraint.None) };
 		}
 
 		public override object Clone() {

@@ -50,8 +50,7 @@ namespace DaliControl.Core.SyrovioDownload
                 return false;
             }
 
-            bool ret = SetUpFunctionOn();
-            return ret;
+            return SetUpFunctionOn();
         }
 
         private bool SetUpFunctionOn()

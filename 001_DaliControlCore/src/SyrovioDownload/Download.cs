@@ -2693,8 +2693,7 @@ namespace DaliControl.Core.SyrovioDownload
                         (keyName == attribute.ParameterTemplate.ParameterType.Name) ||
                         (keyName == attribute.ParameterTemplate.Name))
                     {
-                        string test = virtualDevice.GetAttributeValue(attribute).ToString();
-                        return test ?? "";
+                        return virtualDevice.GetAttributeValue(attribute).ToString() ?? "";
                     }
                 }
             }
@@ -2723,8 +2722,7 @@ namespace DaliControl.Core.SyrovioDownload
                 if (SolrodorConfigValueKey == solrodorName)
                 {
                     // ReSharper disable once RedundantNameQualifier
-                    string test = daliDevice.GetAttributeValue(attribute).ToString();
-                    return test ?? "";
+                    return daliDevice.GetAttributeValue(attribute).ToString() ?? "";
                 }
             }
             Log.Logger.SLogByLine(TraceLevel.Error, LogSourceFile, 2257, "Download", "SYROVIO Attribute not found: " + SolrodorConfigValueKey);
@@ -2744,8 +2742,7 @@ namespace DaliControl.Core.SyrovioDownload
                 if (solrodorConfigValueKey == solrodorName)
                 {
                     // ReSharper disable once RedundantNameQualifier
-                    string test = virtualDevice.GetAttributeValue(attribute).ToString();
-                    return test ?? "";
+                    return virtualDevice.GetAttributeValue(attribute).ToString() ?? "";
                 }
             }
             Log.Logger.SLogByLine(TraceLevel.Error, LogSourceFile, 2275, "Download", "SYROVIO Attribute not found: " + solrodorConfigValueKey);

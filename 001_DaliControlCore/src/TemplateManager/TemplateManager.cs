@@ -324,14 +324,12 @@ namespace DaliControl.Core.TemplateManager
 		{
 			// The Dictionary indexer throws KeyNotFoundException for an unknown id, and the cast
 			// throws InvalidCastException when the id belongs to another kind of element.
-			var virtDevTemplate = (IVirtualDeviceTemplate) Templates.IdDictionary[id];
-			return virtDevTemplate;
+			return (IVirtualDeviceTemplate) Templates.IdDictionary[id];
 		}
 
 		public static IDeviceTemplate GetDeviceTemplateById(string id)
 		{
-			var devTemplate = (IDeviceTemplate) Templates.IdDictionary[id];
-			return devTemplate;
+			return (IDeviceTemplate) Templates.IdDictionary[id];
 		}
 
 
