@@ -2569,15 +2569,15 @@ namespace DaliControl.Core.SyrovioDownload
                     }
                 case XmlLibraryMappingFunctions.DeviceClass.Ballast7:
                     {
-                        DeviceType7Type devicetype9 = ballastType.AddNewDeviceType7();
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.UpSwitchOnThreshold.Name);
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.UpSwitchOffThreshold.Name);
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.DownSwitchOnThreshold.Name);
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.DownSwitchOffThreshold.Name);
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.ErrorHoldOffTime.Name);
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.Features.Name);
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.GearType.Name);
-                        SetValue(daliDevice, devicetype9, devicetype9.Attributes.SwitchStatus.Name);
+                        DeviceType7Type deviceType7 = ballastType.AddNewDeviceType7();
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.UpSwitchOnThreshold.Name);
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.UpSwitchOffThreshold.Name);
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.DownSwitchOnThreshold.Name);
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.DownSwitchOffThreshold.Name);
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.ErrorHoldOffTime.Name);
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.Features.Name);
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.GearType.Name);
+                        SetValue(daliDevice, deviceType7, deviceType7.Attributes.SwitchStatus.Name);
                         break;
                     }
                 default:
