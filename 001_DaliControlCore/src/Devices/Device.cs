@@ -49,9 +49,9 @@ namespace DaliControl.Core.Devices
 			_stubs.Removed += new EventHandler<ListWithEventsEventArg<IDeviceStub>>(_stubs_Removed);
 
 			// Attribute definitions come from the template's parameters, while the values live in
-			// _attributeValues2, which starts empty.
+			// _attributeValues, which starts empty.
 			_attributes = new AttributeList
-				(virDevTempl.VirtualDeviceTemplateParameter, _attributeValues2, this);
+				(virDevTempl.VirtualDeviceTemplateParameter, _attributeValues, this);
 
 			PPCreator.CreatePPHierarchy(this, virDevTempl.ParameterPresentationDefinition);
 
@@ -326,12 +326,12 @@ namespace DaliControl.Core.Devices
             return this._attributes;
 		}
 
-        Attributes.AttributeValues _attributeValues2 = new AttributeValues();
+        Attributes.AttributeValues _attributeValues = new AttributeValues();
 		protected AttributeList _attributes;
 
 		public object GetAttributeValue(IAttribute attribute)
 		{
-			return _attributeValues2.GetValue(attribute);
+			return _attributeValues.GetValue(attribute);
 		}
 
 		/// <summary>
@@ -347,7 +347,7 @@ namespace DaliControl.Core.Devices
 			if(!GetAttributes().Contains(attribute, AttributeEqualityComparer.Instance))
                 return;
 
-			if (_attributeValues2.SetValue(attribute, value))
+			if (_attributeValues.SetValue(attribute, value))
 			{
 				OnAttributeValueChanged(this, attribute);
                 IsDirty = true;
@@ -361,7 +361,7 @@ namespace DaliControl.Core.Devices
         /// </summary>
         public void RemoveAttributeValue(IAttribute attribute)
         {
-            _attributeValues2.RemoveValue(attribute);
+            _attributeValues.RemoveValue(attribute);
         }
 		public event EventHandler<AttributeValueChangedEventArgs> AttributeValueChanged;
 

@@ -51,7 +51,7 @@ namespace DaliControl.Core.VirtualDevices
         /// <summary>
         /// Dictionary fuer die At/Va-Paare die dieser VirtualDevice besitzt.
         /// </summary>
-        private AttributeValues _attributeValues2 = new AttributeValues();
+        private AttributeValues _attributeValues = new AttributeValues();
 
         /// <summary>
         /// Das TemplateObjekt fuer den virtuellen Verraeter.
@@ -134,7 +134,7 @@ namespace DaliControl.Core.VirtualDevices
             _groups.ItemChanged += new EventHandler<CommonChangedEventArgs<IGroupCommon>>(_groups_ItemChanged);
 
             _attributes = new AttributeList(this.VirtualDeviceTemplate.VirtualDeviceTemplateParameter, 
-                _attributeValues2, this);
+                _attributeValues, this);
 
             PPCreator.CreatePPHierarchy(this, VirtualDeviceTemplate.ParameterPresentationDefinition);
         }
@@ -157,7 +157,7 @@ namespace DaliControl.Core.VirtualDevices
             _functionConnections.Removed += new EventHandler<ListWithEventsEventArg<IFunctionStub>>(_functionConnections_Removed);
 
             _attributes = new AttributeList(this.VirtualDeviceTemplate.VirtualDeviceTemplateParameter,
-                _attributeValues2, this);
+                _attributeValues, this);
 
             PPCreator.CreatePPHierarchy(this, VirtualDeviceTemplate.ParameterPresentationDefinition);
         }
@@ -659,7 +659,7 @@ namespace DaliControl.Core.VirtualDevices
         /// <returns>Der Wert.</returns>
         public object GetAttributeValue(IAttribute attribute)
         {
-            return _attributeValues2.GetValue(attribute);
+            return _attributeValues.GetValue(attribute);
         }
 
         /// <summary>
@@ -684,7 +684,7 @@ namespace DaliControl.Core.VirtualDevices
 
             // The event and the dirty flag only follow a real change reported by the value store,
             // so writing an equal value raises nothing.
-            bool bChanged = _attributeValues2.SetValue(attribute, value);
+            bool bChanged = _attributeValues.SetValue(attribute, value);
             if (bChanged == true)
             {
                 OnAttributeValueChanged(this, attribute);
@@ -693,15 +693,15 @@ namespace DaliControl.Core.VirtualDevices
         }
 
         /// <summary>
-        /// Eintrag zu Attribut aus _attributeValues2 entfernen.
-        /// Bedeutet, _attributeValues2.ContainsKey(<paramref name="attribute"/>) wird danach false liefern.
+        /// Eintrag zu Attribut aus _attributeValues entfernen.
+        /// Bedeutet, _attributeValues.ContainsKey(<paramref name="attribute"/>) wird danach false liefern.
         /// </summary>
         /// <param name="attribute">Das Attribut.</param>
         public void RemoveAttributeValue(IAttribute attribute)
         {
             // Removes the stored value without raising AttributeValueChanged and without setting
             // IsDirty.
-            _attributeValues2.RemoveValue(attribute);
+            _attributeValues.RemoveValue(attribute);
         }
 
         /// <summary>
