@@ -145,8 +145,7 @@ namespace DaliControl.Core
             set
             {
                 color &= 0xFFFF00FF;
-                // A literal 8 is used here, which equals ShiftG.
-                color |= (uint)value << 8;
+                color |= (uint)value << ShiftG;
             }
         }
 
