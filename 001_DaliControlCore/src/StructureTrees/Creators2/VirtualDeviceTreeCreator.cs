@@ -99,22 +99,22 @@ namespace DaliControl.Core.StructureTrees.Creators2 {
 		/// Adds a virtual device to the parent structur node.
 		/// Every virtual device stub of the virtual device is added, too.
 		/// </summary>
-		/// <param name="virtualVirtualDevice"></param>
+		/// <param name="virtualDevice"></param>
 		/// <param name="parent"></param>
-		private void AddVirtualDevice(IVirtualDevice virtualVirtualDevice,
+		private void AddVirtualDevice(IVirtualDevice virtualDevice,
 			BaseStructureTreeNode parent
 		) {
 			// The template's flag decides whether the device node and its visible stub nodes start
 			// expanded.
-			bool needToExpandNode = virtualVirtualDevice.VirtualDeviceTemplate.ExpandInDeviceTree;
+			bool needToExpandNode = virtualDevice.VirtualDeviceTemplate.ExpandInDeviceTree;
 			// create structure note for device
-			Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Verbose, "DaliControl.Core\\StructureTrees\\Creators2\\VirtualDeviceTreeCreator.cs", 84u, "VirtualDeviceTreeCreator", "virtualDevice=" + virtualVirtualDevice.Name + ": needToExpandNode=" + needToExpandNode);
-			var virtualDeviceNode = new VirtualDeviceStructureTreeNode(virtualVirtualDevice);
+			Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Verbose, "DaliControl.Core\\StructureTrees\\Creators2\\VirtualDeviceTreeCreator.cs", 84u, "VirtualDeviceTreeCreator", "virtualDevice=" + virtualDevice.Name + ": needToExpandNode=" + needToExpandNode);
+			var virtualDeviceNode = new VirtualDeviceStructureTreeNode(virtualDevice);
 			virtualDeviceNode.Expanded = needToExpandNode;
 			// add device to structure tree
 			parent.AddChild(virtualDeviceNode);
 			// add all device stubs to virtual device structure node
-			foreach(IVirtualDeviceStub virtualStub in virtualVirtualDevice.Stubs) {
+			foreach(IVirtualDeviceStub virtualStub in virtualDevice.Stubs) {
 				// set default parent for virtual devices within that stub (could be overwritten by stub node)
 				BaseStructureTreeNode defaultParent = virtualDeviceNode;
 				// only if the stub wants to be shown

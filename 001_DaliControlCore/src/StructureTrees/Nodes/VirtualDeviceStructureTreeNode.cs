@@ -16,8 +16,8 @@ namespace DaliControl.Core.StructureTrees.Nodes
         /// <summary>
         /// Constructor
         /// </summary>
-        public VirtualDeviceStructureTreeNode(IVirtualDevice virtualVirtualDevice)
-            : base(virtualVirtualDevice)
+        public VirtualDeviceStructureTreeNode(IVirtualDevice virtualDevice)
+            : base(virtualDevice)
         {
         }
 
