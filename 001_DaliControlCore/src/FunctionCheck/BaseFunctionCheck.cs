@@ -72,17 +72,16 @@ namespace DaliControl.Core.FunctionCheck
             msg = "";
             if (functionStub.IsVisible)
             {
-                // maxMax holds the template's minimum. Groups and devices both count as
-                // connections: with a minimum of 1 and a maximum of 2, one group plus two devices
-                // gives 3 and fails.
-                var maxMax = functionStub.StubTemplate.MinConnections;
+                // Groups and devices both count as connections: with a minimum of 1 and a maximum of 2,
+                // one group plus two devices gives 3 and fails.
+                var minConnection = functionStub.StubTemplate.MinConnections;
                 var maxConnection = functionStub.StubTemplate.MaxConnections;
                 var groups = functionStub.Groups.Count;
                 var devices = functionStub.VirtualDevices.Count;
                 var conns = groups + devices;
-                if (conns < maxMax || conns > maxConnection)
+                if (conns < minConnection || conns > maxConnection)
                 {
-                    msg = string.Format(Resources.FunctionCheck.BaseFunctionCheck.InvalidNumConnectionsOnFunctionStub, functionStub.Name, conns, maxMax, maxConnection);
+                    msg = string.Format(Resources.FunctionCheck.BaseFunctionCheck.InvalidNumConnectionsOnFunctionStub, functionStub.Name, conns, minConnection, maxConnection);
                     result |= FunctionCheckError.ErrorIncorrectNumberOfStubConnections;
                 }
                 foreach (var group in functionStub.Groups)
