@@ -29,18 +29,18 @@ namespace PerfMeasure
         {
             private DateTime timeStamp;
             /// <summary>
-            /// Holds stopwatch ticks elapsed since the previous checkpoint, not milliseconds;
-            /// conversion to milliseconds happens only when the report is written.
+            /// Holds stopwatch ticks elapsed since the previous checkpoint; conversion to
+            /// milliseconds happens only when the report is written.
             /// </summary>
-            private long milliseconds;
+            private long ticks;
             private string label;
             private PerformanceNode parent;
             private List<PerformanceNode> children = new List<PerformanceNode>();
 
-            public PerformanceNode(PerformanceNode parent, long milliseconds, string label)
+            public PerformanceNode(PerformanceNode parent, long ticks, string label)
             {
                 this.timeStamp = DateTime.Now;
-                this.milliseconds = milliseconds;
+                this.ticks = ticks;
                 this.label = label;
                 this.parent = parent;
             }
@@ -55,14 +55,14 @@ namespace PerfMeasure
             /// For example, if a section's own value is 50 and it has children of 250 and 30, its
             /// total is 330.
             /// </summary>
-            public long GetTotalMilliseconds()
+            public long GetTotalTicks()
             {
                 long totalCount = 0;
 
                 foreach (var child in children)
-                    totalCount += child.GetTotalMilliseconds();
+                    totalCount += child.GetTotalTicks();
 
-                return milliseconds + totalCount;
+                return ticks + totalCount;
             }
 
             public DateTime TimeStamp
@@ -73,11 +73,11 @@ namespace PerfMeasure
                 }
             }
 
-            public long LocalMilliseconds
+            public long LocalTicks
             {
                 get
                 {
-                    return milliseconds;
+                    return ticks;
                 }
             }
 
@@ -124,7 +124,7 @@ namespace PerfMeasure
         /// so each new node's interval starts at the previous checkpoint wherever that checkpoint
         /// sits in the tree.
         /// </summary>
-        private long lastMeasuredMilliseconds;
+        private long lastMeasuredTicks;
         private Stopwatch stopwatch;
         private bool enabled;
 
@@ -146,7 +146,7 @@ namespace PerfMeasure
             root = new PerformanceNode(null, 0, "Root");
             currentParent = root;
 
-            lastMeasuredMilliseconds = 0;
+            lastMeasuredTicks = 0;
 
             stopwatch.Reset();
             stopwatch.Start();
@@ -161,10 +161,10 @@ namespace PerfMeasure
 
             currentParent.AddChild(new PerformanceNode(
                 currentParent,
-                currentTicks - lastMeasuredMilliseconds,
+                currentTicks - lastMeasuredTicks,
                 label));
 
-            lastMeasuredMilliseconds = currentTicks;
+            lastMeasuredTicks = currentTicks;
         }
 
         public void Begin(string label)
@@ -176,12 +176,12 @@ namespace PerfMeasure
 
             var nextNode = new PerformanceNode(
                 currentParent,
-                currentTicks - lastMeasuredMilliseconds,
+                currentTicks - lastMeasuredTicks,
                 label);
 
             currentParent.AddChild(nextNode);
 
-            lastMeasuredMilliseconds = currentTicks;
+            lastMeasuredTicks = currentTicks;
 
             // Later Measure and Begin calls become children of this node until End is called.
             currentParent = nextNode;
@@ -240,7 +240,7 @@ namespace PerfMeasure
             streamWriter.WriteLine(string.Format(
                 "{3}   {0}{1} {2}",
                 indent,
-                (node.GetTotalMilliseconds() * 1000.0 / Stopwatch.Frequency).ToString(NumberFormatInfo.InvariantInfo),
+                (node.GetTotalTicks() * 1000.0 / Stopwatch.Frequency).ToString(NumberFormatInfo.InvariantInfo),
                 node.Label,
                 node.TimeStamp.ToString("yyyy:MM:dd HH:mm:ss.fffff", CultureInfo.InvariantCulture)));
 
