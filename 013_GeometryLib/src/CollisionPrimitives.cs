@@ -322,13 +322,13 @@ namespace GeometryLib
             var scaleFactor = radiusA1 / radiusA2;
             var Matrix = Mat3x3.Scale(1 / scaleFactor, 1);
 
-            var transformedScenter = centerA * Matrix;
-            var transformedCenter = centerB * Matrix;
+            var transformedCenterA = centerA * Matrix;
+            var transformedCenterB = centerB * Matrix;
 
             return CircleEllipseCollision(
-                transformedScenter,
+                transformedCenterA,
                 radiusA2,
-                transformedCenter,
+                transformedCenterB,
                 radiusB1 / scaleFactor,
                 radiusB2,
                 interiorOnly);
