@@ -710,7 +710,7 @@ namespace GeometryLib
 
         /// <summary>
         /// The inside test comes from ContainmentPrimitives. When allowCoincidentLines is true, an
-        /// inside result is overturned if the point is within 1e-10 of the infinite line through
+        /// inside result is overturned if the point is within epsilon of the infinite line through
         /// any edge, so points on the boundary count as outside.
         /// </summary>
         private static bool IsPointInPolygon(Vec2 point, Vec2[] polyPoints, bool allowCoincidentLines)
@@ -726,7 +726,7 @@ namespace GeometryLib
                         var p1 = polyPoints[i];
                         var p2 = polyPoints[(i + 1) % polyPoints.Length];
 
-                        if (Math.Abs(point.DistanceToLine(p1, p2)) < 1e-10)
+                        if (Math.Abs(point.DistanceToLine(p1, p2)) < epsilon)
                         {
                             return false;
                         }
