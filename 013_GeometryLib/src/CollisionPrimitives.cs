@@ -816,11 +816,9 @@ namespace GeometryLib
             var cornersAbove = 0;
             var cornersBelow = 0;
 
-            var p1 = new Vec2(a.X, a.Y);
-            var p2 = new Vec2(b.X, b.Y);
             for (var i = 0; i < 4; ++i)
             {
-                var distanceToLine = rect[i].DistanceToLine(p1, p2);
+                var distanceToLine = rect[i].DistanceToLine(a, b);
                 if (distanceToLine > 0)
                 {
                     ++cornersAbove;
