@@ -124,8 +124,8 @@ namespace ExcelAccess
                 xlsxDocument.CreatePart(defaultDocument, "application/xml");
 
                 // create workbook file
-                Uri wrokBookDocument = new Uri("/xl/workbook.xml", UriKind.Relative);
-                PackagePart workbookPart = xlsxDocument.CreatePart(wrokBookDocument, mainContentType);
+                Uri workbookDocument = new Uri("/xl/workbook.xml", UriKind.Relative);
+                PackagePart workbookPart = xlsxDocument.CreatePart(workbookDocument, mainContentType);
                 using (StreamWriter sw = new StreamWriter(workbookPart.GetStream(FileMode.Create, FileAccess.ReadWrite)))
                 {
                     this._xmlDocument.Save(sw);
@@ -140,7 +140,7 @@ namespace ExcelAccess
                 }
 
                 // create relationship for workbook to root
-                xlsxDocument.CreateRelationship(wrokBookDocument, TargetMode.Internal, "http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument", "rId1");
+                xlsxDocument.CreateRelationship(workbookDocument, TargetMode.Internal, "http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument", "rId1");
 
                 string styleId = "";
                 // create sheet files
