@@ -216,7 +216,7 @@ namespace ExcelAccess
             }
 
             value += "ABCDEFGHIJKLMNOPQRSTUVWXYZ"[column % 26];
-            return value.ToString();
+            return value;
         }
 
         public void Save(string saveToFolder)
