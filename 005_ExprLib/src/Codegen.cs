@@ -142,9 +142,7 @@ namespace ExprLib
             il.Emit(OpCodes.Box, ExprTypeToType(astNode.ResultType));
             il.Emit(OpCodes.Ret);
             // CreateDelegate completes the method; no IL can be added to it after this call.
-            RunnerDelegate runner = (RunnerDelegate)method.CreateDelegate(typeof(RunnerDelegate));
-
-            return runner;
+            return (RunnerDelegate)method.CreateDelegate(typeof(RunnerDelegate));
         }
 
         /// <summary>

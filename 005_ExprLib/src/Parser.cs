@@ -240,8 +240,7 @@ namespace ExprLib
             {
                 case TokenType.Plus:
                     Match(TokenType.Plus);
-                    ASTNode node = ParseUnaryExp();
-                    return node;
+                    return ParseUnaryExp();
                 case TokenType.Minus:
                     minusToken = Match(TokenType.Minus);
                     ASTNode operand = ParseUnaryExp();
