@@ -347,8 +347,8 @@ namespace ExprLib
 
                                             // op_Inequality already returns the negated
                                             // comparison, so no xor step follows.
-                                            MethodInfo eqMethod = typeof(string).GetMethod("op_Inequality", new Type[] { typeof(string), typeof(string) });
-                                            il.Emit(OpCodes.Call, eqMethod);
+                                            MethodInfo neqMethod = typeof(string).GetMethod("op_Inequality", new Type[] { typeof(string), typeof(string) });
+                                            il.Emit(OpCodes.Call, neqMethod);
                                             il.Emit(OpCodes.Stloc, resultLocal);
                                             break;
                                         }
