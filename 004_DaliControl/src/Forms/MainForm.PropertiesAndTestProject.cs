@@ -274,16 +274,16 @@ namespace DaliControl.Forms
         
 
 
-        private EventHandler pg;
+        private EventHandler identifyLockedChanged;
 
         /// <summary>
-        /// Handlers are stored in the pg delegate field instead of a compiler-generated one;
+        /// Handlers are stored in the identifyLockedChanged delegate field instead of a compiler-generated one;
         /// subscribing and unsubscribing only combine with or remove from that delegate.
         /// </summary>
         public event EventHandler IdentifyLockedChanged
         {
-            add { pg += value; }
-            remove { pg -= value; }
+            add { identifyLockedChanged += value; }
+            remove { identifyLockedChanged -= value; }
         }
         
 

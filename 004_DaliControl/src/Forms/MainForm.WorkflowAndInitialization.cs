@@ -748,9 +748,9 @@ namespace DaliControl.Forms {
 
 		protected virtual void OnIdentifyLockedChanged() {
 			// Called only when the identify lock count changes between 0 and 1. The null check
-			// skips the call when pg is not set.
-			if (pg != null) {
-				pg(this, EventArgs.Empty);
+			// skips the call when identifyLockedChanged is not set.
+			if (identifyLockedChanged != null) {
+				identifyLockedChanged(this, EventArgs.Empty);
 			}
 		}
 	}
