@@ -23,7 +23,7 @@ namespace DaliControl.Symbols
             Bitmap source = bitmapProxy != null ? bitmapProxy.Bitmap : null;
             if (source == null)
                 return null;
-            Size size = renderParams.TargetSize2;
+            Size size = renderParams.TargetSize;
             Bitmap bitmap = new Bitmap(size.Width, size.Height);
             using (Graphics g = Graphics.FromImage(bitmap))
             {

@@ -14,7 +14,7 @@ namespace DaliControl.Symbols
     {
         public static Bitmap Render(RenderParams renderParams)
         {
-            Size size = renderParams.TargetSize2;
+            Size size = renderParams.TargetSize;
             Definition definition = renderParams.Definition;
             int pages = renderParams.PageMode == PageMode.TwoPages ? 2 : 1;
             int rows = definition != null && renderParams.ShowIndividualLayers && definition.Count > 1 ? definition.Count : 1;

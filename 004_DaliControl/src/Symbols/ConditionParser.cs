@@ -48,10 +48,10 @@ namespace DaliControl.Symbols
                 // ZoomFactor 1, while 32 gives small false, large true, scale 1 and ZoomFactor 2.
                 // Working on a copy leaves the caller's parameter object, which Manager also hands
                 // to its cache, unchanged.
-                po.small = renderParams.TargetSize2.Width <= 16;
-                po.large = renderParams.TargetSize2.Width > 16;
-                po.scale = renderParams.TargetSize2.Width / 32d;
-                po.ZoomFactor = renderParams.TargetSize2.Width / 16d;
+                po.small = renderParams.TargetSize.Width <= 16;
+                po.large = renderParams.TargetSize.Width > 16;
+                po.scale = renderParams.TargetSize.Width / 32d;
+                po.ZoomFactor = renderParams.TargetSize.Width / 16d;
                 return (bool)expression.EvaluateWithObject(po);
             }
             catch (ParseError e)
@@ -83,10 +83,10 @@ namespace DaliControl.Symbols
                 Expression expression = new Expression(condition, ExpressionOptions.None, typeof(ExtendedParameterObject));
                 // this copying is a bit ineffective but it could work and it stays modular.
                 ExtendedParameterObject po = new ExtendedParameterObject(renderParams.ParameterObject);
-                po.small = renderParams.TargetSize2.Width <= 16;
-                po.large = renderParams.TargetSize2.Width > 16;
-                po.scale = renderParams.TargetSize2.Width / 32d;
-                po.ZoomFactor = renderParams.TargetSize2.Width / 16d;
+                po.small = renderParams.TargetSize.Width <= 16;
+                po.large = renderParams.TargetSize.Width > 16;
+                po.scale = renderParams.TargetSize.Width / 32d;
+                po.ZoomFactor = renderParams.TargetSize.Width / 16d;
 
                 return (bool)expression.EvaluateWithObject(po);
             }
@@ -112,10 +112,10 @@ namespace DaliControl.Symbols
             {
                 // this copying is a bit ineffective but it could work and it stays modular.
                 ExtendedParameterObject po = new ExtendedParameterObject(renderParams.ParameterObject);
-                po.small = renderParams.TargetSize2.Width <= 16;
-                po.large = renderParams.TargetSize2.Width > 16;
-                po.scale = renderParams.TargetSize2.Width / 32d;
-                po.ZoomFactor = renderParams.TargetSize2.Width / 16d;
+                po.small = renderParams.TargetSize.Width <= 16;
+                po.large = renderParams.TargetSize.Width > 16;
+                po.scale = renderParams.TargetSize.Width / 32d;
+                po.ZoomFactor = renderParams.TargetSize.Width / 16d;
                 return (double)expression.EvaluateWithObject(po);
             }
             catch (ParseError e)

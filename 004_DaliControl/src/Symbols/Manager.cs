@@ -38,22 +38,22 @@ namespace DaliControl.Symbols
             definitions[definition.Id] = definition;
         }
 
-        public Bitmap Get(string symbolId, ExtendedParameterObject parameterObject, PageMode pageMode, bool showIndividualLayers, Size targetSize2)
+        public Bitmap Get(string symbolId, ExtendedParameterObject parameterObject, PageMode pageMode, bool showIndividualLayers, Size targetSize)
         {
             // The cache is consulted with symbol id, parameter object and target size; a hit
             // returns the stored bitmap without rendering. It holds single-page renderings
             // only, so another page mode or the layer rows are rendered every time.
             bool cacheable = pageMode == cache.PageMode && !showIndividualLayers;
-            Cache.SymbolBitmapValue cached = cacheable ? cache.Get(symbolId, parameterObject, targetSize2) : null;
+            Cache.SymbolBitmapValue cached = cacheable ? cache.Get(symbolId, parameterObject, targetSize) : null;
             if (cached != null)
                 return cached.Bitmap;
             // An unknown id gives a null definition here, because the indexer returns null instead
             // of throwing.
-            RenderParams renderParams = new RenderParams(parameterObject, this[symbolId], pageMode, targetSize2);
+            RenderParams renderParams = new RenderParams(parameterObject, this[symbolId], pageMode, targetSize);
             renderParams.ShowIndividualLayers = showIndividualLayers;
             Bitmap bitmap = Compositor.Render(renderParams);
             if (cacheable)
-                cache.Set(symbolId, parameterObject, targetSize2, bitmap);
+                cache.Set(symbolId, parameterObject, targetSize, bitmap);
             return bitmap;
         }
 

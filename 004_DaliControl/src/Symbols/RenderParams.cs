@@ -19,14 +19,14 @@ namespace DaliControl.Symbols
         /// The width of this size drives the small, large, scale and ZoomFactor values that
         /// ConditionParser sets.
         /// </summary>
-        Size targetSize2;
+        Size targetSize;
 
-        public RenderParams(ExtendedParameterObject parameterObject, Definition definition, PageMode pageMode, Size targetSize2)
+        public RenderParams(ExtendedParameterObject parameterObject, Definition definition, PageMode pageMode, Size targetSize)
         {
             this.parameterObject = parameterObject;
             this.definition = definition;
             this.pageMode = pageMode;
-            this.targetSize2 = targetSize2;
+            this.targetSize = targetSize;
         }
 
         public ExtendedParameterObject ParameterObject
@@ -53,15 +53,15 @@ namespace DaliControl.Symbols
             set { showIndividualLayers = value; }
         }
 
-        public Size TargetSize2
+        public Size TargetSize
         {
-            get { return targetSize2; }
-            set { this.targetSize2 = value; }
+            get { return targetSize; }
+            set { this.targetSize = value; }
         }
 
         public object Clone()
         {
-            RenderParams clone = new RenderParams(parameterObject, definition, pageMode, targetSize2);
+            RenderParams clone = new RenderParams(parameterObject, definition, pageMode, targetSize);
             clone.showIndividualLayers = showIndividualLayers;
             return clone;
         }

@@ -21,20 +21,20 @@ namespace DaliControl.Symbols
             // At load time the manager checks that the referenced symbol exists and has no use
             // layer, so this recursion goes one level deep.
             Definition definition = Manager.Instance[symbolId];
-            RenderParams rp = new RenderParams(renderParams.ParameterObject, definition, renderParams.PageMode, renderParams.TargetSize2);
+            RenderParams rp = new RenderParams(renderParams.ParameterObject, definition, renderParams.PageMode, renderParams.TargetSize);
             // Renders directly through Compositor, so this result does not pass through the
             // manager's cache.
             Bitmap bmp = Compositor.Render(rp);
-            if (bmp.Width != renderParams.TargetSize2.Width || bmp.Height != renderParams.TargetSize2.Height)
+            if (bmp.Width != renderParams.TargetSize.Width || bmp.Height != renderParams.TargetSize.Height)
             {
-                Size targetSize2 = renderParams.TargetSize2;
-                Bitmap retBmp = new Bitmap(targetSize2.Width, renderParams.TargetSize2.Height);
+                Size targetSize = renderParams.TargetSize;
+                Bitmap retBmp = new Bitmap(targetSize.Width, renderParams.TargetSize.Height);
                 using (Graphics g = Graphics.FromImage(retBmp))
                 {
                     // Nearest-neighbor keeps hard pixel edges; e.g. a 32 by 32 result drawn into
                     // 16 by 16 takes one source pixel per target pixel instead of blending.
                     g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
-                    g.DrawImage(bmp, new Rectangle(0, 0, renderParams.TargetSize2.Width, renderParams.TargetSize2.Height));
+                    g.DrawImage(bmp, new Rectangle(0, 0, renderParams.TargetSize.Width, renderParams.TargetSize.Height));
                 }
                 bmp.Dispose();
                 bmp = retBmp;

@@ -48,8 +48,8 @@ namespace DaliControl.Symbols
         {
             FrameworkElement xaml = GetXaml();
 
-            double targetWidth = renderParams.TargetSize2.Width;
-            double targetHeight = renderParams.TargetSize2.Height;
+            double targetWidth = renderParams.TargetSize.Width;
+            double targetHeight = renderParams.TargetSize.Height;
 
             Viewbox viewbox = new Viewbox();
             viewbox.Child = xaml;
