@@ -377,8 +377,7 @@ namespace DaliControl.Forms
             // zoom of 0.625 gives 20 pixels.
             Size targetSize = showAtSmallTargetSize ? new Size(16, 16) : new Size(32, 32);
 
-            Bitmap b = Manager.Instance.Get(id, extendedParameterObject, pageMode, showIndividualLayers, new Size((int)(targetSize.Width * zoomFactor), (int)(targetSize.Height * zoomFactor)));
-            return b;
+            return Manager.Instance.Get(id, extendedParameterObject, pageMode, showIndividualLayers, new Size((int)(targetSize.Width * zoomFactor), (int)(targetSize.Height * zoomFactor)));
         }
 
         private void simpleButtonExportCurrent_Click(object sender, EventArgs e)

@@ -34,8 +34,7 @@ namespace DaliControl.Symbols
         /// </summary>
         public static Expression Prepare(string condition, ExpressionOptions options)
         {
-            Expression e = new Expression(condition, options, typeof(ExtendedParameterObject));
-            return e;
+            return new Expression(condition, options, typeof(ExtendedParameterObject));
         }
 
         public static bool Evaluate(Expression expression, RenderParams renderParams)
