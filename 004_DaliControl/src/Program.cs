@@ -386,8 +386,8 @@ namespace DaliControl
                 _allowMultipleInstances = (bool)Globals.CommandLineOptionParser["AllowMultipleInstances"].Value;
             }
             noSplash = Globals.CommandLineOptionParser["nosplash"].HasValue ? (bool)Globals.CommandLineOptionParser["nosplash"].Value : false;
-            _noSplash = noSplash ? true : false;
-            return noSplash ? true : false;
+            _noSplash = noSplash;
+            return noSplash;
         }
 
         /// <summary>
