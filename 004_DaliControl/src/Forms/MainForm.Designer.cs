@@ -859,7 +859,7 @@ namespace DaliControl.Forms
             this.barButtonItemChangeStates.Id = 74;
             this.barButtonItemChangeStates.Name = "barButtonItemChangeStates";
             this.barButtonItemChangeStates.Visibility = DevExpress.XtraBars.BarItemVisibility.OnlyInRuntime;
-            this.barButtonItemChangeStates.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem4_ItemClick);
+            this.barButtonItemChangeStates.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemChangeStates_ItemClick);
             // 
             // barButtonItem2
             // 
@@ -1076,7 +1076,7 @@ namespace DaliControl.Forms
             this.barCheckItemDebugInvalidations.Id = 111;
             this.barCheckItemDebugInvalidations.Name = "barCheckItemDebugInvalidations";
             this.barCheckItemDebugInvalidations.Visibility = DevExpress.XtraBars.BarItemVisibility.OnlyInRuntime;
-            this.barCheckItemDebugInvalidations.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.barCheckItem1_CheckedChanged);
+            this.barCheckItemDebugInvalidations.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.barCheckItemDebugInvalidations_CheckedChanged);
             // 
             // barCheckItemDebugToggleIdentifyLock
             // 
@@ -1118,7 +1118,7 @@ namespace DaliControl.Forms
             this.barButtonItemShowSelections.Name = "barButtonItemShowSelections";
             this.barButtonItemShowSelections.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             this.barButtonItemShowSelections.Visibility = DevExpress.XtraBars.BarItemVisibility.OnlyInRuntime;
-            this.barButtonItemShowSelections.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick);
+            this.barButtonItemShowSelections.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemShowSelections_ItemClick);
             // 
             // barButtonItemShowStructureTrees
             // 
@@ -1129,7 +1129,7 @@ namespace DaliControl.Forms
             this.barButtonItemShowStructureTrees.Name = "barButtonItemShowStructureTrees";
             this.barButtonItemShowStructureTrees.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             this.barButtonItemShowStructureTrees.Visibility = DevExpress.XtraBars.BarItemVisibility.OnlyInRuntime;
-            this.barButtonItemShowStructureTrees.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem2_ItemClick);
+            this.barButtonItemShowStructureTrees.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemShowStructureTrees_ItemClick);
             // 
             // barButtonItemShowRepositories
             // 
@@ -1140,7 +1140,7 @@ namespace DaliControl.Forms
             this.barButtonItemShowRepositories.Name = "barButtonItemShowRepositories";
             this.barButtonItemShowRepositories.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             this.barButtonItemShowRepositories.Visibility = DevExpress.XtraBars.BarItemVisibility.OnlyInRuntime;
-            this.barButtonItemShowRepositories.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem3_ItemClick);
+            this.barButtonItemShowRepositories.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemShowRepositories_ItemClick);
             // 
             // barButtonItemShowLoadedAssemblies
             // 
@@ -1169,7 +1169,7 @@ namespace DaliControl.Forms
             this.barButtonItemDumpProject.Id = 82;
             this.barButtonItemDumpProject.Name = "barButtonItemDumpProject";
             this.barButtonItemDumpProject.Visibility = DevExpress.XtraBars.BarItemVisibility.OnlyInRuntime;
-            this.barButtonItemDumpProject.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem5_Dump_ItemClick);
+            this.barButtonItemDumpProject.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemDumpProject_ItemClick);
             // 
             // barWorkflow
             // 

@@ -340,7 +340,7 @@ namespace DaliControl.Forms
         /// Writes the repository dump text to a file the user picks; File.CreateText overwrites an
         /// existing file.
         /// </summary>
-        private void barButtonItem5_Dump_ItemClick(object sender, ItemClickEventArgs e)
+        private void barButtonItemDumpProject_ItemClick(object sender, ItemClickEventArgs e)
         {
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.FileName = "c:\\RepositoryDump.txt";
@@ -641,7 +641,7 @@ namespace DaliControl.Forms
 
         #endregion
 
-        private void barCheckItem1_CheckedChanged(object sender, ItemClickEventArgs e)
+        private void barCheckItemDebugInvalidations_CheckedChanged(object sender, ItemClickEventArgs e)
         {
             // Copies the checked state of barCheckItemDebugInvalidations into the planning view's
             // debug invalidation flag each time it changes.

@@ -349,7 +349,7 @@ namespace DaliControl.Forms
         /// With a right edge of 1920 it spans x 1420 to 1620, 200 wide, so the two windows sit side
         /// by side.
         /// </summary>
-        private void barButtonItem1_ItemClick(object sender, ItemClickEventArgs e)
+        private void barButtonItemShowSelections_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (debugSelectionsForm == null)
             {
@@ -373,7 +373,7 @@ namespace DaliControl.Forms
         /// Same pattern for the structure-tree window. It is refreshed with UpdateTrees on every
         /// click, the first included, and sits in the bottom-left corner at 500 by 420.
         /// </summary>
-        private void barButtonItem2_ItemClick(object sender, ItemClickEventArgs e)
+        private void barButtonItemShowStructureTrees_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (showStructureTreeDebugForm == null)
             {
@@ -399,7 +399,7 @@ namespace DaliControl.Forms
         /// of the structure-tree window. It starts 500 pixels in from the left and fills the
         /// remaining width, so a working area 1920 wide gives x 500 and width 1420.
         /// </summary>
-        private void barButtonItem3_ItemClick(object sender, ItemClickEventArgs e)
+        private void barButtonItemShowRepositories_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (showRepositoriesDebugForm == null)
             {
@@ -426,7 +426,7 @@ namespace DaliControl.Forms
         /// flags. It then opens a modal color dialog once per light fixture in the repository, and
         /// with no fixtures no dialog appears.
         /// </summary>
-        private void barButtonItem4_ItemClick(object sender, ItemClickEventArgs e)
+        private void barButtonItemChangeStates_ItemClick(object sender, ItemClickEventArgs e)
         {
             var virtualDeviceRepository = RepositoryService.GetVirtualDeviceRepository();
             foreach (IVirtualDevice virtualDevice in virtualDeviceRepository)
