@@ -77,8 +77,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Asks the base to create and append an element under the registered name, then casts
             // the result to the concrete type registered for that name.
-            FunctionTemplateGroupsType t = (FunctionTemplateGroupsType)AddNewObject(_listElementInfo.ElementName);
-            return t;
+            return (FunctionTemplateGroupsType)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>
@@ -274,8 +273,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Creates and appends a group under the registered name, which the container passes as
             // FunctionTemplateGroup, then casts it to FunctionTemplateGroupType.
-            FunctionTemplateGroupType t = (FunctionTemplateGroupType)AddNewObject(_listElementInfo.ElementName);
-            return t;
+            return (FunctionTemplateGroupType)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>

@@ -73,8 +73,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Creates and appends through the base under the registered name, then casts the
             // result to FunctionTemplatesType.
-            FunctionTemplatesType t = (FunctionTemplatesType)AddNewObject(_listElementInfo.ElementName);
-            return t;
+            return (FunctionTemplatesType)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>
@@ -264,8 +263,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Creates and appends a template under the registered name, cast to
             // FunctionTemplateType.
-            FunctionTemplateType t = (FunctionTemplateType)AddNewObject(_listElementInfo.ElementName);
-            return t;
+            return (FunctionTemplateType)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>

@@ -42,8 +42,7 @@ namespace XmlLibraryMappingFunctions
 		#region Methods
 		public ConnectionPoint1Type AddNewConnectionPoint ()
 		{
-			ConnectionPoint1Type v = (ConnectionPoint1Type) AddNewObject (_listElementInfo.ElementName);
-			return v;
+			return (ConnectionPoint1Type) AddNewObject (_listElementInfo.ElementName);
 		}
 
 		public ConnectionPoint1Type NewConnectionPoint ()

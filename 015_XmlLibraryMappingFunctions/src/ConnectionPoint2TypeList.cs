@@ -42,8 +42,7 @@ namespace XmlLibraryMappingFunctions
 		#region Methods
 		public ConnectionPoint2Type AddNewConnectionPoint ()
 		{
-			ConnectionPoint2Type v = (ConnectionPoint2Type) AddNewObject (_listElementInfo.ElementName);
-			return v;
+			return (ConnectionPoint2Type) AddNewObject (_listElementInfo.ElementName);
 		}
 
 		public ConnectionPoint2Type NewConnectionPoint ()

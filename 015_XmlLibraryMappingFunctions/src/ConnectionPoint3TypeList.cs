@@ -42,8 +42,7 @@ namespace XmlLibraryMappingFunctions
 		#region Methods
 		public ConnectionPoint3Type AddNewConnectionPoint ()
 		{
-			ConnectionPoint3Type v = (ConnectionPoint3Type) AddNewObject (_listElementInfo.ElementName);
-			return v;
+			return (ConnectionPoint3Type) AddNewObject (_listElementInfo.ElementName);
 		}
 
 		public ConnectionPoint3Type NewConnectionPoint ()

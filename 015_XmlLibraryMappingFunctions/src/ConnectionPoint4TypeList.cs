@@ -42,8 +42,7 @@ namespace XmlLibraryMappingFunctions
 		#region Methods
 		public ConnectionPoint4Type AddNewConnectionPoint ()
 		{
-			ConnectionPoint4Type v = (ConnectionPoint4Type) AddNewObject (_listElementInfo.ElementName);
-			return v;
+			return (ConnectionPoint4Type) AddNewObject (_listElementInfo.ElementName);
 		}
 
 		public ConnectionPoint4Type NewConnectionPoint ()

@@ -42,8 +42,7 @@ namespace XmlLibraryMappingFunctions
 		#region Methods
 		public ConnectionPoint5Type AddNewConnectionPoint ()
 		{
-			ConnectionPoint5Type v = (ConnectionPoint5Type) AddNewObject (_listElementInfo.ElementName);
-			return v;
+			return (ConnectionPoint5Type) AddNewObject (_listElementInfo.ElementName);
 		}
 
 		public ConnectionPoint5Type NewConnectionPoint ()

@@ -43,8 +43,7 @@ namespace XmlLibraryMappingFunctions
 		#region Methods
 		public ConnectionPointSet1Type AddNewConnectionPointSet ()
 		{
-			ConnectionPointSet1Type v = (ConnectionPointSet1Type) AddNewObject (_listElementInfo.ElementName);
-			return v;
+			return (ConnectionPointSet1Type) AddNewObject (_listElementInfo.ElementName);
 		}
 
 		public ConnectionPointSet1Type NewConnectionPointSet ()

@@ -33,8 +33,7 @@ namespace XmlLibraryMappingFunctions
     public ConnectionPointSetType AddNewConnectionPointSet()
     {
       // If the stored item is of another type, this cast throws InvalidCastException.
-      ConnectionPointSetType objNew = (ConnectionPointSetType)AddNewObject(_listElementInfo.ElementName);
-      return (objNew);
+      return (ConnectionPointSetType)AddNewObject(_listElementInfo.ElementName);
     }
 
     public ConnectionPointSetType NewConnectionPointSet()

@@ -35,8 +35,7 @@ namespace XmlLibraryMappingFunctions
 
     public ConnectionPointSetsType AddNewConnectionPointSets()
     {
-      ConnectionPointSetsType objNew = (ConnectionPointSetsType)AddNewObject(_listElementInfo.ElementName);
-      return (objNew);
+      return (ConnectionPointSetsType)AddNewObject(_listElementInfo.ElementName);
     }
 
     public ConnectionPointSetsType NewConnectionPointSets()

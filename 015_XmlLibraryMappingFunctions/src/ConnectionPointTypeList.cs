@@ -33,8 +33,7 @@ namespace XmlLibraryMappingFunctions
 
     public ConnectionPointType AddNewConnectionPoint()
     {
-      ConnectionPointType objNew = (ConnectionPointType)AddNewObject(_listElementInfo.ElementName);
-      return (objNew);
+      return (ConnectionPointType)AddNewObject(_listElementInfo.ElementName);
     }
 
     public ConnectionPointType NewConnectionPoint()

@@ -33,8 +33,7 @@ namespace XmlLibraryMappingFunctions
 
     public ConnectionType AddNewConnection()
     {
-      ConnectionType objNew = (ConnectionType)AddNewObject(_listElementInfo.ElementName);
-      return (objNew);
+      return (ConnectionType)AddNewObject(_listElementInfo.ElementName);
     }
 
     public ConnectionType NewConnection()

@@ -332,8 +332,7 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public AddVirtualDevicePossibleType AddNewAddVirtualDevicePossible()
 		{
-			AddVirtualDevicePossibleType objNew = (AddVirtualDevicePossibleType)AddNewObject(_listElementInfo.ElementName);
-			return objNew;
+			return (AddVirtualDevicePossibleType)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public AddVirtualDevicePossibleType NewAddVirtualDevicePossible()
@@ -652,8 +651,7 @@ namespace XmlLibraryMappingFunctions
 
 		public AppParameterType AddNewAppParameter()
 		{
-			AppParameterType objNew = (AppParameterType)AddNewObject(_listElementInfo.ElementName);
-			return objNew;
+			return (AppParameterType)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public AppParameterType NewAppParameter()
@@ -1118,8 +1116,7 @@ namespace XmlLibraryMappingFunctions
 
 		public ConnectionLinkType AddNewConnectionLink()
 		{
-			ConnectionLinkType objNew = (ConnectionLinkType)AddNewObject(_listElementInfo.ElementName);
-			return objNew;
+			return (ConnectionLinkType)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public ConnectionLinkType NewConnectionLink()

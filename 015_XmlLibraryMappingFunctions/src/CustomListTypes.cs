@@ -67,8 +67,7 @@ namespace XmlLibraryMappingFunctions
             // The base receives the element name, not the type. The cast relies on
             // DynamicParameterItemType being the type registered with that name in the
             // constructor.
-            DynamicParameterItemType newElement = (DynamicParameterItemType)base.AddNewObject(_listElementInfo.ElementName);
-            return newElement;
+            return (DynamicParameterItemType)base.AddNewObject(_listElementInfo.ElementName);
         }
         /// <summary>
         /// Creates a new DynamicParameterItemType element
@@ -139,8 +138,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Creates and appends through the base using the name registered in the constructor,
             // then downcasts to EnumValueDynamicType.
-            EnumValueDynamicType newElement = (EnumValueDynamicType)base.AddNewObject(_listElementInfo.ElementName);
-            return newElement;
+            return (EnumValueDynamicType)base.AddNewObject(_listElementInfo.ElementName);
         }
         /// <summary>
         /// Creates a new EnumValueDynamicType element
@@ -204,8 +202,7 @@ namespace XmlLibraryMappingFunctions
         {
             // The record registered in the constructor is the only element description this list
             // adds to the base, so this name always resolves to EnumValueType.
-            EnumValueType newElement = (EnumValueType)base.AddNewObject(_listElementInfo.ElementName);
-            return newElement;
+            return (EnumValueType)base.AddNewObject(_listElementInfo.ElementName);
         }
         /// <summary>
         /// Creates a new EnumValueType element
@@ -268,8 +265,7 @@ namespace XmlLibraryMappingFunctions
         {
             // The base creates the object from the registered element name, and this method
             // downcasts it to FunctionCheckType.
-            FunctionCheckType newElement = (FunctionCheckType)base.AddNewObject(_listElementInfo.ElementName);
-            return newElement;
+            return (FunctionCheckType)base.AddNewObject(_listElementInfo.ElementName);
         }
         /// <summary>
         /// Creates a new FunctionCheckType element
@@ -332,8 +328,7 @@ namespace XmlLibraryMappingFunctions
         {
             // The element name registered in the constructor selects the type, and the result is
             // downcast to FunctionParameterType.
-            FunctionParameterType newElement = (FunctionParameterType)base.AddNewObject(_listElementInfo.ElementName);
-            return newElement;
+            return (FunctionParameterType)base.AddNewObject(_listElementInfo.ElementName);
         }
         /// <summary>
         /// Creates a new FunctionParameterType element

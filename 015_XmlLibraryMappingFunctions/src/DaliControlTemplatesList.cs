@@ -34,8 +34,7 @@ namespace XmlLibraryMappingFunctions
     public DaliControlTemplates AddNewDaliControlTemplates()
     {
       // If the stored object is of another type, this cast throws InvalidCastException.
-      DaliControlTemplates objNew = (DaliControlTemplates)AddNewObject(_listElementInfo.ElementName);
-      return (objNew);
+      return (DaliControlTemplates)AddNewObject(_listElementInfo.ElementName);
     }
 
     public DaliControlTemplates NewDaliControlTemplates()

@@ -43,8 +43,7 @@ namespace XmlLibraryMappingFunctions
       /// </summary>
       public DataType AddNewData()
       {
-        DataType newElement = (DataType) AddNewObject(_listElementInfo.ElementName);
-        return newElement;
+        return (DataType) AddNewObject(_listElementInfo.ElementName);
       }
 
       public DataType NewData()

@@ -41,8 +41,7 @@ namespace XmlLibraryMappingFunctions
       /// </summary>
       public DeviceTemplateMappingType AddNewDeviceTemplateMapping()
       {
-        DeviceTemplateMappingType newElement = (DeviceTemplateMappingType) AddNewObject(_listElementInfo.ElementName);
-        return newElement;
+        return (DeviceTemplateMappingType) AddNewObject(_listElementInfo.ElementName);
       }
 
       public DeviceTemplateMappingType NewDeviceTemplateMapping()

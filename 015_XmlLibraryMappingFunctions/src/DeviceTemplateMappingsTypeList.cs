@@ -40,8 +40,7 @@ namespace XmlLibraryMappingFunctions
       }
       public DeviceTemplateMappingsType AddNewDeviceTemplateMappings()
       {
-        DeviceTemplateMappingsType newElement = (DeviceTemplateMappingsType) AddNewObject(_listElementInfo.ElementName);
-        return newElement;
+        return (DeviceTemplateMappingsType) AddNewObject(_listElementInfo.ElementName);
       }
 
       public DeviceTemplateMappingsType NewDeviceTemplateMappings()

@@ -24,8 +24,7 @@ namespace XmlLibraryMappingFunctions
     
     public GroupType AddNewGroup()
     {
-      GroupType newGroupType= (GroupType)AddNewObject(_listElementInfo.ElementName);
-      return newGroupType;
+      return (GroupType)AddNewObject(_listElementInfo.ElementName);
     }
         
     public GroupType NewGroup()

@@ -24,8 +24,7 @@ namespace XmlLibraryMappingFunctions
     
     public GroupsType AddNewGroups()
     {
-      GroupsType newGroupsType= (GroupsType)AddNewObject(_listElementInfo.ElementName);
-      return newGroupsType;
+      return (GroupsType)AddNewObject(_listElementInfo.ElementName);
     }
         
     public GroupsType NewGroups()

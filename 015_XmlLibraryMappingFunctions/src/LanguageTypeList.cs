@@ -24,8 +24,7 @@ namespace XmlLibraryMappingFunctions
     
     public LanguageType AddNewLanguage()
     {
-      LanguageType newLanguageType= (LanguageType)AddNewObject(_listElementInfo.ElementName);
-      return newLanguageType;
+      return (LanguageType)AddNewObject(_listElementInfo.ElementName);
     }
         
     public LanguageType NewLanguage()

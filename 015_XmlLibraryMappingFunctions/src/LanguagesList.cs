@@ -24,8 +24,7 @@ namespace XmlLibraryMappingFunctions
     
     public Languages AddNewLanguages()
     {
-      Languages newLanguages= (Languages)AddNewObject(_listElementInfo.ElementName);
-      return newLanguages;
+      return (Languages)AddNewObject(_listElementInfo.ElementName);
     }
         
     public Languages NewLanguages()

@@ -25,8 +25,7 @@ namespace XmlLibraryMappingFunctions
     
     public LanguagesType AddNewLanguages()
     {
-      LanguagesType newLanguagesType= (LanguagesType)AddNewObject(_listElementInfo.ElementName);
-      return newLanguagesType;
+      return (LanguagesType)AddNewObject(_listElementInfo.ElementName);
     }
         
     public LanguagesType NewLanguages()

@@ -25,8 +25,7 @@ namespace XmlLibraryMappingFunctions
     
     public MinMaxCalculationType AddNewMinMaxCalculation()
     {
-      MinMaxCalculationType newMinMaxCalculationType= (MinMaxCalculationType)AddNewObject(_listElementInfo.ElementName);
-      return newMinMaxCalculationType;
+      return (MinMaxCalculationType)AddNewObject(_listElementInfo.ElementName);
     }
         
     public MinMaxCalculationType NewMinMaxCalculation()

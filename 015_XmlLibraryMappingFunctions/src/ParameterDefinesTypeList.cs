@@ -85,8 +85,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Asks the base to create and append an object under the registered name. The cast
             // matches because that name was registered together with typeof(ParameterDefinesType).
-            ParameterDefinesType aParameterDefines = (ParameterDefinesType)AddNewObject(_listElementInfo.ElementName);
-            return aParameterDefines;
+            return (ParameterDefinesType)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>

@@ -86,8 +86,7 @@ namespace XmlLibraryMappingFunctions
         {
             // The name lookup uses the registration from the constructor, which names
             // typeof(ParameterGroupConditionType), so the cast matches.
-            ParameterGroupConditionType aParameterGroupCondition = (ParameterGroupConditionType)AddNewObject(_listElementInfo.ElementName);
-            return aParameterGroupCondition;
+            return (ParameterGroupConditionType)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>

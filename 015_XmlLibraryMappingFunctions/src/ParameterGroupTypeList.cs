@@ -85,8 +85,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Creates and appends an object under the registered name. The cast matches the
             // typeof(ParameterGroupType) registration.
-            ParameterGroupType aParameterGroup = (ParameterGroupType)AddNewObject(_listElementInfo.ElementName);
-            return aParameterGroup;
+            return (ParameterGroupType)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>

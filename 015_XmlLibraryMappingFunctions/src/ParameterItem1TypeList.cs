@@ -85,8 +85,7 @@ namespace XmlLibraryMappingFunctions
         {
             // Creates and appends an object under the registered name. The cast matches the
             // typeof(ParameterItem1Type) registration.
-            ParameterItem1Type aParameterItem = (ParameterItem1Type)AddNewObject(_listElementInfo.ElementName);
-            return aParameterItem;
+            return (ParameterItem1Type)AddNewObject(_listElementInfo.ElementName);
         }
 
         /// <summary>

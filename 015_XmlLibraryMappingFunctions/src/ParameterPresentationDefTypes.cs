@@ -67,8 +67,7 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public ParameterItemType AddNewParameterItem()
 		{
-			var oNewElement = (ParameterItemType) AddNewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterItemType) AddNewObject(_listElementInfo.ElementName);
 		}
         
 
@@ -79,8 +78,7 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public ParameterItemType NewParameterItem()
 		{
-			var oNewElement = (ParameterItemType) NewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterItemType) NewObject(_listElementInfo.ElementName);
 		}
 		#endregion Methods
 	}
@@ -369,16 +367,14 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public ParameterPresentationDef1Type AddNewParameterPresentationDef()
 		{
-			var oNewElement = (ParameterPresentationDef1Type) AddNewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterPresentationDef1Type) AddNewObject(_listElementInfo.ElementName);
 		}
         
 
 
 		public ParameterPresentationDef1Type NewParameterPresentationDef()
 		{
-			var oNewElement = (ParameterPresentationDef1Type) NewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterPresentationDef1Type) NewObject(_listElementInfo.ElementName);
 		}
 		#endregion Methods
 	}
@@ -576,16 +572,14 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public ParameterPresentationDefType AddNewParameterPresentationDef()
 		{
-			var oNewElement = (ParameterPresentationDefType) AddNewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterPresentationDefType) AddNewObject(_listElementInfo.ElementName);
 		}
         
 
 
 		public ParameterPresentationDefType NewParameterPresentationDef()
 		{
-			var oNewElement = (ParameterPresentationDefType) NewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterPresentationDefType) NewObject(_listElementInfo.ElementName);
 		}
 		#endregion Methods
 	}
@@ -770,16 +764,14 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public ParameterTabGroupConditionType AddNewParameterTabGroupCondition()
 		{
-			var oNewElement = (ParameterTabGroupConditionType) AddNewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterTabGroupConditionType) AddNewObject(_listElementInfo.ElementName);
 		}
         
 
 
 		public ParameterTabGroupConditionType NewParameterTabGroupCondition()
 		{
-			var oNewElement = (ParameterTabGroupConditionType) NewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterTabGroupConditionType) NewObject(_listElementInfo.ElementName);
 		}
 		#endregion Methods
 	}
@@ -997,16 +989,14 @@ namespace XmlLibraryMappingFunctions
 		/// </summary>
 		public ParameterTabGroupType AddNewParameterTabGroup()
 		{
-			var oNewElement = (ParameterTabGroupType) AddNewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterTabGroupType) AddNewObject(_listElementInfo.ElementName);
 		}
         
 
 
 		public ParameterTabGroupType NewParameterTabGroup()
 		{
-			var oNewElement = (ParameterTabGroupType) NewObject(_listElementInfo.ElementName);
-			return oNewElement;
+			return (ParameterTabGroupType) NewObject(_listElementInfo.ElementName);
 		}
 		#endregion Methods
 	}

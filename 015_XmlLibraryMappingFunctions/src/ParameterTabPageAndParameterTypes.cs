@@ -75,8 +75,7 @@ namespace XmlLibraryMappingFunctions
         /// </summary>
         public ParameterTabPageConditionType AddNewParameterTabPageCondition()
         {
-            ParameterTabPageConditionType newObj = ((ParameterTabPageConditionType)(base.AddNewObject(_listElementInfo.ElementName)));
-            return newObj;
+            return ((ParameterTabPageConditionType)(base.AddNewObject(_listElementInfo.ElementName)));
         }
         
         /// <summary>
@@ -356,8 +355,7 @@ namespace XmlLibraryMappingFunctions
         /// </summary>
         public ParameterTabPageType AddNewParameterTabPage()
         {
-            ParameterTabPageType newObj = ((ParameterTabPageType)(base.AddNewObject(_listElementInfo.ElementName)));
-            return newObj;
+            return ((ParameterTabPageType)(base.AddNewObject(_listElementInfo.ElementName)));
         }
         
         /// <summary>
@@ -691,8 +689,7 @@ namespace XmlLibraryMappingFunctions
         /// </summary>
         public ParameterType AddNewParameter()
         {
-            ParameterType newObj = ((ParameterType)(base.AddNewObject(_listElementInfo.ElementName)));
-            return newObj;
+            return ((ParameterType)(base.AddNewObject(_listElementInfo.ElementName)));
         }
         
         /// <summary>
@@ -1002,8 +999,7 @@ namespace XmlLibraryMappingFunctions
         /// </summary>
         public ParameterTypeDefinitionsType AddNewParameterTypeDefinitions()
         {
-            ParameterTypeDefinitionsType newObj = ((ParameterTypeDefinitionsType)(base.AddNewObject(_listElementInfo.ElementName)));
-            return newObj;
+            return ((ParameterTypeDefinitionsType)(base.AddNewObject(_listElementInfo.ElementName)));
         }
         
         public ParameterTypeDefinitionsType NewParameterTypeDefinitions()
@@ -1107,8 +1103,7 @@ namespace XmlLibraryMappingFunctions
         /// </summary>
         public ParameterTypeDefinitionType AddNewParameterTypeDefinition()
         {
-            ParameterTypeDefinitionType newObj = ((ParameterTypeDefinitionType)(base.AddNewObject(_listElementInfo.ElementName)));
-            return newObj;
+            return ((ParameterTypeDefinitionType)(base.AddNewObject(_listElementInfo.ElementName)));
         }
         
         public ParameterTypeDefinitionType NewParameterTypeDefinition()

@@ -34,8 +34,7 @@ namespace XmlLibraryMappingFunctions
 
 		public PropertyType AddNewProperty()
 		{
-			PropertyType newProperty = (PropertyType)AddNewObject(_listElementInfo.ElementName);
-			return newProperty;
+			return (PropertyType)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public PropertyType NewProperty()

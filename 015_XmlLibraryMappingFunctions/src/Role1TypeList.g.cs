@@ -34,8 +34,7 @@ namespace XmlLibraryMappingFunctions
 
 		public Role1Type AddNewRole()
 		{
-			Role1Type newRole = (Role1Type)AddNewObject(_listElementInfo.ElementName);
-			return newRole;
+			return (Role1Type)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public Role1Type NewRole()

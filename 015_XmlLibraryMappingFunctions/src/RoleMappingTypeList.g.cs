@@ -34,8 +34,7 @@ namespace XmlLibraryMappingFunctions
 
 		public RoleMappingType AddNewRoleMapping()
 		{
-			RoleMappingType newRoleMapping = (RoleMappingType)AddNewObject(_listElementInfo.ElementName);
-			return newRoleMapping;
+			return (RoleMappingType)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public RoleMappingType NewRoleMapping()

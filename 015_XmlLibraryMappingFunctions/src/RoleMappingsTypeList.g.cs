@@ -34,8 +34,7 @@ namespace XmlLibraryMappingFunctions
 
 		public RoleMappingsType AddNewRoleMappings()
 		{
-			RoleMappingsType newRoleMappings = (RoleMappingsType)AddNewObject(_listElementInfo.ElementName);
-			return newRoleMappings;
+			return (RoleMappingsType)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public RoleMappingsType NewRoleMappings()

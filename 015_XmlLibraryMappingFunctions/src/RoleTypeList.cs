@@ -64,8 +64,7 @@ namespace XmlLibraryMappingFunctions
 		/// <returns>The new <see cref="RoleType"/></returns>
 		public RoleType AddNewRole()
 		{
-			RoleType newRoleType = (RoleType)base.AddNewObject(_listElementInfo.ElementName);
-			return newRoleType;
+			return (RoleType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -65,8 +65,7 @@ namespace XmlLibraryMappingFunctions
 		/// <returns>The new <see cref="RolesType"/></returns>
 		public RolesType AddNewRoles()
 		{
-			RolesType newRoles = (RolesType)base.AddNewObject(_listElementInfo.ElementName);
-			return newRoles;
+			return (RolesType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -66,8 +66,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// The cast holds because the name given here is the one registered with
 			// typeof(SharableRolesType) in the constructor.
-			SharableRolesType newSharableRoles = (SharableRolesType)base.AddNewObject(_listElementInfo.ElementName);
-			return newSharableRoles;
+			return (SharableRolesType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -66,8 +66,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// The base creates the object from the description registered under this name, so the
 			// cast matches the typeof(Stub1Type) given in the constructor.
-			Stub1Type newStub = (Stub1Type)base.AddNewObject(_listElementInfo.ElementName);
-			return newStub;
+			return (Stub1Type)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -64,8 +64,7 @@ namespace XmlLibraryMappingFunctions
 		/// <returns>The new <see cref="StubClassType"/></returns>
 		public StubClassType AddNewStubClass()
 		{
-			StubClassType newStubClass = (StubClassType)base.AddNewObject(_listElementInfo.ElementName);
-			return newStubClass;
+			return (StubClassType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -66,8 +66,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// The cast holds because the base builds from the description registered with
 			// typeof(StubType) under this name.
-			StubType newStub = (StubType)base.AddNewObject(_listElementInfo.ElementName);
-			return newStub;
+			return (StubType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

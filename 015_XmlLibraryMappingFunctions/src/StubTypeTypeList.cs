@@ -52,8 +52,7 @@ namespace XmlLibraryMappingFunctions
 			// Creates the item through AddNewObject, keyed by the element name stored in the
 			// element info, and casts it; the result is null if the created object is not a
 			// StubTypeType.
-			StubTypeType newStubType = this.AddNewObject(_listElementInfo.ElementName) as StubTypeType;
-			return newStubType;
+			return this.AddNewObject(_listElementInfo.ElementName) as StubTypeType;
 		}
 
 		/// <summary>

@@ -49,8 +49,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Creates the item through AddNewObject under the stored element name and casts it;
 			// the result is null if the created object is not a StubVisibility1Type.
-			StubVisibility1Type newStubVisibility = this.AddNewObject(_listElementInfo.ElementName) as StubVisibility1Type;
-			return newStubVisibility;
+			return this.AddNewObject(_listElementInfo.ElementName) as StubVisibility1Type;
 		}
 
 		/// <summary>

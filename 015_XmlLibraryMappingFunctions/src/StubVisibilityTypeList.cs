@@ -49,8 +49,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Creates the item through AddNewObject under the stored element name; as yields null
 			// if the created object is not a StubVisibilityType.
-			StubVisibilityType newStubVisibility = this.AddNewObject(_listElementInfo.ElementName) as StubVisibilityType;
-			return newStubVisibility;
+			return this.AddNewObject(_listElementInfo.ElementName) as StubVisibilityType;
 		}
 
 		/// <summary>

@@ -50,8 +50,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Creates the item through AddNewObject under the stored element name; as gives null
 			// if the created object is not a SubGroupType.
-			SubGroupType newSubGroup = this.AddNewObject(_listElementInfo.ElementName) as SubGroupType;
-			return newSubGroup;
+			return this.AddNewObject(_listElementInfo.ElementName) as SubGroupType;
 		}
 
 		/// <summary>

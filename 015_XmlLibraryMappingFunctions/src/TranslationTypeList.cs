@@ -51,8 +51,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Creates the item through AddNewObject under the stored element name and casts it;
 			// the result is null if the created object is not a TranslationType.
-			TranslationType newTranslation = this.AddNewObject(_listElementInfo.ElementName) as TranslationType;
-			return newTranslation;
+			return this.AddNewObject(_listElementInfo.ElementName) as TranslationType;
 		}
 
 		/// <summary>

@@ -34,8 +34,7 @@ namespace XmlLibraryMappingFunctions
 
 		public UiDataType AddNewUiData()
 		{
-			UiDataType obj = (UiDataType)AddNewObject(_listElementInfo.ElementName);
-			return obj;
+			return (UiDataType)AddNewObject(_listElementInfo.ElementName);
 		}
 
         public UiDataType NewUiData()

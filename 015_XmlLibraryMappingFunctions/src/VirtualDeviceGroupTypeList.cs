@@ -35,8 +35,7 @@ namespace XmlLibraryMappingFunctions
 
 		public VirtualDeviceGroupType AddNewVirtualDeviceGroup()
 		{
-			VirtualDeviceGroupType obj = (VirtualDeviceGroupType)AddNewObject(_listElementInfo.ElementName);
-			return obj;
+			return (VirtualDeviceGroupType)AddNewObject(_listElementInfo.ElementName);
 		}
         /// <summary>
         /// Uses NewObject rather than AddNewObject, with the same registered element name.

@@ -35,8 +35,7 @@ namespace XmlLibraryMappingFunctions
 
 		public VirtualDeviceGroupsType AddNewVirtualDeviceGroups()
 		{
-			VirtualDeviceGroupsType obj = (VirtualDeviceGroupsType)AddNewObject(_listElementInfo.ElementName);
-			return obj;
+			return (VirtualDeviceGroupsType)AddNewObject(_listElementInfo.ElementName);
 		}
 
         /// <summary>

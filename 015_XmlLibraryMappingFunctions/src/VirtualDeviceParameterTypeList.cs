@@ -35,8 +35,7 @@ namespace XmlLibraryMappingFunctions
 
 		public VirtualDeviceParameterType AddNewVirtualDeviceParameter()
 		{
-			VirtualDeviceParameterType obj = (VirtualDeviceParameterType)AddNewObject(_listElementInfo.ElementName);
-			return obj;
+			return (VirtualDeviceParameterType)AddNewObject(_listElementInfo.ElementName);
 		}
 
         /// <summary>

@@ -39,8 +39,7 @@ namespace XmlLibraryMappingFunctions
 
 		public VirtualDeviceTemplateType AddNewVirtualDeviceTemplate()
 		{
-			VirtualDeviceTemplateType obj = (VirtualDeviceTemplateType)AddNewObject(_listElementInfo.ElementName);
-			return obj;
+			return (VirtualDeviceTemplateType)AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public VirtualDeviceTemplateType NewVirtualDeviceTemplate()

@@ -35,8 +35,7 @@ namespace XmlLibraryMappingFunctions
 
 		public VirtualDeviceTemplatesType AddNewVirtualDeviceTemplates()
 		{
-			VirtualDeviceTemplatesType obj = (VirtualDeviceTemplatesType)AddNewObject(_listElementInfo.ElementName);
-			return obj;
+			return (VirtualDeviceTemplatesType)AddNewObject(_listElementInfo.ElementName);
 		}
 
         /// <summary>

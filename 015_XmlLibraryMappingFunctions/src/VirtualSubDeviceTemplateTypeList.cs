@@ -36,8 +36,7 @@ namespace XmlLibraryMappingFunctions
         /// </summary>
         public VirtualSubDeviceTemplateType AddNewVirtualSubDeviceTemplate ()
         {
-            VirtualSubDeviceTemplateType newElement = (VirtualSubDeviceTemplateType)AddNewObject(_listElementInfo.ElementName);
-            return newElement;
+            return (VirtualSubDeviceTemplateType)AddNewObject(_listElementInfo.ElementName);
         }
 
         public VirtualSubDeviceTemplateType NewVirtualSubDeviceTemplate ()

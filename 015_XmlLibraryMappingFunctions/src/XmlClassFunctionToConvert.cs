@@ -55,8 +55,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Both factory methods pass the element name registered in the constructor to the base
 			// list and cast the result back to the typed element.
-			FunctionToConvertType newElement = (FunctionToConvertType)base.AddNewObject(_listElementInfo.ElementName);
-			return newElement;
+			return (FunctionToConvertType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 	
 		public FunctionToConvertType NewFunctionToConvert()

@@ -56,8 +56,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Creates a child through the base list using the registered element name and returns
 			// it typed.
-			GroupGroupsType newElement = (GroupGroupsType)base.AddNewObject(_listElementInfo.ElementName);
-			return newElement;
+			return (GroupGroupsType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 	
 		public GroupGroupsType NewGroupGroups()
@@ -165,8 +164,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			// Creates a child through the base list using the registered element name and returns
 			// it typed.
-			GroupGroupType newElement = (GroupGroupType)base.AddNewObject(_listElementInfo.ElementName);
-			return newElement;
+			return (GroupGroupType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 	
 		public GroupGroupType NewGroupGroup()

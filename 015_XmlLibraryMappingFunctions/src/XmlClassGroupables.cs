@@ -54,8 +54,7 @@ namespace XmlLibraryMappingFunctions
 
 		public GroupablesType AddNewGroupables()
 		{
-			GroupablesType newElement = (GroupablesType)base.AddNewObject(_listElementInfo.ElementName);
-			return newElement;
+			return (GroupablesType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 	
 		public GroupablesType NewGroupables()
@@ -188,8 +187,7 @@ namespace XmlLibraryMappingFunctions
 
 		public GroupableType AddNewGroupable()
 		{
-			GroupableType newElement = (GroupableType)base.AddNewObject(_listElementInfo.ElementName);
-			return newElement;
+			return (GroupableType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 	
 		public GroupableType NewGroupable()
