@@ -101,8 +101,8 @@ namespace XmlLibraryMappingFunctions
 		#region Constructor
         /// <summary>
         /// Each attribute gets the owning element (not this list), its XML name, a default, a usage
-        /// and a schema type name. Id, FunctionParameterIdRef and Name are NeverZero. Editor and
-        /// RelativeTo are OptionalAlwaysZero. Direction is WithDefault with "bottom" as its
+        /// and a schema type name. Id, FunctionParameterIdRef and Name are xuRequired. Editor and
+        /// RelativeTo are xuOptional. Direction is xuOptionalWithDefaultValue with "bottom" as its
         /// default.
         /// </summary>
         public ParameterItemTypeAttributeList(ElementBase parent)  : base (parent)
@@ -221,7 +221,7 @@ namespace XmlLibraryMappingFunctions
 		public ParameterItemType() : base ("", "ParameterItem", "", ClassNameEnumeration.ParameterItemType) 
 		{
 			_attributeList = new ParameterItemTypeAttributeList(this);
-			// The property list is created with 1 and 1 as its list bounds and OptionalAlwaysZero
+			// The property list is created with 1 and 1 as its list bounds and xuOptional
 			// as its usage. It is the only entry in _alElementList.
 			_listPropertyType = new PropertyTypeList("", "Property", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
@@ -447,7 +447,7 @@ namespace XmlLibraryMappingFunctions
 		public ParameterPresentationDef1Type() : base ("", "ParameterPresentationDef", "", ClassNameEnumeration.ParameterPresentationDef1Type) 
 		{
 			_attributeList = new ParameterPresentationDef1TypeAttributeList(this);
-			// The tab group list is NeverZero with list bounds 1 and 1, and its element info in
+			// The tab group list is xuRequired with list bounds 1 and 1, and its element info in
 			// ParameterTabGroupTypeList also demands exactly one tab group.
 			_listParameterTabGroupType = new ParameterTabGroupTypeList("", "ParameterTabGroup", "", "", XmlElementUsage.xuRequired, this, 1, 1);
 			_alElementList = new List<ListBase>(1);
@@ -777,7 +777,7 @@ namespace XmlLibraryMappingFunctions
 	}
 
 	/// <summary>
-	/// Attributes that point at a class: ClassName and AssemblyPath are NeverZero with an empty
+	/// Attributes that point at a class: ClassName and AssemblyPath are xuRequired with an empty
 	/// schema type name, and Parameter is an optional xs:string.
 	/// </summary>
 	public class ParameterTabGroupConditionTypeAttributeList : AttributeList
@@ -1113,7 +1113,7 @@ namespace XmlLibraryMappingFunctions
 		{
 			_attributeList = new ParameterTabGroupTypeAttributeList(this);
 			// Pages come first and the condition list second in _alElementList. Both lists use
-			// OptionalAlwaysZero with list bounds 1 and 1.
+			// xuOptional with list bounds 1 and 1.
 			_listParameterTabPageType = new ParameterTabPageTypeList("", "ParameterTabPage", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_listParameterTabGroupConditionType = new ParameterTabGroupConditionTypeList("", "ParameterTabGroupCondition", "", "", XmlElementUsage.xuOptional, this, 1, 1);
 			_alElementList = new List<ListBase>(2);
