@@ -188,8 +188,8 @@ namespace XmlLibraryMappingFunctions
 						// we need to build a static enumeration
 						IEnumValue[] enumer = new IEnumValue[Choice.Count];
 						int i=0;
-						foreach(IEnumValue internen in Choice.ElementList)
-							enumer[i++]=internen;
+						foreach(IEnumValue enumValue in Choice.ElementList)
+							enumer[i++]=enumValue;
 
 						enumeration = new DefaultEnumValues(true,enumer);
 						return enumeration;
