@@ -57,8 +57,8 @@ namespace DaliControl.Controls
         private ScanDevicesCommand _scanDevicesCommand;
         private Selection boundSelection;
         private HelpProvider helpProvider;
-        private EventHandler<CurrentTreeTypeChangedEventArgs> mf;
-        private EventHandler<StructureTreeFocusedNodeChanged> mg;
+        private EventHandler<CurrentTreeTypeChangedEventArgs> currentTreeTypeChanged;
+        private EventHandler<StructureTreeFocusedNodeChanged> structureTreeFocusedNodeChanged;
 
         public StructureTreeControl()
         {
@@ -76,9 +76,9 @@ namespace DaliControl.Controls
         /// </summary>
         private void StructureTreeControl_FocusedNodeChanged(object sender, StructureTreeFocusedNodeChanged e)
         {
-            if (mg != null)
+            if (structureTreeFocusedNodeChanged != null)
             {
-                mg(this, e);
+                structureTreeFocusedNodeChanged(this, e);
             }
             UpdateHelpContextForCurrentNode(e.TreeType, e.FocusedNode);
             UpdateLightFixtureVisualization(e.TreeType, e.FocusedNode);

@@ -129,22 +129,22 @@ namespace DaliControl.Controls
 		/// The accessors are marked Synchronized, so adding and removing handlers locks on the
 		/// control instance and cannot interleave across threads.
 		/// </summary>
-		public event EventHandler<CurrentTreeTypeChangedEventArgs> CurrentTreeTypeChanged2
+		public event EventHandler<CurrentTreeTypeChangedEventArgs> CurrentTreeTypeChanged
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				mf += value;
+				currentTreeTypeChanged += value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				mf -= value;
+				currentTreeTypeChanged -= value;
 			}
 		}
 
 		/// <summary>
-		/// The accessors use the same instance lock as CurrentTreeTypeChanged2, so subscriptions to
+		/// The accessors use the same instance lock as CurrentTreeTypeChanged, so subscriptions to
 		/// both events are serialized against each other.
 		/// </summary>
 		public event EventHandler<StructureTreeFocusedNodeChanged> StructureTreeFocusedNodeChanged
@@ -152,12 +152,12 @@ namespace DaliControl.Controls
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				mg += value;
+				structureTreeFocusedNodeChanged += value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				mg -= value;
+				structureTreeFocusedNodeChanged -= value;
 			}
 		}
 

@@ -324,9 +324,9 @@ namespace DaliControl.Controls
 
             // The event is raised only when a handler is attached, after the switch and the
             // selection update are done, so handlers see the new tree as current.
-            if (this.mf != null)
+            if (this.currentTreeTypeChanged != null)
             {
-                mf(this, new CurrentTreeTypeChangedEventArgs(oldType)
+                currentTreeTypeChanged(this, new CurrentTreeTypeChangedEventArgs(oldType)
                 {
                     // Indicates the currenttree type changed because we pressed the mouse button on a workspace tab 
                     TreeChangeByUserAction = this._treeChangeByUserAction 

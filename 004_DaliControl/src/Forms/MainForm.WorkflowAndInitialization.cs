@@ -716,7 +716,7 @@ namespace DaliControl.Forms {
 			structureTreeControl.HelpProvider = helpProvider;
 			
 			this.dockPanelTreeContainer.Controls.Add(structureTreeControl);
-			structureTreeControl.CurrentTreeTypeChanged2 += structureTreeControl_CurrentTreeTypeChanged;
+			structureTreeControl.CurrentTreeTypeChanged += structureTreeControl_CurrentTreeTypeChanged;
 			structureTreeControl.StructureTreeFocusedNodeChanged += structureTreeControl_StructureTreeFocusedNodeChanged;
 		}
 
