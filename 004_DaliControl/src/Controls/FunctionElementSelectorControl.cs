@@ -426,7 +426,7 @@ namespace DaliControl.Controls
 		/// </summary>
 		public void RecreateElements()
 			{
-			var oc = this.GetColumnsAndSelectables();
+			var selectablesByColumn = this.GetColumnsAndSelectables();
 
 			this.columnsElement = new ColumnsElement
 				                      {
@@ -447,9 +447,9 @@ namespace DaliControl.Controls
 				var columnHeaderElement = new ColumnHeaderElement(column);
 				columnElement.Children.Add(columnHeaderElement);
 
-				if (oc[column].Count > 0)
+				if (selectablesByColumn[column].Count > 0)
 					{
-					foreach (ISelectable item in oc[column])
+					foreach (ISelectable item in selectablesByColumn[column])
 						{
 						var itemElement = this.CreateItemElement(column, item, null, true);
 						columnElement.Children.Add(itemElement);

@@ -337,13 +337,13 @@ namespace DaliControl.Controls
             }
             else if (drawElement is LightFixtureDrawElement)
             {
-                var lDE = drawElement as LightFixtureDrawElement;
-                var editElement = lDE.EditElement as LightFixtureEditElement;
+                var lightFixtureDrawElement = drawElement as LightFixtureDrawElement;
+                var editElement = lightFixtureDrawElement.EditElement as LightFixtureEditElement;
                 var lightFixture = editElement.LightFixture;
                 var objectIdentifier = lightFixture.DisplayId;
 
                 idx = 2;
-                ghosted = lDE.Ghosted;
+                ghosted = lightFixtureDrawElement.Ghosted;
                 // Light fixtures are layer 2, above rooms, and they are ordered among themselves
                 // by their own number.
                 dragHandleId = (objectIdentifier == -1) ? maxIndex : objectIdentifier;

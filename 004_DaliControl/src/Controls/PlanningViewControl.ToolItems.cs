@@ -308,18 +308,18 @@ namespace DaliControl.Controls
                 var tool = barButtonItem.Tag as PlanningView.Tools.ITool;
                 if (tool != null)
                 {
-                    var tta = tool.GetType().GetCustomAttributes(typeof(PlanningView.Tools.ToolAttribute), true).Cast<PlanningView.Tools.ToolAttribute>().FirstOrDefault();
-                    if (tta != null)
+                    var toolAttribute = tool.GetType().GetCustomAttributes(typeof(PlanningView.Tools.ToolAttribute), true).Cast<PlanningView.Tools.ToolAttribute>().FirstOrDefault();
+                    if (toolAttribute != null)
                     {
                         // A nonzero group key means the tool lives in a group popup, so its group
                         // button must now show this tool.
-                        if (tta.GroupKey != 0)
+                        if (toolAttribute.GroupKey != 0)
                         {
                             // The group button is found by matching its DropDownControl to the
                             // popup that holds the clicked link. A click from another link, such
                             // as the context sub-item, finds no button and leaves the group
                             // button's look unchanged.
-                            var lo = e.Link.LinkedObject as PopupMenu;
+                            var popupMenu = e.Link.LinkedObject as PopupMenu;
                             var barCheckAndDropDownButton = barTools.ItemLinks
                                 .Cast<BarItemLink>()
                                 .Select(barItemLink => new
@@ -327,7 +327,7 @@ namespace DaliControl.Controls
                                     barItemLink,
                                     barCheckAndDropDownButton2 = barItemLink.Item as BarCheckAndDropDownButton
                                 })
-                                .Where(a => (a.barCheckAndDropDownButton2 != null) && (a.barCheckAndDropDownButton2.DropDownControl == lo))
+                                .Where(a => (a.barCheckAndDropDownButton2 != null) && (a.barCheckAndDropDownButton2.DropDownControl == popupMenu))
                                 .Select(a => a.barCheckAndDropDownButton2)
                                 .FirstOrDefault();
 

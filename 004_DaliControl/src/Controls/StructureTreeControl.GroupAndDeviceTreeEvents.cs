@@ -141,14 +141,14 @@ namespace DaliControl.Controls
                     // are null, no group command is queued.
                     GroupStructureTreeNode groupTree = e.TargetNode as GroupStructureTreeNode;
                     SubGroupStructureTreeNode subGroupTree = e.TargetNode as SubGroupStructureTreeNode;
-                    BaseStructureTreeNode tmp2 = null;
+                    BaseStructureTreeNode draggedNode = null;
 
-                    // tmp2 is read from the drag data again only for a group or subgroup target;
+                    // draggedNode is read from the drag data again only for a group or subgroup target;
                     // its parent node tells which group the device is dragged out of.
                     if ((groupTree != null) || (subGroupTree != null))
                     {
                         if(e.Data.GetDataPresent(typeof(BaseStructureTreeNode)))
-                            tmp2 = e.Data.GetData(typeof(BaseStructureTreeNode)) as BaseStructureTreeNode;
+                            draggedNode = e.Data.GetData(typeof(BaseStructureTreeNode)) as BaseStructureTreeNode;
                     }
 
 
@@ -157,7 +157,7 @@ namespace DaliControl.Controls
                         // The dragged node's parent group is passed as the old group. It is null
                         // when the parent is not a group node, for example for a device dragged
                         // from the ungrouped node.
-                        GroupStructureTreeNode parentGroupTreeNode = tmp2.Parent as GroupStructureTreeNode;
+                        GroupStructureTreeNode parentGroupTreeNode = draggedNode.Parent as GroupStructureTreeNode;
 
                         ChangeGroupMembership(virtualDevice, groupTree.Group, 
                             ReferenceEquals(parentGroupTreeNode, null) ? null : parentGroupTreeNode.Group);
@@ -170,7 +170,7 @@ namespace DaliControl.Controls
                         // Same as the group case, for subgroups: a parent that is not a
                         // SubGroupStructureTreeNode gives null, even when that parent is a group
                         // node.
-                        SubGroupStructureTreeNode parentSubGroupTreeNode = tmp2.Parent as SubGroupStructureTreeNode;
+                        SubGroupStructureTreeNode parentSubGroupTreeNode = draggedNode.Parent as SubGroupStructureTreeNode;
 
                         ChangeGroupMembership(virtualDevice, subGroupTree.SubGroup,     
                             ReferenceEquals(parentSubGroupTreeNode, null) ? null : parentSubGroupTreeNode.SubGroup);

@@ -74,8 +74,8 @@ namespace DaliControl.Controls.PlanningView.Tools.RoomSelectionTool.States
          // Integer division halves the drag size. With a 4 by 4 drag size, a move of 2 pixels
          // along either axis starts the frame. The second test equals checking that the absolute Y
          // offset is at least half the height.
-         bool xxx = (Math.Abs(point.X) >= SystemInformation.DragSize.Width / 2) || !(Math.Abs(point.Y) < SystemInformation.DragSize.Height / 2);
-         if (xxx)
+         bool dragStarted = (Math.Abs(point.X) >= SystemInformation.DragSize.Width / 2) || !(Math.Abs(point.Y) < SystemInformation.DragSize.Height / 2);
+         if (dragStarted)
          {
             Tool.GotoState(MoveSelectionRectangle.Instance);
          }

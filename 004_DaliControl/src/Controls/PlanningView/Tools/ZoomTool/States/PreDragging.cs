@@ -55,8 +55,8 @@ namespace DaliControl.Controls.PlanningView.Tools.ZoomTool.States
 
          // Same threshold as the room selection tool: half the system drag size per axis in
          // physical pixels, using integer division.
-         bool xxx = (Math.Abs(point.X) >= SystemInformation.DragSize.Width / 2) || !(Math.Abs(point.Y) < SystemInformation.DragSize.Height / 2);
-         if (xxx)
+         bool dragStarted = (Math.Abs(point.X) >= SystemInformation.DragSize.Width / 2) || !(Math.Abs(point.Y) < SystemInformation.DragSize.Height / 2);
+         if (dragStarted)
          {
             Tool.GotoState(Dragging.Instance);
             Tool.DrawCurrentZoomRect = true;
