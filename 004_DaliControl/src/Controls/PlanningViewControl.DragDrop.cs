@@ -160,7 +160,7 @@ namespace DaliControl.Controls
 								DaliControl.Controls.PlanningView.EditElements.DeviceEditElement deviceEditElement = hitTestInfo.EditElement as DaliControl.Controls.PlanningView.EditElements.DeviceEditElement;
 								if(deviceEditElement != null)
 								{
-									virtualDeviceHit = deviceEditElement.Device2;
+									virtualDeviceHit = deviceEditElement.Device;
 									_virtualDeviceHitWhileDraggingDeviceStructureTreeNode = virtualDeviceHit;
 								}
 								else

@@ -418,7 +418,7 @@ namespace DaliControl.Controls
             {
                 var deviceDrawElement = drawElement as DeviceDrawElement;
                 var deviceEditElement = deviceDrawElement.EditElement as DeviceEditElement;
-                var virtualDevice = deviceEditElement.Device2;
+                var virtualDevice = deviceEditElement.Device;
                 var objectNumber = virtualDevice.DisplayId;
 
                 // Selected devices move from layer 9 to layer 10, so they sort after every

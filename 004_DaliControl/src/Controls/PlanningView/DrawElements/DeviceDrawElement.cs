@@ -60,7 +60,7 @@ namespace DaliControl.Controls.PlanningView.DrawElements
             {
                 return;
             }
-            IVirtualDevice device = deviceEditElement.Device2;
+            IVirtualDevice device = deviceEditElement.Device;
             // A DALI driver placed in a light fixture is shown only once the fixture's light point
             // that references it has been placed on the plan.
             if (device.VirtualDeviceTemplate.LightFixtureType == LightFixtureType.DALI_Driver && !ReferenceEquals(device.Placement, null))

@@ -27,7 +27,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
         /// The last animation tick handled; ticks that are not newer than it are ignored.
         /// </summary>
         private int lastUpdatedAnimationTime;
-        private IVirtualDevice device2;
+        private IVirtualDevice device;
 
         /// <summary>
         /// Cached draw elements: one follows the current Offset, the other stays at a zero offset
@@ -38,7 +38,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
         public DeviceEditElement(PlanningViewControl planningView, IVirtualDevice virtualDevice) : base(planningView)
         {
-            device2 = virtualDevice;
+            device = virtualDevice;
         }
         
         public override bool IsHitByRect(RectangleD rect, float tolerance)
@@ -59,7 +59,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
             if (currentAnimationTime - lastUpdatedAnimationTime > 0)
             {
                 lastUpdatedAnimationTime = currentAnimationTime;
-                if (PlanningView.IsInFunctionHighlightSelection(Device2) || BlinkLinkableDevicesHelper.IsPossibleDragTarget(Device2))
+                if (PlanningView.IsInFunctionHighlightSelection(Device) || BlinkLinkableDevicesHelper.IsPossibleDragTarget(Device))
                 {
                     Invalidate();
                 }
@@ -103,16 +103,16 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
         internal Vec2 GetLogicalDeviceLocation()
         {
-            if (device2.Placement != null && device2.Placement.LightFixture != null)
+            if (device.Placement != null && device.Placement.LightFixture != null)
             {
-                ILightFixture lightFixture = device2.Placement.LightFixture;
+                ILightFixture lightFixture = device.Placement.LightFixture;
                 // Takes the first LightFixtureEditElement among the fixture's edit elements; other
                 // element types for the same fixture are skipped.
                 LightFixtureEditElement lightFixtureEditElement = (from editElement in PlanningView.PVDomTree.GetEditElementsForPlanElement(lightFixture).Cast<IEditElement>() select new { editElement, lightFixtureEditElement2 = editElement is LightFixtureEditElement ? editElement as LightFixtureEditElement : null } into s where s.lightFixtureEditElement2 != null select s.lightFixtureEditElement2).FirstOrDefault();
                 if (lightFixtureEditElement != null)
                 {
                     // Finds the light point whose associated EVG is this device.
-                    ILightPoint lightPoint = lightFixture.LightPoints.Cast<ILightPoint>().Where(lightPoint2 => lightPoint2.AssociatedEvg == device2).FirstOrDefault();
+                    ILightPoint lightPoint = lightFixture.LightPoints.Cast<ILightPoint>().Where(lightPoint2 => lightPoint2.AssociatedEvg == device).FirstOrDefault();
                     int lightPointIndex = lightFixture.LightPoints.IndexOf(lightPoint);
                     // A device not found among the light points gets the index Count, one past the
                     // last point, e.g. 3 for a fixture with points 0 to 2. GetLightPointPosition
@@ -128,7 +128,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
             
             // Used when the device has no fixture placement, the fixture has no edit element or no
             // position comes back; the device shape is taken as a point shape.
-            return (device2.Shape as Core.Shapes.IPointShape).Position;
+            return (device.Shape as Core.Shapes.IPointShape).Position;
         }
 
         public RectangleF CalcDeviceBounds()
@@ -181,11 +181,11 @@ namespace DaliControl.Controls.PlanningView.EditElements
             return logicalBounds;
         }
         
-        public Core.VirtualDevices.IVirtualDevice Device2
+        public Core.VirtualDevices.IVirtualDevice Device
         {
             get
             {
-                return device2;
+                return device;
             }
         }
 
@@ -196,7 +196,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
 
         public override IPlanElement PlanElement
         {
-            get { return device2; }
+            get { return device; }
         }
 
         public override System.Windows.Forms.Cursor Cursor
