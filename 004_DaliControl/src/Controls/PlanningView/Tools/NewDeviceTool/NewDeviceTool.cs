@@ -69,7 +69,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool
         /// <summary>
         /// Structure tree cursor, saved and restored the same way.
         /// </summary>
-        private Cursor previousCursor2;
+        private Cursor previousStructureTreeCursor;
         
         /// <summary>
         /// Set from the dialog's Count. Reset and Deactivate set it back to zero and pass it to
@@ -152,7 +152,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool
             this.previousCursor = this.PlanningView.Cursor;
             this.PlanningView.Cursor = CustomCursors.NewDeviceTool_Default;
 
-            this.previousCursor2 = MainForm.Instance.StructureTree.Cursor;
+            this.previousStructureTreeCursor = MainForm.Instance.StructureTree.Cursor;
             MainForm.Instance.StructureTree.Cursor = CustomCursors.NewDeviceTool_Default;
 
             // Cleared first; the dialog sets the real count only if it is confirmed.
@@ -189,7 +189,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool
 
             // Restores the cursors saved in Activate.
             this.PlanningView.Cursor = this.previousCursor;
-            MainForm.Instance.StructureTree.Cursor = this.previousCursor2;
+            MainForm.Instance.StructureTree.Cursor = this.previousStructureTreeCursor;
 
             this.placementCounter = 0;
             // The hint is cleared by sending it the count zero.
