@@ -1809,8 +1809,7 @@ namespace DaliControl.Controls
 				case AttributeDataType.Integer:
                     {
                         int intValue = System.Convert.ToInt32(attributeValue);
-                        int percentValue = IdentificationBase.Dali2Percent(intValue);
-                        return percentValue;
+                        return IdentificationBase.Dali2Percent(intValue);
                     }
 				default:
 					throw new NotImplementedException("Unhandled attribute data type");

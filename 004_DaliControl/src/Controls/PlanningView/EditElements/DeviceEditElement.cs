@@ -177,8 +177,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
             // units.
             if (!Visible) return RectangleD.Empty;
             var iBounds = CalcDeviceBounds();
-            RectangleD logicalBounds = PhysicalToLogical(iBounds);
-            return logicalBounds;
+            return PhysicalToLogical(iBounds);
         }
         
         public Core.VirtualDevices.IVirtualDevice Device

@@ -151,8 +151,7 @@ namespace DaliControl.Controls.PlanningView.EditElements
             {
                 // The base constructor received the id, and Tag returns it here as an object that
                 // is cast back.
-                WindowDragHandleId id = (WindowDragHandleId)Tag;
-                return id;
+                return (WindowDragHandleId)Tag;
             }
         }
 
