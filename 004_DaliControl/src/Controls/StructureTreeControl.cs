@@ -90,7 +90,7 @@ namespace DaliControl.Controls
             VirtualDeviceStructureTreeNode srcVirtualDeviceNode = srcNode as VirtualDeviceStructureTreeNode;
             if (srcVirtualDeviceNode == null)
                 return;
-            BaseStructureTreeNode dstNode = e.TargetNode as BaseStructureTreeNode;
+            BaseStructureTreeNode dstNode = e.TargetNode;
             IVirtualDevice srcVirtualDevice = srcVirtualDeviceNode.VirtualDevice;
             // A device node or a building node as the target has no placement computed here, so
             // the drop does nothing.

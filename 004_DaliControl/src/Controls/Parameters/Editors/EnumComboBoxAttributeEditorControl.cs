@@ -223,7 +223,7 @@ namespace DaliControl.Controls.Parameters.Editors {
       Properties.Items.Clear();
       if (attribute != null) {
         List<ComboBoxEditItem> list = new List<ComboBoxEditItem>();
-        foreach (object enumerant in (object[])attribute.GetAllEnumerants(attributed))
+        foreach (object enumerant in attribute.GetAllEnumerants(attributed))
           list.Add(new ComboBoxEditItem(enumerant, attribute, attributed));
         list.Sort();
         foreach (ComboBoxEditItem comboBoxEditItem in list)

@@ -107,7 +107,7 @@ namespace DaliControl.Controls.Parameters.Editors {
         List<RadioGroupItem> list = new List<RadioGroupItem>();
         // Each enumerant is unboxed to int, so the attribute must supply boxed ints; any other
         // type throws InvalidCastException.
-        foreach (int enumerant in (object[])attribute.GetAllEnumerants(attributed)) {
+        foreach (int enumerant in attribute.GetAllEnumerants(attributed)) {
           string displayName = attribute != null ? attribute.GetDisplayNameForEnumerant(attributed, enumerant) : string.Empty;
           list.Add(new RadioGroupItem(enumerant, displayName));
         }

@@ -473,7 +473,7 @@ namespace DaliControl.Controls.PlanningView.DrawElements
         // alpha, so transparent parts of the symbol stay transparent while the rest fades and the
         // color channels pass through unchanged.
         colorMatrix.Matrix00 = colorMatrix.Matrix11 = colorMatrix.Matrix22 = colorMatrix.Matrix33 = colorMatrix.Matrix44 = 1.0f;
-        colorMatrix.Matrix33 = (float)((float)alpha / 255.0f);
+        colorMatrix.Matrix33 = (float)alpha / 255.0f;
         imageAttributes.SetColorMatrix(colorMatrix);
 
         // The destination is the logical device rectangle converted to pixels and rounded to integer
