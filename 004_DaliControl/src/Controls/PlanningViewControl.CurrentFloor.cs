@@ -253,7 +253,7 @@ namespace DaliControl.Controls
             RectangleF displayRect = LogicalToPhysical(drawRect);
             if (displayRect.IsEmpty)
                 displayRect = new RectangleF(0, 0, 500, 500);
-            displayRect.Inflate(100, 100);
+            displayRect.Inflate(safetyMargin, safetyMargin);
 
             // The background image bounds are joined in only when the current floor has a non-null
             // cache entry.

@@ -442,9 +442,9 @@ namespace DaliControl.Controls
                         this.barButtonItemZoomOut.Enabled = true;
                     }
 
-                    if (this.zoomFactor.Factor >= 4f)
+                    if (this.zoomFactor.Factor >= maxZoomFactor)
                     {
-                        this.zoomFactor = new ZoomFactor(4f);
+                        this.zoomFactor = new ZoomFactor(maxZoomFactor);
                         this.barButtonItemZoomIn.Enabled = false;
                     }
                     else

@@ -154,7 +154,7 @@ namespace DaliControl.Controls
                     Caption = toolAttribute.CaptionText,
                     ImageIndex = imageIndex,
                     ButtonStyle = BarButtonStyle.Check,
-                    GroupIndex = tool.Attribute.GroupKey == ToolGroupEnum.Default_Group_Id ? 1 : (int)tool.Attribute.GroupKey * safetyMargin,
+                    GroupIndex = tool.Attribute.GroupKey == ToolGroupEnum.Default_Group_Id ? groupIndexTools : (int)tool.Attribute.GroupKey * safetyMargin,
                     Category = barManager.Categories["Werkzeuge"],
                     AllowAllUp = false,
                     SuperTip = superToolTipEx,
