@@ -31,7 +31,7 @@ namespace DaliControl.Controls.PlanningView.Tools.CircleLightFixtureTool
     using DaliControl.Util;
     using DevExpress.XtraEditors.Repository;
     using GeometryLib;
-    using Alias = DaliControl.Core.Names.NamingService;
+    using NamingService = DaliControl.Core.Names.NamingService;
     using CircleLightFixtureToolStrings = DaliControl.Resources.Controls.PlanningView.Tools.CircleLightFixtureTool;
 
     #endregion Namespaces
@@ -335,7 +335,7 @@ namespace DaliControl.Controls.PlanningView.Tools.CircleLightFixtureTool
                             this.PlanningView.PVDomTree.Remove(this.NewLightFixture);
 
                             // set name
-                            this.NewLightFixture.Name = Alias.CreateNewName(CircleLightFixtureToolStrings.LightFixture, this.NewLightFixture.NamespaceID);
+                            this.NewLightFixture.Name = NamingService.CreateNewName(CircleLightFixtureToolStrings.LightFixture, this.NewLightFixture.NamespaceID);
 
                             // create new altype command:
                             AddPlanElementCommand cmd = new AddPlanElementCommand();

@@ -37,7 +37,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool
 
     using XmlLibraryMappingFunctions;
 
-    using Alias = DaliControl.Core.Names.NamingService;
+    using NamingService = DaliControl.Core.Names.NamingService;
     using PlanningViewStrings = DaliControl.Resources.Controls.PlanningViewControl;
 
     #endregion Namespaces
@@ -385,7 +385,7 @@ namespace DaliControl.Controls.PlanningView.Tools.NewDeviceTool
             IVirtualDevice vd = new VirtualDevice(this.NewVirtualDeviceTemplate);
             // The temporary device, which is never placed, gets a generated name and is passed to
             // the form as Common; the form's NewName starts from the plain default name.
-            vd.Name = Alias.CreateNewName(defaultName, vd.NamespaceID);
+            vd.Name = NamingService.CreateNewName(defaultName, vd.NamespaceID);
             vd.Placement = new Placement(this.PlanningView.CurrentBuilding, this.PlanningView.CurrentFloor, null, null);
 
             int maxAddableDevices;
