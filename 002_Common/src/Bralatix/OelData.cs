@@ -461,8 +461,8 @@ namespace Bralatix
             byte[] package = new byte[sendPersistentVariablesAdapter.PackageSize - 1];
 
             package[0] = 0x07;
-            package[1] = (byte)(((ushort)persistentVariablesConfig.address.Wert) & 0xff);
-            package[2] = (byte)((((ushort)persistentVariablesConfig.address.Wert) & 0xff00) >> 8);
+            package[1] = (byte)(persistentVariablesConfig.address.Wert & 0xff);
+            package[2] = (byte)((persistentVariablesConfig.address.Wert & 0xff00) >> 8);
             package[3] = (byte)(((ushort)persistentVariablesConfig.wert.Wert) & 0xff);
             package[4] = (byte)((((ushort)persistentVariablesConfig.wert.Wert) & 0xff00) >> 8);
 

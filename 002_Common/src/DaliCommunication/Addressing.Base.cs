@@ -173,7 +173,7 @@ namespace DaliCommunication
 
       if (resultEventHandler != null)
       {
-        resultEventHandler((byte) daliPort.port, TypeAddressingResult.SetAddress, newAddress, searchAddress);
+        resultEventHandler(daliPort.port, TypeAddressingResult.SetAddress, newAddress, searchAddress);
       }
 
       return SendSetShortAddressSequence(newAddress, ReplyEventHandler);
@@ -221,9 +221,9 @@ namespace DaliCommunication
         if (resultEventHandler != null)
         {
           if (result != TypeSequenceResult.NoDaliVoltage)
-            resultEventHandler((byte) daliPort.port, TypeAddressingResult.ErrorDali, 255, 0);
+            resultEventHandler(daliPort.port, TypeAddressingResult.ErrorDali, 255, 0);
           else
-            resultEventHandler((byte) daliPort.port, TypeAddressingResult.ErrorNoDaliVoltage, 255, 0);
+            resultEventHandler(daliPort.port, TypeAddressingResult.ErrorNoDaliVoltage, 255, 0);
         }
       }
     }
@@ -249,7 +249,7 @@ namespace DaliCommunication
             state.Wert = (byte) TypeAddressingState.WaitUser;
             if (resultEventHandler != null)
             {
-              resultEventHandler((byte) daliPort.port, TypeAddressingResult.Finish, 255, 0);
+              resultEventHandler(daliPort.port, TypeAddressingResult.Finish, 255, 0);
             }
           }
           else
@@ -277,7 +277,7 @@ namespace DaliCommunication
 
               if (resultEventHandler != null)
               {
-                resultEventHandler((byte) daliPort.port, TypeAddressingResult.See, scanAddress, 0);
+                resultEventHandler(daliPort.port, TypeAddressingResult.See, scanAddress, 0);
               }
               break;
 
@@ -289,7 +289,7 @@ namespace DaliCommunication
 
               if (resultEventHandler != null)
               {
-                resultEventHandler((byte) daliPort.port, TypeAddressingResult.SeeMulti, scanAddress, 0);
+                resultEventHandler(daliPort.port, TypeAddressingResult.SeeMulti, scanAddress, 0);
               }
               break;
 
@@ -356,7 +356,7 @@ namespace DaliCommunication
             case TypeReply.Invalid:
               if (resultEventHandler != null)
               {
-                resultEventHandler((byte) daliPort.port, TypeAddressingResult.ErrorMultiRandom, 255, 0);
+                resultEventHandler(daliPort.port, TypeAddressingResult.ErrorMultiRandom, 255, 0);
               }
               state.Wert = (byte) TypeAddressingState.Finish;
               SendFinish(ReplyEventHandler);
@@ -366,7 +366,7 @@ namespace DaliCommunication
             case TypeReply.Timeout:
               if (resultEventHandler != null)
               {
-                resultEventHandler((byte) daliPort.port, TypeAddressingResult.ErrorMissingDevice, 255, 0);
+                resultEventHandler(daliPort.port, TypeAddressingResult.ErrorMissingDevice, 255, 0);
               }
               state.Wert = (byte) TypeAddressingState.Finish;
               SendFinish(ReplyEventHandler);
@@ -388,7 +388,7 @@ namespace DaliCommunication
                 {
                   if (resultEventHandler != null)
                   {
-                    resultEventHandler((byte) daliPort.port, TypeAddressingResult.ErrorAppearanceDevice,
+                    resultEventHandler(daliPort.port, TypeAddressingResult.ErrorAppearanceDevice,
                                        (byte) (replyValue >> 1), searchAddress);
                   }
                   state.Wert = (byte) TypeAddressingState.Finish;
@@ -403,7 +403,7 @@ namespace DaliCommunication
                   newDevice.multi.Wert = true;
                   if (resultEventHandler != null)
                   {
-                    resultEventHandler((byte) daliPort.port, TypeAddressingResult.MultiAddress,
+                    resultEventHandler(daliPort.port, TypeAddressingResult.MultiAddress,
                                        (byte) (replyValue >> 1), searchAddress);
                   }
                   SetNewShortAddress();
@@ -415,7 +415,7 @@ namespace DaliCommunication
                   newDevice.found.Wert = true;
                   if (resultEventHandler != null)
                   {
-                    resultEventHandler((byte) daliPort.port, TypeAddressingResult.FoundAddress,
+                    resultEventHandler(daliPort.port, TypeAddressingResult.FoundAddress,
                                        (byte) (replyValue >> 1), searchAddress);
                   }
                   SendWithdrawSequence(ReplyEventHandler);
@@ -443,7 +443,7 @@ namespace DaliCommunication
 
           if (resultEventHandler != null)
           {
-            resultEventHandler((byte) daliPort.port, TypeAddressingResult.Finish, 255, 0);
+            resultEventHandler(daliPort.port, TypeAddressingResult.Finish, 255, 0);
           }
           break;
 

@@ -141,7 +141,7 @@ namespace DaliCommunication
 				return true;
 			}
 			package[0] = 0x00;		// OpCode
-			Binary.SetUInt32(package, 1, (UInt32)((uint)actualAdressOffset + address));
+			Binary.SetUInt32(package, 1, (uint)actualAdressOffset + address);
 			Binary.SetUInt16(package, 5, (UInt16)(actLocalSize));
 			for (UInt16 i = 0; i < actLocalSize; i++) { package[i + 7] = data[actualAdressOffset + i]; }
 			if (progress != null)

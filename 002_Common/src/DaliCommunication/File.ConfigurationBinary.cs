@@ -211,7 +211,7 @@ namespace DaliCommunication
 
       for (ushort i = 0; i < count; i++)
       {
-        package[7 + i] = data[(int)actualAdressOffset + i];
+        package[7 + i] = data[actualAdressOffset + i];
       }
 
       if (progress != null)
@@ -243,9 +243,9 @@ namespace DaliCommunication
 
       // Address and count are read low byte first: bytes 0x38, 0, 0, 0 give address 56.
       uint tempAddress = package[1];
-      tempAddress |= (uint)((uint)package[2] << 8);
-      tempAddress |= (uint)((uint)package[3] << 16);
-      tempAddress |= (uint)((uint)package[4] << 24);
+      tempAddress |= (uint)package[2] << 8;
+      tempAddress |= (uint)package[3] << 16;
+      tempAddress |= (uint)package[4] << 24;
 
       ushort tempCount = package[5];
       tempCount |= (ushort)(package[6] << 8);
@@ -361,9 +361,9 @@ namespace DaliCommunication
       }
 
       uint tempAddress = package[1];
-      tempAddress |= (uint)((uint)package[2] << 8);
-      tempAddress |= (uint)((uint)package[3] << 16);
-      tempAddress |= (uint)((uint)package[4] << 24);
+      tempAddress |= (uint)package[2] << 8;
+      tempAddress |= (uint)package[3] << 16;
+      tempAddress |= (uint)package[4] << 24;
 
       ushort tempCount = package[5];
       tempCount |= (ushort)(package[6] << 8);

@@ -634,7 +634,7 @@ namespace DaliControlGear
 					}
 					break;
 				case TypCmdAdress.Address:
-					ControlGear ballast = GetDevice(daliItem.port, (byte)daliItem.cmdAdressValue);
+					ControlGear ballast = GetDevice(daliItem.port, daliItem.cmdAdressValue);
 					if (ballast != null)
 					{
 						ballast.GetDaliItem(daliItem);
@@ -681,13 +681,13 @@ namespace DaliControlGear
 		public ControlGear GetMakeControlGear(byte port, byte shortAddress)
 		{
 			ControlGear ballast = null;
-			ballast = GetDevice(port, (byte)shortAddress);
+			ballast = GetDevice(port, shortAddress);
 			// A device is created only for an existing line and a short address in 0..63;
 			// otherwise null is returned when none exists.
 			if (ballast == null && port < this.daliPortContainer.Count && shortAddress < 64)
 			{
 				//		Baustein nicht vorhanden, Wert von der Leitung muss erst gelesen werden.
-				ballast = GetNewDevice(port, (byte)shortAddress);
+				ballast = GetNewDevice(port, shortAddress);
 			}
 			return ballast;
 		}

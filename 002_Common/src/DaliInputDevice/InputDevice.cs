@@ -387,7 +387,7 @@ namespace DaliInputDevice
             if (inputChannelContainer.Count < channel)
             {
                 if( makeNew )
-                    SetChannelSize((byte)channel);
+                    SetChannelSize(channel);
                 else
                     return null;
             }

@@ -1617,11 +1617,11 @@ namespace Professional
                 }
                 for (i = 0; i < SirList.Count; i++)
                 {
-                    ((sceneInRoom)SirList[i]).WriteXmlNew(writer, parConfigType, this);
+                    SirList[i].WriteXmlNew(writer, parConfigType, this);
                 }
                 for (i = 0; i < AmList.Count; i++)
                 {
-                    ((actionMapping)AmList[i]).WriteXmlNew(writer, parConfigType, this);
+                    AmList[i].WriteXmlNew(writer, parConfigType, this);
                 }
             }
             catch (Exception e)

@@ -306,7 +306,7 @@ namespace Professional
             iVal = reader.ReadAttrInt("RegulationTolerance", iVal);
 
             // divide the flags and the tolerance
-            RegulationTolerance = (int)(iVal & maskRegulationTolerance);
+            RegulationTolerance = iVal & maskRegulationTolerance;
             // Unpacking the example 281: 281 & 0xFF = 25 for the tolerance, 281 & 0x100 is set so
             // RegulationLightSwitchOff is true, and 281 & 0x200 is zero so
             // RegulationLightDoNotSwitchOn is false.
@@ -319,7 +319,7 @@ namespace Professional
             // read Reg Geo Fak from Xml
             iVal = reader.ReadAttrInt("RegulationDaylightCorrection", iVal);
             // set data for internal usage.
-            RegulationGeometryFactor = (int)(iVal & maskRegulationGeometryFactor);
+            RegulationGeometryFactor = iVal & maskRegulationGeometryFactor;
 
             // read param1 for special mode
             iVal = reader.ReadAttrInt("RegulationParam1", 0);

@@ -370,7 +370,7 @@ namespace Professional
                                         (byte)port,
                                         true));
                         
-                        Global.data.SendDaliCmdLst(lstDlcmd, (int)port, true, parent.DaliUnit);
+                        Global.data.SendDaliCmdLst(lstDlcmd, port, true, parent.DaliUnit);
                     }
                     
                     foreach (unit unitCu in parent.Cfg.unitList.Units) {
@@ -498,7 +498,7 @@ namespace Professional
                         SendMode.Send2Address,
                         (byte)port));
                     
-                    Global.data.SendDaliCmdLst(lstDlcmd, (int)port, true, parent.DaliUnit);
+                    Global.data.SendDaliCmdLst(lstDlcmd, port, true, parent.DaliUnit);
                 }
             } catch {
             }
@@ -539,7 +539,7 @@ namespace Professional
                         SendMode.None,
                         (byte)port));
                     
-                    Global.data.SendDaliCmdLst(lstDlcmd, (int)port, true, parent.DaliUnit);
+                    Global.data.SendDaliCmdLst(lstDlcmd, port, true, parent.DaliUnit);
                 }
                 
                 this.startPhysicalSelection = DateTime.Now;
@@ -566,7 +566,7 @@ namespace Professional
                         SendMode.None,
                         (byte)port));
                     
-                    Global.data.SendDaliCmdLst(lstDlcmd, (int)port, true, parent.DaliUnit);
+                    Global.data.SendDaliCmdLst(lstDlcmd, port, true, parent.DaliUnit);
                 }
                 
                 startPhysicalSelection = DateTime.MinValue;
@@ -601,7 +601,7 @@ namespace Professional
                         new DaliSequenceReplyEventHandler(Global.data.DlgValueSet),
                         newAdr));
                     
-                    Global.data.SendDaliCmdLst(lstDlcmd, (int)port, true, parent.DaliUnit);
+                    Global.data.SendDaliCmdLst(lstDlcmd, port, true, parent.DaliUnit);
                     
                     // A valid reply other than 0xffff is shifted right by one to give the address;
                     // for example, a reply of 0x0A gives address 5. A coupler at that address on
@@ -634,7 +634,7 @@ namespace Professional
                             SendMode.None,
                             (byte)port));
                         
-                        Global.data.SendDaliCmdLst(lstDlcmd, (int)port, true, parent.DaliUnit);
+                        Global.data.SendDaliCmdLst(lstDlcmd, port, true, parent.DaliUnit);
                     }
                 }
                 

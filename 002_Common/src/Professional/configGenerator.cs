@@ -1030,7 +1030,7 @@ namespace Professional
                                             {
                                                 foreach( usedSceneSingle uss in un1.SceneList)
                                                 {
-                                                    mask = (ulong)((ulong)0x01 << un.Address);
+                                                    mask = (ulong)0x01 << un.Address;
                                                     if( (mask & uss.UsedBallastsMaskList[un.Port]) == mask)
                                                     {
                                                         sir = parConfig.SceneGetById( uss.UsedBySceneId);

@@ -505,7 +505,7 @@ namespace Common.Controls {
 				}
 			}
 			for (int i = 0; i < dataItemList.list.Count; i++) {
-				DataItemDiscriptor data = (DataItemDiscriptor)dataItemList.list[i];
+				DataItemDiscriptor data = dataItemList.list[i];
 				StringObject stringObject = item.GetDataItemStringObject(data);
 				if (stringObject != null) {
 					// Empty text is shown as "."; for language-sensitive descriptors the text is

@@ -365,8 +365,8 @@ namespace Common.Controls
 			if (parAlpha != 100) 
 			{
 				// Clamping to 0..200 keeps d_alpha below between -1 and 1.
-				alpha = (int) Math.Min(parAlpha, 200);
-				alpha = (int) Math.Max(alpha, 0);
+				alpha = Math.Min(parAlpha, 200);
+				alpha = Math.Max(alpha, 0);
 						
 				double d_alpha = ((double) (alpha-100d)) / 100d; 
 				if (d_alpha > 0) 

@@ -163,9 +163,9 @@ namespace Common.FindUnits
                 // Per channel, 0xC7 and 0xC6 carry the channel id as their data byte in place of
                 // the unit-wide 0x99 and 0 queries.
                 unit.plugAndPlayType.ValidWert = 0;
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC7, (byte)channelId, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.plugAndPlayType));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC7, channelId, SendMode.Send2Address, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.plugAndPlayType));
                 unit.configurationId.ValidWert = 0;
-                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC6, (byte)channelId, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.configurationId));
+                cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC6, channelId, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.configurationId));
             cmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)0xC0, (byte)0x98, SendMode.Send2Address | SendMode.ValueAdd, (byte)unit.port, Professional.Global.data.DlgValueSet, unit.configurationId));
             }
 
@@ -389,8 +389,8 @@ namespace Common.FindUnits
                                         currentUnit.serial = serialNr;
                                         currentUnit.daliVersion = unit.daliVersion;
                                         currentUnit.currentConsumption = (double)0;
-                                        currentUnit.deviceIndex = (int)0;
-                                        currentUnit.devicesInModule = (int)0;
+                                        currentUnit.deviceIndex = 0;
+                                        currentUnit.devicesInModule = 0;
                                         currentUnit.versionMajor = unit.versionMajor;
                                         currentUnit.versionMinor = unit.versionMinor;
                                         currentUnit.randomAddress = unit.randomAddress;

@@ -1110,7 +1110,7 @@ TimeTest.LocTime("Tread Ende");
                 {
                     lock (sendQueueLocker)
                     {
-                        sendQueue.Enqueue((byte[])(data));
+                        sendQueue.Enqueue(data);
                         Monitor.PulseAll(sendQueueLocker);
                     }
                     ok = true;
@@ -1154,7 +1154,7 @@ TimeTest.LocTime("Tread Ende");
             {
                 lock (receiveQueueLocker)
                 {
-                    receiveQueue.Enqueue((byte[])(data));
+                    receiveQueue.Enqueue(data);
                     Monitor.PulseAll(receiveQueueLocker);
                 }
             }

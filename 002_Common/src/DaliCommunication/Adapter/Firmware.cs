@@ -769,10 +769,10 @@ namespace DaliCommunication.Adapter
 
                     case UpdaterCommand.Checksum:
                         // Sends the checksum stored in the entry, not sendSum.
-                        sendBuffer[1] = (byte)(0x000000FF & (uint)currentFirmwareEntry.checksum);
-                        sendBuffer[2] = (byte)((0x0000FF00 & (uint)currentFirmwareEntry.checksum) >> 8);
-                        sendBuffer[3] = (byte)((0x00FF0000 & (uint)currentFirmwareEntry.checksum) >> 16);
-                        sendBuffer[4] = (byte)((0xFF000000 & (uint)currentFirmwareEntry.checksum) >> 24);
+                        sendBuffer[1] = (byte)(0x000000FF & currentFirmwareEntry.checksum);
+                        sendBuffer[2] = (byte)((0x0000FF00 & currentFirmwareEntry.checksum) >> 8);
+                        sendBuffer[3] = (byte)((0x00FF0000 & currentFirmwareEntry.checksum) >> 16);
+                        sendBuffer[4] = (byte)((0xFF000000 & currentFirmwareEntry.checksum) >> 24);
                         break;
 
                     // These commands send only the command byte.

@@ -84,7 +84,7 @@ namespace DaliUnit.Professional
 		public void Open(int index)
 		{
 			// index is 0-based here, while the text carries index+1.
-			if (container!=null && index>=0 && index<(int)container.Count)
+			if (container!=null && index>=0 && index<container.Count)
 			{
 				SendProfessionalMessage("R "+(index+1).ToString()+" Off");
 			}
@@ -92,7 +92,7 @@ namespace DaliUnit.Professional
 
 		public void Close(int index)
 		{
-			if (container!=null && index>=0 && index<(int)container.Count)
+			if (container!=null && index>=0 && index<container.Count)
 			{
 				SendProfessionalMessage("R "+(index+1).ToString()+" On");
 			}
