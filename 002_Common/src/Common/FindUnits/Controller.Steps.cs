@@ -26,8 +26,8 @@ namespace Common.FindUnits
         {
             ResultType systemDelegateStep = ResultType.Continue;
 
-            if (ak != null)
-                systemDelegateStep = ak(type, data);
+            if (delegateStep != null)
+                systemDelegateStep = delegateStep(type, data);
             
             return systemDelegateStep;
         }

@@ -37,13 +37,13 @@ namespace Common.FindUnits
 	/// Backing delegate for the DelegateStep event. Because the add and remove accessors are
 	/// Synchronized instance methods, both lock this controller instance.
 	/// </summary>
-	private	Step ak = null;
+	private	Step delegateStep = null;
 	public event Step DelegateStep	
 	{
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		add { ak += value; }
+		add { delegateStep += value; }
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		remove { ak -= value; }
+		remove { delegateStep -= value; }
 	}
 
 
