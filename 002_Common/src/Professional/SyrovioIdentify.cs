@@ -37,19 +37,19 @@ namespace Professional
         /// <summary>
         /// Event, dass Sensorevents behandeln kann
         /// </summary>
-        private SensorEventDelegate ap;
+        private SensorEventDelegate sensorEventHandler;
         /// <summary>
         /// Add and remove are synchronized on the instance, so subscribers can change from any
-        /// thread while ap is replaced by a newly combined delegate.
+        /// thread while sensorEventHandler is replaced by a newly combined delegate.
         /// </summary>
         public event SensorEventDelegate SensorEvent {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                ap = ((SensorEventDelegate)(System.Delegate.Combine(ap, value)));
+                sensorEventHandler = ((SensorEventDelegate)(System.Delegate.Combine(sensorEventHandler, value)));
             }
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                ap = ((SensorEventDelegate)(System.Delegate.Remove(ap, value)));
+                sensorEventHandler = ((SensorEventDelegate)(System.Delegate.Remove(sensorEventHandler, value)));
             }
         }
         
@@ -145,11 +145,11 @@ namespace Professional
                 // exceptions thrown by handlers are swallowed.
                 if ((sensorEventInfo != null) 
                             && !threadEx.Terminate 
-                            && (ap != null))
+                            && (sensorEventHandler != null))
                 {
                     try
                     {
-                        ap.Invoke(sensorEventInfo);
+                        sensorEventHandler.Invoke(sensorEventInfo);
                     }
                     catch
                     {
