@@ -207,12 +207,12 @@ namespace Common.CheckCompileAndLoad
 			[MethodImpl( MethodImplOptions.Synchronized )]
 			add
 			{
-				ah += value;
+				checkDelegation += value;
 			}
 			[MethodImpl( MethodImplOptions.Synchronized )]
 			remove
 			{
-				ah -= value;
+				checkDelegation -= value;
 			}
 		}
 
@@ -228,13 +228,13 @@ namespace Common.CheckCompileAndLoad
 		{
 			ResultType result = ResultType.Continue;
 
-			if( null != ah )
+			if( null != checkDelegation )
 			{
 				try
 				{
 					// With several handlers attached, the multicast call returns only the last
 					// handler's result.
-					result = ah( type, data );
+					result = checkDelegation( type, data );
 				}
 				catch( Exception )
 				{
@@ -1107,7 +1107,7 @@ namespace Common.CheckCompileAndLoad
 		private static MarkType state = MarkType.INVALID;
 
 		// holds a list of delegates
-		private static Step ah;
+		private static Step checkDelegation;
 
 		#endregion
 	}
