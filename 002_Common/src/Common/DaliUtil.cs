@@ -143,8 +143,7 @@ namespace Common
 
 			// Maps 0.4 to 0.1 and 100 to 100; values between 0 and 0.4 fall below 0.1. The result
 			// is not rounded.
-			double value = Math.Pow(10, 3*(percent-0.4)/99.6-1);
-			return value;
+			return Math.Pow(10, 3*(percent-0.4)/99.6-1);
 
 		}
 

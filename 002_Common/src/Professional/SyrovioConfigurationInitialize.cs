@@ -441,9 +441,7 @@ namespace Professional
         {
             get
             {
-                string sReturn = String.Format(Resource.GetString(textId[state]), Resource.GetString(typeId[type]), currentUnit);
-
-                return sReturn;
+                return String.Format(Resource.GetString(textId[state]), Resource.GetString(typeId[type]), currentUnit);
             }
         }
 

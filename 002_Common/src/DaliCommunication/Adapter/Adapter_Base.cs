@@ -547,8 +547,7 @@ TimeTest.LocTime("Tread Ende");
         /// </summary>
         public virtual List<Adapter_BaseScan> ScanConnectedDevices()
         {
-            List<Adapter_BaseScan> deviceList = new List<Adapter_BaseScan>();
-            return deviceList;
+            return new List<Adapter_BaseScan>();
         }
         /// <summary>
         /// Scanne an einem Adapter nach allen erreichbaren Devices des Adapters 

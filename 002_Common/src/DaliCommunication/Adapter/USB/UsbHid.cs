@@ -993,9 +993,7 @@ namespace DaliCommunication.Adapter.USB
                 if (inBuffer.Count > 0)
                 {
                     // set element for central
-                    UsbInItem itemRet = (UsbInItem)inBuffer.Dequeue();
-
-                    return itemRet;
+                    return (UsbInItem)inBuffer.Dequeue();
                 }
             }
             return null;
@@ -1134,8 +1132,7 @@ namespace DaliCommunication.Adapter.USB
         {
             // Sets how many input reports the HID driver buffers for this handle; OpenDevice asks
             // for 512 and ignores the result.
-            bool bl = Hid.HidD_SetNumInputBuffers(handle, numBuffers);
-            return bl;
+            return Hid.HidD_SetNumInputBuffers(handle, numBuffers);
         }
 
 
