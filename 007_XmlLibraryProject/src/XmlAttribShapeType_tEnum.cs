@@ -27,7 +27,7 @@ namespace XmlLibraryProject {
 
         public override String[] GetEnumeration()
         {
-            return (String[])ShapeType_tString;
+            return ShapeType_tString;
         }
 
         private String ConvertToString(ShapeType_tEnumeration e)
