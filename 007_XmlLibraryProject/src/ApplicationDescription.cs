@@ -250,8 +250,7 @@ namespace XmlLibraryProject
       // AddNewObject receives the element name registered in the constructor, and the cast relies
       // on the base creating the class given in that registration, DeviceStubType. A null result
       // passes through the cast unchanged.
-      DeviceStubType objNew = (DeviceStubType)AddNewObject(_listElementInfo.ElementName);
-      return objNew;
+      return (DeviceStubType)AddNewObject(_listElementInfo.ElementName);
     }
     /// <summary>
     /// New DeviceStubType
@@ -415,8 +414,7 @@ namespace XmlLibraryProject
     {
       
       // Creates the item through the base using the registered name, then casts it to DeviceType.
-      DeviceType objNew = (DeviceType)AddNewObject(_listElementInfo.ElementName);
-      return objNew;
+      return (DeviceType)AddNewObject(_listElementInfo.ElementName);
     }
     /// <summary>
     /// New DeviceType
@@ -985,8 +983,7 @@ namespace XmlLibraryProject
       
       // Creates through the base using the registered element name and casts the result to
       // EllipseType.
-      EllipseType objNew = (EllipseType)AddNewObject(_listElementInfo.ElementName);
-      return objNew;
+      return (EllipseType)AddNewObject(_listElementInfo.ElementName);
     }
     /// <summary>
     /// New EllipseType
@@ -1183,8 +1180,7 @@ namespace XmlLibraryProject
       
       // Creates through the base using the registered element name and casts the result to
       // FloorType.
-      FloorType objNew = (FloorType)AddNewObject(_listElementInfo.ElementName);
-      return objNew;
+      return (FloorType)AddNewObject(_listElementInfo.ElementName);
     }
     /// <summary>
     /// New FloorType
@@ -1456,8 +1452,7 @@ namespace XmlLibraryProject
       
       // Creates through the base using the registered element name and casts the result to
       // FunctionConnection1Type.
-      FunctionConnection1Type objNew = (FunctionConnection1Type)AddNewObject(_listElementInfo.ElementName);
-      return objNew;
+      return (FunctionConnection1Type)AddNewObject(_listElementInfo.ElementName);
     }
     /// <summary>
     /// New FunctionConnection1Type

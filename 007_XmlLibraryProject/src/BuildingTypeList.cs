@@ -43,8 +43,7 @@ namespace XmlLibraryProject
         
         public BuildingType AddNewBuilding()
         {
-            BuildingType objNew = (BuildingType)base.AddNewObject(_listElementInfo.ElementName);
-            return objNew;
+            return (BuildingType)base.AddNewObject(_listElementInfo.ElementName);
         }
         
         public BuildingType NewBuilding()

@@ -44,8 +44,7 @@ namespace XmlLibraryProject
         {
             // AddNewObject's result is cast directly, so an object of another type would throw
             // InvalidCastException.
-            CircleType objNew = (CircleType)base.AddNewObject(_listElementInfo.ElementName);
-            return objNew;
+            return (CircleType)base.AddNewObject(_listElementInfo.ElementName);
         }
         
         public CircleType NewCircle()

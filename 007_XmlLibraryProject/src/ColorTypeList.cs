@@ -42,8 +42,7 @@ namespace XmlLibraryProject
         
         public ColorType AddNewColor()
         {
-            ColorType objNew = (ColorType)base.AddNewObject(_listElementInfo.ElementName);
-            return objNew;
+            return (ColorType)base.AddNewObject(_listElementInfo.ElementName);
         }
         
         /// <summary>

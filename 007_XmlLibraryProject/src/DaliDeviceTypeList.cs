@@ -43,8 +43,7 @@ namespace XmlLibraryProject
         
         public DaliDeviceType AddNewDaliDevice()
         {
-            DaliDeviceType objNew = (DaliDeviceType)base.AddNewObject(_listElementInfo.ElementName);
-            return objNew;
+            return (DaliDeviceType)base.AddNewObject(_listElementInfo.ElementName);
         }
         
         public DaliDeviceType NewDaliDevice()

@@ -44,8 +44,7 @@ namespace XmlLibraryProject
         
         public DeviceConnectionType AddNewDeviceConnection()
         {
-            DeviceConnectionType objNew = (DeviceConnectionType)base.AddNewObject(_listElementInfo.ElementName);
-            return objNew;
+            return (DeviceConnectionType)base.AddNewObject(_listElementInfo.ElementName);
         }
         
         public DeviceConnectionType NewDeviceConnection()

@@ -42,8 +42,7 @@ namespace XmlLibraryProject
         
         public DeviceStateType AddNewDeviceState()
         {
-            DeviceStateType objNew = (DeviceStateType)base.AddNewObject(_listElementInfo.ElementName);
-            return objNew;
+            return (DeviceStateType)base.AddNewObject(_listElementInfo.ElementName);
         }
         
         public DeviceStateType NewDeviceState()

@@ -33,8 +33,7 @@ namespace XmlLibraryProject
 
 		public FunctionConnectionType AddNewFunctionConnection()
 		{
-			FunctionConnectionType tempElem = (FunctionConnectionType)base.AddNewObject(_listElementInfo.ElementName);
-			return tempElem;
+			return (FunctionConnectionType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public FunctionConnectionType NewFunctionConnection()

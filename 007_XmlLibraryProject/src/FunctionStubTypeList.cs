@@ -32,8 +32,7 @@ namespace XmlLibraryProject
 		public FunctionStubType AddNewFunctionStub()
 		{
 			// The cast throws if the base returns an object of another type.
-			FunctionStubType tempElem = (FunctionStubType)base.AddNewObject(_listElementInfo.ElementName);
-			return tempElem;
+			return (FunctionStubType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public FunctionStubType NewFunctionStub()

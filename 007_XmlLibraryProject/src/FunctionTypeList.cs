@@ -32,8 +32,7 @@ namespace XmlLibraryProject
 
 		public FunctionType AddNewFunction()
 		{
-			FunctionType tempElem = (FunctionType)base.AddNewObject(_listElementInfo.ElementName);
-			return tempElem;
+			return (FunctionType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public FunctionType NewFunction()

@@ -31,8 +31,7 @@ namespace XmlLibraryProject
 
 		public Group1Type AddNewGroup()
 		{
-			Group1Type tempElem = (Group1Type)base.AddNewObject(_listElementInfo.ElementName);
-			return tempElem;
+			return (Group1Type)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public Group1Type NewGroup()

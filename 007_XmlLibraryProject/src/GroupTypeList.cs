@@ -32,8 +32,7 @@ namespace XmlLibraryProject
 
 		public GroupType AddNewGroup()
 		{
-			GroupType tempElem = (GroupType)base.AddNewObject(_listElementInfo.ElementName);
-			return tempElem;
+			return (GroupType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public GroupType NewGroup()

@@ -32,8 +32,7 @@ namespace XmlLibraryProject
 
 		public HelperLineType AddNewHelperLine()
 		{
-			HelperLineType tempElem = (HelperLineType)base.AddNewObject(_listElementInfo.ElementName);
-			return tempElem;
+			return (HelperLineType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		public HelperLineType NewHelperLine()

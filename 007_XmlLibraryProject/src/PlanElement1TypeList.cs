@@ -53,8 +53,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlLibraryProject.PlanElement1Type AddNewPlanElement( )
 	    {
-			PlanElement1Type listElement = (PlanElement1Type)AddNewObject(_listElementInfo.ElementName);
-			return listElement;
+			return (PlanElement1Type)AddNewObject(_listElementInfo.ElementName);
 	    }
 
 		public XmlLibraryProject.PlanElement1Type NewPlanElement( )

@@ -53,8 +53,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlLibraryProject.PlanElement2Type AddNewPlanElement( )
 	    {
-			PlanElement2Type listElement = (PlanElement2Type)AddNewObject(_listElementInfo.ElementName);
-			return listElement;
+			return (PlanElement2Type)AddNewObject(_listElementInfo.ElementName);
 	    }
 
 		public XmlLibraryProject.PlanElement2Type NewPlanElement( )

@@ -52,8 +52,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlLibraryProject.PlanElement3Type AddNewPlanElement( )
 	    {
-			PlanElement3Type listElement = (PlanElement3Type)AddNewObject(_listElementInfo.ElementName);
-			return listElement;
+			return (PlanElement3Type)AddNewObject(_listElementInfo.ElementName);
 	    }
 
 		public XmlLibraryProject.PlanElement3Type NewPlanElement( )

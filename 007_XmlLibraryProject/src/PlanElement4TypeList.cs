@@ -52,8 +52,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlLibraryProject.PlanElement4Type AddNewPlanElement( )
 	    {
-			PlanElement4Type listElement = (PlanElement4Type)AddNewObject(_listElementInfo.ElementName);
-			return listElement;
+			return (PlanElement4Type)AddNewObject(_listElementInfo.ElementName);
 	    }
 
 		public XmlLibraryProject.PlanElement4Type NewPlanElement( )

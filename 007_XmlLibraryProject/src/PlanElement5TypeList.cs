@@ -52,8 +52,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlLibraryProject.PlanElement5Type AddNewPlanElement( )
 	    {
-			PlanElement5Type listElement = (PlanElement5Type)AddNewObject(_listElementInfo.ElementName);
-			return listElement;
+			return (PlanElement5Type)AddNewObject(_listElementInfo.ElementName);
 	    }
 
 		public XmlLibraryProject.PlanElement5Type NewPlanElement( )

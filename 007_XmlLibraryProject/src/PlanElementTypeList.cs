@@ -53,8 +53,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlLibraryProject.PlanElementType AddNewPlanElement( )
 	    {
-			PlanElementType listElement = (PlanElementType)AddNewObject(_listElementInfo.ElementName);
-			return listElement;
+			return (PlanElementType)AddNewObject(_listElementInfo.ElementName);
 	    }
 
 		public XmlLibraryProject.PlanElementType NewPlanElement( )

@@ -43,8 +43,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public XmlLibraryProject.PlanElemntCommonType AddNewPlanElemntCommon( )
 	    {
-			PlanElemntCommonType listElement = (PlanElemntCommonType)AddNewObject(_listElementInfo.ElementName);
-			return listElement;
+			return (PlanElemntCommonType)AddNewObject(_listElementInfo.ElementName);
 	    }
 
 		public XmlLibraryProject.PlanElemntCommonType NewPlanElemntCommon( )

@@ -38,8 +38,7 @@ namespace XmlLibraryProject
         }
         public Point1Type AddNewPoint()
         {
-            Point1Type item = (Point1Type)AddNewObject(_listElementInfo.ElementName);
-            return item;
+            return (Point1Type)AddNewObject(_listElementInfo.ElementName);
         }
 
         public Point1Type NewPoint()

@@ -41,8 +41,7 @@ namespace XmlLibraryProject
         /// </summary>
         public PointType AddNewPoint()
         {
-            PointType item = (PointType)AddNewObject(_listElementInfo.ElementName);
-            return item;
+            return (PointType)AddNewObject(_listElementInfo.ElementName);
         }
 
         public PointType NewPoint()

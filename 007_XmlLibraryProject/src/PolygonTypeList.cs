@@ -38,8 +38,7 @@ namespace XmlLibraryProject
         }
         public PolygonType AddNewPolygon()
         {
-            PolygonType item = (PolygonType)AddNewObject(_listElementInfo.ElementName);
-            return item;
+            return (PolygonType)AddNewObject(_listElementInfo.ElementName);
         }
 
         public PolygonType NewPolygon()

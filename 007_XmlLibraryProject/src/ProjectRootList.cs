@@ -38,8 +38,7 @@ namespace XmlLibraryProject
         /// </summary>
         public ProjectRoot AddNewProjectRoot()
         {
-            ProjectRoot item = (ProjectRoot)AddNewObject(_listElementInfo.ElementName);
-            return item;
+            return (ProjectRoot)AddNewObject(_listElementInfo.ElementName);
         }
 
         public ProjectRoot NewProjectRoot()

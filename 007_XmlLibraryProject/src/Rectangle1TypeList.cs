@@ -67,8 +67,7 @@ namespace XmlLibraryProject
 		{
 			// The base returns a general object. The cast assumes the base built the type
 			// registered under this name; if it did not, an InvalidCastException is raised here.
-			Rectangle1Type myRectangle = (Rectangle1Type)base.AddNewObject(_listElementInfo.ElementName);
-			return myRectangle;
+			return (Rectangle1Type)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -66,8 +66,7 @@ namespace XmlLibraryProject
 		public RectangleType AddNewRectangle()
 		{
 			// The cast relies on the base creating the type registered for this element name.
-			RectangleType myRectangle = (RectangleType)base.AddNewObject(_listElementInfo.ElementName);
-			return myRectangle;
+			return (RectangleType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

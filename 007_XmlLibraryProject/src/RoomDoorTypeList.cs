@@ -59,8 +59,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public RoomDoorType AddNewRoomDoor()
 		{
-			RoomDoorType myRoomDoor = (RoomDoorType)base.AddNewObject(_listElementInfo.ElementName);
-			return myRoomDoor;
+			return (RoomDoorType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -60,8 +60,7 @@ namespace XmlLibraryProject
 		public RoomType AddNewRoom()
 		{
 			// The cast assumes the base created a RoomType for this registered name.
-			RoomType myRoom = (RoomType)base.AddNewObject(_listElementInfo.ElementName);
-			return myRoom;
+			return (RoomType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -61,8 +61,7 @@ namespace XmlLibraryProject
 		{
 			// Relies on the base returning a RoomWindowType for this element name; any other type
 			// fails the cast.
-			RoomWindowType myRoomWindow = (RoomWindowType)base.AddNewObject(_listElementInfo.ElementName);
-			return myRoomWindow;
+			return (RoomWindowType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

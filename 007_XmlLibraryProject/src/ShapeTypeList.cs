@@ -60,8 +60,7 @@ namespace XmlLibraryProject
 		/// </summary>
 		public ShapeType AddNewShape()
 		{
-			ShapeType myShape = (ShapeType)base.AddNewObject(_listElementInfo.ElementName);
-			return myShape;
+			return (ShapeType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 
 		/// <summary>

@@ -40,8 +40,7 @@ namespace XmlLibraryProject
 
         public StubType AddNewStub()
         {
-            StubType newStub = (StubType)AddNewObject(_listElementInfo.ElementName);
-            return newStub;
+            return (StubType)AddNewObject(_listElementInfo.ElementName);
         }
         public StubType NewStub()
         {

@@ -40,8 +40,7 @@ namespace XmlLibraryProject
 
         public VirtualDevice1Type AddNewVirtualDevice()
         {
-            VirtualDevice1Type newVirtualDevice = (VirtualDevice1Type)AddNewObject(_listElementInfo.ElementName);
-            return newVirtualDevice;
+            return (VirtualDevice1Type)AddNewObject(_listElementInfo.ElementName);
         }
         public VirtualDevice1Type NewVirtualDevice()
         {

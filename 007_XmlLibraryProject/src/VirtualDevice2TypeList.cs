@@ -40,8 +40,7 @@ namespace XmlLibraryProject
 
         public VirtualDevice2Type AddNewVirtualDevice()
         {
-            VirtualDevice2Type newVirtualDevice = (VirtualDevice2Type)AddNewObject(_listElementInfo.ElementName);
-            return newVirtualDevice;
+            return (VirtualDevice2Type)AddNewObject(_listElementInfo.ElementName);
         }
         public VirtualDevice2Type NewVirtualDevice()
         {

@@ -40,8 +40,7 @@ namespace XmlLibraryProject
 
         public VirtualDeviceConnectionType AddNewVirtualDeviceConnection()
         {
-            VirtualDeviceConnectionType newVirtualDeviceConnection = (VirtualDeviceConnectionType)AddNewObject(_listElementInfo.ElementName);
-            return newVirtualDeviceConnection;
+            return (VirtualDeviceConnectionType)AddNewObject(_listElementInfo.ElementName);
         }
         public VirtualDeviceConnectionType NewVirtualDeviceConnection()
         {

@@ -41,8 +41,7 @@ namespace XmlLibraryProject
 
         public VirtualDeviceType AddNewVirtualDevice()
         {
-            VirtualDeviceType newVirtualDevice = (VirtualDeviceType)AddNewObject(_listElementInfo.ElementName);
-            return newVirtualDevice;
+            return (VirtualDeviceType)AddNewObject(_listElementInfo.ElementName);
         }
         public VirtualDeviceType NewVirtualDevice()
         {

@@ -57,8 +57,7 @@ namespace XMLSolrodorConfig
         /// </summary>
         public Coupler1Type AddNewCoupler()
         {
-            Coupler1Type item = AddNewObject(_listElementInfo.ElementName) as Coupler1Type;
-            return item;
+            return AddNewObject(_listElementInfo.ElementName) as Coupler1Type;
         }
 
         public Coupler1Type NewCoupler()

@@ -58,8 +58,7 @@ namespace XMLSolrodorConfig
         /// </summary>
         public CouplerDeviceType AddNewCouplerDevice()
         {
-            CouplerDeviceType item = AddNewObject(_listElementInfo.ElementName) as CouplerDeviceType;
-            return item;
+            return AddNewObject(_listElementInfo.ElementName) as CouplerDeviceType;
         }
 
         public CouplerDeviceType NewCouplerDevice()

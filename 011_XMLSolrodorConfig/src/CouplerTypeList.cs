@@ -57,8 +57,7 @@ namespace XMLSolrodorConfig
         /// </summary>
         public CouplerType AddNewCoupler()
         {
-            CouplerType item = AddNewObject(_listElementInfo.ElementName) as CouplerType;
-            return item;
+            return AddNewObject(_listElementInfo.ElementName) as CouplerType;
         }
 
         public CouplerType NewCoupler()

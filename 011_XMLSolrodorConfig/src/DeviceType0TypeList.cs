@@ -54,8 +54,7 @@ namespace XMLSolrodorConfig {
 		public DeviceType0Type AddNewDeviceType0() {
 			// The element name from the info is the key handed to AddNewObject, and the result is
 			// cast to DeviceType0Type.
-			DeviceType0Type newObject = (DeviceType0Type)base.AddNewObject(this._listElementInfo.ElementName);
-			return newObject;
+			return (DeviceType0Type)base.AddNewObject(this._listElementInfo.ElementName);
 		}
 
 		/// <summary>

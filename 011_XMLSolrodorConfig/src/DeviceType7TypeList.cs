@@ -56,8 +56,7 @@ namespace XMLSolrodorConfig {
 		public DeviceType7Type AddNewDeviceType7() {
 			// Both factory methods hand the stored element name to the base and cast the result.
 			// AddNewDeviceType7 uses AddNewObject, and NewDeviceType7 uses NewObject.
-			DeviceType7Type newObject = (DeviceType7Type)base.AddNewObject(this._listElementInfo.ElementName);
-			return newObject;
+			return (DeviceType7Type)base.AddNewObject(this._listElementInfo.ElementName);
 		}
 
 		/// <summary>

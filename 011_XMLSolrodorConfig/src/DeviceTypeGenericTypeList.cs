@@ -55,8 +55,7 @@ namespace XMLSolrodorConfig {
 		public DeviceTypeGenericType AddNewDeviceTypeGeneric() {
 			// Returns the object from AddNewObject after the cast, with no further setup done on
 			// it here.
-			DeviceTypeGenericType newObject = (DeviceTypeGenericType)base.AddNewObject(this._listElementInfo.ElementName);
-			return newObject;
+			return (DeviceTypeGenericType)base.AddNewObject(this._listElementInfo.ElementName);
 		}
 
 		/// <summary>

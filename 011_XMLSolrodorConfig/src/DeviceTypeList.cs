@@ -58,8 +58,7 @@ namespace XMLSolrodorConfig {
 			// base.AddNewObject is called with the element name stored in the element info, and
 			// its result is cast to DevicesType, matching the CLR type registered in the
 			// constructor.
-			DevicesType newObject = (DevicesType)base.AddNewObject(this._listElementInfo.ElementName);
-			return newObject;
+			return (DevicesType)base.AddNewObject(this._listElementInfo.ElementName);
 		}
 
 		/// <summary>
@@ -117,8 +116,7 @@ namespace XMLSolrodorConfig {
 		/// </summary>
 		/// <returns>The newly created DeviceType object.</returns>
 		public DeviceType AddNewDevice() {
-			DeviceType newObject = (DeviceType)base.AddNewObject(this._listElementInfo.ElementName);
-			return newObject;
+			return (DeviceType)base.AddNewObject(this._listElementInfo.ElementName);
 		}
 
 		/// <summary>

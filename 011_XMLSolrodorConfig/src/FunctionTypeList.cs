@@ -56,8 +56,7 @@ namespace XMLSolrodorConfig {
 		public FunctionType AddNewFunction() {
 			// The element name from the info selects what AddNewObject creates, and the cast fixes
 			// the return type to FunctionType.
-			FunctionType newObject = (FunctionType)base.AddNewObject(this._listElementInfo.ElementName);
-			return newObject;
+			return (FunctionType)base.AddNewObject(this._listElementInfo.ElementName);
 		}
 
 		/// <summary>

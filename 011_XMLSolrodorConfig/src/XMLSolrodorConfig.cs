@@ -334,8 +334,7 @@ namespace XMLSolrodorConfig {
         /// and casts the result so the caller can fill in its attributes.
         /// </summary>
         public ActionItemType AddNewActionItem() {
-            ActionItemType tElement = ((ActionItemType)(this.AddNewObject(_listElementInfo.ElementName)));
-            return tElement;
+            return ((ActionItemType)(this.AddNewObject(_listElementInfo.ElementName)));
         }
         
         /// <summary>
@@ -740,8 +739,7 @@ namespace XMLSolrodorConfig {
         /// ActionType.
         /// </summary>
         public ActionType AddNewAction() {
-            ActionType tElement = ((ActionType)(this.AddNewObject(_listElementInfo.ElementName)));
-            return tElement;
+            return ((ActionType)(this.AddNewObject(_listElementInfo.ElementName)));
         }
         
         public ActionType NewAction() {
@@ -897,8 +895,7 @@ namespace XMLSolrodorConfig {
         /// Ballast1Type, the class that CreateObject builds for this list's tag.
         /// </summary>
         public Ballast1Type AddNewBallast() {
-            Ballast1Type tElement = ((Ballast1Type)(this.AddNewObject(_listElementInfo.ElementName)));
-            return tElement;
+            return ((Ballast1Type)(this.AddNewObject(_listElementInfo.ElementName)));
         }
         
         public Ballast1Type NewBallast() {
@@ -1008,8 +1005,7 @@ namespace XMLSolrodorConfig {
         /// BallastType, which CreateObject builds from the BallastType tag this list registers.
         /// </summary>
         public BallastType AddNewBallast() {
-            BallastType tElement = ((BallastType)(this.AddNewObject(_listElementInfo.ElementName)));
-            return tElement;
+            return ((BallastType)(this.AddNewObject(_listElementInfo.ElementName)));
         }
         
         public BallastType NewBallast() {

@@ -86,8 +86,7 @@ namespace XMLSolrodorConfig
 			// Passes the registered element name to the base AddNewObject and casts the result,
 			// which expects the base to have produced the type registered in the constructor,
 			// typeof(Group1Type).
-			Group1Type e = (Group1Type)base.AddNewObject(_listElementInfo.ElementName);
-			return e;
+			return (Group1Type)base.AddNewObject(_listElementInfo.ElementName);
 		}
 		/// <summary>
 		///  create new Element Group 
@@ -253,8 +252,7 @@ namespace XMLSolrodorConfig
 		{
 			// Creates through the base, using the name given at construction, and casts the
 			// result. When the list is built by SolrodorConfig that name is "Group".
-			GroupType e = (GroupType)base.AddNewObject(_listElementInfo.ElementName);
-			return e;
+			return (GroupType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 		/// <summary>
 		///  create new Element Group 
@@ -451,8 +449,7 @@ namespace XMLSolrodorConfig
 		public SolrodorConfig AddNewSolrodorConfig()
 		{
 			// Creates through the base by the registered name and casts to SolrodorConfig.
-			SolrodorConfig e = (SolrodorConfig)base.AddNewObject(_listElementInfo.ElementName);
-			return e;
+			return (SolrodorConfig)base.AddNewObject(_listElementInfo.ElementName);
 		}
 		/// <summary>
 		///  create new Element SolrodorConfig 
@@ -782,8 +779,7 @@ namespace XMLSolrodorConfig
 		{
 			// Creates through the base by the registered name, "Port" when the list is built with
 			// that name, and casts the result.
-			PortType e = (PortType)base.AddNewObject(_listElementInfo.ElementName);
-			return e;
+			return (PortType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 		/// <summary>
 		///  create new Element Port 
@@ -1119,8 +1115,7 @@ namespace XMLSolrodorConfig
 		public SceneType AddNewScene()
 		{
 			// Creates through the base by the registered name and casts the result to SceneType.
-			SceneType e = (SceneType)base.AddNewObject(_listElementInfo.ElementName);
-			return e;
+			return (SceneType)base.AddNewObject(_listElementInfo.ElementName);
 		}
 		/// <summary>
 		///  create new Element Scene 
@@ -1297,8 +1292,7 @@ namespace XMLSolrodorConfig
 		public TestDeviceType1000Type AddNewTestDeviceType1000()
 		{
 			// Creates through the base by the registered name and casts to TestDeviceType1000Type.
-			TestDeviceType1000Type e = (TestDeviceType1000Type)base.AddNewObject(_listElementInfo.ElementName);
-			return e;
+			return (TestDeviceType1000Type)base.AddNewObject(_listElementInfo.ElementName);
 		}
 		/// <summary>
 		///  create new Element TestDeviceType1000 
@@ -1396,8 +1390,7 @@ namespace XMLSolrodorConfig
 		public TestDeviceType1001Type AddNewTestDeviceType1001()
 		{
 			// Creates through the base by the registered name and casts to TestDeviceType1001Type.
-			TestDeviceType1001Type e = (TestDeviceType1001Type)base.AddNewObject(_listElementInfo.ElementName);
-			return e;
+			return (TestDeviceType1001Type)base.AddNewObject(_listElementInfo.ElementName);
 		}
 		/// <summary>
 		///  create new Element TestDeviceType1001 
