@@ -16,11 +16,11 @@ namespace XmlLibraryProject
         ElementBase parent, int minOccurs, int maxOccurs) 
         : base(parent, minOccurs, maxOccurs)
         {
-            // 2147483647 equals int.MaxValue, the largest value the int maxOccurs parameter can
+            // int.MaxValue is the largest value the int maxOccurs parameter can
             // hold, and with minOccurs 0 the list may also be empty.
             _listElementInfo = new CustomListElementInfos(ClassNameEnumeration.DeviceConnectionType,
             sPrefix, sElementName, sNamespaceURI, typeof(DeviceConnectionType), 
-            sDefaultValue, elementUsage, 0, 2147483647);
+            sDefaultValue, elementUsage, 0, int.MaxValue);
             AddElementInfo(_listElementInfo);
         }
         
