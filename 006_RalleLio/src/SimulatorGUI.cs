@@ -377,11 +377,11 @@ namespace RalleLio
                                 if (dev is Devices.Ballast)
                                 {
                                     (dev as Devices.Ballast).SetBrowsability();
-                                    this.PropertyGrid.SelectedObject = (dev as Devices.Ballast) as Devices.Ballast;
+                                    this.PropertyGrid.SelectedObject = dev as Devices.Ballast;
                                 }
                                 else if (dev is Devices.Coupler)
                                 {
-                                    this.PropertyGrid.SelectedObject = (dev as Devices.Coupler) as Devices.Coupler;
+                                    this.PropertyGrid.SelectedObject = dev as Devices.Coupler;
                                 }
                                 else
                                 {
@@ -447,11 +447,11 @@ namespace RalleLio
                                             if (dev is Devices.Ballast)
                                             {
                                                 (dev as Devices.Ballast).SetBrowsability();
-                                                this.PropertyGrid.SelectedObject = (dev as Devices.Ballast).Deviceport as Devices.DevicePort;
+                                                this.PropertyGrid.SelectedObject = (dev as Devices.Ballast).Deviceport;
                                             }
                                             else if (dev is Devices.Coupler)
                                             {
-                                                this.PropertyGrid.SelectedObject = (dev as Devices.Coupler).Couplerdevice.Port as Devices.DevicePort;
+                                                this.PropertyGrid.SelectedObject = (dev as Devices.Coupler).Couplerdevice.Port;
                                             }
                                             else
                                             {

@@ -467,7 +467,7 @@ namespace RalleLio.Devices
         {
           // Appends one row per ballast, tagged dtBallast and labelled with the given device and
           // port numbers; rows already in devList are kept.
-          devList.Add(new GridViewDevice(device, port, eDeviceType.dtBallast, (IGridViewDeviceData)device2.Value));
+          devList.Add(new GridViewDevice(device, port, eDeviceType.dtBallast, device2.Value));
         }
       }
     }

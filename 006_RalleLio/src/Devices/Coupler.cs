@@ -327,7 +327,7 @@ namespace RalleLio.Devices
         foreach (var device2 in this)
         {
           // Appends one row per coupler to devList, tagged dtCouplerDevice.
-          devList.Add(new GridViewDevice(device, port, eDeviceType.dtCouplerDevice, (IGridViewDeviceData)device2.Value));
+          devList.Add(new GridViewDevice(device, port, eDeviceType.dtCouplerDevice, device2.Value));
         }
       }
     }
