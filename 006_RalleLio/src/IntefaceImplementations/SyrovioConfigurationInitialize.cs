@@ -106,13 +106,12 @@ namespace RalleLio.IntefaceImplementations
                     {
                         // both elements contain some data - we now try to merge them...
 
-                        var theControllerDevice = new ControllerDevice(_device.DeviceIndex, null, _device.Id, _device.Name);
+                        var theMergeDevice = new ControllerDevice(_device.DeviceIndex, null, _device.Id, _device.Name);
                         // Loading config into a temporary device without a GUI updater parses it
                         // into ports without touching the screen; the caller's document is
                         // rewritten only at the end.
-                        theControllerDevice.RealProject = config;
+                        theMergeDevice.RealProject = config;
 
-                        var theMergeDevice = theControllerDevice;
                         // Resets the found state in the caller's configuration; matched ballasts
                         // and couplers then take their found flag from this device's entries.
                         theMergeDevice.SetAllDevicesNotFound();
@@ -190,10 +189,9 @@ namespace RalleLio.IntefaceImplementations
                     {
                         // A non-empty config is loaded into a temporary device, its found state is
                         // reset, and it is written back into the caller's document.
-                        var theControllerDevice = new ControllerDevice(_device.DeviceIndex, null, _device.Id, _device.Name);
-                        theControllerDevice.RealProject = config;
+                        var theMergeDevice = new ControllerDevice(_device.DeviceIndex, null, _device.Id, _device.Name);
+                        theMergeDevice.RealProject = config;
 
-                        var theMergeDevice = theControllerDevice;
                         theMergeDevice.SetAllDevicesNotFound();
                         
                         CopyXml(config, theMergeDevice.RealProject);
