@@ -53,9 +53,9 @@ namespace RalleLio.IntefaceImplementations
         /// </summary>
         public void CheckProject()
         {
-            bool validate = false;
+            bool cancelled = false;
             Random rnd = new Random();
-            int rnd1 = -1;
+            int testErrorStep = -1;
             System.Xml.XmlDocument xmldoc = _device.Project;
 
             // Liefert eine Exception, wenn das Project fehlt.
@@ -85,14 +85,14 @@ namespace RalleLio.IntefaceImplementations
             // Without a subscriber no steps run, and the method returns right after validation.
             if (!object.ReferenceEquals(CheckProjectProgressInfo, null))
             {
-                validate = false;
-                // validate serves as the abort flag: it becomes true when the listener returns
+                cancelled = false;
+                // cancelled serves as the abort flag: it becomes true when the listener returns
                 // Abort, and the loop ends after that step.
-                for (int i = 0; (i <= nStepCount) && (!validate); i++)
+                for (int i = 0; (i <= nStepCount) && (!cancelled); i++)
                 {
                     // Test-Exception
                     
-                    if (rnd1 == i)
+                    if (testErrorStep == i)
                     {
                         throw new AlnoRa(RalleLio.Properties.Resources.Configuration_ErrorTest);
                     }
@@ -104,11 +104,11 @@ namespace RalleLio.IntefaceImplementations
                     // Abfrage der Events.
                     if (!object.ReferenceEquals(CheckProjectProgressInfo, null))
                     {
-                        validate = (CheckProjectProgressInfo(SyrovioProgressBarStyle.Continuous, i, nStepCount, "checking Object " +
+                        cancelled = (CheckProjectProgressInfo(SyrovioProgressBarStyle.Continuous, i, nStepCount, "checking Object " +
                             Convert.ToString(i), true) == ProgressInfoResult.Cancel);
                     }
                     else
-                        validate = true;
+                        cancelled = true;
                     System.Threading.Thread.Sleep(0);
                 }
             }
@@ -128,9 +128,9 @@ namespace RalleLio.IntefaceImplementations
         {
             // errors stays null unless entries are added, so callers must treat null as no errors.
             errors = null;
-            bool validate = false;
+            bool cancelled = false;
             Random rnd = new Random();
-            int rnd1 = -1;
+            int testErrorStep = -1;
             System.Xml.XmlDocument xmldoc = _device.Project;
 
             // Liefert eine Exception, wenn das Project fehlt.
@@ -161,11 +161,11 @@ namespace RalleLio.IntefaceImplementations
             // exception prevents it.
             if (!object.ReferenceEquals(CompileAndLoadToDeviceProgressInfo, null))
             {
-                validate = false;
-                for (int i = 0; (i <= nStepCount) && (!validate); i++)
+                cancelled = false;
+                for (int i = 0; (i <= nStepCount) && (!cancelled); i++)
                 {
                     // Test Fehler liefern
-                    if (rnd1 == i)
+                    if (testErrorStep == i)
                     {
                         if ((_updateCounter - 1) % 3 == 1)
                             throw new AlnoRa(Properties.Resources.Configuration_ErrorTest, "DownloadError_Undefined");
@@ -185,11 +185,11 @@ namespace RalleLio.IntefaceImplementations
                     // Abfrage der Events.
                     if (!object.ReferenceEquals(CompileAndLoadToDeviceProgressInfo, null))
                     {
-                        validate = (CompileAndLoadToDeviceProgressInfo(SyrovioProgressBarStyle.Marquee, i, nStepCount, "compiling Object" +
+                        cancelled = (CompileAndLoadToDeviceProgressInfo(SyrovioProgressBarStyle.Marquee, i, nStepCount, "compiling Object" +
                             Convert.ToString(i), true) == ProgressInfoResult.Cancel);
                     }
                     else
-                        validate = true;
+                        cancelled = true;
                     System.Threading.Thread.Sleep(0);
                 }
             }

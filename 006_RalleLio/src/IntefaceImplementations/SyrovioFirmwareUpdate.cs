@@ -116,20 +116,20 @@ namespace RalleLio.IntefaceImplementations
             // with 21 progress calls at multiples of 50 and 11 sleeps of 20 ms at multiples of
             // 100.
             int nStepCount = object.ReferenceEquals(_firmware, null) ? 4096 : (int)_firmware.Length;
-            bool validate = false;
+            bool cancelled = false;
             Random rnd = new Random();
-            int rnd1 = -1;
+            int testErrorStep = -1;
             _updateCounter++;
 
-            // Without a subscriber no steps run and validate stays false, so the device info is
+            // Without a subscriber no steps run and cancelled stays false, so the device info is
             // updated immediately.
             if (!object.ReferenceEquals(FirmwareProgressInfo, null))
             {
-                validate = false;
-                for (int i = 0; (i <= nStepCount) && (!validate); i++)
+                cancelled = false;
+                for (int i = 0; (i <= nStepCount) && (!cancelled); i++)
                 {
                     // Test Fehler liefern
-                    if (rnd1 == i)
+                    if (testErrorStep == i)
                         throw new AlnoRa(Properties.Resources.FirmwareUpdate_ErrorTest + " " + Convert.ToString(i));
 
                     // Zeit zugeben.
@@ -141,20 +141,20 @@ namespace RalleLio.IntefaceImplementations
                         // Abfrage der Events.
                         if (!object.ReferenceEquals(FirmwareProgressInfo, null))
                         {
-                            validate = (FirmwareProgressInfo(SyrovioProgressBarStyle.Continuous, i, nStepCount,
+                            cancelled = (FirmwareProgressInfo(SyrovioProgressBarStyle.Continuous, i, nStepCount,
                                 Properties.Resources.FirmwareUpdate_ProgressText + " " + Convert.ToString(i),
                                 true) == ProgressInfoResult.Cancel);
                         }
                         else
-                            validate = true;
+                            cancelled = true;
                     }
                     System.Threading.Thread.Sleep(0);
                 }
             }
-            // validate is true only after an Abort answer, and in that case the device info keeps
+            // cancelled is true only after an Abort answer, and in that case the device info keeps
             // its previous value. Otherwise the copy constructor takes a snapshot, so later file
             // reads do not change what the device reports.
-            if (!validate)
+            if (!cancelled)
             { // Wenn abgebrochen wurde, kommt hier nicht hin.
                 // Die Read-Variante der Funktion liefert nun die aktuellen Werte der Firmware.
                 _deviceFirmwareInfo = new SyrovioFirmwareInfo(_fileFirmwareInfo);
