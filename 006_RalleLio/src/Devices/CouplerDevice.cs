@@ -139,8 +139,8 @@ namespace RalleLio.Devices
                     // The source's XML is written out as text and later read back into a fresh
                     // child element, so this device gets its own XML element rather than sharing
                     // the source's.
-                    StringBuilder piet = new StringBuilder();
-                    TextWriter wtex = new StringWriter(piet);
+                    StringBuilder xmlText = new StringBuilder();
+                    TextWriter wtex = new StringWriter(xmlText);
                     XmlTextWriter wt = new XmlTextWriter(wtex);
 
                     controllercoupler.XMLCoupler.Save(wt);
@@ -149,7 +149,7 @@ namespace RalleLio.Devices
                     // it is already part of the configuration when the Coupler wraps it.
                     XMLSolrodorConfig.CouplerType newCoupler = _xmlCouplerDevice.AddNewCoupler();
 
-                    TextReader rtex = new StringReader(piet.ToString());
+                    TextReader rtex = new StringReader(xmlText.ToString());
                     XmlTextReader tr = new XmlTextReader(rtex);
                     newCoupler.Load(tr);
 

@@ -212,8 +212,8 @@ namespace RalleLio.Devices
             {
                 lock(LockObj)
                 {
-                    StringBuilder piet = new StringBuilder();
-                    using (TextWriter wtex = new StringWriter(piet))
+                    StringBuilder xmlText = new StringBuilder();
+                    using (TextWriter wtex = new StringWriter(xmlText))
                     {
                         using (XmlTextWriter wt = new XmlTextWriter(wtex))
                         {
@@ -221,7 +221,7 @@ namespace RalleLio.Devices
 
                             XMLSolrodorConfig.BallastType newBallast = _xmlPort.AddNewBallast();
 
-                            using (TextReader rtex = new StringReader(piet.ToString()))
+                            using (TextReader rtex = new StringReader(xmlText.ToString()))
                             {
                                 using (XmlTextReader tr = new XmlTextReader(rtex))
                                 {
