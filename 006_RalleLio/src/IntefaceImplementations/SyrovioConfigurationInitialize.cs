@@ -126,8 +126,8 @@ namespace RalleLio.IntefaceImplementations
                         for (var i = 0; i < numberPorts && !abort; i++)
                         {
                             var currentPort = ports[i];
-                            var currDevprotgress = (double)deviceProgresspart * i;
-                            abort = DoProgress(Convert.ToInt32(currDevprotgress), 1000, Resources.SearchMergeSearchDevs,
+                            var currDevProgress = (double)deviceProgresspart * i;
+                            abort = DoProgress(Convert.ToInt32(currDevProgress), 1000, Resources.SearchMergeSearchDevs,
                                                true);
                             if (abort) break;
 
@@ -139,10 +139,10 @@ namespace RalleLio.IntefaceImplementations
                                 theMergeDevice.AddPort(i);
                                 if (currentPort.Status == SolrodorPortStatus.On)
                                 {
-                                    abort = EnableOrAddBallastList(theMergeDevice, currentPort.Ballasts, deviceProgresspart, currDevprotgress, 1000);
+                                    abort = EnableOrAddBallastList(theMergeDevice, currentPort.Ballasts, deviceProgresspart, currDevProgress, 1000);
                                     if (abort) break;
 
-                                    abort = EnableOrAddCouplerDeviceList(theMergeDevice, currentPort.CouplerDevices, deviceProgresspart, currDevprotgress, 1000);
+                                    abort = EnableOrAddCouplerDeviceList(theMergeDevice, currentPort.CouplerDevices, deviceProgresspart, currDevProgress, 1000);
                                 }
                             }
                         }
@@ -209,20 +209,20 @@ namespace RalleLio.IntefaceImplementations
         /// 687.5. Returns true as soon as a progress report or a coupler device's couplers were
         /// aborted.
         /// </summary>
-        protected bool EnableOrAddCouplerDeviceList(BaseControllerDevice dcDevice, CouplerDeviceList controllerCouplerDevices, int deviceprogresspart, double currDevprotgress, int maxSteps)
+        protected bool EnableOrAddCouplerDeviceList(BaseControllerDevice dcDevice, CouplerDeviceList controllerCouplerDevices, int deviceprogresspart, double currDevProgress, int maxSteps)
         {
             var abort = false;
             if(dcDevice != null && controllerCouplerDevices != null && controllerCouplerDevices.Count > 0)
             {
                 var numberCouplerDevices = controllerCouplerDevices.Count;
                 double couplerDeviceProgresspart = (deviceprogresspart / 2.0) / numberCouplerDevices;
-                double prgoressOffset = (deviceprogresspart / 2.0) + currDevprotgress;
+                double progressOffset = (deviceprogresspart / 2.0) + currDevProgress;
 
                 double numprocessed = 0;
                 double couplerProgressOffset;
                 foreach (var controllercouplerdevice in controllerCouplerDevices)
                 {
-                    couplerProgressOffset = prgoressOffset + (couplerDeviceProgresspart * numprocessed);
+                    couplerProgressOffset = progressOffset + (couplerDeviceProgresspart * numprocessed);
                     abort = DoProgress(Convert.ToInt32(couplerProgressOffset), maxSteps, Resources.SearchMergeCouplerDevice + " - " + controllercouplerdevice.Value.ID, true);
                     if(abort) break;
                     abort = EnableOrAddCouplerDevice(dcDevice, controllercouplerdevice.Value, couplerDeviceProgresspart, couplerProgressOffset, maxSteps);
