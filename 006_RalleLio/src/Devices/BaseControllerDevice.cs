@@ -28,7 +28,7 @@ namespace RalleLio.Devices
         /// Minimum size of the port array and the upper bound for the port indexes accepted by
         /// AddPort, AddBallast and AddCouplerDevice; any p of 4 or more is ignored there.
         /// </summary>
-        private const int MAXCONTROLLERDEVICES = 4;
+        private const int MAXDEVICEPORTS = 4;
 
         private bool _isDisposed;
         protected int _deviceIndex;
@@ -330,11 +330,11 @@ namespace RalleLio.Devices
                         ReferenceEquals(_realConfig.Devices[_deviceIndex], null) ||
                         ReferenceEquals(_realConfig.Devices[_deviceIndex].Port, null))
                     {
-                        _devicePorts = new DevicePort[MAXCONTROLLERDEVICES];
+                        _devicePorts = new DevicePort[MAXDEVICEPORTS];
                     }
                     else
                     {
-                        _devicePorts = new DevicePort[Math.Max(MAXCONTROLLERDEVICES, _realConfig.Devices[_deviceIndex].Port.Count)];
+                        _devicePorts = new DevicePort[Math.Max(MAXDEVICEPORTS, _realConfig.Devices[_deviceIndex].Port.Count)];
                     }
                     for (int i = 0; i < _devicePorts.Length; i++)
                     {
@@ -611,19 +611,19 @@ namespace RalleLio.Devices
         [Browsable(false)]
         public DevicePort[] DevicePorts { get { return _devicePorts; } }
         /// <summary>
-        /// Creates a port only for an empty slot below MAXCONTROLLERDEVICES and keeps an existing
+        /// Creates a port only for an empty slot below MAXDEVICEPORTS and keeps an existing
         /// port as it is. The new port is appended to the selected device entry of _realConfig with
         /// PortNumber set to p, so RealProject must have been set first. The added port shows up in
         /// the next RealProject read.
         /// </summary>
         internal void AddPort(int p)
         {
-            if (p >= MAXCONTROLLERDEVICES) return;
+            if (p >= MAXDEVICEPORTS) return;
             lock (LockObj)
             {
                 if (_devicePorts == null)
                 {
-                    _devicePorts = new DevicePort[MAXCONTROLLERDEVICES];
+                    _devicePorts = new DevicePort[MAXDEVICEPORTS];
                 }
                 if (_devicePorts[p] == null)
                 {
@@ -639,12 +639,12 @@ namespace RalleLio.Devices
         /// </summary>
         internal void AddBallast(int p, Ballast theControllerBallast)
         {
-            if (p >= MAXCONTROLLERDEVICES) return;
+            if (p >= MAXDEVICEPORTS) return;
             lock (LockObj)
             {
                 if (_devicePorts == null)
                 {
-                    _devicePorts = new DevicePort[MAXCONTROLLERDEVICES];
+                    _devicePorts = new DevicePort[MAXDEVICEPORTS];
                 }
                 if (_devicePorts[p] == null)
                 {
@@ -688,12 +688,12 @@ namespace RalleLio.Devices
         /// </summary>
         internal CouplerDevice AddCouplerDevice(int p, CouplerDevice theControllerCouplerDevice)
         {
-            if (p >= MAXCONTROLLERDEVICES) return null;
+            if (p >= MAXDEVICEPORTS) return null;
             lock (LockObj)
             {
                 if (_devicePorts == null)
                 {
-                    _devicePorts = new DevicePort[MAXCONTROLLERDEVICES];
+                    _devicePorts = new DevicePort[MAXDEVICEPORTS];
                 }
                 if (_devicePorts[p] == null)
                 {
