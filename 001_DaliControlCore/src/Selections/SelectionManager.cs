@@ -136,13 +136,13 @@ namespace DaliControl.Core.Selections {
 		}
 
 		/// <summary>
-		/// Copies into the existing objects, so subscriptions survive. Every name in the snapshot
-		/// must still be registered, or the indexer throws. Names added after the snapshot are left
+		/// Copies into the existing objects, so subscriptions survive. A name removed since the
+		/// snapshot is registered again through Get. Names added after the snapshot are left
 		/// as they are.
 		/// </summary>
 		private void RestoreMemento(Memento memento) {
 			foreach (var selKvp in memento.selections) {
-				this.selections[selKvp.Key].CopyFrom(selKvp.Value);
+				this.Get(selKvp.Key).CopyFrom(selKvp.Value);
 			}
 		}
 

@@ -33,5 +33,22 @@ namespace DaliControl.Tests.Core
             Assert.DoesNotContain(p.Ballast2, RepositoryService.GetVirtualDeviceRepository());
             Assert.Empty(selection);
         }
+
+        [Fact]
+        public void UndoBringsBackASelectionRemovedSinceItsSnapshot()
+        {
+            var p = SampleProject.Build();
+            SelectionManager.Instance.Get("Removed").Add(p.Ballast2);
+            SampleProject.Commands.Add(new SetPlanElementColorCommand { PlanElement = p.Ballast1, NewColor = new Color(0, 255, 0) });
+            SampleProject.Commands.SetMarker("a");
+            SampleProject.Commands.Add(new SetPlanElementColorCommand { PlanElement = p.Ballast2, NewColor = new Color(255, 0, 0) });
+            SampleProject.Commands.SetMarker("b");
+            SelectionManager.Instance.Remove("Removed");
+
+            SampleProject.Commands.Undo();
+
+            Assert.Equal(new ISelectable[] { p.Ballast2 }, SelectionManager.Instance.Get("Removed").ToArray());
+            SelectionManager.Instance.Remove("Removed");
+        }
     }
 }
