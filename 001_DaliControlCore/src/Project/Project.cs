@@ -449,10 +449,10 @@ namespace DaliControl.Core.Project {
                     }
                 }
 
+                zipFile.Compress(filename);
                 if(doChangeFilenameAndModified) {
                 Modified = false;
                 }
-                zipFile.Compress(filename);
                 zipFile.CleanUp(true);
             }
             catch(Exception e) {

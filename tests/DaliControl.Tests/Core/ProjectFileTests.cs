@@ -63,6 +63,18 @@ namespace DaliControl.Tests.Core
         }
 
         [Fact]
+        public void ProjectThatCouldNotBeWrittenStaysModified()
+        {
+            SampleProject.Build();
+            ((DaliControl.Core.CommandInfrastructure.DummyCommandEnvironment)SampleProject.Commands.Environment).ExceptionOnHelpMessage = false;
+            Assert.True(Project.Instance.Modified);
+
+            Project.Instance.Save(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "missing folder.obvilin"));
+
+            Assert.True(Project.Instance.Modified);
+        }
+
+        [Fact]
         public void ProjectWithAPartInASubfolderOpens()
         {
             SampleProject.Build();
