@@ -171,10 +171,9 @@ namespace DaliControl.Core.Collections
                 }
                 return elements[0];
             }
-            set
-            {
-                elements[0] = value;
-            }
+            // Like the indexer, replacing the first element always throws, because the
+            // replacement could not supply the parameter for Added.
+            set { throw new System.NotImplementedException("this function is not possible - parameter ist missing"); }
         }
 
         #endregion

@@ -68,6 +68,18 @@ namespace DaliControl.Tests.Core
             Assert.Contains(p.Group, p.Stub("ActuatorStub").Groups);
         }
 
+        // Function links enter only with their role: replacing the first one is refused and
+        // leaves both ends as they were.
+        [Fact]
+        public void FirstFunctionLinkCannotBeReplacedWithoutItsRole()
+        {
+            var p = SampleProject.Build();
+            var stub = p.Stub("ActuatorStub");
+            Assert.Throws<System.NotImplementedException>(() => p.Group.FunctionConnections.First = p.Stub("SensorStubOnOff"));
+            Assert.Same(stub, p.Group.FunctionConnections.First);
+            Assert.Contains(p.Group, stub.Groups);
+        }
+
         // P15: while a function is shown on the plan, a light fixture without light points is
         // tinted white like any fixture the function does not drive.
         [Fact]
