@@ -177,7 +177,7 @@ namespace DaliControl.Core.FastConfigUtils
             result.AllDevices = allDevices;
             AddDevicesToGroup(allDevices, groupables.ToArray());
             result.Groups = CreateGroupForEveryPort(groupables, "Group Port");
-            result.Groups = CreateGroupAndAddDevices(5, groupables, "Group");
+            result.Groups.AddRange(CreateGroupAndAddDevices(5, groupables, "Group"));
 
             CommandManager.Instance.SetMarker(DaliControl.Core.Resources.FastConfigUtils.MarkerCreateGroupsForAllGroupables);
         }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Xml;
+using DaliControl.Core.FastConfigUtils;
 using DaliControl.Core.Groups;
 using DaliControl.Core.Groups.Commands;
 using DaliControl.Core.Repository;
@@ -97,6 +98,17 @@ namespace DaliControl.Tests.Core
             SampleProject.Commands.Undo();
             Assert.All(subGroups, s => Assert.Contains(s, RepositoryService.GetGroupRepository()));
             Assert.Contains(p.Ballast1, subGroups[0].Children);
+        }
+
+        // The fast-config helper reports the per-port groups it made along with the groups of five.
+        [Fact]
+        public void GroupCreatorReportsThePortGroups()
+        {
+            var p = SampleProject.Build();
+            CreateGroupsForAllGroupablesResult result;
+            new GroupCreator { GroupTemplateId = "id-SolrodorGenericGroup" }.CreateGroupsForAllGroupables(out result);
+            Assert.Contains(result.Groups, g => g.Name == "Group Port A");
+            Assert.All(result.Groups, g => Assert.Contains(g, RepositoryService.GetGroupRepository()));
         }
 
         private static IGroupTemplate GroupTemplateWithTwoSubgroups()
