@@ -147,14 +147,16 @@ namespace DaliControl.Core.VirtualDevices
         /// <param name="bInitializeConnections"></param>
         public VirtualDevice(IVirtualDeviceTemplate virtualDeviceTemplate, bool bInitializeConnections)
         {
-            // Subscribes only to the function-connection events, so group adds and removals on
-            // this instance do not update the groups' Children.
+            // Subscribes to the function-connection and group events like the constructor above,
+            // so group adds and removals on this instance update the groups' Children.
             Shape = ShapeFactory.CreateNewShape(ShapeType.Point);
 
             Initialize(virtualDeviceTemplate, bInitializeConnections);
 
             _functionConnections.Added += new EventHandler<ListWithEventsAndParameterAddedEventArg<IFunctionStub, IRoleTemplate>>(_functionConnections_Added);
             _functionConnections.Removed += new EventHandler<ListWithEventsEventArg<IFunctionStub>>(_functionConnections_Removed);
+            _groups.Added += new EventHandler<ListWithEventsAddedEventArg<IGroupCommon>>(_groups_Added);
+            _groups.Removed += new EventHandler<ListWithEventsEventArg<IGroupCommon>>(_groups_Removed);
 
             _attributes = new AttributeList(this.VirtualDeviceTemplate.VirtualDeviceTemplateParameter,
                 _attributeValues, this);

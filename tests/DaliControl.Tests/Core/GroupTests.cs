@@ -5,6 +5,7 @@ using DaliControl.Core.Groups;
 using DaliControl.Core.Groups.Commands;
 using DaliControl.Core.Repository;
 using DaliControl.Core.Selections;
+using DaliControl.Core.VirtualDevices;
 using XmlLib;
 using XmlLibraryMappingFunctions;
 using Xunit;
@@ -98,6 +99,18 @@ namespace DaliControl.Tests.Core
             SampleProject.Commands.Undo();
             Assert.All(subGroups, s => Assert.Contains(s, RepositoryService.GetGroupRepository()));
             Assert.Contains(p.Ballast1, subGroups[0].Children);
+        }
+
+        // A device built as a project load builds it keeps both ends of its group links in step.
+        [Fact]
+        public void LoadedDeviceJoinsAndLeavesTheGroupsChildren()
+        {
+            var p = SampleProject.Build();
+            var device = new VirtualDevice(p.Ballast1.VirtualDeviceTemplate, false);
+            device.Groups.Add(p.Group);
+            Assert.Contains(device, p.Group.Children);
+            device.Groups.Remove(p.Group);
+            Assert.DoesNotContain(device, p.Group.Children);
         }
 
         // The fast-config helper reports the per-port groups it made along with the groups of five.
