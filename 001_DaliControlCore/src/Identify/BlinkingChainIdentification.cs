@@ -514,7 +514,7 @@ namespace DaliControl.Core.Identify
         /// <summary>
         /// Restores dd when the selection leaves it. Identified devices get their identified option
         /// and the others their unidentified option. When that option yields -1, the level read
-        /// before selection (lastLevel) is written back.
+        /// before selection (lastLevel) is written back, and nothing when none was read (-1).
         /// </summary>
         private void SetLastLevel(DaliDevice dd, int lastLevel)
         {
@@ -527,6 +527,8 @@ namespace DaliControl.Core.Identify
             // Uses the configured level unless it is the -1 Unchanged sentinel.
             if (level != -1 && level != lastLevel)
                 lastLevel = level;
+            if (lastLevel == -1)
+                return;
 
             var ballastStatus = new SyrovioBallastStatus(dd.SolrodorId, lastLevel, SolrodorBallastError.NoError);
             _ISyrovioControllerDevice.Identify.SetLevel(ballastStatus);
@@ -621,7 +623,7 @@ namespace DaliControl.Core.Identify
                         this.SelectedDevice = ballast;
                         var selectedLevel = this.GetLevel(ballast, this._selectedBallastLevelOption, this._levelSelected);
                         // For every option except Unchanged, the current level is read before it
-                        // is overwritten, so it can be restored later.
+                        // is overwritten, so it can be restored later; Unchanged leaves -1.
                         if (this._selectedBallastLevelOption != BallastLevelOption.Unchanged)
                         {
                             var ballastStatus = new SyrovioBallastStatus(ballast.SolrodorId, 0, SolrodorBallastError.NoError);
@@ -647,6 +649,8 @@ namespace DaliControl.Core.Identify
                                 Log.Logger.SLogByLine(System.Diagnostics.TraceLevel.Info, @"DaliControl.Core\Identify\BlinkingChain.cs", 274, "BlinkingChainIdentification", "SetLevel", ballastStatus);
                             }
                         }
+                        else
+                            actualLevel = -1;
 
                         int kindOfExit;
                         // Blink alternates inside BlinkLoop. Other options just wait, using the

@@ -71,6 +71,33 @@ namespace DaliControl.Tests.Core
             Assert.Equal("7", channel.SolrodorConfigValues["FeatureId"]);
         }
 
+        // P20: with every blinking-chain option Unchanged, the chain steps past a ballast without
+        // touching its level.
+        [Fact]
+        public void ABlinkingChainWithUnchangedLevelsLeavesTheBallastsAsTheyAre()
+        {
+            SampleProject.Build();
+            bool notAllFound;
+            var controller = ReadInTheSimulatedInstallation(out notAllFound);
+            var chain = BlinkingChainIdentification.Instance;
+            var first = (DaliDevice)chain.CurrentDeviceList.First();
+            controller.Identify.SetLevel(new SyrovioBallastStatus(first.SolrodorId, 120, SolrodorBallastError.NoError));
+            chain.UnIdentifiedBallastsLevelOption = chain.IdentifiedBallastsLevelOption = chain.SelectedBallastLevelOption = BallastLevelOption.Unchanged;
+            chain.ChangeInterval = 1;
+            chain.Start();
+            try
+            {
+                for (int i = 0; i < 100 && (chain.SelectedDevice == null || chain.SelectedDevice == first); i++)
+                    Thread.Sleep(50);
+                Assert.NotSame(first, chain.SelectedDevice);
+                Assert.Equal(120, Level(controller, first.SolrodorId));
+            }
+            finally
+            {
+                IdentificationService.StopAll();
+            }
+        }
+
         /// <summary>Read in & identify on the RalleLio simulator with its sample installation; the found devices become the identification's devices.</summary>
         internal static ISyrovioControllerDevice ReadInTheSimulatedInstallation(out bool notAllFound, ISyrovioControllerDevice controller = null)
         {
