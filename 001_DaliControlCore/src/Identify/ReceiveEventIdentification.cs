@@ -158,9 +158,9 @@ namespace DaliControl.Core.Identify
                         if (SelectedDevice != null)
                         {
                             // The status starts with no error, so the check below sees only what
-                            // ReadSensorLed writes back into result.
+                            // SetSensorLed writes back into result.
                             ISyrovioSensorStatus result = new SyrovioSensorStatus(info.Id, false, SolrodorSensorError.NoError);
-                            _ISyrovioControllerDevice.Identify.ReadSensorLed(result);
+                            _ISyrovioControllerDevice.Identify.SetSensorLed(result);
                             if (result.Error != SolrodorSensorError.NoError)
                             {
                                 // The device is marked failed and disabled before the throw, so it

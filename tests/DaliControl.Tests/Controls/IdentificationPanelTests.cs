@@ -46,9 +46,10 @@ namespace DaliControl.Tests.Controls
             Assert.False(On(() => Form.IsIdentifyLocked));
         }
 
-        // A sensor event that the user raises in the simulator window selects its coupler here.
+        // A sensor event that the user raises in the simulator window selects its coupler here and
+        // switches its LED off.
         [Fact]
-        public void ASensorEventRaisedInTheSimulatorWindowSelectsItsCoupler()
+        public void ASensorEventRaisedInTheSimulatorWindowSelectsItsCouplerAndSwitchesItsLedOff()
         {
             New();
             var controller = On(() =>
@@ -62,9 +63,13 @@ namespace DaliControl.Tests.Controls
             try
             {
                 WaitFor(() => session.IsReceiving && !session.ThreadRunning);
+                controller.Identify.SetSensorLed(new RenteLor.SyrovioSensorStatus("C0002", true, RenteLor.SolrodorSensorError.NoError));
                 DaliControl.Tests.RalleLio.SimulatorTests.RaiseInSimulator(controller, "C0002", global::RalleLio.Devices.SimulatorSensorEvent.Movement);
                 WaitFor(() => session.SelectedDevice != null);
                 Assert.Equal("C0002", On(() => ((DaliControl.Core.Devices.DaliDevice)session.SelectedDevice).SolrodorId));
+                var led = new RenteLor.SyrovioSensorStatus("C0002", true, RenteLor.SolrodorSensorError.NoError);
+                controller.Identify.ReadSensorLed(led);
+                Assert.False(led.LED);
             }
             finally
             {
