@@ -69,7 +69,7 @@ namespace Common {
                  self.texts.Add("por", new Dictionary<string, string>());
             }
             //Create Reverse Look UP Table
-            if (!self.texts.ContainsKey("About")){
+            if (!self.inverse.ContainsKey("About")){
                 // Each reverse entry maps the English wording of a text to its ID, the opposite
                 // direction of the eng table. The wording used as the key is the eng text stored
                 // for that ID below. A reverse lookup followed by a forward lookup translates
@@ -77,417 +77,417 @@ namespace Common {
                 // maps About to "Über".
                 self.inverse.Add("About", "About");
                  }
-              if (!self.texts.ContainsKey("Action")){
+              if (!self.inverse.ContainsKey("Action")){
                 // The wording and the ID are equal here, yet the pair is still listed. Nothing in
                 // the method derives an ID from its wording, so any English text left out of the
                 // reverse map cannot be traced back to its ID, however closely it resembles one.
                 self.inverse.Add("Action", "Action");
                  }
-              if (!self.texts.ContainsKey("Action not selected")){
+              if (!self.inverse.ContainsKey("Action not selected")){
                 // The key keeps the wording exactly as the user sees it, spaces and lower-case
                 // words included, while the ID joins the words in PascalCase. No rule converts one
                 // into the other. If the eng wording for ActionNotSelected is changed below, this
                 // key must change with it, or a reverse lookup of the new wording finds nothing.
                 self.inverse.Add("Action not selected", "ActionNotSelected");
                  }
-              if (!self.texts.ContainsKey("Unknown action")){
+              if (!self.inverse.ContainsKey("Unknown action")){
                 // The word order differs between wording and ID: "Unknown action" maps to
                 // ActionUnknown, because the ID groups action texts under a common Action start.
                 // The order of the IDs and the order of the wordings therefore do not line up. To
                 // find an English text, search the keys here, not the IDs.
                 self.inverse.Add("Unknown action", "ActionUnknown");
                  }
-              if (!self.texts.ContainsKey("Valid action")){
+              if (!self.inverse.ContainsKey("Valid action")){
                 self.inverse.Add("Valid action", "ActionValid");
                  }
-              if (!self.texts.ContainsKey("Actual level")){
+              if (!self.inverse.ContainsKey("Actual level")){
                 self.inverse.Add("Actual level", "ActualLevel");
                  }
-              if (!self.texts.ContainsKey("Added")){
+              if (!self.inverse.ContainsKey("Added")){
                 self.inverse.Add("Added", "Added");
                  }
-              if (!self.texts.ContainsKey("Address")){
+              if (!self.inverse.ContainsKey("Address")){
                 self.inverse.Add("Address", "Address");
                  }
-              if (!self.texts.ContainsKey("Add unit")){
+              if (!self.inverse.ContainsKey("Add unit")){
                 // A worked path through both stages: "Add unit" gives AddUnit here, and the deu
                 // table maps AddUnit to "Unit hinzufügen". AddUnit gets no ita entry, so the same
                 // path into ita ends without a text, even though the reverse step succeeds.
                 self.inverse.Add("Add unit", "AddUnit");
                  }
-              if (!self.texts.ContainsKey("Adjust regulation")){
+              if (!self.inverse.ContainsKey("Adjust regulation")){
                 // The ID reached from this wording gets only an eng entry below. Translating
                 // "Adjust regulation" through the reverse map succeeds, but the forward lookup
                 // that follows, into deu or ita, finds no key.
                 self.inverse.Add("Adjust regulation", "AdjustRegulation");
                  }
-              if (!self.texts.ContainsKey("Attention")){
+              if (!self.inverse.ContainsKey("Attention")){
                 self.inverse.Add("Attention", "Attention");
                  }
-              if (!self.texts.ContainsKey("Ballast")){
+              if (!self.inverse.ContainsKey("Ballast")){
                 self.inverse.Add("Ballast", "Ballast");
                  }
-              if (!self.texts.ContainsKey("Blinking")){
+              if (!self.inverse.ContainsKey("Blinking")){
                 self.inverse.Add("Blinking", "Blinking");
                  }
-              if (!self.texts.ContainsKey("Browse")){
+              if (!self.inverse.ContainsKey("Browse")){
                 self.inverse.Add("Browse", "Browse");
                  }
-              if (!self.texts.ContainsKey("Buzzer")){
+              if (!self.inverse.ContainsKey("Buzzer")){
                 self.inverse.Add("Buzzer", "Buzzer");
                  }
-              if (!self.texts.ContainsKey("Cancel")){
+              if (!self.inverse.ContainsKey("Cancel")){
                 self.inverse.Add("Cancel", "Cancel");
                  }
-              if (!self.texts.ContainsKey("cannot be read")){
+              if (!self.inverse.ContainsKey("cannot be read")){
                 // The key starts in lower case because the text reads as a sentence tail that
                 // follows a name. A caller that puts "a.bin " in front gets "a.bin cannot be
                 // read", and with the deu text "a.bin kann nicht gelesen werden". Only the bare
                 // tail is a key; the joined sentence cannot be traced back.
                 self.inverse.Add("cannot be read", "CannotBeRead");
                  }
-              if (!self.texts.ContainsKey("Channel")){
+              if (!self.inverse.ContainsKey("Channel")){
                 self.inverse.Add("Channel", "Channel");
                  }
-              if (!self.texts.ContainsKey("Checksum ok")){
+              if (!self.inverse.ContainsKey("Checksum ok")){
                 self.inverse.Add("Checksum ok", "ChecksumOk");
                  }
-              if (!self.texts.ContainsKey("Close project")){
+              if (!self.inverse.ContainsKey("Close project")){
                 self.inverse.Add("Close project", "CloseProject");
                  }
-              if (!self.texts.ContainsKey("Comment")){
+              if (!self.inverse.ContainsKey("Comment")){
                 self.inverse.Add("Comment", "Comment");
                  }
-              if (!self.texts.ContainsKey("Compare checksum")){
+              if (!self.inverse.ContainsKey("Compare checksum")){
                 self.inverse.Add("Compare checksum", "CompareChecksum");
                  }
-              if (!self.texts.ContainsKey("Compile error")){
+              if (!self.inverse.ContainsKey("Compile error")){
                 self.inverse.Add("Compile error", "CompileError");
                  }
-              if (!self.texts.ContainsKey("Configuration ID")){
+              if (!self.inverse.ContainsKey("Configuration ID")){
                 self.inverse.Add("Configuration ID", "ConfigurationId");
                  }
-              if (!self.texts.ContainsKey("Connect")){
+              if (!self.inverse.ContainsKey("Connect")){
                 self.inverse.Add("Connect", "Connect");
                  }
-              if (!self.texts.ContainsKey("Please contact the service")){
+              if (!self.inverse.ContainsKey("Please contact the service")){
                 self.inverse.Add("Please contact the service", "ContactService");
                  }
-              if (!self.texts.ContainsKey("Copy")){
+              if (!self.inverse.ContainsKey("Copy")){
                 self.inverse.Add("Copy", "Copy");
                  }
-              if (!self.texts.ContainsKey("Copyright")){
+              if (!self.inverse.ContainsKey("Copyright")){
                 self.inverse.Add("Copyright", "Copyright");
                  }
-              if (!self.texts.ContainsKey("Coupler")){
+              if (!self.inverse.ContainsKey("Coupler")){
                 self.inverse.Add("Coupler", "Coupler");
                  }
-              if (!self.texts.ContainsKey("A coupler can only be used in one function")){
+              if (!self.inverse.ContainsKey("A coupler can only be used in one function")){
                 self.inverse.Add("A coupler can only be used in one function", "CouplerOnlyOneFunction");
                  }
-              if (!self.texts.ContainsKey("created")){
+              if (!self.inverse.ContainsKey("created")){
                 // "created" and "not created", the key for NotCreated, are a lower-case pair of
                 // sentence tails. The reverse map holds both as separate whole strings, so the
                 // longer one never matches the shorter one or its ID, and a lookup must use
                 // exactly one of the two forms.
                 self.inverse.Add("created", "Created");
                  }
-              if (!self.texts.ContainsKey("Create new project from DALI installation")){
+              if (!self.inverse.ContainsKey("Create new project from DALI installation")){
                 self.inverse.Add("Create new project from DALI installation", "CreateNewProjectFromDaliInstallation");
                  }
-              if (!self.texts.ContainsKey("Create Project")){
+              if (!self.inverse.ContainsKey("Create Project")){
                 self.inverse.Add("Create Project", "CreateProject");
                  }
-              if (!self.texts.ContainsKey("Create update file")){
+              if (!self.inverse.ContainsKey("Create update file")){
                 self.inverse.Add("Create update file", "CreateUpdateFile");
                  }
-              if (!self.texts.ContainsKey("Current consumption")){
+              if (!self.inverse.ContainsKey("Current consumption")){
                 self.inverse.Add("Current consumption", "CurrentConsumption");
                  }
-              if (!self.texts.ContainsKey("mA")){
+              if (!self.inverse.ContainsKey("mA")){
                 // The unit "mA" maps to CurrentUnit, and its eng, deu and ita texts below are all
                 // "mA". A caller that appends it after a value shows, for example, "120 mA" in
                 // every one of those languages. Only the bare unit string is a key here, never a
                 // value joined with it.
                 self.inverse.Add("mA", "CurrentUnit");
                  }
-              if (!self.texts.ContainsKey("DALI-Error: {0} at port {1}")){
+              if (!self.inverse.ContainsKey("DALI-Error: {0} at port {1}")){
                 // The key is the format template with its placeholders, not a filled-in message. A
                 // text produced by string.Format, such as "DALI-Error: 3 at port 2" for the
                 // arguments 3 and 2, is not a key. Only the unformatted template can be traced
                 // back to DaliError.
                 self.inverse.Add("DALI-Error: {0} at port {1}", "DaliError");
                  }
-              if (!self.texts.ContainsKey("Glass Touch 12T")){
+              if (!self.inverse.ContainsKey("Glass Touch 12T")){
                 self.inverse.Add("Glass Touch 12T", "DaliProGlassTouch12T");
                  }
-              if (!self.texts.ContainsKey("Glass Touch 6T")){
+              if (!self.inverse.ContainsKey("Glass Touch 6T")){
                 self.inverse.Add("Glass Touch 6T", "DaliProGlassTouch6T");
                  }
-              if (!self.texts.ContainsKey("Glass Touch 6TR")){
+              if (!self.inverse.ContainsKey("Glass Touch 6TR")){
                 self.inverse.Add("Glass Touch 6TR", "DaliProGlassTouch6TR");
                  }
-              if (!self.texts.ContainsKey("DALI Professional Pushbutton Coupler 4-fold")){
+              if (!self.inverse.ContainsKey("DALI Professional Pushbutton Coupler 4-fold")){
                 self.inverse.Add("DALI Professional Pushbutton Coupler 4-fold", "DaliProPushButtonCoupler");
                  }
-              if (!self.texts.ContainsKey("DALI Professional Sensor Coupler")){
+              if (!self.inverse.ContainsKey("DALI Professional Sensor Coupler")){
                 self.inverse.Add("DALI Professional Sensor Coupler", "DaliProSensorCoupler");
                  }
-              if (!self.texts.ContainsKey("DALI Professional Touch Panel")){
+              if (!self.inverse.ContainsKey("DALI Professional Touch Panel")){
                 self.inverse.Add("DALI Professional Touch Panel", "DaliProTouchPanel");
                  }
-              if (!self.texts.ContainsKey("Dali version")){
+              if (!self.inverse.ContainsKey("Dali version")){
                 self.inverse.Add("Dali version", "DaliVersion");
                  }
-              if (!self.texts.ContainsKey("Data")){
+              if (!self.inverse.ContainsKey("Data")){
                 self.inverse.Add("Data", "Data");
                  }
-              if (!self.texts.ContainsKey("Data changed")){
+              if (!self.inverse.ContainsKey("Data changed")){
                 self.inverse.Add("Data changed", "DataChanged");
                  }
-              if (!self.texts.ContainsKey("Date")){
+              if (!self.inverse.ContainsKey("Date")){
                 self.inverse.Add("Date", "Date");
                  }
-              if (!self.texts.ContainsKey("Detected Differences")){
+              if (!self.inverse.ContainsKey("Detected Differences")){
                 self.inverse.Add("Detected Differences", "DetectedDifferences");
                  }
-              if (!self.texts.ContainsKey("Device")){
+              if (!self.inverse.ContainsKey("Device")){
                 self.inverse.Add("Device", "Device");
                  }
-              if (!self.texts.ContainsKey("Device index")){
+              if (!self.inverse.ContainsKey("Device index")){
                 self.inverse.Add("Device index", "DeviceIndex");
                  }
-              if (!self.texts.ContainsKey("Devices")){
+              if (!self.inverse.ContainsKey("Devices")){
                 self.inverse.Add("Devices", "Devices");
                  }
-              if (!self.texts.ContainsKey("Device type")){
+              if (!self.inverse.ContainsKey("Device type")){
                 self.inverse.Add("Device type", "DeviceType");
                  }
-              if (!self.texts.ContainsKey("Dimm down")){
+              if (!self.inverse.ContainsKey("Dimm down")){
                 // Five dimming keys share the "Dimm" start and differ only in their tails: "down",
                 // "down single step", "up", "up and down" and "up single step". Each maps to its
                 // own ID. Keys match only as whole strings, so "Dimm down" never resolves to
                 // DimmDownStepSingle or the other way round.
                 self.inverse.Add("Dimm down", "DimmDown");
                  }
-              if (!self.texts.ContainsKey("Dimm down single step")){
+              if (!self.inverse.ContainsKey("Dimm down single step")){
                 self.inverse.Add("Dimm down single step", "DimmDownStepSingle");
                  }
-              if (!self.texts.ContainsKey("Dimm up")){
+              if (!self.inverse.ContainsKey("Dimm up")){
                 self.inverse.Add("Dimm up", "DimmUp");
                  }
-              if (!self.texts.ContainsKey("Dimm up and down")){
+              if (!self.inverse.ContainsKey("Dimm up and down")){
                 self.inverse.Add("Dimm up and down", "DimmUpAndDown");
                  }
-              if (!self.texts.ContainsKey("Dimm up single step")){
+              if (!self.inverse.ContainsKey("Dimm up single step")){
                 self.inverse.Add("Dimm up single step", "DimmUpStepSingle");
                  }
-              if (!self.texts.ContainsKey("Disconnect")){
+              if (!self.inverse.ContainsKey("Disconnect")){
                 self.inverse.Add("Disconnect", "Disconnect");
                  }
-              if (!self.texts.ContainsKey("Disconnect from device")){
+              if (!self.inverse.ContainsKey("Disconnect from device")){
                 self.inverse.Add("Disconnect from device", "DisconnectFromDevice");
                  }
-              if (!self.texts.ContainsKey("DO NOT unplug the device")){
+              if (!self.inverse.ContainsKey("DO NOT unplug the device")){
                 // Capital letters are part of the key. A reverse lookup needs "DO NOT unplug the
                 // device" with "DO NOT" in upper case, exactly as in the eng text stored for
                 // DoNotUnplug.
                 self.inverse.Add("DO NOT unplug the device", "DoNotUnplug");
                  }
-              if (!self.texts.ContainsKey("Down")){
+              if (!self.inverse.ContainsKey("Down")){
                 self.inverse.Add("Down", "Down");
                  }
-              if (!self.texts.ContainsKey("Only one regulation in an action possible")){
+              if (!self.inverse.ContainsKey("Only one regulation in an action possible")){
                 // IDs with the E_ prefix carry error texts. The prefix exists only on the ID side,
                 // never in the wording, so these keys look like any other text. Whether a wording
                 // is an error message can be told only from the ID it maps to.
                 self.inverse.Add("Only one regulation in an action possible", "E_ActionOnlyOneRegulation");
                  }
-              if (!self.texts.ContainsKey("Directory does not exist")){
+              if (!self.inverse.ContainsKey("Directory does not exist")){
                 self.inverse.Add("Directory does not exist", "E_DirectoryDoesNotExist");
                  }
-              if (!self.texts.ContainsKey("File does not exist")){
+              if (!self.inverse.ContainsKey("File does not exist")){
                 self.inverse.Add("File does not exist", "E_FileNotExist");
                  }
-              if (!self.texts.ContainsKey("Error reading file")){
+              if (!self.inverse.ContainsKey("Error reading file")){
                 self.inverse.Add("Error reading file", "E_FileRead");
                  }
-              if (!self.texts.ContainsKey("Error writing file")){
+              if (!self.inverse.ContainsKey("Error writing file")){
                 self.inverse.Add("Error writing file", "E_FileWrite");
                  }
-              if (!self.texts.ContainsKey("Only one regulation in a function possible")){
+              if (!self.inverse.ContainsKey("Only one regulation in a function possible")){
                 self.inverse.Add("Only one regulation in a function possible", "E_FunctionOnlyOneRegulation");
                  }
-              if (!self.texts.ContainsKey("Lamp failure")){
+              if (!self.inverse.ContainsKey("Lamp failure")){
                 self.inverse.Add("Lamp failure", "E_LampFailure");
                  }
-              if (!self.texts.ContainsKey("is not a valid update file")){
+              if (!self.inverse.ContainsKey("is not a valid update file")){
                 // A lower-case sentence tail again, maps to E_NotValidUpdateFile. Put after a file
                 // name it reads, for example, "u.ofw is not a valid update file", and in deu
                 // "u.ofw ist keine gültige Updatedatei". Only the bare tail matches the key.
                 self.inverse.Add("is not a valid update file", "E_NotValidUpdateFile");
                  }
-              if (!self.texts.ContainsKey("The minimum total action time is {0} seconds?")){
+              if (!self.inverse.ContainsKey("The minimum total action time is {0} seconds?")){
                 // The key is a template: it holds "{0}" and ends in a question mark, both stored
                 // as ordinary characters. A filled message such as "The minimum total action time
                 // is 30 seconds?" is not a key, so only the template leads back to
                 // E_PirActionTimeMin.
                 self.inverse.Add("The minimum total action time is {0} seconds?", "E_PirActionTimeMin");
                  }
-              if (!self.texts.ContainsKey("Receive Frame-Error (several EVG answered at the same time)")){
+              if (!self.inverse.ContainsKey("Receive Frame-Error (several EVG answered at the same time)")){
                 // The parentheses and the inner wording are ordinary characters of the key.
                 // Matching is on the whole string, so the bracketed part must be reproduced
                 // exactly to reach E_ReceiveError. The wording without it is not a key.
                 self.inverse.Add("Receive Frame-Error (several EVG answered at the same time)", "E_ReceiveError");
                  }
-              if (!self.texts.ContainsKey("Error starting process")){
+              if (!self.inverse.ContainsKey("Error starting process")){
                 self.inverse.Add("Error starting process", "E_StartingProcess");
                  }
-              if (!self.texts.ContainsKey("Timeout time exposed")){
+              if (!self.inverse.ContainsKey("Timeout time exposed")){
                 // The reverse key and the eng text of E_Timeout are the same string. The German
                 // wording shown for that ID is "Timeout Zeit abgelaufen". Only the English form
                 // can be traced back through this map, because every key here is English.
                 self.inverse.Add("Timeout time exposed", "E_Timeout");
                  }
-              if (!self.texts.ContainsKey("e:bus - DALI Gateway")){
+              if (!self.inverse.ContainsKey("e:bus - DALI Gateway")){
                 self.inverse.Add("e:bus - DALI Gateway", "EBusDaliGateway");
                  }
-              if (!self.texts.ContainsKey("Encoder")){
+              if (!self.inverse.ContainsKey("Encoder")){
                 self.inverse.Add("Encoder", "Encoder");
                  }
-              if (!self.texts.ContainsKey("Error")){
+              if (!self.inverse.ContainsKey("Error")){
                 self.inverse.Add("Error", "Error");
                  }
-              if (!self.texts.ContainsKey("Closing")){
+              if (!self.inverse.ContainsKey("Closing")){
                 // Event wordings differ from their IDs more than most. "Closing" maps to
                 // EventClose and "Opening" to EventOpen, while the separate keys "Exit" and "Open"
                 // map to their own IDs. The exact English form, gerund or not, decides which ID a
                 // reverse lookup lands on.
                 self.inverse.Add("Closing", "EventClose");
                  }
-              if (!self.texts.ContainsKey("Double press")){
+              if (!self.inverse.ContainsKey("Double press")){
                 self.inverse.Add("Double press", "EventDoublePress");
                  }
-              if (!self.texts.ContainsKey("Any Lamp failure")){
+              if (!self.inverse.ContainsKey("Any Lamp failure")){
                 self.inverse.Add("Any Lamp failure", "EventLampFailureAnyDetected");
                  }
-              if (!self.texts.ContainsKey("All lamp failures resolved")){
+              if (!self.inverse.ContainsKey("All lamp failures resolved")){
                 // "All lamp failures resolved" maps to EventLampFailureLast_Disappeared. "Lamp
                 // failure resolved" maps to LampFailureResolved, and each port has its own
                 // "resolved" key. The three are distinct strings and never resolve to one another.
                 self.inverse.Add("All lamp failures resolved", "EventLampFailureLast_Disappeared");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port A")){
+              if (!self.inverse.ContainsKey("Lamp failure port A")){
                 // The port events cover four ports, A to D. Each port has a detected key, such as
                 // "Lamp failure port A", and a resolved key, such as "Lamp failure port A
                 // resolved", giving eight entries. The resolved key extends the detected one, but
                 // keys match only as whole strings, so neither finds the other's ID.
                 self.inverse.Add("Lamp failure port A", "EventLampFailurePortA_Detected");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port A resolved")){
+              if (!self.inverse.ContainsKey("Lamp failure port A resolved")){
                 self.inverse.Add("Lamp failure port A resolved", "EventLampFailurePortA_Disappeared");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port B")){
+              if (!self.inverse.ContainsKey("Lamp failure port B")){
                 self.inverse.Add("Lamp failure port B", "EventLampFailurePortB_Detected");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port B resolved")){
+              if (!self.inverse.ContainsKey("Lamp failure port B resolved")){
                 self.inverse.Add("Lamp failure port B resolved", "EventLampFailurePortB_Disappeared");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port C")){
+              if (!self.inverse.ContainsKey("Lamp failure port C")){
                 self.inverse.Add("Lamp failure port C", "EventLampFailurePortC_Detected");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port C resolved")){
+              if (!self.inverse.ContainsKey("Lamp failure port C resolved")){
                 self.inverse.Add("Lamp failure port C resolved", "EventLampFailurePortC_Disappeared");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port D")){
+              if (!self.inverse.ContainsKey("Lamp failure port D")){
                 self.inverse.Add("Lamp failure port D", "EventLampFailurePortD_Detected");
                  }
-              if (!self.texts.ContainsKey("Lamp failure port D resolved")){
+              if (!self.inverse.ContainsKey("Lamp failure port D resolved")){
                 self.inverse.Add("Lamp failure port D resolved", "EventLampFailurePortD_Disappeared");
                  }
-              if (!self.texts.ContainsKey("Left Long Press")){
+              if (!self.inverse.ContainsKey("Left Long Press")){
                 self.inverse.Add("Left Long Press", "EventLeftLongPress");
                  }
-              if (!self.texts.ContainsKey("Light level")){
+              if (!self.inverse.ContainsKey("Light level")){
                 // "Light level" alone maps to EventLightLevel. "Goto light level" and "Store light
                 // level" are separate keys for GotoLightLevel and StoreSetPointValue. The ID for
                 // "Store light level" does not follow its wording, so it can be found only through
                 // this entry.
                 self.inverse.Add("Light level", "EventLightLevel");
                  }
-              if (!self.texts.ContainsKey("Long press")){
+              if (!self.inverse.ContainsKey("Long press")){
                 self.inverse.Add("Long press", "EventLongPress");
                  }
-              if (!self.texts.ContainsKey("Movement")){
+              if (!self.inverse.ContainsKey("Movement")){
                 self.inverse.Add("Movement", "EventMovement");
                  }
-              if (!self.texts.ContainsKey("Opening")){
+              if (!self.inverse.ContainsKey("Opening")){
                 self.inverse.Add("Opening", "EventOpen");
                  }
-              if (!self.texts.ContainsKey("Right Long Press")){
+              if (!self.inverse.ContainsKey("Right Long Press")){
                 self.inverse.Add("Right Long Press", "EventRightLongPress");
                  }
-              if (!self.texts.ContainsKey("Short press")){
+              if (!self.inverse.ContainsKey("Short press")){
                 self.inverse.Add("Short press", "EventShortPress");
                  }
-              if (!self.texts.ContainsKey("Short press down")){
+              if (!self.inverse.ContainsKey("Short press down")){
                 self.inverse.Add("Short press down", "EventShortPressDown");
                  }
-              if (!self.texts.ContainsKey("Short press up")){
+              if (!self.inverse.ContainsKey("Short press up")){
                 self.inverse.Add("Short press up", "EventShortPressUp");
                  }
-              if (!self.texts.ContainsKey("Unknown event")){
+              if (!self.inverse.ContainsKey("Unknown event")){
                 self.inverse.Add("Unknown event", "EventUnknown");
                  }
-              if (!self.texts.ContainsKey("Value")){
+              if (!self.inverse.ContainsKey("Value")){
                 // "Value" maps to EventValue, and no other ID in the map has "Value" as its
                 // wording. Any reverse lookup of plain "Value" therefore lands on this event ID,
                 // wherever in the interface the word appears.
                 self.inverse.Add("Value", "EventValue");
                  }
-              if (!self.texts.ContainsKey("Exit")){
+              if (!self.inverse.ContainsKey("Exit")){
                 self.inverse.Add("Exit", "Exit");
                  }
-              if (!self.texts.ContainsKey("Fade time")){
+              if (!self.inverse.ContainsKey("Fade time")){
                 self.inverse.Add("Fade time", "FadeTime");
                  }
-              if (!self.texts.ContainsKey("Feature id")){
+              if (!self.inverse.ContainsKey("Feature id")){
                 self.inverse.Add("Feature id", "FeatureId");
                  }
-              if (!self.texts.ContainsKey("File")){
+              if (!self.inverse.ContainsKey("File")){
                 self.inverse.Add("File", "File");
                  }
-              if (!self.texts.ContainsKey("Firmware file 1")){
+              if (!self.inverse.ContainsKey("Firmware file 1")){
                 self.inverse.Add("Firmware file 1", "FirmwareFile1");
                  }
-              if (!self.texts.ContainsKey("Firmware file 2")){
+              if (!self.inverse.ContainsKey("Firmware file 2")){
                 self.inverse.Add("Firmware file 2", "FirmwareFile2");
                  }
-              if (!self.texts.ContainsKey("Firmware file 3")){
+              if (!self.inverse.ContainsKey("Firmware file 3")){
                 self.inverse.Add("Firmware file 3", "FirmwareFile3");
                  }
-              if (!self.texts.ContainsKey("Firmware file 4")){
+              if (!self.inverse.ContainsKey("Firmware file 4")){
                 self.inverse.Add("Firmware file 4", "FirmwareFile4");
                  }
-              if (!self.texts.ContainsKey("Firmware file 5")){
+              if (!self.inverse.ContainsKey("Firmware file 5")){
                 self.inverse.Add("Firmware file 5", "FirmwareFile5");
                  }
-              if (!self.texts.ContainsKey("Firmware files")){
+              if (!self.inverse.ContainsKey("Firmware files")){
                 self.inverse.Add("Firmware files", "FirmwareFiles");
                  }
-              if (!self.texts.ContainsKey("The firmware of the controller does not have the required version")){
+              if (!self.inverse.ContainsKey("The firmware of the controller does not have the required version")){
                 self.inverse.Add("The firmware of the controller does not have the required version", "FirmwareNotRequiredVersion");
                  }
-              if (!self.texts.ContainsKey("Firmware update")){
+              if (!self.inverse.ContainsKey("Firmware update")){
                 self.inverse.Add("Firmware update", "FirmwareUpdate");
                  }
-              if (!self.texts.ContainsKey("Firmware update finished")){
+              if (!self.inverse.ContainsKey("Firmware update finished")){
                 self.inverse.Add("Firmware update finished", "FirmwareUpdateFinished");
                  }
-              if (!self.texts.ContainsKey("Please update to the current version")){
+              if (!self.inverse.ContainsKey("Please update to the current version")){
                 self.inverse.Add("Please update to the current version", "FirmwareUpdateInfo");
                  }
-              if (!self.texts.ContainsKey("Warning! After a firmware update the device might be unusable!\\r\\nDO NOT power off the device during upgrading the firmware!\\r\\nDo you want to continue?")){
+              if (!self.inverse.ContainsKey("Warning! After a firmware update the device might be unusable!\\r\\nDO NOT power off the device during upgrading the firmware!\\r\\nDo you want to continue?")){
                 // The key holds the whole three-sentence warning. In C# source, "\\r\\n" is a
                 // backslash, r, backslash, n: four characters, not a carriage return and line
                 // feed. The eng text stored for FirmwareUpdateWarning uses the same sequence, so
@@ -495,608 +495,608 @@ namespace Common {
                 // that stored text succeeds.
                 self.inverse.Add("Warning! After a firmware update the device might be unusable!\\r\\nDO NOT power off the device during upgrading the firmware!\\r\\nDo you want to continue?", "FirmwareUpdateWarning");
                  }
-              if (!self.texts.ContainsKey("The firmware of the controller is too new")){
+              if (!self.inverse.ContainsKey("The firmware of the controller is too new")){
                 self.inverse.Add("The firmware of the controller is too new", "FirmwareVersionTooNew");
                  }
-              if (!self.texts.ContainsKey("The firmware of the controller is too old")){
+              if (!self.inverse.ContainsKey("The firmware of the controller is too old")){
                 self.inverse.Add("The firmware of the controller is too old", "FirmwareVersionTooOld");
                  }
-              if (!self.texts.ContainsKey("Firmware not useable for this hardware")){
+              if (!self.inverse.ContainsKey("Firmware not useable for this hardware")){
                 self.inverse.Add("Firmware not useable for this hardware", "FirmwareWrongHardware");
                  }
-              if (!self.texts.ContainsKey("Obvilin Room")){
+              if (!self.inverse.ContainsKey("Obvilin Room")){
                 self.inverse.Add("Obvilin Room", "ObvilinRoom");
                  }
-              if (!self.texts.ContainsKey("from")){
+              if (!self.inverse.ContainsKey("from")){
                 // Like its eng text, the key is lower case, so "From" with a capital letter is not
                 // a key. The ID From leads to the deu text "von", and there is no ita entry for
                 // it.
                 self.inverse.Add("from", "From");
                  }
-              if (!self.texts.ContainsKey("Function")){
+              if (!self.inverse.ContainsKey("Function")){
                 self.inverse.Add("Function", "Function");
                  }
-              if (!self.texts.ContainsKey("Generic Push Button (32 PB)")){
+              if (!self.inverse.ContainsKey("Generic Push Button (32 PB)")){
                 self.inverse.Add("Generic Push Button (32 PB)", "GenericPushButton32");
                  }
-              if (!self.texts.ContainsKey("GT 12T")){
+              if (!self.inverse.ContainsKey("GT 12T")){
                 self.inverse.Add("GT 12T", "GlassTouch_12T");
                  }
-              if (!self.texts.ContainsKey("bottom")){
+              if (!self.inverse.ContainsKey("bottom")){
                 // "bottom" is the eng text of two IDs, but only the _12T_Bottom ID gets a reverse
                 // entry, so a reverse lookup of "bottom" always yields that ID. Both IDs map to
                 // "unten" in deu, so the two-step translation still gives the right German for
                 // either panel.
                 self.inverse.Add("bottom", "GlassTouch_12T_Bottom");
                  }
-              if (!self.texts.ContainsKey("left 1")){
+              if (!self.inverse.ContainsKey("left 1")){
                 // The twelve column positions "left 1" to "left 6" and "right 1" to "right 6" map
                 // to the _Left_N and _Right_N IDs with the same N. The digit is part of each key,
                 // so "left 1" and "left 2" are unrelated strings to the lookup.
                 self.inverse.Add("left 1", "GlassTouch_12T_Left_1");
                  }
-              if (!self.texts.ContainsKey("left 2")){
+              if (!self.inverse.ContainsKey("left 2")){
                 self.inverse.Add("left 2", "GlassTouch_12T_Left_2");
                  }
-              if (!self.texts.ContainsKey("left 3")){
+              if (!self.inverse.ContainsKey("left 3")){
                 self.inverse.Add("left 3", "GlassTouch_12T_Left_3");
                  }
-              if (!self.texts.ContainsKey("left 4")){
+              if (!self.inverse.ContainsKey("left 4")){
                 self.inverse.Add("left 4", "GlassTouch_12T_Left_4");
                  }
-              if (!self.texts.ContainsKey("left 5")){
+              if (!self.inverse.ContainsKey("left 5")){
                 self.inverse.Add("left 5", "GlassTouch_12T_Left_5");
                  }
-              if (!self.texts.ContainsKey("left 6")){
+              if (!self.inverse.ContainsKey("left 6")){
                 self.inverse.Add("left 6", "GlassTouch_12T_Left_6");
                  }
-              if (!self.texts.ContainsKey("right 1")){
+              if (!self.inverse.ContainsKey("right 1")){
                 self.inverse.Add("right 1", "GlassTouch_12T_Right_1");
                  }
-              if (!self.texts.ContainsKey("right 2")){
+              if (!self.inverse.ContainsKey("right 2")){
                 self.inverse.Add("right 2", "GlassTouch_12T_Right_2");
                  }
-              if (!self.texts.ContainsKey("right 3")){
+              if (!self.inverse.ContainsKey("right 3")){
                 self.inverse.Add("right 3", "GlassTouch_12T_Right_3");
                  }
-              if (!self.texts.ContainsKey("right 4")){
+              if (!self.inverse.ContainsKey("right 4")){
                 self.inverse.Add("right 4", "GlassTouch_12T_Right_4");
                  }
-              if (!self.texts.ContainsKey("right 5")){
+              if (!self.inverse.ContainsKey("right 5")){
                 self.inverse.Add("right 5", "GlassTouch_12T_Right_5");
                  }
-              if (!self.texts.ContainsKey("right 6")){
+              if (!self.inverse.ContainsKey("right 6")){
                 self.inverse.Add("right 6", "GlassTouch_12T_Right_6");
                  }
-              if (!self.texts.ContainsKey("GT 6T")){
+              if (!self.inverse.ContainsKey("GT 6T")){
                 self.inverse.Add("GT 6T", "GlassTouch_6T");
                  }
-              if (!self.texts.ContainsKey("left top")){
+              if (!self.inverse.ContainsKey("left top")){
                 // The three-key column positions "left top", "left middle" and "left bottom" map
                 // to _6T_Left_1, _2 and _3, numbered from top to bottom. The right column follows
                 // the same order with _Right_1 to _3.
                 self.inverse.Add("left top", "GlassTouch_6T_Left_1");
                  }
-              if (!self.texts.ContainsKey("left middle")){
+              if (!self.inverse.ContainsKey("left middle")){
                 self.inverse.Add("left middle", "GlassTouch_6T_Left_2");
                  }
-              if (!self.texts.ContainsKey("left bottom")){
+              if (!self.inverse.ContainsKey("left bottom")){
                 self.inverse.Add("left bottom", "GlassTouch_6T_Left_3");
                  }
-              if (!self.texts.ContainsKey("right top")){
+              if (!self.inverse.ContainsKey("right top")){
                 self.inverse.Add("right top", "GlassTouch_6T_Right_1");
                  }
-              if (!self.texts.ContainsKey("right middle")){
+              if (!self.inverse.ContainsKey("right middle")){
                 self.inverse.Add("right middle", "GlassTouch_6T_Right_2");
                  }
-              if (!self.texts.ContainsKey("right bottom")){
+              if (!self.inverse.ContainsKey("right bottom")){
                 self.inverse.Add("right bottom", "GlassTouch_6T_Right_3");
                  }
-              if (!self.texts.ContainsKey("GT 6T R")){
+              if (!self.inverse.ContainsKey("GT 6T R")){
                 self.inverse.Add("GT 6T R", "GlassTouch_6TR");
                  }
-              if (!self.texts.ContainsKey("Top")){
+              if (!self.inverse.ContainsKey("Top")){
                 // "Top" with a capital T maps to _6TR_Top. It is a different key from the
                 // lower-case "top" inside "left top", so only the exact one-word, capitalised form
                 // finds this ID.
                 self.inverse.Add("Top", "GlassTouch_6TR_Top");
                  }
-              if (!self.texts.ContainsKey("Goto light level")){
+              if (!self.inverse.ContainsKey("Goto light level")){
                 self.inverse.Add("Goto light level", "GotoLightLevel");
                  }
-              if (!self.texts.ContainsKey("Goto scene")){
+              if (!self.inverse.ContainsKey("Goto scene")){
                 self.inverse.Add("Goto scene", "GotoScene");
                  }
-              if (!self.texts.ContainsKey("Group")){
+              if (!self.inverse.ContainsKey("Group")){
                 self.inverse.Add("Group", "Group");
                  }
-              if (!self.texts.ContainsKey("Global trade item number")){
+              if (!self.inverse.ContainsKey("Global trade item number")){
                 // The wording spells out the abbreviation that serves as the ID. GTIN is the
                 // Global Trade Item Number of the GS1 standard, and the deu text below adds the
                 // German word for an order number after the abbreviation.
                 self.inverse.Add("Global trade item number", "GTIN");
                  }
-              if (!self.texts.ContainsKey("Hardware")){
+              if (!self.inverse.ContainsKey("Hardware")){
                 self.inverse.Add("Hardware", "Hardware");
                  }
-              if (!self.texts.ContainsKey("Magic")){
+              if (!self.inverse.ContainsKey("Magic")){
                 self.inverse.Add("Magic", "HardwareMagic");
                  }
-              if (!self.texts.ContainsKey("Magic v2")){
+              if (!self.inverse.ContainsKey("Magic v2")){
                 self.inverse.Add("Magic v2", "HardwareMagicv2");
                  }
-              if (!self.texts.ContainsKey("Professional with 4 Dali ports (256MB)")){
+              if (!self.inverse.ContainsKey("Professional with 4 Dali ports (256MB)")){
                 self.inverse.Add("Professional with 4 Dali ports (256MB)", "HardwareProfessional4Ports256MB");
                  }
-              if (!self.texts.ContainsKey("Professional with 4 Dali ports (512MB)")){
+              if (!self.inverse.ContainsKey("Professional with 4 Dali ports (512MB)")){
                 self.inverse.Add("Professional with 4 Dali ports (512MB)", "HardwareProfessional4Ports512MB");
                  }
-              if (!self.texts.ContainsKey("Help")){
+              if (!self.inverse.ContainsKey("Help")){
                 self.inverse.Add("Help", "Help");
                  }
-              if (!self.texts.ContainsKey("Homepage")){
+              if (!self.inverse.ContainsKey("Homepage")){
                 self.inverse.Add("Homepage", "Homepage");
                  }
-              if (!self.texts.ContainsKey("Check configuration")){
+              if (!self.inverse.ContainsKey("Check configuration")){
                 // The IDS_ IDs carry the step texts of a check, compile and upload sequence. Their
                 // IDs are short and their wordings longer: "Create command list" maps to
                 // IDS_Create and "Prepare compilation" to IDS_Prepare. The reverse key is always
                 // the full wording, never the short ID stem.
                 self.inverse.Add("Check configuration", "IDS_Check");
                  }
-              if (!self.texts.ContainsKey("Compile configuration")){
+              if (!self.inverse.ContainsKey("Compile configuration")){
                 self.inverse.Add("Compile configuration", "IDS_Compile");
                  }
-              if (!self.texts.ContainsKey("Create command list")){
+              if (!self.inverse.ContainsKey("Create command list")){
                 self.inverse.Add("Create command list", "IDS_Create");
                  }
-              if (!self.texts.ContainsKey("Developer Windows")){
+              if (!self.inverse.ContainsKey("Developer Windows")){
                 self.inverse.Add("Developer Windows", "IDS_DeveloperWindow");
                  }
-              if (!self.texts.ContainsKey("Currently only one DALI-controller can be connected")){
+              if (!self.inverse.ContainsKey("Currently only one DALI-controller can be connected")){
                 self.inverse.Add("Currently only one DALI-controller can be connected", "IDS_MultipleDALIController");
                  }
-              if (!self.texts.ContainsKey("Prepare compilation")){
+              if (!self.inverse.ContainsKey("Prepare compilation")){
                 self.inverse.Add("Prepare compilation", "IDS_Prepare");
                  }
-              if (!self.texts.ContainsKey("Reading {0} data")){
+              if (!self.inverse.ContainsKey("Reading {0} data")){
                 // "Reading {0} data" and "Searching {0}" are one-placeholder templates. As keys
                 // they match only in their unformatted form with the literal "{0}". A filled text
                 // such as "Reading ballast data" does not lead back to IDS_ReadingData.
                 self.inverse.Add("Reading {0} data", "IDS_ReadingData");
                  }
-              if (!self.texts.ContainsKey("Searching {0}")){
+              if (!self.inverse.ContainsKey("Searching {0}")){
                 self.inverse.Add("Searching {0}", "IDS_Scanning");
                  }
-              if (!self.texts.ContainsKey("{1} DALI {0} address(es) found")){
+              if (!self.inverse.ContainsKey("{1} DALI {0} address(es) found")){
                 // In this template the count placeholder {1} comes before {0}. As a key it matches
                 // only the unformatted template. The argument order it expects is shown in the
                 // forward stage, where the same string is stored for IDS_SearchingFor.
                 self.inverse.Add("{1} DALI {0} address(es) found", "IDS_SearchingFor");
                  }
-              if (!self.texts.ContainsKey("Service Windows")){
+              if (!self.inverse.ContainsKey("Service Windows")){
                 self.inverse.Add("Service Windows", "IDS_ServiceWindow");
                  }
-              if (!self.texts.ContainsKey("Build:")){
+              if (!self.inverse.ContainsKey("Build:")){
                 // The colon belongs to the key and to the stored text, and "Build:" is identical
                 // in eng, deu and ita. A lookup of "Build" without the colon finds nothing.
                 self.inverse.Add("Build:", "IDS_SoftwareBuild");
                  }
-              if (!self.texts.ContainsKey("Step {0} of {1}")){
+              if (!self.inverse.ContainsKey("Step {0} of {1}")){
                 // A two-placeholder template. Passed to string.Format with 2 and 5, it gives "Step
                 // 2 of 5". That filled text is not a key, so only the template leads back to
                 // IDS_Step.
                 self.inverse.Add("Step {0} of {1}", "IDS_Step");
                  }
-              if (!self.texts.ContainsKey("Upload configuration")){
+              if (!self.inverse.ContainsKey("Upload configuration")){
                 self.inverse.Add("Upload configuration", "IDS_Upload");
                  }
-              if (!self.texts.ContainsKey("Window version: ")){
+              if (!self.inverse.ContainsKey("Window version: ")){
                 // The key "Window version: " ends with a space, just like the eng text stored for
                 // IDS_WindowsVersion. A reverse lookup needs that trailing space: "Window
                 // version:" without it is a different string and finds nothing.
                 self.inverse.Add("Window version: ", "IDS_WindowsVersion");
                  }
-              if (!self.texts.ContainsKey("Information available")){
+              if (!self.inverse.ContainsKey("Information available")){
                 self.inverse.Add("Information available", "InfoAvailable");
                  }
-              if (!self.texts.ContainsKey("Installed .Net versions")){
+              if (!self.inverse.ContainsKey("Installed .Net versions")){
                 self.inverse.Add("Installed .Net versions", "InstalledDotNetVersions");
                  }
-              if (!self.texts.ContainsKey("Lamp failure resolved")){
+              if (!self.inverse.ContainsKey("Lamp failure resolved")){
                 self.inverse.Add("Lamp failure resolved", "LampFailureResolved");
                  }
-              if (!self.texts.ContainsKey("Restart the program to use the selected language")){
+              if (!self.inverse.ContainsKey("Restart the program to use the selected language")){
                 self.inverse.Add("Restart the program to use the selected language", "LanguageRestartSoftware");
                  }
-              if (!self.texts.ContainsKey("Light sensor")){
+              if (!self.inverse.ContainsKey("Light sensor")){
                 self.inverse.Add("Light sensor", "Lightsensor");
                  }
-              if (!self.texts.ContainsKey("Lightsensor not added")){
+              if (!self.inverse.ContainsKey("Lightsensor not added")){
                 self.inverse.Add("Lightsensor not added", "LightSensorNotSelected");
                  }
-              if (!self.texts.ContainsKey("Invalid line status")){
+              if (!self.inverse.ContainsKey("Invalid line status")){
                 self.inverse.Add("Invalid line status", "LineStatusInvalid");
                  }
-              if (!self.texts.ContainsKey("Locktime")){
+              if (!self.inverse.ContainsKey("Locktime")){
                 self.inverse.Add("Locktime", "LockTime");
                  }
-              if (!self.texts.ContainsKey("Logic switch")){
+              if (!self.inverse.ContainsKey("Logic switch")){
                 self.inverse.Add("Logic switch", "LogicSwitch");
                  }
-              if (!self.texts.ContainsKey("Max level")){
+              if (!self.inverse.ContainsKey("Max level")){
                 self.inverse.Add("Max level", "MaxLevel");
                  }
-              if (!self.texts.ContainsKey("Maybe")){
+              if (!self.inverse.ContainsKey("Maybe")){
                 self.inverse.Add("Maybe", "Maybe");
                  }
-              if (!self.texts.ContainsKey("Merge project with DALI installation")){
+              if (!self.inverse.ContainsKey("Merge project with DALI installation")){
                 self.inverse.Add("Merge project with DALI installation", "MergeProjectWithDaliinstallation");
                  }
-              if (!self.texts.ContainsKey("Min level")){
+              if (!self.inverse.ContainsKey("Min level")){
                 self.inverse.Add("Min level", "MinLevel");
                  }
-              if (!self.texts.ContainsKey("Name")){
+              if (!self.inverse.ContainsKey("Name")){
                 self.inverse.Add("Name", "Name");
                  }
-              if (!self.texts.ContainsKey("New project")){
+              if (!self.inverse.ContainsKey("New project")){
                 self.inverse.Add("New project", "NewProject");
                  }
-              if (!self.texts.ContainsKey("No")){
+              if (!self.inverse.ContainsKey("No")){
                 self.inverse.Add("No", "No");
                  }
-              if (!self.texts.ContainsKey("None")){
+              if (!self.inverse.ContainsKey("None")){
                 self.inverse.Add("None", "None");
                  }
-              if (!self.texts.ContainsKey("No regulation in the function")){
+              if (!self.inverse.ContainsKey("No regulation in the function")){
                 self.inverse.Add("No regulation in the function", "NoRegulationInFunction");
                  }
-              if (!self.texts.ContainsKey("Not changed")){
+              if (!self.inverse.ContainsKey("Not changed")){
                 self.inverse.Add("Not changed", "NotChanged");
                  }
-              if (!self.texts.ContainsKey("Not connected")){
+              if (!self.inverse.ContainsKey("Not connected")){
                 // "Not connected" maps to the ID Notconnected, with a lower-case c. Forward
                 // lookups need the ID's casing, not the wording's, and the language tables made
                 // above compare case-sensitively, so "NotConnected" finds nothing there.
                 self.inverse.Add("Not connected", "Notconnected");
                  }
-              if (!self.texts.ContainsKey("not created")){
+              if (!self.inverse.ContainsKey("not created")){
                 self.inverse.Add("not created", "NotCreated");
                  }
-              if (!self.texts.ContainsKey("Off")){
+              if (!self.inverse.ContainsKey("Off")){
                 self.inverse.Add("Off", "Off");
                  }
-              if (!self.texts.ContainsKey("Off action with wait time 0 not allowed with the PIR sensor")){
+              if (!self.inverse.ContainsKey("Off action with wait time 0 not allowed with the PIR sensor")){
                 // The whole sentence, including the digit "0" and the word "PIR", is one key. If
                 // the wording for OffWaitTimeZeroPir changes, this key must change too, or the
                 // reverse map no longer reaches the ID.
                 self.inverse.Add("Off action with wait time 0 not allowed with the PIR sensor", "OffWaitTimeZeroPir");
                  }
-              if (!self.texts.ContainsKey("OK")){
+              if (!self.inverse.ContainsKey("OK")){
                 self.inverse.Add("OK", "OK");
                  }
-              if (!self.texts.ContainsKey("On")){
+              if (!self.inverse.ContainsKey("On")){
                 self.inverse.Add("On", "On");
                  }
-              if (!self.texts.ContainsKey("Open")){
+              if (!self.inverse.ContainsKey("Open")){
                 self.inverse.Add("Open", "Open");
                  }
-              if (!self.texts.ContainsKey("DALI e:bus Gateway")){
+              if (!self.inverse.ContainsKey("DALI e:bus Gateway")){
                 self.inverse.Add("DALI e:bus Gateway", "SyrovioEBusDaliGateWay");
                  }
-              if (!self.texts.ContainsKey("SYROVIO Push Button Coupler")){
+              if (!self.inverse.ContainsKey("SYROVIO Push Button Coupler")){
                 self.inverse.Add("SYROVIO Push Button Coupler", "SYROVIOPushButtonCoupler");
                  }
-              if (!self.texts.ContainsKey("Others")){
+              if (!self.inverse.ContainsKey("Others")){
                 self.inverse.Add("Others", "Others");
                  }
-              if (!self.texts.ContainsKey("Output directory")){
+              if (!self.inverse.ContainsKey("Output directory")){
                 self.inverse.Add("Output directory", "OutputDirectory");
                  }
-              if (!self.texts.ContainsKey("Control Gear")){
+              if (!self.inverse.ContainsKey("Control Gear")){
                 self.inverse.Add("Control Gear", "Panel_ControlGear");
                  }
-              if (!self.texts.ContainsKey("Control Gear Terminal")){
+              if (!self.inverse.ContainsKey("Control Gear Terminal")){
                 self.inverse.Add("Control Gear Terminal", "Panel_ControlGearTerminal");
                  }
-              if (!self.texts.ContainsKey("Input Device")){
+              if (!self.inverse.ContainsKey("Input Device")){
                 self.inverse.Add("Input Device", "Panel_InputDevice");
                  }
-              if (!self.texts.ContainsKey("Input Device Channels")){
+              if (!self.inverse.ContainsKey("Input Device Channels")){
                 self.inverse.Add("Input Device Channels", "Panel_InputDeviceChannels");
                  }
-              if (!self.texts.ContainsKey("Input Device Terminal v0")){
+              if (!self.inverse.ContainsKey("Input Device Terminal v0")){
                 self.inverse.Add("Input Device Terminal v0", "Panel_InputDeviceTerminalv0");
                  }
-              if (!self.texts.ContainsKey("Input Device Terminal v2")){
+              if (!self.inverse.ContainsKey("Input Device Terminal v2")){
                 self.inverse.Add("Input Device Terminal v2", "Panel_InputDeviceTerminalv2");
                  }
-              if (!self.texts.ContainsKey("Spy")){
+              if (!self.inverse.ContainsKey("Spy")){
                 self.inverse.Add("Spy", "Panel_Spy");
                  }
-              if (!self.texts.ContainsKey("Physical min level")){
+              if (!self.inverse.ContainsKey("Physical min level")){
                 self.inverse.Add("Physical min level", "PhysicalMinLevel");
                  }
-              if (!self.texts.ContainsKey("PIR sensor")){
+              if (!self.inverse.ContainsKey("PIR sensor")){
                 self.inverse.Add("PIR sensor", "Pirsensor");
                  }
-              if (!self.texts.ContainsKey("Plug & play type")){
+              if (!self.inverse.ContainsKey("Plug & play type")){
                 self.inverse.Add("Plug & play type", "PlugAndPlayType");
                  }
-              if (!self.texts.ContainsKey("Port")){
+              if (!self.inverse.ContainsKey("Port")){
                 self.inverse.Add("Port", "Port");
                  }
-              if (!self.texts.ContainsKey("Ports")){
+              if (!self.inverse.ContainsKey("Ports")){
                 self.inverse.Add("Ports", "Ports");
                  }
-              if (!self.texts.ContainsKey("Power on level")){
+              if (!self.inverse.ContainsKey("Power on level")){
                 self.inverse.Add("Power on level", "PowerOnLevel");
                  }
-              if (!self.texts.ContainsKey("Product")){
+              if (!self.inverse.ContainsKey("Product")){
                 self.inverse.Add("Product", "Product");
                  }
-              if (!self.texts.ContainsKey("Project not send")){
+              if (!self.inverse.ContainsKey("Project not send")){
                 self.inverse.Add("Project not send", "ProjectNotSend");
                  }
-              if (!self.texts.ContainsKey("Push button")){
+              if (!self.inverse.ContainsKey("Push button")){
                 self.inverse.Add("Push button", "Pushbutton");
                  }
-              if (!self.texts.ContainsKey("A violet")){
+              if (!self.inverse.ContainsKey("A violet")){
                 self.inverse.Add("A violet", "Pushbutton_A");
                  }
-              if (!self.texts.ContainsKey("B pink")){
+              if (!self.inverse.ContainsKey("B pink")){
                 self.inverse.Add("B pink", "Pushbutton_B");
                  }
-              if (!self.texts.ContainsKey("C orange")){
+              if (!self.inverse.ContainsKey("C orange")){
                 self.inverse.Add("C orange", "Pushbutton_C");
                  }
-              if (!self.texts.ContainsKey("D white")){
+              if (!self.inverse.ContainsKey("D white")){
                 self.inverse.Add("D white", "Pushbutton_D");
                  }
-              if (!self.texts.ContainsKey("Push button Control")){
+              if (!self.inverse.ContainsKey("Push button Control")){
                 self.inverse.Add("Push button Control", "PushbuttonCtrl");
                  }
-              if (!self.texts.ContainsKey("PB")){
+              if (!self.inverse.ContainsKey("PB")){
                 // "PB" is a short label whose ID is PushbuttonPb. Its eng and deu texts below are
                 // both "PB", so the same two letters appear in either language.
                 self.inverse.Add("PB", "PushbuttonPb");
                  }
-              if (!self.texts.ContainsKey("Random Address")){
+              if (!self.inverse.ContainsKey("Random Address")){
                 self.inverse.Add("Random Address", "RandomAddress");
                  }
-              if (!self.texts.ContainsKey("Recent files")){
+              if (!self.inverse.ContainsKey("Recent files")){
                 self.inverse.Add("Recent files", "RecentFiles");
                  }
-              if (!self.texts.ContainsKey("Reference ballast not in function")){
+              if (!self.inverse.ContainsKey("Reference ballast not in function")){
                 self.inverse.Add("Reference ballast not in function", "ReferenceBallastNotInFunction");
                  }
-              if (!self.texts.ContainsKey("Reference ballast not selected")){
+              if (!self.inverse.ContainsKey("Reference ballast not selected")){
                 self.inverse.Add("Reference ballast not selected", "ReferenceBallastNotSelected");
                  }
-              if (!self.texts.ContainsKey("Regulation not configured")){
+              if (!self.inverse.ContainsKey("Regulation not configured")){
                 self.inverse.Add("Regulation not configured", "RegulationNotConfigured");
                  }
-              if (!self.texts.ContainsKey("Regulation not used")){
+              if (!self.inverse.ContainsKey("Regulation not used")){
                 self.inverse.Add("Regulation not used", "RegulationNotUsed");
                  }
-              if (!self.texts.ContainsKey("Regulation settings")){
+              if (!self.inverse.ContainsKey("Regulation settings")){
                 self.inverse.Add("Regulation settings", "RegulationSettings");
                  }
-              if (!self.texts.ContainsKey("Regulation settings valid")){
+              if (!self.inverse.ContainsKey("Regulation settings valid")){
                 self.inverse.Add("Regulation settings valid", "RegulationValid");
                  }
-              if (!self.texts.ContainsKey("Relay")){
+              if (!self.inverse.ContainsKey("Relay")){
                 self.inverse.Add("Relay", "Relay");
                  }
-              if (!self.texts.ContainsKey("Relay not selected")){
+              if (!self.inverse.ContainsKey("Relay not selected")){
                 self.inverse.Add("Relay not selected", "RelayNrNotSelected");
                  }
-              if (!self.texts.ContainsKey("Removed")){
+              if (!self.inverse.ContainsKey("Removed")){
                 self.inverse.Add("Removed", "Removed");
                  }
-              if (!self.texts.ContainsKey("Replaced")){
+              if (!self.inverse.ContainsKey("Replaced")){
                 self.inverse.Add("Replaced", "Replaced");
                  }
-              if (!self.texts.ContainsKey("Reset device")){
+              if (!self.inverse.ContainsKey("Reset device")){
                 self.inverse.Add("Reset device", "ResetDevice");
                  }
-              if (!self.texts.ContainsKey("Room")){
+              if (!self.inverse.ContainsKey("Room")){
                 self.inverse.Add("Room", "Room");
                  }
-              if (!self.texts.ContainsKey("Save")){
+              if (!self.inverse.ContainsKey("Save")){
                 self.inverse.Add("Save", "Save");
                  }
-              if (!self.texts.ContainsKey("Save as")){
+              if (!self.inverse.ContainsKey("Save as")){
                 self.inverse.Add("Save as", "SaveAs");
                  }
-              if (!self.texts.ContainsKey("Save value")){
+              if (!self.inverse.ContainsKey("Save value")){
                 self.inverse.Add("Save value", "SaveValue");
                  }
-              if (!self.texts.ContainsKey("Scene")){
+              if (!self.inverse.ContainsKey("Scene")){
                 self.inverse.Add("Scene", "Scene");
                  }
-              if (!self.texts.ContainsKey("Scene not selected")){
+              if (!self.inverse.ContainsKey("Scene not selected")){
                 self.inverse.Add("Scene not selected", "SceneNotSelected");
                  }
-              if (!self.texts.ContainsKey("sec")){
+              if (!self.inverse.ContainsKey("sec")){
                 // "sec" maps to SecondsUnit. The deu text for that ID is "s", which is not a key,
                 // because the reverse map holds only English wordings. A German "s" therefore
                 // cannot be traced back to SecondsUnit.
                 self.inverse.Add("sec", "SecondsUnit");
                  }
-              if (!self.texts.ContainsKey("Select device")){
+              if (!self.inverse.ContainsKey("Select device")){
                 self.inverse.Add("Select device", "SelectDevice");
                  }
-              if (!self.texts.ContainsKey("Selected")){
+              if (!self.inverse.ContainsKey("Selected")){
                 self.inverse.Add("Selected", "Selected");
                  }
-              if (!self.texts.ContainsKey("Send")){
+              if (!self.inverse.ContainsKey("Send")){
                 self.inverse.Add("Send", "Send");
                  }
-              if (!self.texts.ContainsKey("Send firmware to device")){
+              if (!self.inverse.ContainsKey("Send firmware to device")){
                 self.inverse.Add("Send firmware to device", "SendFirmwareToDevice");
                  }
-              if (!self.texts.ContainsKey("Send project to")){
+              if (!self.inverse.ContainsKey("Send project to")){
                 self.inverse.Add("Send project to", "SendProjectTo");
                  }
-              if (!self.texts.ContainsKey("Serial number")){
+              if (!self.inverse.ContainsKey("Serial number")){
                 self.inverse.Add("Serial number", "Serial");
                  }
-              if (!self.texts.ContainsKey("Settings")){
+              if (!self.inverse.ContainsKey("Settings")){
                 self.inverse.Add("Settings", "Settings");
                  }
-              if (!self.texts.ContainsKey("DALI Pushbutton Coupler 4-fold")){
+              if (!self.inverse.ContainsKey("DALI Pushbutton Coupler 4-fold")){
                 self.inverse.Add("DALI Pushbutton Coupler 4-fold", "SiemensObvilinDaliPushbuttonCoupler");
                  }
-              if (!self.texts.ContainsKey("DALI Combisensor Office")){
+              if (!self.inverse.ContainsKey("DALI Combisensor Office")){
                 self.inverse.Add("DALI Combisensor Office", "SiemensObvilinDaliSensorCoupler");
                  }
-              if (!self.texts.ContainsKey("Size (Bytes)")){
+              if (!self.inverse.ContainsKey("Size (Bytes)")){
                 self.inverse.Add("Size (Bytes)", "SizeBytes");
                  }
-              if (!self.texts.ContainsKey("Skipped")){
+              if (!self.inverse.ContainsKey("Skipped")){
                 self.inverse.Add("Skipped", "Skipped");
                  }
-              if (!self.texts.ContainsKey("Slider")){
+              if (!self.inverse.ContainsKey("Slider")){
                 self.inverse.Add("Slider", "Slider");
                  }
-              if (!self.texts.ContainsKey("Start update")){
+              if (!self.inverse.ContainsKey("Start update")){
                 self.inverse.Add("Start update", "StartUpdate");
                  }
-              if (!self.texts.ContainsKey("Status")){
+              if (!self.inverse.ContainsKey("Status")){
                 self.inverse.Add("Status", "Status");
                  }
-              if (!self.texts.ContainsKey("Disableds")){
+              if (!self.inverse.ContainsKey("Disableds")){
                 self.inverse.Add("Disableds", "Status_Disabled");
                  }
-              if (!self.texts.ContainsKey("Enabled")){
+              if (!self.inverse.ContainsKey("Enabled")){
                 self.inverse.Add("Enabled", "Status_Enabled");
                  }
-              if (!self.texts.ContainsKey("Failure")){
+              if (!self.inverse.ContainsKey("Failure")){
                 self.inverse.Add("Failure", "Status_Failure");
                  }
-              if (!self.texts.ContainsKey("Invalid Address")){
+              if (!self.inverse.ContainsKey("Invalid Address")){
                 self.inverse.Add("Invalid Address", "Status_InvalidAddress");
                  }
-              if (!self.texts.ContainsKey("Not Available")){
+              if (!self.inverse.ContainsKey("Not Available")){
                 self.inverse.Add("Not Available", "Status_NotAvailable");
                  }
-              if (!self.texts.ContainsKey("Step down")){
+              if (!self.inverse.ContainsKey("Step down")){
                 self.inverse.Add("Step down", "StepDown");
                  }
-              if (!self.texts.ContainsKey("Steps")){
+              if (!self.inverse.ContainsKey("Steps")){
                 self.inverse.Add("Steps", "Steps");
                  }
-              if (!self.texts.ContainsKey("Step up")){
+              if (!self.inverse.ContainsKey("Step up")){
                 self.inverse.Add("Step up", "StepUp");
                  }
-              if (!self.texts.ContainsKey("Store scene")){
+              if (!self.inverse.ContainsKey("Store scene")){
                 self.inverse.Add("Store scene", "StoreScene");
                  }
-              if (!self.texts.ContainsKey("Store light level")){
+              if (!self.inverse.ContainsKey("Store light level")){
                 self.inverse.Add("Store light level", "StoreSetPointValue");
                  }
-              if (!self.texts.ContainsKey("Success")){
+              if (!self.inverse.ContainsKey("Success")){
                 self.inverse.Add("Success", "Success");
                  }
-              if (!self.texts.ContainsKey("Summary")){
+              if (!self.inverse.ContainsKey("Summary")){
                 self.inverse.Add("Summary", "Summary");
                  }
-              if (!self.texts.ContainsKey("Switch")){
+              if (!self.inverse.ContainsKey("Switch")){
                 self.inverse.Add("Switch", "Switch");
                  }
-              if (!self.texts.ContainsKey("Please switch the device off wait some seconds and switch it on again")){
+              if (!self.inverse.ContainsKey("Please switch the device off wait some seconds and switch it on again")){
                 self.inverse.Add("Please switch the device off wait some seconds and switch it on again", "SwitchOffDevice");
                  }
-              if (!self.texts.ContainsKey("System events")){
+              if (!self.inverse.ContainsKey("System events")){
                 self.inverse.Add("System events", "SystemEventsRoom");
                  }
-              if (!self.texts.ContainsKey("System failure level")){
+              if (!self.inverse.ContainsKey("System failure level")){
                 self.inverse.Add("System failure level", "SystemFailureLevel");
                  }
-              if (!self.texts.ContainsKey("Firmware file (*.bin)|*.bin")){
+              if (!self.inverse.ContainsKey("Firmware file (*.bin)|*.bin")){
                 // The key is a whole file-dialog filter: a description, a vertical bar and a
                 // pattern. This follows the description|pattern pair form that Windows Forms
                 // FileDialog.Filter takes. Matching needs the bar and the pattern too, not just
                 // the description.
                 self.inverse.Add("Firmware file (*.bin)|*.bin", "T_Filter_FirmwareBin");
                  }
-              if (!self.texts.ContainsKey("Firmware file (*.ofw)|*.ofw")){
+              if (!self.inverse.ContainsKey("Firmware file (*.ofw)|*.ofw")){
                 self.inverse.Add("Firmware file (*.ofw)|*.ofw", "T_Filter_FirmwareUpdate");
                  }
-              if (!self.texts.ContainsKey("Open Firmware binary input file")){
+              if (!self.inverse.ContainsKey("Open Firmware binary input file")){
                 self.inverse.Add("Open Firmware binary input file", "T_Firmware_Open");
                  }
-              if (!self.texts.ContainsKey("Firmware update file directory")){
+              if (!self.inverse.ContainsKey("Firmware update file directory")){
                 self.inverse.Add("Firmware update file directory", "T_UpdateFile_Directory");
                  }
-              if (!self.texts.ContainsKey("Open Firmware update file")){
+              if (!self.inverse.ContainsKey("Open Firmware update file")){
                 self.inverse.Add("Open Firmware update file", "T_UpdateFile_Open");
                  }
-              if (!self.texts.ContainsKey("Toggle on/off")){
+              if (!self.inverse.ContainsKey("Toggle on/off")){
                 self.inverse.Add("Toggle on/off", "Toggle");
                  }
-              if (!self.texts.ContainsKey("Toggle action not allowed with the PIR sensor")){
+              if (!self.inverse.ContainsKey("Toggle action not allowed with the PIR sensor")){
                 self.inverse.Add("Toggle action not allowed with the PIR sensor", "ToggleNotAllowedWithPir");
                  }
-              if (!self.texts.ContainsKey("More than 16 Dali scenes used")){
+              if (!self.inverse.ContainsKey("More than 16 Dali scenes used")){
                 // The digits "16" are part of the key. If the limit stated in the wording changes,
                 // the eng text below and this key must change together, or the reverse lookup of
                 // the new wording fails.
                 self.inverse.Add("More than 16 Dali scenes used", "TooManyScenes");
                  }
-              if (!self.texts.ContainsKey("Unit")){
+              if (!self.inverse.ContainsKey("Unit")){
                 self.inverse.Add("Unit", "Unit");
                  }
-              if (!self.texts.ContainsKey("Unknown")){
+              if (!self.inverse.ContainsKey("Unknown")){
                 self.inverse.Add("Unknown", "Unknown");
                  }
-              if (!self.texts.ContainsKey("Up")){
+              if (!self.inverse.ContainsKey("Up")){
                 self.inverse.Add("Up", "Up");
                  }
-              if (!self.texts.ContainsKey("Start firmware update")){
+              if (!self.inverse.ContainsKey("Start firmware update")){
                 self.inverse.Add("Start firmware update", "Update");
                  }
-              if (!self.texts.ContainsKey("Common.TxtId.UploadCanceledUnstable")){
+              if (!self.inverse.ContainsKey("Common.TxtId.UploadCanceledUnstable")){
                 self.inverse.Add("Common.TxtId.UploadCanceledUnstable", "UpdateCanceledPotentialUnstable");
                  }
-              if (!self.texts.ContainsKey("Upload canceled")){
+              if (!self.inverse.ContainsKey("Upload canceled")){
                 self.inverse.Add("Upload canceled", "UploadCanceled");
                  }
-              if (!self.texts.ContainsKey("Upload canceled! The system is in an undefined not usable state!")){
+              if (!self.inverse.ContainsKey("Upload canceled! The system is in an undefined not usable state!")){
                 // The exclamation marks are part of the key. The full two-sentence wording must be
                 // matched exactly to reach UploadCanceledUnstable; "Upload canceled" alone is the
                 // separate key for UploadCanceled.
                 self.inverse.Add("Upload canceled! The system is in an undefined not usable state!", "UploadCanceledUnstable");
                  }
-              if (!self.texts.ContainsKey("Upload finished successful")){
+              if (!self.inverse.ContainsKey("Upload finished successful")){
                 self.inverse.Add("Upload finished successful", "UploadFinishedSuccessful");
                  }
-              if (!self.texts.ContainsKey("Upload project")){
+              if (!self.inverse.ContainsKey("Upload project")){
                 self.inverse.Add("Upload project", "UploadProject");
                  }
-              if (!self.texts.ContainsKey("Upload to SYROVIO Professional")){
+              if (!self.inverse.ContainsKey("Upload to SYROVIO Professional")){
                 self.inverse.Add("Upload to SYROVIO Professional", "UploadToSyrovioProfessional");
                  }
-              if (!self.texts.ContainsKey("Version")){
+              if (!self.inverse.ContainsKey("Version")){
                 self.inverse.Add("Version", "Version");
                  }
-              if (!self.texts.ContainsKey("Firmware version")){
+              if (!self.inverse.ContainsKey("Firmware version")){
                 self.inverse.Add("Firmware version", "VersionFirmware");
                  }
-              if (!self.texts.ContainsKey("Version major")){
+              if (!self.inverse.ContainsKey("Version major")){
                 self.inverse.Add("Version major", "VersionMajor");
                  }
-              if (!self.texts.ContainsKey("Version minor")){
+              if (!self.inverse.ContainsKey("Version minor")){
                 self.inverse.Add("Version minor", "VersionMinor");
                  }
-              if (!self.texts.ContainsKey("Software version")){
+              if (!self.inverse.ContainsKey("Software version")){
                 self.inverse.Add("Software version", "VersionSoftware");
                  }
-              if (!self.texts.ContainsKey("Warning")){
+              if (!self.inverse.ContainsKey("Warning")){
                 self.inverse.Add("Warning", "Warning");
                  }
-              if (!self.texts.ContainsKey("Yes")){
+              if (!self.inverse.ContainsKey("Yes")){
                 // The last reverse entry. After it, the reverse map holds one key for each English
                 // wording listed, and the forward stage that follows fills the language tables by
                 // ID.

@@ -230,5 +230,14 @@ namespace DaliControl.Tests.DaliProfessional
             value.SetReplayLow(TypeReply.Value, 0x56);
             Assert.Equal(0x56, value.Wert);
         }
+
+        [Fact]
+        public void TextTablesAreFilledAgainOnTheSameManager()
+        {
+            Common.ResourceManager manager = new Common.ResourceManager("none", typeof(Common.ResourceManager).Assembly);
+            manager.texts.Remove("deu");
+            Library_Generated.Factory(manager);
+            Assert.Equal("\u00DCber", manager.texts["deu"]["About"]);
+        }
     }
 }
