@@ -1,7 +1,7 @@
 /*
  * Holds an int with the shared validity flag and the Clear/Valid/Invalid/Port state. Bus replies
- * arrive one byte at a time through SetReplay. The first reply after Clear is stored shifted into
- * the second byte, and any later reply marks the value as conflicting. ValidWert, the ushort
+ * arrive one byte at a time through SetReplay. The first reply after Clear is stored as the value,
+ * and any later reply marks the value as conflicting. ValidWert, the ushort
  * constructor and ReadXml set the whole value directly.
  */
 namespace Common
@@ -89,9 +89,8 @@ namespace Common
 					{
 						case TypeReply.Value:
 							validState = TypeValidState.Valid;
-							// The reply lands in bits 8 to 15 and the low byte stays zero, e.g.
-							// 0x12 gives 0x1200, which is 4608.
-							wert = replyValue << 8;
+							// The reply is the whole value, e.g. 0x12 gives 18.
+							wert = replyValue;
 							SendChangeMessage();
 							break;
 						case TypeReply.Timeout:

@@ -232,6 +232,15 @@ namespace DaliControl.Tests.DaliProfessional
         }
 
         [Fact]
+        public void ThirtyTwoBitReplyAfterClearIsTheReplyValue()
+        {
+            ValidInt32 value = new ValidInt32();
+            value.Clear();
+            value.SetReplay(TypeReply.Value, 0x12);
+            Assert.Equal(0x12, value.Wert);
+        }
+
+        [Fact]
         public void TextTablesAreFilledAgainOnTheSameManager()
         {
             Common.ResourceManager manager = new Common.ResourceManager("none", typeof(Common.ResourceManager).Assembly);
