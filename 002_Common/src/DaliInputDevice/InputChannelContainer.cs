@@ -657,12 +657,12 @@ namespace DaliInputDevice
 		}
 		public void Master_SignalMode_ClearSetReplayWithChangeLog(uint time ,Common.TypeReply replyType ,byte replyValue)
 		{
-			displayValue.ClearSetReplayWithChangeLog(time ,replyType ,replyValue);
-			if (displayValue.Valid && displayValue.Wert!=0xFF)
+			signalMode.ClearSetReplayWithChangeLog(time ,replyType ,replyValue);
+			if (signalMode.Valid)
 			{
 				foreach (InputChannel input in container)
 				{
-					input.displayValue.ValidWert=displayValue.Wert;
+					input.signalMode.ValidWert=signalMode.Wert;
 				}
 			}
 		}

@@ -232,6 +232,17 @@ namespace DaliControl.Tests.DaliProfessional
         }
 
         [Fact]
+        public void SignalModeReplyForAllChannelsIsStoredAsSignalMode()
+        {
+            InputDevice device = new InputDevice(null);
+            InputChannelContainer channels = device.inputChannelContainer;
+            channels.Master_SignalMode_ClearSetReplayWithChangeLog(0, TypeReply.Value, 255);
+            Assert.True(channels.signalMode.Valid && channels.signalMode.Wert);
+            Assert.True(((InputChannel)channels.GetElement(0)).signalMode.Wert);
+            Assert.False(channels.displayValue.Valid);
+        }
+
+        [Fact]
         public void ThirtyTwoBitReplyAfterClearIsTheReplyValue()
         {
             ValidInt32 value = new ValidInt32();
