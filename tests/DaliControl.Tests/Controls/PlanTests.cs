@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DaliControl.Controls.PlanningView.Tools.ArrowTool;
 using DaliControl.Controls.PlanningView.Tools.BackgroundTool;
+using DaliControl.Controls.PlanningView.Tools.MoveLabelTool;
 using DaliControl.Controls.PlanningView.Tools.RectangleRoomTool;
 using DaliControl.Controls.PlanningView.Tools.ZoomTool;
 using DaliControl.Core.CommandInfrastructure;
@@ -120,6 +121,24 @@ namespace DaliControl.Tests.Controls
             Assert.Single(All<IRoom>());
             Undo();
             Assert.Equal(2, All<IRoom>().Length);
+        }
+
+        [Fact]
+        public void MoveLabelToolMovesALabelPressedWithoutAHoverOnIt()
+        {
+            IRoom room = TwoRooms()[0];
+            Use(MoveLabelTool.Instance);
+            var center = On(() => PlanView.PVDomTree.GetEditElementsForPlanElement(room)
+                .OfType<DaliControl.Controls.PlanningView.EditElements.LabelEditElement>().Single().Bounds.GetCenter());
+            var offset = room.LabelOffset;
+            // The pointer last rested on empty plan; the label is pressed with no move onto it first.
+            Move(700, 500, MouseButtons.None);
+            Press(center.X, center.Y, hover: false);
+            Move(center.X + 40, center.Y + 40);
+            Release(center.X + 40, center.Y + 40);
+            Assert.NotEqual(offset, room.LabelOffset);
+            Undo();
+            Assert.Equal(offset, room.LabelOffset);
         }
 
         [Fact]

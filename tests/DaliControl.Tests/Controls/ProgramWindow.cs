@@ -124,10 +124,13 @@ namespace DaliControl.Tests.Controls
             return new System.Drawing.Point((int)Math.Round(p.X), (int)Math.Round(p.Y));
         }
 
-        /// <summary>The pointer comes to the point, then the button goes down there.</summary>
-        public static void Press(double x, double y, MouseButtons button = MouseButtons.Left, int clicks = 1)
+        /// <summary>The pointer comes to the point (unless it rests there already, hover false), then the button goes down there.</summary>
+        public static void Press(double x, double y, MouseButtons button = MouseButtons.Left, int clicks = 1, bool hover = true)
         {
-            Move(x, y, MouseButtons.None);
+            if (hover)
+            {
+                Move(x, y, MouseButtons.None);
+            }
             System.Drawing.Point p = At(x, y);
             Raise("OnMouseDown", new MouseEventArgs(button, clicks, p.X, p.Y, 0));
         }

@@ -43,11 +43,11 @@ namespace DaliControl.Controls.PlanningView.Tools.MoveLabelTool.States
             {
                 // Cached bounds are dropped so that Bounds below reflects the offset set by the
                 // last move.
-                Tool.CurrentLabelEditElement.ClearCachedBounds();
+                Tool.LabelEditElementBeingDragged.ClearCachedBounds();
                 Vec2 newLabelOffset = Tool.PlanElementOfLabelBeingDragged.LabelOffset;
 
                 // Keep label from going out of bounds, but update label offset to reflect this actual position, to take effect when asked by gui
-                RectangleD labelBounds = Tool.CurrentLabelEditElement.Bounds;
+                RectangleD labelBounds = Tool.LabelEditElementBeingDragged.Bounds;
                 // A negative edge is pushed back by its overshoot. Label bounds X of -4 raise the
                 // offset X by 4, and Y is left alone unless it is negative too.
                 if (labelBounds.X < 0 || labelBounds.Y < 0)
