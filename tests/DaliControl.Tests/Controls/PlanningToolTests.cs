@@ -5,6 +5,7 @@ using DaliControl.Controls.PlanningView.Tools.DoorTool;
 using DaliControl.Controls.PlanningView.Tools.HelperLineTool;
 using DaliControl.Controls.PlanningView.Tools.PolygonRoomTool;
 using DaliControl.Controls.PlanningView.Tools.RectangleRoomTool;
+using DaliControl.Controls.PlanningView.Tools.RectangleRoomTool.States;
 using DaliControl.Controls.PlanningView.Tools.WindowTool;
 using DaliControl.Core;
 using DaliControl.Core.HelperLines;
@@ -35,6 +36,18 @@ namespace DaliControl.Tests.Controls
             Assert.Empty(All<IRoom>());
             Redo();
             Assert.Single(All<IRoom>());
+        }
+
+        [Fact]
+        public void RectangleRoomToolStaysReadyToMoveTheRoomWhileTheFirstMoveIsBelowTheDragThreshold()
+        {
+            DrawRoom();
+            // A press on the wall, then a first move of one pixel: the press still waits for the drag.
+            Press(96, 200);
+            Move(97, 200);
+            Assert.Same(PreMove.Instance, On(() => RectangleRoomTool.Instance.State));
+            Release(97, 200);
+            Assert.Same(Default.Instance, On(() => RectangleRoomTool.Instance.State));
         }
 
         [Fact]

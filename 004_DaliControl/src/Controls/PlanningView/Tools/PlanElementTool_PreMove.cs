@@ -34,7 +34,7 @@ namespace DaliControl.Controls.PlanningView.Tools {
 		private TDefaultState defaultState;
 
 		/// <summary>
-		/// Subclasses pass the state to return to after any move, release or drag.
+		/// Subclasses pass the state to return to after a release or drag.
 		/// </summary>
 		protected PlanElementTool_PreMove(TDefaultState defaultState) {
 			this.defaultState = defaultState;
@@ -51,11 +51,11 @@ namespace DaliControl.Controls.PlanningView.Tools {
 			if (Math.Abs(difference.X) >= SystemInformation.DragSize.Width / 2 ||
 				Math.Abs(difference.Y) >= SystemInformation.DragSize.Height / 2) {
 				MouseMove_Down_PreMoveSelectedElements(e);
-			}
 
-			// Runs for every left-button move, so the state is left even when the threshold was
-			// not reached.
-			Tool.GotoState(defaultState);
+				// A move below the threshold keeps this state, so a slow drag still starts once the
+				// pointer has gone far enough.
+				Tool.GotoState(defaultState);
+			}
 		}
 
 		public override void MouseUp(HandledMouseEventArgs e) {

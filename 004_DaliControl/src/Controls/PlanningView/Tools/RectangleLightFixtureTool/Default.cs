@@ -132,6 +132,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RectangleLightFixtureTool
 
                      // PreMove, built on PlanElementTool_PreMove, takes the following input for
                      // the newly selected element.
+                     PreMove.Instance.MouseStartLocation = e.Location;
                      Tool.GotoState(PreMove.Instance);
                   }
                   break;

@@ -125,6 +125,7 @@ namespace DaliControl.Controls.PlanningView.Tools.CircleLightFixtureTool.States
             CommandManager.Instance.Add(addCmd);
 
             // go into premove state
+            PreMove.Instance.MouseStartLocation = e.Location;
             Tool.GotoState(PreMove.Instance);
           }
 

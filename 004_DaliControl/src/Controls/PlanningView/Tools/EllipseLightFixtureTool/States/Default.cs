@@ -123,6 +123,7 @@ namespace DaliControl.Controls.PlanningView.Tools.EllipseLightFixtureTool.States
             CommandManager.Instance.Add(commandAddToSelection);
 
             // PreMove was built with Default as the state it falls back to.
+            PreMove.Instance.MouseStartLocation = e.Location;
             Tool.GotoState(PreMove.Instance);
           }
           break;

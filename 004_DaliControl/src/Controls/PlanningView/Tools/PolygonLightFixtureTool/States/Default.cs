@@ -117,6 +117,7 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonLightFixtureTool.States
                             addToSelection.Selectables = new ISelectable[] { planElement };
                             CommandManager.Instance.Add(addToSelection);
 
+                            PreMove.Instance.MouseStartLocation = e.Location;
                             Tool.GotoState(PreMove.Instance);
                         }
                         break;

@@ -87,6 +87,7 @@ namespace DaliControl.Controls.PlanningView.Tools.PolygonRoomTool.States
                         CommandManager.Instance.Add(addCommand);
 
                         // Get ready for dragging
+                        PreMove.Instance.MouseStartLocation = e.Location;
                         Tool.GotoState(PreMove.Instance);
                     }
 

@@ -176,6 +176,7 @@ namespace DaliControl.Controls.PlanningView.Tools.RectangleRoomTool.States
                   }
                   // PreMove is entered after the inner lock scope has ended and before the outer
                   // one ends.
+                  PreMove.Instance.MouseStartLocation = e.Location;
                   Tool.GotoState(PreMove.Instance);
                }
                break;
