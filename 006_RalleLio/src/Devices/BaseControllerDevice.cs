@@ -323,8 +323,9 @@ namespace RalleLio.Devices
                     _realConfig.Load(value.DocumentElement);
                     _device = _realConfig.Devices[_deviceIndex];
 
-                    // Sizing example: a device with 2 configured ports gets 4 slots, with slots 2
-                    // and 3 left null, while a device with 6 ports gets 6 slots.
+                    // Sizing example: a device with ports 0 and 1 gets 4 slots, with slots 2 and 3
+                    // left null, while a device with 6 ports gets 6 slots. Each port goes into the
+                    // slot of its PortNumber.
                     if (ReferenceEquals(_realConfig, null) ||
                         ReferenceEquals(_realConfig.Devices, null) ||
                         ReferenceEquals(_realConfig.Devices[_deviceIndex], null) ||
@@ -353,7 +354,7 @@ namespace RalleLio.Devices
                         }
                         else
                         {
-                            _devicePorts[i] = new DevicePort(this, _realConfig.Devices[_deviceIndex].Port[i]);
+                            _devicePorts[_realConfig.Devices[_deviceIndex].Port[i].Attributes.PortNumber.Value] = new DevicePort(this, _realConfig.Devices[_deviceIndex].Port[i]);
                         }
                     }
                     // Ready is set only after all ports exist, and the grid is then filled from

@@ -60,6 +60,17 @@ namespace DaliControl.Tests.RalleLio
         }
 
         [Fact]
+        public void AnInstallationWithOnlyPortsTwoAndThree_BringsThosePortsOnline()
+        {
+            ISyrovioControllerDevice controller = Controllers()[0];
+            var installation = new XmlDocument();
+            installation.LoadXml("<SolrodorConfig CreatorName=\"t\" ProjectName=\"p\" Date=\"2024-01-01T00:00:00\"><Devices><Port PortNumber=\"2\" /><Port PortNumber=\"3\" /></Devices></SolrodorConfig>");
+            ((ISyrovioControllerDeviceSimulator)controller).RealProject = installation;
+            Assert.Equal(new[] { SolrodorPortStatus.Off, SolrodorPortStatus.Off, SolrodorPortStatus.On, SolrodorPortStatus.On },
+                new[] { controller.PortStatus(0), controller.PortStatus(1), controller.PortStatus(2), controller.PortStatus(3) });
+        }
+
+        [Fact]
         public void Search_MergesThePlannedDevicesWithTheInstallation()
         {
             ISyrovioControllerDevice controller = LoadedController();
