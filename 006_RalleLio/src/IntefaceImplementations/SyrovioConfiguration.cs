@@ -3,9 +3,9 @@
  * operations read the project from the shared device and attach the schema from the application
  * folder the first time. They then validate with a handler that turns any schema message into an
  * exception, and step through a timed loop that reports to an optional progress event and stops
- * when the listener answers Abort. Only the compile path writes back: after the loop it copies the
- * project into the device's RealProject. Compile errors are collected into an array that grows one
- * element per entry.
+ * when the listener answers Abort. Only the compile path writes back: after a loop that was not
+ * aborted it copies the project into the device's RealProject. Compile errors are collected into
+ * an array that grows one element per entry.
  */
 using System;
 using System.Xml.Schema;
@@ -156,9 +156,9 @@ namespace RalleLio.IntefaceImplementations
                 xmldoc.Validate(ValidationHandler);
 
 
-            // The RealProject assignment after this block runs whether the loop finished, was
-            // aborted or never ran; only a missing project, a validation finding or another
-            // exception prevents it.
+            // The RealProject assignment after this block runs when the loop finished or never
+            // ran; an abort, a missing project, a validation finding or another exception
+            // prevents it.
             if (!object.ReferenceEquals(CompileAndLoadToDeviceProgressInfo, null))
             {
                 cancelled = false;
@@ -194,7 +194,8 @@ namespace RalleLio.IntefaceImplementations
                 }
             }
             // Die normale Exception werden nach oben weiter durchgereicht.
-            _device.RealProject = _device.Project;
+            if (!cancelled)
+                _device.RealProject = _device.Project;
         }
 
         /// <summary>

@@ -192,17 +192,23 @@ namespace DaliControl.Tests.RalleLio
         }
 
         [Fact]
-        public void Download_MakesTheConfigurationTheInstallation_AndNeedsAProject()
+        public void Download_MakesTheConfigurationTheInstallation_UnlessCancelled_AndNeedsAProject()
         {
             ISyrovioControllerDevice controller = LoadedController();
             var config = new XmlDocument();
             config.Load(InstallationFile);
             Find(config, "B0003").SetAttribute("Name", "Downloaded");
             controller.Project = config;
+            ProgressInfoDelegate abort = (style, value, max, msg, c) => ProgressInfoResult.Cancel;
+            ISyrovioProjectError[] errors;
+            controller.Configuration.CompileAndLoadToDeviceProgressInfo += abort;
+            controller.Configuration.CompileAndLoadToDevice(out errors);
+            controller.Configuration.CompileAndLoadToDeviceProgressInfo -= abort;
+            Assert.Equal("Ballast 3", Find(((ISyrovioControllerDeviceSimulator)controller).RealProject, "B0003").GetAttribute("Name"));
+
             int steps = 0;
             controller.Configuration.CompileAndLoadToDeviceProgressInfo += (style, value, max, msg, cancel) => { steps++; return ProgressInfoResult.Continue; };
 
-            ISyrovioProjectError[] errors;
             controller.Configuration.CompileAndLoadToDevice(out errors);
 
             Assert.Null(errors);
