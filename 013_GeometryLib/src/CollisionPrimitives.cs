@@ -60,9 +60,10 @@ namespace GeometryLib
             // Ellipse B's box uses radiusB1 for its width and radiusB2 for its height.
             var boundsB = new RectangleD(centerB.X - radiusB1, centerB.Y - radiusB2, 2 * radiusB1, 2 * radiusB2);
 
-            // When one bounding box contains the other, the shapes are reported as overlapping
-            // without solving anything, whatever interiorOnly says.
-            if (boundsA.Contains(boundsB) || boundsB.Contains(boundsA))
+            // When one bounding box contains the other and the inner shape's centre lies in the
+            // outer shape, the shapes are reported as overlapping without solving anything.
+            if ((boundsA.Contains(boundsB) && IsPointInCircle(centerB, centerA, radiusA, interiorOnly)) ||
+                (boundsB.Contains(boundsA) && IsPointInCircle((centerA.X - centerB.X) / radiusB1, (centerA.Y - centerB.Y) / radiusB2, new Vec2(0, 0), 1, interiorOnly)))
             {
                 return true;
             }

@@ -30,6 +30,10 @@ namespace DaliControl.Tests.GeometryLib
             // Boundaries that cross, found through the common points of the two conics.
             Assert.True(C.CircleEllipseCollision(V(3, 0), 1.5, V(0, 0), 2, 1, false));
             Assert.False(C.CircleEllipseCollision(V(0, 2.5), 1, V(0, 0), 3, 1, false));
+            // A small ellipse in a corner of the circle's bounding square, and a small circle in a
+            // corner of the ellipse's bounding box, lie outside the other shape.
+            Assert.False(C.CircleEllipseCollision(V(0, 0), 2, V(1.7, 1.7), 0.2, 0.1, false));
+            Assert.False(C.CircleEllipseCollision(V(2.7, 1.7), 0.2, V(0, 0), 3, 2, false));
             Assert.True(C.CirclePolygonCollision(V(5, 2), 1.5, Square, false, null));
             Assert.False(C.CirclePolygonCollision(V(6, 2), 1.5, Square, false, null));
             Assert.True(C.CircleRectangleCollision(V(5, 5), 1.5, V(4, 0), V(0, 4), false));
