@@ -112,5 +112,23 @@ namespace DaliControl.Tests.Core
             var port0 = tree.GetRootNode().Children.Single().Children.First(n => n.DisplayText == "Port 0");
             Assert.Equal(new[] { "Ballasts: B0-1, B0-2", "Couplers: C0-1" }, port0.Children.Select(stub => stub.DisplayText + ": " + string.Join(", ", stub.Children.Select(n => ((DaliDevice)((DeviceStructureTreeNode)n).Device).SolrodorId))));
         }
+
+        [Fact]
+        public void ReadInTakesEachPortsStatusByItsPortNumber()
+        {
+            SampleProject.Build();
+            var installation = new XmlDocument();
+            installation.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Core", "Installation.xml"));
+            var ports = installation.SelectSingleNode("/SolrodorConfig/Devices");
+            ports.RemoveChild(ports.SelectSingleNode("Port[@PortNumber='2']"));
+            ((XmlElement)ports.SelectSingleNode("Port[@PortNumber='0']")).SetAttribute("PortNumber", "2");
+            bool notAllFound;
+            foreach (var command in CreateDeviceCommand.CreateDeviceWithSubdevices(installation, 0, "ctrl-1", "Controller",
+                new[] { SolrodorPortStatus.Off, SolrodorPortStatus.Off, SolrodorPortStatus.On, SolrodorPortStatus.Off }, out notAllFound))
+            {
+                SampleProject.Commands.Add(command);
+            }
+            Assert.Contains(RepositoryService.GetDeviceRepository(), d => d is DaliDevice && ((DaliDevice)d).SolrodorId == "B0-1");
+        }
     }
 }

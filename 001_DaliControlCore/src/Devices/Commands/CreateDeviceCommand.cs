@@ -139,8 +139,7 @@ namespace DaliControl.Core.Devices.Commands
         /// <summary>
         /// Entry point. controllerIndex selects the entry in the document's Devices list, and
         /// controllerId is the identifier the controller is looked up and created with. portStates
-        /// is read by port position, so it must list states in the same order as the document's
-        /// ports. The caller is expected to run the returned commands in list order, because later
+        /// is read by port number, as PortStatus answers. The caller is expected to run the returned commands in list order, because later
         /// found commands override the earlier not-found ones. An AlnoRa from the walk is
         /// logged and rethrown, and the partly built list is then lost.
         /// </summary>
@@ -411,11 +410,11 @@ namespace DaliControl.Core.Devices.Commands
             }
 
             PortTypeList portlist = dcDevice.Port;
-            // Port i is paired with portStates[i], so the array must be at least as long as the
-            // port list.
+            // Each port is paired with the state at its port number, so the array must reach the
+            // highest port number.
             for (int i = 0; i < portlist.Count; i++)
             {
-                CreatePorts(dcDevice, devDevice, portlist[i], portStates[i], ref commands);
+                CreatePorts(dcDevice, devDevice, portlist[i], portStates[portlist[i].Attributes.PortNumber.Value], ref commands);
             }
             // Only the first virtual device of class DaliBusController is considered, and it is
             // linked only while it has no device. Example: when that virtual device is already
