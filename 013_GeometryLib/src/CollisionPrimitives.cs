@@ -63,7 +63,7 @@ namespace GeometryLib
             // When one bounding box contains the other and the inner shape's centre lies in the
             // outer shape, the shapes are reported as overlapping without solving anything.
             if ((boundsA.Contains(boundsB) && IsPointInCircle(centerB, centerA, radiusA, interiorOnly)) ||
-                (boundsB.Contains(boundsA) && IsPointInCircle((centerA.X - centerB.X) / radiusB1, (centerA.Y - centerB.Y) / radiusB2, new Vec2(0, 0), 1, interiorOnly)))
+                (boundsB.Contains(boundsA) && ContainmentPrimitives.IsPointInEllipse(centerB, radiusB1, radiusB2, centerA)))
             {
                 return true;
             }
