@@ -183,7 +183,7 @@ namespace GeometryLib
             if (polygonLineFilter == null)
             {
                 // The allowCoincidentLines argument is the negation of interiorOnly. When that
-                // argument is true, a centre on the line through any edge is counted as outside.
+                // argument is true, a centre on any edge is counted as outside.
                 if (IsPointInPolygon(centerA, polyB, !interiorOnly))
                 {
                     return true;
@@ -430,7 +430,7 @@ namespace GeometryLib
                 for (var i = 0; i < polyA.Length; ++i)
                 {
                     // interiorOnly is passed as allowCoincidentLines, so under interiorOnly a
-                    // vertex on the line through an edge of the other polygon does not count.
+                    // vertex on an edge of the other polygon does not count.
                     if (IsPointInPolygon(polyA[i], polyB, interiorOnly))
                     {
                         return true;
@@ -476,7 +476,7 @@ namespace GeometryLib
                         var midB = (polyB[j] + polyB[(j + 1) % polyB.Length]) * 0.5;
 
                         // Midpoints are always tested with allowCoincidentLines true, so a
-                        // midpoint on the other polygon's edge line never counts.
+                        // midpoint on the other polygon's edge never counts.
                         var aIsInB = IsPointInPolygon(midA, polyB, true);
                         var bIsInA = IsPointInPolygon(midB, polyA, true);
 
@@ -711,8 +711,8 @@ namespace GeometryLib
 
         /// <summary>
         /// The inside test comes from ContainmentPrimitives. When allowCoincidentLines is true, an
-        /// inside result is overturned if the point is within epsilon of the infinite line through
-        /// any edge, so points on the boundary count as outside.
+        /// inside result is overturned if the point is within epsilon of any edge, so points on the
+        /// boundary count as outside.
         /// </summary>
         private static bool IsPointInPolygon(Vec2 point, Vec2[] polyPoints, bool allowCoincidentLines)
         {
@@ -726,8 +726,9 @@ namespace GeometryLib
                     {
                         var p1 = polyPoints[i];
                         var p2 = polyPoints[(i + 1) % polyPoints.Length];
+                        double distance;
 
-                        if (Math.Abs(point.DistanceToLine(p1, p2)) < epsilon)
+                        if (DistanceToLineSegment(p1, p2, point, 0, out distance) && distance < epsilon)
                         {
                             return false;
                         }

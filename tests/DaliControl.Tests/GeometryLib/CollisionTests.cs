@@ -93,6 +93,18 @@ namespace DaliControl.Tests.GeometryLib
         }
 
         [Fact]
+        public void InsideOnTheLineThroughAnEdge()
+        {
+            // Points inside an L or U shape on the line through an inner edge, but off that edge,
+            // lie inside: a circle centred there, the L's corner square, a box in the U's base.
+            var l = new[] { V(0, 0), V(6, 0), V(6, 2), V(2, 2), V(2, 6), V(0, 6) };
+            var u = new[] { V(0, 0), V(6, 0), V(6, 6), V(4, 6), V(4, 3), V(2, 3), V(2, 6), V(0, 6) };
+            Assert.True(C.CirclePolygonCollision(V(2, 1), 0.5, l, false, null));
+            Assert.True(C.PolygonPolygonCollision(l, new[] { V(0, 0), V(2, 0), V(2, 2), V(0, 2) }, true, null));
+            Assert.True(C.PolygonRectangleCollision(u, V(2, 1), V(4, 2), true, null));
+        }
+
+        [Fact]
         public void LineFilterLimitsTheEdgeTests()
         {
             // Only edge 1 (x = 4) of the square reaches the circle; a filter that rejects it
