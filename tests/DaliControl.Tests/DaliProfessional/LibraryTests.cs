@@ -7,6 +7,7 @@ using DaliCommunication.Adapter.USB;
 using DaliInputDevice;
 using DaliUnit.Professional;
 using Common;
+using Common.Controls;
 using Professional;
 using RenteLor;
 using Xunit;
@@ -258,6 +259,16 @@ namespace DaliControl.Tests.DaliProfessional
             manager.texts.Remove("deu");
             Library_Generated.Factory(manager);
             Assert.Equal("\u00DCber", manager.texts["deu"]["About"]);
+        }
+
+        [Fact]
+        public void BoxDataListFindsAValueBehindAnEntryWithoutData()
+        {
+            BoxDataList list = new BoxDataList();
+            list.Add("None", null);
+            list.Add("One", 1);
+            Assert.Equal("One", list.GetName(1));
+            Assert.Same(list.lst[1], list.Get((object)"1"));
         }
     }
 }

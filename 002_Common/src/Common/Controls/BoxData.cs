@@ -133,9 +133,9 @@ namespace Common.Controls {
 			try {
 				for (int i = 0; i < lst.Count; i++) {
 					// Matches by ToString text, so the int 1 and the string "1" find the same
-					// entry. A null dataVal, or a null Data before the match, throws inside the
+					// entry. Entries with null Data are skipped; a null dataVal throws inside the
 					// try, and the search ends with -1.
-					if (dataVal.GetType() == dataVal.GetType() && lst[i].Data.ToString() == dataVal.ToString()) {
+					if (lst[i].Data != null && dataVal.GetType() == dataVal.GetType() && lst[i].Data.ToString() == dataVal.ToString()) {
 						return i;
 					}
 				}
