@@ -184,6 +184,11 @@ namespace DaliCommunication.Adapter.USB
 			return new IntPtr(1);
 		}
 
+		public static bool CloseHandle(IntPtr handle)
+		{
+			return true;
+		}
+
 		/// <summary>
 		/// Waits for the next input report of the device and copies it into the buffer; false when
 		/// the device is gone or the read was cancelled.

@@ -566,7 +566,7 @@ namespace DaliCommunication.Adapter.USB
         /// <summary>
         /// Creates an auto-reset, initially unsignaled event, following the argument order of Win32
         /// CreateEvent, and binds it to the overlapped structure with a zero file offset;
-        /// GetInReport calls this before every read.
+        /// GetInReport calls this before every read and closes the event when the read is done.
         /// </summary>
         internal void PrepareForOverlappedTransfer(ref System.Threading.NativeOverlapped hidOverlapped, ref IntPtr eventObject)
         {
@@ -833,10 +833,11 @@ namespace DaliCommunication.Adapter.USB
             }
             finally
             {
-                // Both unmanaged blocks are freed on every path, including the early return of a
-                // successful read.
+                // Both unmanaged blocks and the read's event are freed on every path, including
+                // the early return of a successful read.
                 Marshal.FreeHGlobal(unmanagedInputBuffer);
                 Marshal.FreeHGlobal(unmanagedInputOverlapped);
+                if (eventObject != IntPtr.Zero) FileIO.CloseHandle(eventObject);
             }
             return null;
         }
