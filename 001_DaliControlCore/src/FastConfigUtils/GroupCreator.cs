@@ -1,7 +1,7 @@
 /*
  * Builds device groups from every groupable virtual device by sending group commands through the
  * shared CommandManager instance. It first makes one group that holds all groupables. It then
- * makes one group per grandparent template, labelled A to G, then fixed-size groups of five, and
+ * makes one group per port device, labelled A to G, then fixed-size groups of five, and
  * finally sets a command marker. Every group is created on the first building from the template
  * named by GroupTemplateId, which must be set before use.
  */
@@ -139,10 +139,9 @@ namespace DaliControl.Core.FastConfigUtils
             foreach (var groupable in groupables)
             {
                 var device = GetParentWithDifferentGroupId(groupable);
-                // Devices are keyed by the Id of their grandparent's template. Devices under
-                // different grandparents that share one template therefore end up in the same
-                // group.
-                var key = ((IIdRo)device.VirtualDeviceTemplate).Id;
+                // Devices are keyed by the Id of the port device itself, so ports built from the
+                // same template still get a group each.
+                var key = device.Id;
                 if (!parentMap.ContainsKey(key))
                 {
                     parentMap.Add(key, new List<IVirtualDevice>());

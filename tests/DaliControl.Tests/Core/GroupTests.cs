@@ -113,14 +113,18 @@ namespace DaliControl.Tests.Core
             Assert.DoesNotContain(device, p.Group.Children);
         }
 
-        // The fast-config helper reports the per-port groups it made along with the groups of five.
+        // The fast-config helper reports the per-port groups it made along with the groups of five;
+        // port 0 of a second controller, made from the same template, gets a group of its own.
         [Fact]
         public void GroupCreatorReportsThePortGroups()
         {
             var p = SampleProject.Build();
+            var controller2 = p.AddDevice("id-Solrodor-VirtDev-DaliProf", null, 424, 160);
+            var ballast3 = p.AddDevice("id-Solrodor-VirtDev-Ballast-DevType0", controller2.Stubs[0].Children[0].Stubs[0], 240, 112);
             CreateGroupsForAllGroupablesResult result;
             new GroupCreator { GroupTemplateId = "id-SolrodorGenericGroup" }.CreateGroupsForAllGroupables(out result);
-            Assert.Contains(result.Groups, g => g.Name == "Group Port A");
+            Assert.Equal(new[] { p.Ballast1, p.Ballast2 }, result.Groups.Single(g => g.Name == "Group Port A").Children);
+            Assert.Equal(new[] { ballast3 }, result.Groups.Single(g => g.Name == "Group Port B").Children);
             Assert.All(result.Groups, g => Assert.Contains(g, RepositoryService.GetGroupRepository()));
         }
 
