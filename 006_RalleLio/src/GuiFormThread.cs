@@ -1,8 +1,8 @@
 /*
  * Hosts the simulator window on its own thread and passes calls from other threads to it. The
  * constructor starts a thread that applies the dark skin, builds the form and runs its message
- * loop. The data methods move their work onto that thread with Invoke. Every method does nothing
- * until the form exists.
+ * loop, and returns once the form's window exists. The data methods move their work onto that
+ * thread with Invoke. Every method does nothing until the form exists.
  */
 using System.Windows.Forms;
 
@@ -81,9 +81,10 @@ namespace RalleLio
             // for its UI thread.
             _thread.SetApartmentState(ApartmentState.STA);
             _thread.Start();
-            // The pause only lets the thread begin, so _gui can still be null on return and early
-            // calls are then skipped by the null checks.
-            Thread.Sleep(10); // let thread start
+            // Waits until the thread has built the form and its window, so calls right after the
+            // constructor, such as ReloadList binding the grid, reach the form.
+            while (_gui == null || !_gui.IsHandleCreated)
+                Thread.Sleep(10); // let the thread build the form
             
 
 

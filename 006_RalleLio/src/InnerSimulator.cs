@@ -128,8 +128,8 @@ namespace RalleLio
 			if ((_gui == null) || (!_gui.IsVisible))
 			{
 				_gui = new GuiFormThread();
-				// Gives up the rest of the time slice before ReloadList passes data to the new
-				// window.
+				// The new window exists once GuiFormThread returns, so ReloadList passes the data
+				// to it.
 				System.Threading.Thread.Sleep(0);
 
 				ReloadList();

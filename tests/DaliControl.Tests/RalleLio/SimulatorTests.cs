@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using RalleLio;
@@ -189,6 +190,29 @@ namespace DaliControl.Tests.RalleLio
             }
             Assert.Contains("State", categories["Status"]);
             Assert.Contains("Error", categories["Status"]);
+        }
+
+        [Fact]
+        public void Window_OpenedWithAnInstallationLoaded_ShowsThatControllersDevices()
+        {
+            ISyrovioControllerDevice controller = LoadedController();
+            Simulator.DoShowForm(true);
+            try
+            {
+                // From a thread that is not the host's UI thread, as on .NET, the window gets its own thread.
+                var opener = new System.Threading.Thread(() => Simulator.Instance.ShowForm());
+                opener.Start();
+                opener.Join();
+                System.Threading.SpinWait.SpinUntil(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Simulator" && f.Visible), 5000);
+                Form form = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Simulator");
+                Control grid = form.Controls.Find("grid", true)[0];
+                Assert.Same(controller.GetType().GetProperty("GridViewDeviceList").GetValue(controller), grid.GetType().GetProperty("DataSource").GetValue(grid));
+            }
+            finally
+            {
+                Simulator.Instance.CloseForm();
+                Simulator.DoShowForm(false);
+            }
         }
 
         [Fact]
